@@ -1,0 +1,17 @@
+using IMPP.Client.AudioChat.ui;
+using IMPP.Client.Business.MultiAVManage.ui;
+
+namespace IMPP.Client.Business.MultiAVManage.Classes
+{
+    public interface IMultiplayerAVUI
+    {
+        frmMultiVideoPanel MultiVideoPanel { get; }
+
+        FrmMultiAudioChatPanel VideoWaitForJoinPanel { get; }
+
+        /// <summary>
+        /// Only this panel is settable. The other two are read-only to callers.
+        /// </summary>
+        FrmMultiAudioChatPanel MultiAudioChatPanel { get; set; }
+    }
+}

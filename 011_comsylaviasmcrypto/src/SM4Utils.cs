@@ -1,0 +1,268 @@
+using System.Runtime.CompilerServices;
+using com.sylavia.smcrypto.util;
+using com.sylavia.smcrypto.exception;
+using ikvm.@internal;
+using IKVM.Attributes;
+using java.io;
+using java.util.logging;
+
+namespace com.sylavia.smcrypto;
+
+[SourceFile(null)]
+public class SM4Utils : java.lang.Object
+{
+	[Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+	private static Logger logger;
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		160, 104, 102, 103, 135, 102, 104, 106, 122, 97,
+		111, 98, 97, 111, 98, 97, 111
+	})]
+	public virtual byte[] decryptData_CBC(byte[] barr1, byte[] barr2, byte[] barr3)
+	{
+		try
+		{
+			Context context = new Context();
+			context.isPadding = true;
+			context.mode = 0;
+			SM4 sm4 = new SM4();
+			sm4.SetKeyDec(context, barr2);
+			byte[] result = sm4.CryptCbc(context, barr3, barr1);
+			return result;
+		}
+		catch (InvalidContextException)
+		{
+			logger.warning("SM4 CBC Model Decrypt InvalidContextException!");
+			return null;
+		}
+		catch (InvalidIvException)
+		{
+			logger.warning("SM4 CBC Model Decrypt InvalidIvException!");
+			return null;
+		}
+		catch (IOException)
+		{
+			logger.warning("SM4 CBC Model Decrypt IOException!");
+			return null;
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		52, 102, 103, 135, 102, 104, 105, 117, 97,
+		111, 98, 97, 111
+	})]
+	public virtual byte[] decryptData_ECB(byte[] barr1, byte[] barr2)
+	{
+		try
+		{
+			Context context = new Context();
+			context.isPadding = true;
+			context.mode = 0;
+			SM4 sm4 = new SM4();
+			sm4.SetKeyDec(context, barr2);
+			byte[] result = sm4.CryptEcb(context, barr1);
+			return result;
+		}
+		catch (InvalidContextException)
+		{
+			logger.warning("SM4 ECB Model Decrypt InvalidContextException!");
+			return null;
+		}
+		catch (IOException)
+		{
+			logger.warning("SM4 ECB Model Decrypt IOException!");
+			return null;
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		108, 102, 103, 135, 102, 104, 106, 122, 97,
+		111, 98, 97, 111, 98, 97, 111
+	})]
+	public virtual byte[] encryptData_CBC(byte[] barr1, byte[] barr2, byte[] barr3)
+	{
+		try
+		{
+			Context context = new Context();
+			context.isPadding = true;
+			context.mode = 1;
+			SM4 sm4 = new SM4();
+			sm4.SetKeyEnc(context, barr2);
+			byte[] result = sm4.CryptCbc(context, barr3, barr1);
+			return result;
+		}
+		catch (InvalidContextException)
+		{
+			logger.warning("SM4 CBC Model Encrypt InvalidContextException!");
+			return null;
+		}
+		catch (InvalidIvException)
+		{
+			logger.warning("SM4 CBC Model Encrypt InvalidIvException!");
+			return null;
+		}
+		catch (IOException)
+		{
+			logger.warning("SM4 CBC Model Encrypt IOException!");
+			return null;
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		0, 102, 103, 135, 102, 104, 105, 117, 97,
+		111, 98, 97, 111
+	})]
+	public virtual byte[] encryptData_ECB(byte[] barr1, byte[] barr2)
+	{
+		try
+		{
+			Context context = new Context();
+			context.isPadding = true;
+			context.mode = 1;
+			SM4 sm4 = new SM4();
+			sm4.SetKeyEnc(context, barr2);
+			byte[] result = sm4.CryptEcb(context, barr1);
+			return result;
+		}
+		catch (InvalidContextException)
+		{
+			logger.warning("SM4 ECB Model Encrypt InvalidContextException!");
+			return null;
+		}
+		catch (IOException)
+		{
+			logger.warning("SM4 ECB Model Encrypt IOException!");
+			return null;
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	[LineNumberTable(12)]
+	public SM4Utils()
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		159, 165, 103, 103, 105
+	})]
+	public virtual string encryptText_ECB(string str1, string str2)
+	{
+		byte[] prmUtf8Bytes = Util.StringToBytes(str1);
+		byte[] prmHexBytes = Util.StringToBytes(str2);
+		byte[] bytesData = encryptData_ECB(prmUtf8Bytes, prmHexBytes);
+		return Util.BytesToHex(bytesData);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		159, 178, 103, 103, 105
+	})]
+	public virtual string encryptHex_ECB(string str1, string str2)
+	{
+		byte[] prmUtf8Bytes = Util.HexToBytes(str1);
+		byte[] prmHexBytes = Util.HexToBytes(str2);
+		byte[] bytesData = encryptData_ECB(prmUtf8Bytes, prmHexBytes);
+		return Util.BytesToHex(bytesData);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		25, 103, 103, 105
+	})]
+	[Throws(new string[] { "java.io.UnsupportedEncodingException" })]
+	public virtual string decryptText_ECB(string str1, string str2)
+	{
+		byte[] prmHexBytes = Util.HexToBytes(str1);
+		byte[] prmUtf8Bytes = Util.StringToBytes(str2);
+		byte[] decryptData = decryptData_ECB(prmHexBytes, prmUtf8Bytes);
+		return Util.BytesToString(decryptData);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		38, 103, 103, 105
+	})]
+	public virtual string decryptHex_ECB(string str1, string str2)
+	{
+		byte[] prmHexBytes = Util.HexToBytes(str1);
+		byte[] prmUtf8Bytes = Util.HexToBytes(str2);
+		byte[] decryptData = decryptData_ECB(prmHexBytes, prmUtf8Bytes);
+		return Util.BytesToHex(decryptData);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		77, 103, 103, 103, 106
+	})]
+	public virtual string encryptText_CBC(string str1, string str2, string str3)
+	{
+		byte[] prmUtf8Bytes = Util.StringToBytes(str1);
+		byte[] prmHexBytes = Util.StringToBytes(str2);
+		byte[] prmIvHexStr = Util.StringToBytes(str3);
+		byte[] bytesData = encryptData_CBC(prmUtf8Bytes, prmHexBytes, prmIvHexStr);
+		return Util.BytesToHex(bytesData);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		92, 103, 103, 103, 106
+	})]
+	public virtual string encryptHex_CBC(string str1, string str2, string str3)
+	{
+		byte[] prmUtf8Bytes = Util.HexToBytes(str1);
+		byte[] prmHexBytes = Util.HexToBytes(str2);
+		byte[] prmIvHexStr = Util.HexToBytes(str3);
+		byte[] bytesData = encryptData_CBC(prmUtf8Bytes, prmHexBytes, prmIvHexStr);
+		return Util.BytesToHex(bytesData);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		160, 73, 103, 103, 103, 106
+	})]
+	[Throws(new string[] { "java.io.UnsupportedEncodingException" })]
+	public virtual string decryptText_CBC(string str1, string str2, string str3)
+	{
+		byte[] prmHexBytes = Util.HexToBytes(str1);
+		byte[] prmUtf8Bytes = Util.StringToBytes(str2);
+		byte[] prmIvHexStr = Util.StringToBytes(str3);
+		byte[] decryptData = decryptData_CBC(prmHexBytes, prmUtf8Bytes, prmIvHexStr);
+		return Util.BytesToString(decryptData);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		160, 88, 103, 103, 103, 106
+	})]
+	public virtual string decryptHex_CBC(string str1, string str2, string str3)
+	{
+		byte[] prmHexBytes = Util.HexToBytes(str1);
+		byte[] prmUtf8Bytes = Util.HexToBytes(str2);
+		byte[] prmIvHexStr = Util.HexToBytes(str3);
+		byte[] decryptData = decryptData_CBC(prmHexBytes, prmUtf8Bytes, prmIvHexStr);
+		return Util.BytesToHex(decryptData);
+	}
+
+	[LineNumberTable((ushort)14)]
+	static SM4Utils()
+	{
+		logger = LogUtil.GetLogger(ClassLiteral<SM4Utils>.Value.getName());
+	}
+}

@@ -1,0 +1,102 @@
+using System.Runtime.CompilerServices;
+using com.sylavia.smcrypto.util;
+using com.sylavia.smcrypto.exception;
+using ikvm.@internal;
+using IKVM.Attributes;
+using java.io;
+using java.util.logging;
+
+namespace com.sylavia.smcrypto;
+
+[SourceFile(null)]
+public class SMWebUtils : java.lang.Object
+{
+	[Modifiers(Modifiers.Private | Modifiers.Static | Modifiers.Final)]
+	private static Logger logger;
+
+	private SM2Cipher sm2Cipher;
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		159, 186, 130, 103, 103, 142, 104, 106, 102, 102,
+		134, 191, 38, 136, 106, 247, 73, 226, 58, 97,
+		239, 69, 226, 60, 97, 175, 2, 97, 175
+	})]
+	public virtual string sm2DecryptAndSm3VerifyRP(string str1, string str2, string str3)
+	{
+		string result = null;
+		try
+		{
+			byte[] data = Util.HexToBytes(str1);
+			byte[] publicKey = Util.HexToBytes(str2);
+			string @string = Util.BytesToString(sm2Cipher.Decrypt(data, publicKey));
+			string[] array = java.lang.String.instancehelper_split(@string, str3);
+			string text = array[0];
+			string text2 = array[1];
+			string text3 = array[2];
+			if (StringUtil.IsNotBlank(new object[] { text }))
+			{
+				if (StringUtil.IsNotBlank(new object[] { text3 }))
+				{
+					if (StringUtil.IsNotBlank(new object[] { text2 }))
+					{
+						result = SM3Utils.encrypt(text3);
+						if (!java.lang.String.instancehelper_equalsIgnoreCase(text, result))
+						{
+							result = null;
+						}
+					}
+				}
+			}
+		}
+		catch (UnsupportedEncodingException)
+		{
+			logger.warning("UnsupportedEncodingException");
+		}
+		catch (InvalidKeyException)
+		{
+			logger.warning("InvalidKeyException");
+		}
+		catch (InvalidCryptoDataException)
+		{
+			logger.warning("InvalidCryptoDataException");
+		}
+		return result;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		159, 160, 8, 167, 107
+	})]
+	public SMWebUtils()
+	{
+		sm2Cipher = null;
+		sm2Cipher = new SM2Cipher();
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		159, 164, 232, 58, 231, 71, 108
+	})]
+	public SMWebUtils(int i)
+	{
+		sm2Cipher = null;
+		sm2Cipher = new SM2Cipher(i);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	[LineNumberTable(33)]
+	public virtual string sm2DecryptAndSm3VerifyRP(string str1, string str2)
+	{
+		return sm2DecryptAndSm3VerifyRP(str1, str2, "\\|");
+	}
+
+	[LineNumberTable((ushort)14)]
+	static SMWebUtils()
+	{
+		logger = LogUtil.GetLogger(ClassLiteral<SMWebUtils>.Value.getName());
+	}
+}

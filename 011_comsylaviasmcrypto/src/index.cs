@@ -1,0 +1,433 @@
+using IKVM.Attributes;
+using IKVM.Runtime;
+using System;
+using System.Runtime.CompilerServices;
+using java.io;
+
+namespace com.sylavia.smcrypto
+{
+    public class SM3Utils : java.lang.Object
+    {
+        internal static cnuo digest;
+
+        [LineNumberTable(7)]
+        static SM3Utils() => SM3Utils.digest = new cnuo();
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[] { 159, 158, 108 })]
+        public static byte[] encrypt(byte[] barr) => SM3Utils.digest.a0001(barr);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[] { 159, 170, 108 })]
+        [Throws(new string[] { "java.io.UnsupportedEncodingException" })]
+        public static string encrypt(string str) => SM3Utils.digest.a0000(str);
+
+        [Modifiers(Modifiers.Protected | Modifiers.Static | Modifiers.Final)]
+        protected internal static cnuo sm3Digest
+        {
+            [HideFromJava]
+            get => SM3Utils.digest;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable((ushort)5)]
+        public SM3Utils()
+        {
+        }
+    }
+    
+    public class Sm4Cipher : java.lang.Object
+    {
+        public const int EncryptMode = 1;
+
+        public const int DecryptMode = 0;
+
+        internal static byte[] sboxTable = new byte[] { (byte)214, (byte)144, (byte)233, (byte)254, (byte)204, (byte)225, (byte)61, (byte)183, (byte)22, (byte)182, (byte)20, (byte)194, (byte)40, (byte)251, (byte)44, (byte)5, (byte)43, (byte)103, (byte)154, (byte)118, (byte)42, (byte)190, (byte)4, (byte)195, (byte)170, (byte)68, (byte)19, (byte)38, (byte)73, (byte)134, (byte)6, (byte)153, (byte)156, (byte)66, (byte)80, (byte)244, (byte)145, (byte)239, (byte)152, (byte)122, (byte)51, (byte)84, (byte)11, (byte)67, (byte)237, (byte)207, (byte)172, (byte)98, (byte)228, (byte)179, (byte)28, (byte)169, (byte)201, (byte)8, (byte)232, (byte)149, (byte)128, (byte)223, (byte)148, (byte)250, (byte)117, (byte)143, (byte)63, (byte)166, (byte)71, (byte)7, (byte)167, (byte)252, (byte)243, (byte)115, (byte)23, (byte)186, (byte)131, (byte)89, (byte)60, (byte)25, (byte)230, (byte)133, (byte)79, (byte)168, (byte)104, (byte)107, (byte)129, (byte)178, (byte)113, (byte)100, (byte)218, (byte)139, (byte)248, (byte)235, (byte)15, (byte)75, (byte)112, (byte)86, (byte)157, (byte)53, (byte)30, (byte)36, (byte)14, (byte)94, (byte)99, (byte)88, (byte)209, (byte)162, (byte)37, (byte)34, (byte)124, (byte)59, (byte)1, (byte)33, (byte)120, (byte)135, (byte)212, (byte)0, (byte)70, (byte)87, (byte)159, (byte)211, (byte)39, (byte)82, (byte)76, (byte)54, (byte)2, (byte)231, (byte)160, (byte)196, (byte)200, (byte)158, (byte)234, (byte)191, (byte)138, (byte)210, (byte)64, (byte)199, (byte)56, (byte)181, (byte)163, (byte)247, (byte)242, (byte)206, (byte)249, (byte)97, (byte)21, (byte)161, (byte)224, (byte)174, (byte)93, (byte)164, (byte)155, (byte)52, (byte)26, (byte)85, (byte)173, (byte)147, (byte)50, (byte)48, (byte)245, (byte)140, (byte)177, (byte)227, (byte)29, (byte)246, (byte)226, (byte)46, (byte)130, (byte)102, (byte)202, (byte)96, (byte)192, (byte)41, (byte)35, (byte)171, (byte)13, (byte)83, (byte)78, (byte)111, (byte)213, (byte)219, (byte)55, (byte)69, (byte)222, (byte)253, (byte)142, (byte)47, (byte)3, (byte)255, (byte)106, (byte)114, (byte)109, (byte)108, (byte)91, (byte)81, (byte)141, (byte)27, (byte)175, (byte)146, (byte)187, (byte)221, (byte)188, (byte)127, (byte)17, (byte)217, (byte)92, (byte)65, (byte)31, (byte)16, (byte)90, (byte)216, (byte)10, (byte)193, (byte)49, (byte)136, (byte)165, (byte)205, (byte)123, (byte)189, (byte)45, (byte)116, (byte)208, (byte)18, (byte)184, (byte)229, (byte)180, (byte)176, (byte)137, (byte)105, (byte)151, (byte)74, (byte)12, (byte)150, (byte)119, (byte)126, (byte)101, (byte)185, (byte)241, (byte)9, (byte)197, (byte)110, (byte)198, (byte)132, (byte)24, (byte)240, (byte)125, (byte)236, (byte)58, (byte)220, (byte)77, (byte)32, (byte)121, (byte)238, (byte)95, (byte)62, (byte)215, (byte)203, (byte)57, (byte)72 };
+
+        internal static int[] fkTable = new int[] { -1548633402, 1453994832, 1736282519, -1301273892 };
+
+        internal static int[] ckTable = new int[] { 462357, 472066609, 943670861, 1415275113, 1886879365, -1936483679, -1464879427, -993275175, -521670923, -66909679, 404694573, 876298825, 1347903077, 1819507329, -2003855715, -1532251463, -1060647211, -589042959, -117504499, 337322537, 808926789, 1280531041, 1752135293, -2071227751, -1599623499, -1128019247, -656414995, -184876535, 269950501, 741554753, 1213159005, 1684763257 };
+
+        [LineNumberTable(new byte[] { 159, 125, 163, 104, 104 })]
+        private byte Substitute(byte input)
+        {
+            int index = input & 255;
+            return Sm4Cipher.sboxTable[index];
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[] { 27, 99, 99, 103, 103, 105, 109, 109, 109, 109, 105, 127, 10 })]
+        private long RoundTransform(long value)
+        {
+            byte[] bytes = new byte[4];
+            byte[] substituted = new byte[4];
+            PutUInt32(value, bytes, 0);
+            substituted[0] = Substitute(bytes[0]);
+            substituted[1] = Substitute(bytes[1]);
+            substituted[2] = Substitute(bytes[2]);
+            substituted[3] = Substitute(bytes[3]);
+            long word = GetUInt32(substituted, 0);
+            long result = ((word ^ RotateLeft(word, 2)) ^ RotateLeft(word, 10)) ^ RotateLeft(word, 18) ^ RotateLeft(word, 24);
+            return result;
+        }
+
+        private long ShiftLeft(long value, int count) => (value & -1L) << count;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(92)]
+        private long Round(long x0, long x1, long x2, long x3, long roundKey) => x0 ^ this.RoundTransform(((x1 ^ x2) ^ x3) ^ roundKey);
+
+        [LineNumberTable(new byte[] { 159, 165, 112, 114, 113, 111 })]
+        private void PutUInt32(long value, byte[] buffer, int offset)
+        {
+            buffer[offset] = (byte)(255L & value >> 24);
+            buffer[offset + 1] = (byte)(255L & value >> 16);
+            buffer[offset + 2] = (byte)(255L & value >> 8);
+            buffer[offset + 3] = (byte)(255L & value);
+        }
+
+        [LineNumberTable(new byte[] { 159, 159, 159, 10 })]
+        private long GetUInt32(byte[] buffer, int offset)
+        {
+            long value = (long)(int)buffer[offset] << 24 | (long)buffer[offset + 1] << 16 | (long)buffer[offset + 2] << 8 | (long)buffer[offset + 3] & 4294967295L;
+            return value;
+        }
+
+        [LineNumberTable(new byte[] { 159, 180, 100, 105, 103 })]
+        private void SwapSubKey(long[] subKeys, int index)
+        {
+            long temp = subKeys[index];
+            subKeys[index] = subKeys[31 - index];
+            subKeys[31 - index] = temp;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[] { 61, 103, 104, 98, 107, 107, 107, 108, 111, 111, 111, 111, 101, 127, 10, 8, 198 })]
+        private void ExpandKey(long[] subKeys, byte[] key)
+        {
+            long[] keyWords = new long[4];
+            long[] k = new long[36];
+            int i = 0;
+            keyWords[0] = this.GetUInt32(key, 0);
+            keyWords[1] = this.GetUInt32(key, 4);
+            keyWords[2] = this.GetUInt32(key, 8);
+            keyWords[3] = this.GetUInt32(key, 12);
+            k[0] = keyWords[0] ^ Sm4Cipher.fkTable[0];
+            k[1] = keyWords[1] ^ Sm4Cipher.fkTable[1];
+            k[2] = keyWords[2] ^ Sm4Cipher.fkTable[2];
+            k[3] = keyWords[3] ^ Sm4Cipher.fkTable[3];
+            while (true)
+            {
+                if (i >= 32)
+                {
+                    break;
+                }
+
+                k[i + 4] = k[i] ^ this.KeyTransform(k[i + 1] ^ k[i + 2] ^ k[i + 3] ^ Sm4Cipher.ckTable[i]);
+                subKeys[i] = k[i + 4];
+                i++;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[] { 79, 98, 104, 107, 107, 107, 108, 101, 127, 1, 134, 108, 108, 108, 111 })]
+        private void CryptBlock(long[] subKeys, byte[] input, byte[] output)
+        {
+            int round = 0;
+            long[] x = new long[36];
+            x[0] = this.GetUInt32(input, 0);
+            x[1] = this.GetUInt32(input, 4);
+            x[2] = this.GetUInt32(input, 8);
+            x[3] = this.GetUInt32(input, 12);
+            while (true)
+            {
+                if (round >= 32)
+                {
+                    break;
+                }
+
+                x[round + 4] = this.Round(x[round], x[round + 1], x[round + 2], x[round + 3], subKeys[round]);
+                round++;
+            }
+
+            this.PutUInt32(x[35], output, 0);
+            this.PutUInt32(x[34], output, 4);
+            this.PutUInt32(x[33], output, 8);
+            this.PutUInt32(x[32], output, 12);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[] { 46, 99, 99, 103, 103, 105, 109, 109, 109, 109, 105, 118 })]
+        private long KeyTransform(long value)
+        {
+            byte[] bytes = new byte[4];
+            byte[] substituted = new byte[4];
+            PutUInt32(value, bytes, 0);
+            substituted[0] = Substitute(bytes[0]);
+            substituted[1] = Substitute(bytes[1]);
+            substituted[2] = Substitute(bytes[2]);
+            substituted[3] = Substitute(bytes[3]);
+            long word = GetUInt32(substituted, 0);
+            long result = (word ^ RotateLeft(word, 13)) ^ RotateLeft(word, 23);
+            return result;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(34)]
+        private long RotateLeft(long value, int count) => this.ShiftLeft(value, count) | value >> 32 - count;
+
+        [LineNumberTable(new byte[] { 96, 99, 162, 103, 100, 114, 106, 107, 102, 40, 166, 98, 103, 106, 141 })]
+        private byte[] Pad(byte[] input, int mode)
+        {
+            if (input == null)
+                return (byte[])null;
+            byte[] result;
+            int padLength;
+            if (mode == 1)
+            {
+                padLength = 16 - input.Length % 16;
+                result = new byte[input.Length + padLength];
+                ByteCodeHelper.arraycopy_primitive_1((Array)input, 0, (Array)result, 0, input.Length);
+                for (int index = 0; index < padLength; ++index)
+                    result[input.Length + index] = (byte)padLength;
+            }
+            else
+            {
+                padLength = input.Length == 0 ? 0 : input[input.Length - 1] & 255;
+                if (padLength < 1 || padLength > 16 || padLength > input.Length)
+                    throw new java.lang.IllegalArgumentException("padding error!");
+                int diff = 0;
+                for (int index = input.Length - padLength; index < input.Length; ++index)
+                    diff |= (input[index] & 255) ^ padLength;
+                if (diff != 0)
+                    throw new java.lang.IllegalArgumentException("padding error!");
+                result = new byte[input.Length - padLength];
+                ByteCodeHelper.arraycopy_primitive_1((Array)input, 0, (Array)result, 0, input.Length - padLength);
+            }
+            return result;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable((ushort)11)]
+        public Sm4Cipher()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[] { 117, 99, 176, 105, 176, 103, 111 })]
+        [Throws(new string[] { "com.sylavia.smcrypto.exception.InvalidContextException" })]
+        public virtual void SetKeyEncrypt(Sm4Context ctx, byte[] key)
+        {
+            if (ctx == null)
+            {
+                string message = "ctx is null!";
+                throw new com.sylavia.smcrypto.exception.InvalidContextException(message);
+            }
+
+            if (key == null || key.Length != 16)
+            {
+                string message1 = "key error!";
+                throw new com.sylavia.smcrypto.exception.InvalidContextException(message1);
+            }
+
+            ctx.mode = 1;
+            this.ExpandKey(ctx.subKeys, key);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[] { 160, 66, 99, 176, 105, 176, 98, 103, 109, 103, 45, 166 })]
+        [Throws(new string[] { "com.sylavia.smcrypto.exception.InvalidContextException" })]
+        public virtual void SetKeyDecrypt(Sm4Context ctx, byte[] key)
+        {
+            if (ctx == null)
+            {
+                string message = "ctx is null!";
+                throw new com.sylavia.smcrypto.exception.InvalidContextException(message);
+            }
+
+            if (key == null || key.Length != 16)
+            {
+                string message1 = "key error!";
+                throw new com.sylavia.smcrypto.exception.InvalidContextException(message1);
+            }
+
+            ctx.mode = 0;
+            this.ExpandKey(ctx.subKeys, key);
+            for (int i = 0; i < 16; i++)
+            {
+                this.SwapSubKey(ctx.subKeys, i);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[] { 160, 83, 99, 162, 113, 170, 99, 103, 102, 100, 104, 105, 106, 111, 232, 59, 231, 73, 103, 112, 137, 102, 102 })]
+        [Throws(new string[] { "java.io.IOException" })]
+        public virtual byte[] CryptEcb(Sm4Context ctx, byte[] input)
+        {
+            if (input == null)
+            {
+                return (byte[])null;
+            }
+
+            if (ctx.isPadding && ctx.mode == 1)
+            {
+                input = this.Pad(input, 1);
+            }
+
+            int remaining = input.Length;
+            ByteArrayInputStream inputStream = new ByteArrayInputStream(input);
+            ByteArrayOutputStream outputStream = new ByteArrayOutputStream();
+            while (true)
+            {
+                if (remaining <= 0)
+                {
+                    byte[] result = outputStream.toByteArray();
+                    if (ctx.isPadding && ctx.mode == 0)
+                    {
+                        result = this.Pad(result, 0);
+                    }
+
+                    com.sylavia.smcrypto.a.cuon.a0000((InputStream)inputStream);
+                    com.sylavia.smcrypto.a.cuon.a0000((OutputStream)outputStream);
+                    return result;
+                }
+
+                byte[] block = new byte[16];
+                byte[] output = new byte[16];
+                if (((InputStream)inputStream).read(block) != -1)
+                {
+                    this.CryptBlock(ctx.subKeys, block, output);
+                    ((OutputStream)outputStream).write(output);
+                }
+
+                remaining -= 16;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[] { 160, 113, 99, 162, 105, 176, 113, 170, 98, 99, 103, 102, 108, 103, 104, 105, 137, 106, 105, 47, 168, 112, 108, 232, 53, 234, 79, 104, 103, 105, 105, 137, 107, 108, 112, 105, 48, 168, 107, 232, 52, 234, 81, 103, 112, 137, 102, 102 })]
+        [Throws(new string[] { "com.sylavia.smcrypto.exception.InvalidIvException", "java.io.IOException" })]
+        public virtual byte[] CryptCbc(Sm4Context ctx, byte[] iv, byte[] input)
+        {
+            if (input == null)
+            {
+                return (byte[])null;
+            }
+
+            if (iv == null || iv.Length != 16)
+            {
+                string message = "iv error!";
+                throw new com.sylavia.smcrypto.exception.InvalidIvException(message);
+            }
+
+            if (ctx.isPadding && ctx.mode == 1)
+            {
+                input = this.Pad(input, 1);
+            }
+
+            int remaining = input.Length;
+            ByteArrayInputStream inputStream = new ByteArrayInputStream(input);
+            ByteArrayOutputStream outputStream = new ByteArrayOutputStream();
+            byte[] result;
+            if (ctx.mode == 1)
+            {
+                while (true)
+                {
+                    if (remaining <= 0)
+                    {
+                        break;
+                    }
+
+                    byte[] block = new byte[16];
+                    byte[] mixed = new byte[16];
+                    byte[] output = new byte[16];
+                    if (((InputStream)inputStream).read(block) != -1)
+                    {
+                        for (int index = 0; index < 16; ++index)
+                            mixed[index] = (byte)(block[index] ^ iv[index]);
+                        this.CryptBlock(ctx.subKeys, mixed, output);
+                        ByteCodeHelper.arraycopy_primitive_1((Array)output, 0, (Array)iv, 0, 16);
+                        ((OutputStream)outputStream).write(output);
+                    }
+
+                    remaining -= 16;
+                }
+            }
+            else
+            {
+                byte[] previous = new byte[16];
+                while (true)
+                {
+                    if (remaining <= 0)
+                    {
+                        break;
+                    }
+
+                    byte[] block = new byte[16];
+                    byte[] decrypted = new byte[16];
+                    byte[] output = new byte[16];
+                    if (((InputStream)inputStream).read(block) != -1)
+                    {
+                        ByteCodeHelper.arraycopy_primitive_1((Array)block, 0, (Array)previous, 0, 16);
+                        this.CryptBlock(ctx.subKeys, block, decrypted);
+                        for (int index = 0; index < 16; ++index)
+                            output[index] = (byte)(decrypted[index] ^ iv[index]);
+                        ByteCodeHelper.arraycopy_primitive_1((Array)previous, 0, (Array)iv, 0, 16);
+                        ((OutputStream)outputStream).write(output);
+                    }
+
+                    remaining -= 16;
+                }
+            }
+
+            result = outputStream.toByteArray();
+            if (ctx.isPadding && ctx.mode == 0)
+            {
+                result = this.Pad(result, 0);
+            }
+
+            com.sylavia.smcrypto.a.cuon.a0000((InputStream)inputStream);
+            com.sylavia.smcrypto.a.cuon.a0000((OutputStream)outputStream);
+            return result;
+        }
+
+        [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final)]
+        public static byte[] SBox
+        {
+            [HideFromJava]
+            get => Sm4Cipher.sboxTable;
+        }
+
+        [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final)]
+        public static int[] FK
+        {
+            [HideFromJava]
+            get => Sm4Cipher.fkTable;
+        }
+
+        [Modifiers(Modifiers.Public | Modifiers.Static | Modifiers.Final)]
+        public static int[] CK
+        {
+            [HideFromJava]
+            get => Sm4Cipher.ckTable;
+        }
+    }
+    
+    public class Sm4Context : java.lang.Object
+    {
+        public int mode;
+
+        public long[] subKeys;
+
+        public bool isPadding;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [LineNumberTable(new byte[] { 159, 153, 104, 103, 103, 109 })]
+        public Sm4Context()
+        {
+            mode = 1;
+            this.isPadding = true;
+            this.subKeys = new long[32];
+        }
+    }
+}

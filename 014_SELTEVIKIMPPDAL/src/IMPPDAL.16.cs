@@ -1,0 +1,29 @@
+using Utilities.Lib.Base.NLog;
+using System.Collections.Generic;
+using Utilities.Lib.DBBase.Interface;
+using SELTEVIK.IMPP.DAL.Interface;
+using Utilities.Lib.DBModel.Model;
+using System.Data.SQLite;
+using System.Linq;
+using IMPP.Model.ChatRecord;
+
+
+namespace SELTEVIK.IMPP.DAL
+{
+    /// <summary>
+    /// 交互数据库操作。
+    /// </summary>
+    public partial class IMPPDAL
+    {
+        /// <summary>
+        /// Returns the full rows, not a count; callers take the list length.
+        /// </summary>
+        public List<MsgReadBurn> GetUnBurnedCount(string userJid)
+        {
+            string strSql = "select * from TD_MsgReadBurn where RecvPersonId =@RecvPersonId";
+            var oparameter = new NDbParameterCollection();
+            oparameter.Add("RecvPersonId", userJid);
+            return Query<MsgReadBurn>(strSql, oparameter);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace AutoPatch
+{
+  public class DataResolveErrorEventArgs : EventArgs
+  {
+    public Exception Exception { get; set; }
+  }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace AutoPatch
+{
+  public class DownloadErrorEventArgs : EventArgs
+  {
+    public Exception Exception { get; set; }
+  }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace AutoPatch
+{
+  public class UpdateCompleteEventArgs : EventArgs
+  {
+    public string Description { get; set; }
+    public string Version { get; set; }
+  }
+}
