@@ -1,0 +1,2 @@
+using Xunit;
+namespace IMPP.Tests { public class SmokeTests { [Fact] public void Runs() { Assert.True(true); } } }
