@@ -1387,7 +1387,6 @@ namespace AutoPatch
             // updater closes.
             UpdateLog log = new UpdateLog();
             log.WriteFailLog();
-            log.WriteFailLog();
 
             ProcessControler controler = new ProcessControler();
             controler.StartMainProcess(_updateManager.GetMainStartArgs());

@@ -16,7 +16,7 @@ namespace AutoPatch
     /// </summary>
     public void CloseMainProcess()
     {
-      foreach (var process in Process.GetProcesses().Where(p => p.ProcessName == _mainProcessName))
+      foreach (var process in Process.GetProcessesByName(_mainProcessName))
       {
         process.Kill();
       }
@@ -44,7 +44,7 @@ namespace AutoPatch
 
     public void CloseCEFProcess()
     {
-      foreach (var process in Process.GetProcesses().Where(p => p.ProcessName == _cefProcessName))
+      foreach (var process in Process.GetProcessesByName(_cefProcessName))
       {
         process.Kill();
       }

@@ -4,9 +4,9 @@ using System.IO;
 using System.Threading;
 using System.Linq;
 using SharpCompress;
-using SharpCompress.Archive;
+using SharpCompress.Archives;
 using SharpCompress.Common;
-using SharpCompress.Archive.Zip;
+using SharpCompress.Archives.Zip;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -231,45 +231,45 @@ namespace AutoPatch
           //skip folders
           if (!entry.IsDirectory)
           {
-            if (entry.FilePath == "version.dat")
+            if (entry.Key == "version.dat")
             {
               version = entry;
               continue;
             }
             //Ignore SharpCompress.dll
-            if (entry.FilePath == "SharpCompress.dll") continue;
+            if (entry.Key == "SharpCompress.dll") continue;
 
             while (true)
             {
               try
               {
-                if (entry.FilePath.Equals("IMPP.Helper1.dll") || entry.FilePath.Equals("IMPP.Helper2.dll"))
+                if (entry.Key.Equals("IMPP.Helper1.dll") || entry.Key.Equals("IMPP.Helper2.dll"))
                 {
                   var pathh = unZipPath+"\\IMPP.Helper.dll";
-                  if(entry.FilePath.Equals("IMPP.Helper1.dll")&&(isExtra))
+                  if(entry.Key.Equals("IMPP.Helper1.dll")&&(isExtra))
                   {
-                    entry.WriteToDirectory(unZipPath, ExtractOptions.ExtractFullPath | ExtractOptions.Overwrite);
+                    entry.WriteToDirectory(unZipPath, new ExtractionOptions { ExtractFullPath = true, Overwrite = true });
                     var fil = new FileInfo(unZipPath+"\\IMPP.Helper1.dll");
                     File.Delete(pathh);
                     fil.MoveTo(pathh);
                   }
-                  if(entry.FilePath.Equals("IMPP.Helper2.dll")&&(!isExtra))
+                  if(entry.Key.Equals("IMPP.Helper2.dll")&&(!isExtra))
                   {
-                    entry.WriteToDirectory(unZipPath, ExtractOptions.ExtractFullPath | ExtractOptions.Overwrite);
+                    entry.WriteToDirectory(unZipPath, new ExtractionOptions { ExtractFullPath = true, Overwrite = true });
                     var fil = new FileInfo(unZipPath+"\\IMPP.Helper2.dll");
                     File.Delete(pathh);
                     fil.MoveTo(pathh);
                   } 
                   break;
                 }
-                entry.WriteToDirectory(unZipPath, ExtractOptions.ExtractFullPath | ExtractOptions.Overwrite);
+                entry.WriteToDirectory(unZipPath, new ExtractionOptions { ExtractFullPath = true, Overwrite = true });
                 break;
               }
               catch (Exception exc)
               {
                 var args = new UnzipErrorEventArgs();
                 args.Exception = exc;
-                args.FileName = entry.FilePath;
+                args.FileName = entry.Key;
 
                 PublishUnzipErrorEvent(args);
                 _unzipRetry.WaitOne(-1);
@@ -278,7 +278,7 @@ namespace AutoPatch
             }
           }
         }
-        if(version!=null)version.WriteToDirectory(unZipPath, ExtractOptions.ExtractFullPath | ExtractOptions.Overwrite);
+        if(version!=null)version.WriteToDirectory(unZipPath, new ExtractionOptions { ExtractFullPath = true, Overwrite = true });
         return true;
       }
     }

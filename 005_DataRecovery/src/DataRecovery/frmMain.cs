@@ -756,17 +756,16 @@ namespace DataRecovery
             {
                 using (Stream stream = File.OpenRead(file))
                 {
-                    SharpCompress.Reader.IReader reader = SharpCompress.Reader.ReaderFactory.Open(stream, SharpCompress.Common.Options.KeepStreamsOpen);
+                    SharpCompress.Readers.IReader reader = SharpCompress.Readers.ReaderFactory.Open(stream, new SharpCompress.Readers.ReaderOptions { LeaveStreamOpen = true });
                     while (reader.MoveToNextEntry())
                     {
                         if (!reader.Entry.IsDirectory)
                         {
-                            Console.WriteLine(reader.Entry.FilePath);
+                            Console.WriteLine(reader.Entry.Key);
                             // Entries are extracted with their full relative paths, replacing
                             // existing files. Directory entries are skipped and created
                             // implicitly.
-                            reader.WriteEntryToDirectory(path, SharpCompress.Common.ExtractOptions.ExtractFullPath |
-                                                        SharpCompress.Common.ExtractOptions.Overwrite);
+                            SharpCompress.Readers.IReaderExtensions.WriteEntryToDirectory(reader, path, new SharpCompress.Common.ExtractionOptions { ExtractFullPath = true, Overwrite = true });
                         }
                     }
                 }
@@ -1094,7 +1093,7 @@ namespace DataRecovery
                 {
                     // The last path segment is the user id. Each user gets
                     // newPath\Account\<userId>.
-                    int index = accountSubDir.LastIndexOf("\\");
+                    int index = accountSubDir.LastIndexOf(Path.DirectorySeparatorChar);
                     if (index >= 0)
                     {
                         string userId = accountSubDir.Substring(index + 1);
@@ -1133,7 +1132,7 @@ namespace DataRecovery
                     try
                     {
                         //执行Copy
-                        string lastPath = andir.Split('\\').LastOrDefault();
+                        string lastPath = andir.Split(Path.DirectorySeparatorChar).LastOrDefault();
                         if (string.IsNullOrWhiteSpace(lastPath))
                             continue;
                         // Folder "0" holds the shared mailbox. It is remembered and copied into
@@ -1180,7 +1179,7 @@ namespace DataRecovery
                 // "T\\Account") puts the file A\\7\\x at T\\Account\\7\\x. A subfolder A\\7\\s
                 // recurses with T\\Account\\7 as its destination, so its files land in
                 // T\\Account\\7\\s.
-                string[] dirs = Path.GetDirectoryName(item).Split('\\');
+                string[] dirs = Path.GetDirectoryName(item).Split(Path.DirectorySeparatorChar);
                 string lastPath = dirs[dirs.Length - 1];
                 //执行Copy
                 string targetPath = Path.Combine(destFolderName, lastPath);

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
 using VELNEREL.Client;
-using VELNEREL.Client.Business.SafetyProtection;
+using IMPP.Client.Business.SafetyProtection;
 
 namespace DataRecovery._366_391
 {

@@ -1,0 +1,48 @@
+namespace AutoPatch
+{
+  /// <summary>
+  /// 新方式的启动参数：pre_down 文件服务器地址 本地版本 用户JID 密码 部门ID
+  /// </summary>
+  public class ArgumentsInfo
+  {
+    public ArgumentsInfo(string[] args)
+    {
+      Command = args[0];
+      FileServerUrl = args[1];
+      Version = args[2];
+      UserJid = args[3];
+      Password = args[4];
+      DeptId = args[5];
+    }
+
+    /// <summary>
+    /// 命令，pre_down
+    /// </summary>
+    public string Command { get; set; }
+
+    /// <summary>
+    /// 文件服务器地址，如 http://host:port
+    /// </summary>
+    public string FileServerUrl { get; set; }
+
+    /// <summary>
+    /// 本地版本号
+    /// </summary>
+    public string Version { get; set; }
+
+    /// <summary>
+    /// 用户JID
+    /// </summary>
+    public string UserJid { get; set; }
+
+    /// <summary>
+    /// 密码
+    /// </summary>
+    public string Password { get; set; }
+
+    /// <summary>
+    /// 部门ID
+    /// </summary>
+    public string DeptId { get; set; }
+  }
+}
