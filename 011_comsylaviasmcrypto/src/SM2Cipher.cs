@@ -107,13 +107,13 @@ namespace com.sylavia.smcrypto
             digest.a0000((byte)(length & (int)byte.MaxValue));
             digest.a0000(userId);
             byte[] numArray;
-            numArray = com.sylavia.smcrypto.a.cuno.a0000(curveA);
+            numArray = com.sylavia.smcrypto.util.Util.BigIntegerToBytes(curveA);
             digest.a0000(numArray);
-            numArray = com.sylavia.smcrypto.a.cuno.a0000(curveB);
+            numArray = com.sylavia.smcrypto.util.Util.BigIntegerToBytes(curveB);
             digest.a0000(numArray);
-            numArray = com.sylavia.smcrypto.a.cuno.a0000(curveGx);
+            numArray = com.sylavia.smcrypto.util.Util.BigIntegerToBytes(curveGx);
             digest.a0000(numArray);
-            numArray = com.sylavia.smcrypto.a.cuno.a0000(curveGy);
+            numArray = com.sylavia.smcrypto.util.Util.BigIntegerToBytes(curveGy);
             digest.a0000(numArray);
             throw new java.lang.NoClassDefFoundError("org.bouncycastle.math.ec.ECPoint");
         }

@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+using com.sylavia.smcrypto.Codecs;
 using com.sylavia.smcrypto.util;
 using com.sylavia.smcrypto.exception;
 using ikvm.@internal;
@@ -24,11 +25,11 @@ public class SM4Utils : java.lang.Object
 	{
 		try
 		{
-			Context context = new Context();
+			Sm4Context context = new Sm4Context();
 			context.isPadding = true;
 			context.mode = 0;
-			SM4 sm4 = new SM4();
-			sm4.SetKeyDec(context, barr2);
+			Sm4Cipher sm4 = new Sm4Cipher();
+			sm4.SetKeyDecrypt(context, barr2);
 			byte[] result = sm4.CryptCbc(context, barr3, barr1);
 			return result;
 		}
@@ -59,11 +60,11 @@ public class SM4Utils : java.lang.Object
 	{
 		try
 		{
-			Context context = new Context();
+			Sm4Context context = new Sm4Context();
 			context.isPadding = true;
 			context.mode = 0;
-			SM4 sm4 = new SM4();
-			sm4.SetKeyDec(context, barr2);
+			Sm4Cipher sm4 = new Sm4Cipher();
+			sm4.SetKeyDecrypt(context, barr2);
 			byte[] result = sm4.CryptEcb(context, barr1);
 			return result;
 		}
@@ -89,11 +90,11 @@ public class SM4Utils : java.lang.Object
 	{
 		try
 		{
-			Context context = new Context();
+			Sm4Context context = new Sm4Context();
 			context.isPadding = true;
 			context.mode = 1;
-			SM4 sm4 = new SM4();
-			sm4.SetKeyEnc(context, barr2);
+			Sm4Cipher sm4 = new Sm4Cipher();
+			sm4.SetKeyEncrypt(context, barr2);
 			byte[] result = sm4.CryptCbc(context, barr3, barr1);
 			return result;
 		}
@@ -124,11 +125,11 @@ public class SM4Utils : java.lang.Object
 	{
 		try
 		{
-			Context context = new Context();
+			Sm4Context context = new Sm4Context();
 			context.isPadding = true;
 			context.mode = 1;
-			SM4 sm4 = new SM4();
-			sm4.SetKeyEnc(context, barr2);
+			Sm4Cipher sm4 = new Sm4Cipher();
+			sm4.SetKeyEncrypt(context, barr2);
 			byte[] result = sm4.CryptEcb(context, barr1);
 			return result;
 		}
@@ -157,10 +158,10 @@ public class SM4Utils : java.lang.Object
 	})]
 	public virtual string encryptText_ECB(string str1, string str2)
 	{
-		byte[] prmUtf8Bytes = Util.StringToBytes(str1);
-		byte[] prmHexBytes = Util.StringToBytes(str2);
+		byte[] prmUtf8Bytes = ByteUtils.GetUtf8Bytes(str1);
+		byte[] prmHexBytes = ByteUtils.GetUtf8Bytes(str2);
 		byte[] bytesData = encryptData_ECB(prmUtf8Bytes, prmHexBytes);
-		return Util.BytesToHex(bytesData);
+		return Util.ByteToHex(bytesData);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -173,7 +174,7 @@ public class SM4Utils : java.lang.Object
 		byte[] prmUtf8Bytes = Util.HexToBytes(str1);
 		byte[] prmHexBytes = Util.HexToBytes(str2);
 		byte[] bytesData = encryptData_ECB(prmUtf8Bytes, prmHexBytes);
-		return Util.BytesToHex(bytesData);
+		return Util.ByteToHex(bytesData);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -185,9 +186,9 @@ public class SM4Utils : java.lang.Object
 	public virtual string decryptText_ECB(string str1, string str2)
 	{
 		byte[] prmHexBytes = Util.HexToBytes(str1);
-		byte[] prmUtf8Bytes = Util.StringToBytes(str2);
+		byte[] prmUtf8Bytes = ByteUtils.GetUtf8Bytes(str2);
 		byte[] decryptData = decryptData_ECB(prmHexBytes, prmUtf8Bytes);
-		return Util.BytesToString(decryptData);
+		return ByteUtils.ToUtf8String(decryptData);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -200,7 +201,7 @@ public class SM4Utils : java.lang.Object
 		byte[] prmHexBytes = Util.HexToBytes(str1);
 		byte[] prmUtf8Bytes = Util.HexToBytes(str2);
 		byte[] decryptData = decryptData_ECB(prmHexBytes, prmUtf8Bytes);
-		return Util.BytesToHex(decryptData);
+		return Util.ByteToHex(decryptData);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -210,11 +211,11 @@ public class SM4Utils : java.lang.Object
 	})]
 	public virtual string encryptText_CBC(string str1, string str2, string str3)
 	{
-		byte[] prmUtf8Bytes = Util.StringToBytes(str1);
-		byte[] prmHexBytes = Util.StringToBytes(str2);
-		byte[] prmIvHexStr = Util.StringToBytes(str3);
+		byte[] prmUtf8Bytes = ByteUtils.GetUtf8Bytes(str1);
+		byte[] prmHexBytes = ByteUtils.GetUtf8Bytes(str2);
+		byte[] prmIvHexStr = ByteUtils.GetUtf8Bytes(str3);
 		byte[] bytesData = encryptData_CBC(prmUtf8Bytes, prmHexBytes, prmIvHexStr);
-		return Util.BytesToHex(bytesData);
+		return Util.ByteToHex(bytesData);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -228,7 +229,7 @@ public class SM4Utils : java.lang.Object
 		byte[] prmHexBytes = Util.HexToBytes(str2);
 		byte[] prmIvHexStr = Util.HexToBytes(str3);
 		byte[] bytesData = encryptData_CBC(prmUtf8Bytes, prmHexBytes, prmIvHexStr);
-		return Util.BytesToHex(bytesData);
+		return Util.ByteToHex(bytesData);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -240,10 +241,10 @@ public class SM4Utils : java.lang.Object
 	public virtual string decryptText_CBC(string str1, string str2, string str3)
 	{
 		byte[] prmHexBytes = Util.HexToBytes(str1);
-		byte[] prmUtf8Bytes = Util.StringToBytes(str2);
-		byte[] prmIvHexStr = Util.StringToBytes(str3);
+		byte[] prmUtf8Bytes = ByteUtils.GetUtf8Bytes(str2);
+		byte[] prmIvHexStr = ByteUtils.GetUtf8Bytes(str3);
 		byte[] decryptData = decryptData_CBC(prmHexBytes, prmUtf8Bytes, prmIvHexStr);
-		return Util.BytesToString(decryptData);
+		return ByteUtils.ToUtf8String(decryptData);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -257,12 +258,12 @@ public class SM4Utils : java.lang.Object
 		byte[] prmUtf8Bytes = Util.HexToBytes(str2);
 		byte[] prmIvHexStr = Util.HexToBytes(str3);
 		byte[] decryptData = decryptData_CBC(prmHexBytes, prmUtf8Bytes, prmIvHexStr);
-		return Util.BytesToHex(decryptData);
+		return Util.ByteToHex(decryptData);
 	}
 
 	[LineNumberTable((ushort)14)]
 	static SM4Utils()
 	{
-		logger = LogUtil.GetLogger(ClassLiteral<SM4Utils>.Value.getName());
+		logger = TimeUtils.GetLogger(ClassLiteral<SM4Utils>.Value.getName());
 	}
 }

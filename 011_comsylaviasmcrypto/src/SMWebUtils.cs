@@ -30,7 +30,7 @@ public class SMWebUtils : java.lang.Object
 		{
 			byte[] data = Util.HexToBytes(str1);
 			byte[] publicKey = Util.HexToBytes(str2);
-			string @string = Util.BytesToString(sm2Cipher.Decrypt(data, publicKey));
+			string @string = Util.BytesToString(sm2Cipher.decrypt(publicKey, data));
 			string[] array = java.lang.String.instancehelper_split(@string, str3);
 			string text = array[0];
 			string text2 = array[1];
@@ -97,6 +97,6 @@ public class SMWebUtils : java.lang.Object
 	[LineNumberTable((ushort)14)]
 	static SMWebUtils()
 	{
-		logger = LogUtil.GetLogger(ClassLiteral<SMWebUtils>.Value.getName());
+		logger = TimeUtils.GetLogger(ClassLiteral<SMWebUtils>.Value.getName());
 	}
 }

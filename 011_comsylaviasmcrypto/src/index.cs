@@ -287,8 +287,8 @@ namespace com.sylavia.smcrypto
                         result = this.Pad(result, 0);
                     }
 
-                    com.sylavia.smcrypto.a.cuon.a0000((InputStream)inputStream);
-                    com.sylavia.smcrypto.a.cuon.a0000((OutputStream)outputStream);
+                    com.sylavia.smcrypto.util.Utils.CloseQuietly((InputStream)inputStream);
+                    com.sylavia.smcrypto.util.Utils.CloseQuietly((OutputStream)outputStream);
                     return result;
                 }
 
@@ -386,8 +386,8 @@ namespace com.sylavia.smcrypto
                 result = this.Pad(result, 0);
             }
 
-            com.sylavia.smcrypto.a.cuon.a0000((InputStream)inputStream);
-            com.sylavia.smcrypto.a.cuon.a0000((OutputStream)outputStream);
+            com.sylavia.smcrypto.util.Utils.CloseQuietly((InputStream)inputStream);
+            com.sylavia.smcrypto.util.Utils.CloseQuietly((OutputStream)outputStream);
             return result;
         }
 

@@ -210,7 +210,7 @@ namespace com.sylavia.smcrypto.Codecs
 
 		public virtual string DecodeToString(byte[] data)
 		{
-			return TextConverter.a0000(Decode(data));
+			return ByteUtils.ToUtf8String(Decode(data));
 		}
 
 		protected internal byte PadValue
@@ -239,12 +239,12 @@ namespace com.sylavia.smcrypto.Codecs
 
 		public virtual string DecodeToText(byte[] data)
 		{
-			return TextConverter.a0000(Decode(data));
+			return ByteUtils.ToUtf8String(Decode(data));
 		}
 
 		public virtual byte[] EncodeString(string text)
 		{
-			return Encode(TextConverter.a0000(text));
+			return Encode(ByteUtils.GetUtf8Bytes(text));
 		}
 
 		protected internal byte[] EnsureBufferBridge(int size, object context)

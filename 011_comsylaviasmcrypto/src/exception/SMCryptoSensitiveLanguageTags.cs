@@ -6,7 +6,6 @@ using System.Security.Permissions;
 using IKVM.Attributes;
 using IKVM.Runtime;
 using ikvm.@internal;
-using ikvm.runtime;
 using java.io;
 using java.lang;
 

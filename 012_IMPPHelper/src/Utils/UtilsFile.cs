@@ -8,10 +8,10 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using SharpCompress.Common;
-using SharpCompress.Archive;
+using SharpCompress.Archives;
 using System.Drawing;
-using SharpCompress.Reader;
-using SharpCompress.Writer;
+using SharpCompress.Readers;
+using SharpCompress.Writers;
 using System.Drawing.Imaging;
 using Utilities.Lib.Base;
 
@@ -69,7 +69,7 @@ namespace IMPP.Helper.Utils
 
                     using (Stream stream = System.IO.File.OpenWrite(zipPathName))
                     {
-                        using (var writer = SharpCompress.Writer.WriterFactory.Open(stream, SharpCompress.Common.ArchiveType.Zip, SharpCompress.Common.CompressionType.None))
+                        using (var writer = SharpCompress.Writers.WriterFactory.Open(stream, SharpCompress.Common.ArchiveType.Zip, new WriterOptions(SharpCompress.Common.CompressionType.None)))
                         {
                             Stopwatch sWatch = new Stopwatch();
                             sWatch.Start();
@@ -119,10 +119,11 @@ namespace IMPP.Helper.Utils
                         {
                             if (!entry.IsDirectory)
                             {
-                                Console.WriteLine(entry.FilePath);
-                                if (!IsPathInDirectory(unpackPath, entry.FilePath))
+                                Console.WriteLine(entry.Key);
+                                if (!IsPathInDirectory(unpackPath, entry.Key))
                                     continue;
-                                entry.WriteToDirectory(unpackPath, ExtractOptions.ExtractFullPath | ExtractOptions.Overwrite);
+                                CreateDirectory(unpackPath);
+                                entry.WriteToDirectory(unpackPath, new ExtractionOptions { ExtractFullPath = true, Overwrite = true });
                             }
                         }
                     }

@@ -1,4 +1,4 @@
-namespace Campus.webservice {
+namespace IMPP.Common {
     using System.Diagnostics;
     using System.Xml.Serialization;
     using System;

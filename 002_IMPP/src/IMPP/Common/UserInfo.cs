@@ -582,7 +582,7 @@ namespace IMPP.Common
                 }
                 else
                 {
-                    throw new Exception(string.Format("类型中不允许更新Token", method.DeclaringType.FullName));
+                    throw new Exception(string.Format("类型{0}中不允许更新Token", method.DeclaringType.FullName));
                 }
             }
         }

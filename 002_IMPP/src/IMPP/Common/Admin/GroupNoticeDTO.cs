@@ -1,4 +1,4 @@
-namespace IMPP.Common.Admin {
+namespace IMPP.Common {
     using System.Xml.Serialization;
     
     

@@ -11,7 +11,7 @@ namespace IMPP.Common.Json
     /// Json解析类 
     /// 注意：有引用System.Web.Extensions
     /// </summary>
-    public class Json
+    public static class Json
     {
         /// <summary>     
         /// json反序列化为对象，失败时返回默认值
@@ -19,7 +19,7 @@ namespace IMPP.Common.Json
         /// <typeparam name="T"></typeparam>     
         /// <param name="jsonString"></param>     
         /// <returns></returns>     
-        public static T ParseToObject<T>(string jsonString)
+        public static T ParseToObject<T>(this string jsonString)
         {
             // Any failure, including a null jsonString or malformed JSON, yields default(T). That
             // is null for reference types and the zero value for value types.
@@ -67,7 +67,7 @@ namespace IMPP.Common.Json
         /// <typeparam name="T">对象类型</typeparam> 
         /// <param name="json">Json字符串</param> 
         /// <returns>对象</returns> 
-        public static T WebScriptDeserializeObject<T>(string json)
+        public static T WebScriptDeserializeObject<T>(this string json)
         {
             // An empty string also throws ArgumentNullException. Parse errors propagate here,
             // whereas ParseToObject turns them into default(T).
@@ -85,7 +85,7 @@ namespace IMPP.Common.Json
         /// <typeparam name="T">对象类型</typeparam>
         /// <param name="value">需要序列化的对象</param>
         /// <returns>json文本</returns>
-        public static string WebScriptSerializeObject<T>(T value)
+        public static string WebScriptSerializeObject<T>(this T value)
         {
             // This uses JavaScriptSerializer rather than DataContractJsonSerializer. The two can
             // format the same value differently, so pair it with WebScriptDeserializeObject.
@@ -98,7 +98,7 @@ namespace IMPP.Common.Json
         /// </summary>
         /// <param name="jsonString"></param>
         /// <returns></returns>
-        public static object DynamicParse(string jsonString)
+        public static dynamic DynamicParse(string jsonString)
         {
             try
             {

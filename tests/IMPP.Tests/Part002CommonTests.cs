@@ -1,0 +1,225 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using IMPP.Common;
+using IMPP.Common.Json;
+using IMPP.Helper.Config;
+using Xunit;
+
+namespace IMPP.Tests
+{
+    /// <summary>
+    /// A loopback SOAP endpoint named by ConnSel.xml beside the test host; ConfigPath.Init() and WinCommand.Init()
+    /// run once, as Program.Main runs them, so every proxy that ServiceManager builds points here.
+    /// </summary>
+    public sealed class Part002Endpoint : IDisposable
+    {
+        private readonly HttpListener _listener = new HttpListener();
+        public readonly int Port;
+        public string LastRequest;
+        public Func<string, string> Answer = body => null;
+
+        /// <summary>ConnSel.xml beside the running exe (here the test host), where ConfigPath.Init() looks for it.</summary>
+        private static string ConnSelPath => System.Windows.Forms.Application.StartupPath + "\\ConnSel.xml";
+
+        public Part002Endpoint()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            _listener.Prefixes.Add("http://127.0.0.1:" + Port + "/");
+            _listener.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+
+            File.WriteAllText(ConnSelPath,
+                "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Section><conn linktype=\"http\" str=\"127.0.0.1:" + Port + "\" /></Section>");
+            ConfigPath.Init();
+            WinCommand.Init();
+        }
+
+        private void Serve()
+        {
+            while (_listener.IsListening)
+            {
+                HttpListenerContext ctx;
+                try { ctx = _listener.GetContext(); } catch { return; }
+                LastRequest = ctx.Request.RawUrl + "\n" + new StreamReader(ctx.Request.InputStream).ReadToEnd();
+                string soapBody = Answer(LastRequest);
+                byte[] body = new byte[0];
+                if (soapBody == null)
+                {
+                    ctx.Response.StatusCode = 403;
+                }
+                else
+                {
+                    body = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>" + soapBody + "</soap:Body></soap:Envelope>");
+                    ctx.Response.ContentType = "text/xml; charset=utf-8";
+                }
+                ctx.Response.ContentLength64 = body.Length;
+                ctx.Response.OutputStream.Write(body, 0, body.Length);
+                ctx.Response.Close();
+            }
+        }
+
+        public void Dispose()
+        {
+            _listener.Close();
+            File.Delete(ConnSelPath);
+        }
+    }
+
+    [CollectionDefinition("ConnSel.xml")]
+    public class ConnSelCollection : ICollectionFixture<Part002Endpoint> { }
+
+    /// <summary>
+    /// 002 IMPP.Common: service addresses from ConnSel.xml, a SOAP call answered over loopback, and the rules of
+    /// ServiceManager, UserInfo and Json that the login and chat jobs rest on.
+    /// </summary>
+    [Collection("ConnSel.xml")]
+    public class Part002CommonTests
+    {
+        private readonly Part002Endpoint _endpoint;
+
+        public Part002CommonTests(Part002Endpoint endpoint)
+        {
+            _endpoint = endpoint;
+        }
+
+        [Fact]
+        public void EveryProxyUrl_IsBuiltFromConnSel()
+        {
+            string root = "http://127.0.0.1:" + _endpoint.Port;
+            Assert.Equal("http", WinCommand.LinkType);
+            Assert.Equal(root, WinCommand.WebServiceBaseUrl);
+            Assert.Equal(root + "/ElveRexServerP2/service/ElveRexService", ServiceManager.webService.Url);
+            Assert.Equal(root + "/ElveRexServerP2/service/IAppWService", ServiceManager.AppWService.Url);
+            Assert.Equal(root + "/ElveRexServerP2/service/IFileWebService", ServiceManager.WorkGroupService.Url);
+            Assert.Equal(root + "/ElveRexServerP2/service/IMUCWService", ServiceManager.MUCWService.Url);
+            Assert.Equal(root + "/ElveRexServerP2/service/IMessageWService", ServiceManager.MessageService.Url);
+            Assert.Equal(root + "/ElveRexServerP2/service/ISMSAddressWebService", ServiceManager.SMSAddressService.Url);
+            Assert.Equal(root + "/ElveRexServerP2/service/IEmailInfoService", ServiceManager.EmailInfoService.Url);
+            Assert.Equal(root + "/ElveRexServerP2/service/ILogService", ServiceManager.LogService.Url);
+            Assert.Equal(root + "/IMUserServer/service/IMUserService", ServiceManager.UserService.Url);
+            Assert.Equal(root + "/plugin-weather/service/IWeatherWService", ServiceManager.WeatherWService.Url);
+        }
+
+        [Fact]
+        public void TestedAddress_IsUsedWhileConnTestIsSet()
+        {
+            // frmLogin.testConn sets connTest and builds a new ElveRexService to try a typed address.
+            ServiceManager.connTest = "127.0.0.1:1";
+            try
+            {
+                Assert.Equal("http://127.0.0.1:1/ElveRexServerP2/service/ElveRexService", new ElveRexService().Url);
+            }
+            finally
+            {
+                ServiceManager.connTest = "";
+            }
+        }
+
+        [Fact]
+        public void ElveRexCall_ReturnsTheParsedDtos()
+        {
+            _endpoint.Answer = request => request.Contains("queryOrgSeverInfo")
+                ? "<ns1:queryOrgSeverInfoResponse xmlns:ns1=\"http://www.123.com/\"><ns1:out>" +
+                  "<ServerInfoDTO xmlns=\"http://model.webservice.systemmanage.elverex.com\"><port>5222</port><serverDomain>im.local</serverDomain><serverIp>127.0.0.1</serverIp><serverType>XMPP</serverType></ServerInfoDTO>" +
+                  "<ServerInfoDTO xmlns=\"http://model.webservice.systemmanage.elverex.com\"><port>8080</port><serverIp>127.0.0.1</serverIp><serverType>HTTP</serverType></ServerInfoDTO>" +
+                  "</ns1:out></ns1:queryOrgSeverInfoResponse>"
+                : null;
+
+            ServerInfoDTO[] servers = ServiceManager.webService.queryOrgSeverInfo("10001");
+
+            Assert.Contains("/ElveRexServerP2/service/ElveRexService", _endpoint.LastRequest);
+            Assert.Contains("<orgId>10001</orgId>", _endpoint.LastRequest);
+            Assert.Equal(2, servers.Length);
+            Assert.Equal("XMPP", servers[0].serverType);
+            Assert.Equal("im.local", servers[0].serverDomain);
+            Assert.Equal("5222", servers[0].port);
+            Assert.Equal("HTTP", servers[1].serverType);
+        }
+
+        [Fact]
+        public void ForbiddenReply_RaisesTokenTimeOut()
+        {
+            _endpoint.Answer = request => null;
+            int raised = 0;
+            EventHandler handler = (s, e) => raised++;
+            ServiceManager.TokenTimeOut += handler;
+            try
+            {
+                Assert.ThrowsAny<Exception>(() => ServiceManager.webService.queryOrgIdMultiOrg());
+            }
+            finally
+            {
+                ServiceManager.TokenTimeOut -= handler;
+            }
+            Assert.Equal(1, raised);
+        }
+
+        [Fact]
+        public void AuthQuery_CarriesTheSignedSecret()
+        {
+            Assert.Equal(string.Empty, GetAuthUrlFor(null));
+
+            string url = GetAuthUrlFor("t k");
+            var auth = ServiceManager.UnifiedAuthentication;
+            string secret;
+            using (var md5 = MD5.Create())
+            {
+                secret = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(ServiceManager.app_key + auth.time + ServiceManager.app_secret))).Replace("-", "").ToLower();
+            }
+            Assert.Equal(secret, auth.client_secret);
+            Assert.StartsWith("&token=t%20k&app_key=YOUR_APP_KEY&client_secret=", url);
+            Assert.EndsWith("&user_id=alice&org_id=10001&jid=alice&device=pc", url);
+        }
+
+        private static string GetAuthUrlFor(string token)
+        {
+            ServiceManager.InitUnifiedAuthentication(token, "alice", "10001");
+            return ServiceManager.GetAuthUrl();
+        }
+
+        [Fact]
+        public void UserInfo_SplitsTheJidAndReadsExpansionsByName()
+        {
+            var user = new UserInfo(new UserInfoDTO
+            {
+                jid = "alice@im.local",
+                ee = new[] { new EmployeeExpansionDTO { property = "portrait", expansionAttr = "3", cn = "alice" } }
+            });
+            Assert.Equal("alice", user.Id);
+            Assert.Equal("im.local", user.Domain);
+            Assert.Equal("0", user.chatAble);
+            Assert.Equal("3", user.GetExpansion(UserInfoExpansionType.Portrait));
+
+            user.SetExpansion(UserInfoExpansionType.City, "Beijing");
+            Assert.Equal("Beijing", user.GetExpansion("city"));
+            Assert.Throws<Exception>(() => new UserInfo(new UserInfoDTO { jid = "alice" }));
+        }
+
+        [Fact]
+        public void Json_DynamicParseReadsNestedMembers()
+        {
+            dynamic reply = IMPP.Common.Json.Json.DynamicParse("{\"resultObject\":{\"data\":{\"chatId\":\"c1\",\"list\":[{\"id\":1},{\"id\":2}]}},\"resultCode\":\"100\"}");
+            Assert.Equal("c1", (string)reply.resultObject.data.chatId);
+            Assert.Equal(2, (int)reply.resultObject.data.list[1].id);
+            Assert.True(reply.resultCode == "100");
+            Assert.Null(IMPP.Common.Json.Json.DynamicParse("{not json"));
+        }
+
+        [Fact]
+        public void Json_ParseToObjectReadsTheNoticeAndGivesNullForOtherText()
+        {
+            var notice = "{\"AppId\":\"app.systemmessage\",\"Title\":\"T\",\"Body\":{\"content\":\"hello\"}}".ParseToObject<PluginMessageExtend>();
+            Assert.Equal("app.systemmessage", notice.AppId);
+            Assert.Equal("hello", notice.Body.content);
+            Assert.Null("Unauthorized".ParseToObject<PluginMessageExtend>());
+        }
+    }
+}
