@@ -43,6 +43,11 @@ namespace com.vision.smack
             }
         }
 
+        public Jid(string p_name, string p_domain)
+            : this(p_name, p_domain, "")
+        {
+        }
+
         public Jid(string p_name, string p_domain, string p_resource)
         {
             this.Name = p_name;

@@ -22,7 +22,6 @@ using com.vision.smack.last;
 using System.Timers;
 using com.vision.smack.filter;
 using com.vision.smack.time;
-using com.vision.smack.roster;
 using com.vision.smack;
 using IMPP.Model.Constant;
 using com.vision.smack.coutomCommand;

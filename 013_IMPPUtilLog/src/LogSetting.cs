@@ -42,6 +42,7 @@ namespace IMPP.Util.Log
             else
             {
                 root = Path.Combine(root, string.Format("{0}\\{1}\\Log\\{2}", logInitInfo.LinkInfo, logInitInfo.OrganID, logInitInfo.Jid));
+                logAppenderType = logInitInfo.LogAppenderType;
             }
 
             FileLogConfigElement logConfigElement = new FileLogConfigElement

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SELTEVIK.IMPP.DAL.Interface;
 using IMPP.Model.ChatRecord;
 
 namespace SELTEVIK.IMPP.DAL

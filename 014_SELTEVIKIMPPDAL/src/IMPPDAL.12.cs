@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Utilities.Lib.DBModel.Model;
-using SELTEVIK.IMPP.DAL.Interface;
 using IMPP.Model.ChatRecord;
 
 namespace SELTEVIK.IMPP.DAL

@@ -1,5 +1,4 @@
 using Utilities.Lib.DBModel.Model;
-using SELTEVIK.IMPP.DAL.Interface;
 
 namespace SELTEVIK.IMPP.DAL
 {

@@ -1,7 +1,6 @@
 using Utilities.Lib.Base.NLog;
 using System.Collections.Generic;
 using Utilities.Lib.DBBase.Interface;
-using SELTEVIK.IMPP.DAL.Interface;
 using Utilities.Lib.DBModel.Model;
 using System.Data.SQLite;
 using System.Linq;

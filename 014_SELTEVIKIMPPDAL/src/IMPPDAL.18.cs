@@ -2,7 +2,6 @@ using Utilities.Lib.Base.NLog;
 using System;
 using System.Data.SQLite;
 using Utilities.Lib.DBBase.Interface;
-using SELTEVIK.IMPP.DAL.Interface;
 using Utilities.Lib.DBModel.Model;
 
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Text;
 using Utilities.Lib.DBBase.Interface;
-using SELTEVIK.IMPP.DAL.Interface;
 using Utilities.Lib.DBModel.Model;
 using IMPP.Model.ChatRecord;
 

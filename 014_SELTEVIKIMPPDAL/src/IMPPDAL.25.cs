@@ -1,5 +1,4 @@
 using Utilities.Lib.DBBase.Interface;
-using SELTEVIK.IMPP.DAL.Interface;
 using Utilities.Lib.DBModel.Model;
 using IMPP.Model.ChatRecord;
 

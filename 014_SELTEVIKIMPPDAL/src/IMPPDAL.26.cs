@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Utilities.Lib.DBModel.Model;
-using SELTEVIK.IMPP.DAL.Interface;
 using System.Text;
 using IMPP.Model.ChatRecord;
 

@@ -6,27 +6,17 @@ using System.Data;
 using Utilities.Lib.DBModel.Model;
 using Utilities.Lib.DBBase.Interface;
 
-using Utilities.Lib.DBModel.BaseExtend;
-using SELTEVIK.IMPP.Common.Type;
 using Utilities.Lib.DBModel;
-using Utilities.Lib.Base.Utility;
-using IMPP.Common.DataRequestType;
 using IMPP.Common;
 using Utilities.Lib.Base.NLog;
-using SELTEVIK.IMPP.Common;
-using IMPP_V1.Controller;
 using System.Linq.Expressions;
 using com.vision.smack.packet;
 using com.vision.smack.filter;
 using IMPP.Model.ChatRecord;
 using com.vision.smack;
-using IMPP_V1.UI.Util.Com;
-using SELTEVIK.IMPP.Common.Message;
-using SELTEVIK.IMPP.Common.com.google.zxing;
 using System.Text.RegularExpressions;
 using System.Net.Sockets;
 using System.Security.Cryptography;
-using SELTEVIK.IMPP.Common.Util;
 namespace SELTEVIK.IMPP.DAL
 {
     /// <summary>

@@ -6,7 +6,6 @@ using IMPP.Model.ChatRecord;
 using Utilities.Lib.Base.NLog;
 using Utilities.Lib.DBBase.Core;
 using Utilities.Lib.DBBase.Interface;
-using Utilities.Lib.DBBase.SQLite;
 using Utilities.Lib.DBModel.Model;
 using System.Linq;
 using System.Text;
@@ -38,6 +37,15 @@ namespace SELTEVIK.IMPP.DAL
             }
             // Every step below checks for the table, column or index first, so running the method
             // again on an upgraded file only repeats reads.
+            //改数据库名字 TD_UserHeadImage  改成TD_CustomEffigy
+            if (_dbAccess.IsExistTable("TD_UserHeadImage"))
+            {
+                // Files from the older layout keep their head-image rows under TD_UserHeadImage.
+                // The table is renamed rather than copied, so its rows carry over under the new
+                // name.
+                _dbAccess.ExecuteNonQuery(" alter table TD_UserHeadImage rename to TD_CustomEffigy ");
+            }
+
             if (!_dbAccess.IsExistTable("TD_CustomEffigy"))
             {
                 StringBuilder sb2 = new StringBuilder();
@@ -50,15 +58,6 @@ namespace SELTEVIK.IMPP.DAL
                 sb2.Append(" ServerUpdateTime    datetime        null");
                 sb2.Append(" );");
                 _dbAccess.ExecuteNonQuery(sb2.ToString());
-            }
-
-            //改数据库名字 TD_UserHeadImage  改成TD_CustomEffigy
-            if (_dbAccess.IsExistTable("TD_UserHeadImage"))
-            {
-                // Files from the older layout keep their head-image rows under TD_UserHeadImage.
-                // The table is renamed rather than copied, so its rows carry over under the new
-                // name.
-                _dbAccess.ExecuteNonQuery(" alter table TD_UserHeadImage rename to TD_CustomEffigy ");
             }
 
             if (!_dbAccess.IsExistTable("TD_WorkGroupAuth"))

@@ -2,25 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Utilities.Lib.DBBase.Helper;
 using Utilities.Lib.DBModel.Model;
-using IMPP.Common.Utils;
-using IMPP.Config;
 using IMPP.Model;
-using IMPP.Model.BasicModel;
 using IMPP.Model.ChatRecord;
-using IMPP.Model.DataModel;
-using IMPP.Model.FileModel;
-using IMPP.Model.Log;
-using IMPP.Model.Schedule;
-using IMPP.Model.XmppConf;
-using Log;
-using Utilities.Sqlite;
 using com.vision.smack;
 using IMPP.Common;
-using IMPP.Model.BasicInfo;
-using IMPP.Model.ScheduleMind;
-using IMPP.Model.AttendanceMobileModel;
 
 namespace SELTEVIK.IMPP.DAL
 {

@@ -5,20 +5,12 @@ using System.Data.SQLite;
 using System.Linq;
 
 using IMPP.Model.ChatRecord;
-using IMPP.Model.CLB;
-using IMPP.Model.CommonData;
 using Utilities.Lib.DBBase;
-using Utilities.Lib.DBModel.Configurations;
 using com.vision.smack;
 using IMPP.Common;
-using DAL;
 using Utilities.Lib.DBModel.Model;
-using Utilities.Lib.DBModel.Builder;
 using System.Text;
-using IMPP.Model.Meeting;
-using IMPP.Model.External;
 using Utilities.Lib.Base;
-using IMPP.Model.SingleChat;
 
 namespace SELTEVIK.IMPP.DAL
 {

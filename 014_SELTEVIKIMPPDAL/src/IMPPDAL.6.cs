@@ -1,5 +1,4 @@
 using Utilities.Lib.DBModel.Model;
-using SELTEVIK.IMPP.DAL.Interface;
 using IMPP.Model.ChatRecord;
 
 namespace SELTEVIK.IMPP.DAL

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SELTEVIK.IMPP.DAL.Interface;
 using Utilities.Lib.Base.NLog;
 using Utilities.Lib.DBBase.Interface;
 using Utilities.Lib.DBModel.Model;

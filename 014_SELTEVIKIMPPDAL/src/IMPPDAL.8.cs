@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
 using com.vision.smack;
-using SELTEVIK.IMPP.DAL.Interface;
 using Utilities.Lib.DBBase.Interface;
 using Utilities.Lib.DBModel.Model;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using com.vision.smack;
-using SELTEVIK.IMPP.DAL.Interface;
 using Utilities.Lib.DBModel.Model;
 using Utilities.Lib.DBBase.Interface;
 

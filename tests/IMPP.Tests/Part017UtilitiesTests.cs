@@ -15,6 +15,7 @@ namespace IMPP.Tests
     /// <summary>
     /// 017 Utilities.Lib.Base: Loger configured the way IMPP.Util.Log's LogSetting configures it.
     /// </summary>
+    [Collection("Loger")]
     public class Part017UtilitiesTests
     {
         /// <summary>Stands for IMPP.Util.Log's DES policy: each line becomes one base64 line.</summary>

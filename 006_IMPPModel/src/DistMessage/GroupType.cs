@@ -1,4 +1,4 @@
-namespace IMPP.Model.DistMessage
+namespace IMPP.Model.ChatRecord
 {
     /// <summary>
     /// The numbers are stored values; changing them changes how records already saved are read.
@@ -6,6 +6,7 @@ namespace IMPP.Model.DistMessage
     public enum GroupType
     {
         WORK = 0,
-        DISCUSS = 1
+        DISCUSS = 1,
+        WorkGroup = WORK
     }
 }

@@ -1,6 +1,4 @@
 using System;
-using com.vision.smack.mediarequest;
-using com.vision.smack.MultiAVChat.MultiAudioChat;
 using com.vision.smack.MultiAVChat.MultiVideoChat;
 using com.vision.smack.multiAVChat;
 using com.vision.smack.packet;

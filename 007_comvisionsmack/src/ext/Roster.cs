@@ -31,9 +31,9 @@ namespace com.vision.smack.ext
             Items.Add(_item);
         }
 
-        public ICollection<Item> getItems()
+        public List<Item> getItems()
         {
-            return Items;
+            return new List<Item>(Items);
         }
 
         /// <summary>

@@ -1053,7 +1053,7 @@ namespace com.vision.smack.muc
                     string postData = string.Format("groupJid={0}&memberType=all", groupJid);
                     HttpItem item = ServiceManager.GetHttpItem(url, "POST", postData);
                     HttpHelper _httpHelper = new HttpHelper();
-                    dynamic content = (dynamic)Json.Json.DynamicParse((_httpHelper.GetHtml(item)).Html);
+                    dynamic content = (dynamic)IMPP.Common.Json.Json.DynamicParse((_httpHelper.GetHtml(item)).Html);
                     if (content != null && content.data != null && content.data.result == "success")
                     {
                         if (content.data.childs != null)

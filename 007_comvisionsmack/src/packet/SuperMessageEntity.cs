@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using IMPP.Common.SysLog;
 using IMPP.Model;
 using System.Runtime.Serialization.Json;
 using System.Text;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using IMPP.Common.Json;
 using IMPP.Model;
 using System.Runtime.Serialization;
-using IMPP.Common.SysLog;
-using IMPP.Common.FileCache;
 #endregion
 
 namespace com.vision.smack.packet

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
-using com.vision.smack.common;
 using Utilities.Lib.Base.NLog;
 
 namespace com.vision.smack.packet.MultiplayerAV

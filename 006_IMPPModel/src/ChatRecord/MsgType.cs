@@ -1,0 +1,57 @@
+namespace IMPP.Model.ChatRecord
+{
+    /// <summary>
+    /// 消息记录类型
+    /// </summary>
+    /// <remarks>
+    /// Person and Group pick the tables of the local store (IMPPDAL). The other names of a single chat or
+    /// a group chat that the client hands to the store share their values.
+    /// </remarks>
+    public enum MsgType
+    {
+        Person = 0,
+        Group = 1,
+
+        PERSON = Person,
+        SINGLE = Person,
+        P2P = Person,
+        P2p = Person,
+        MessageText = Person,
+
+        GROUP = Group,
+        GroupChat = Group,
+        群聊 = Group,
+
+        Chat = 10,
+        Instant,
+        P2P_CHAT,
+        PersonMsg,
+        USER,
+        Friend,
+        OTO_FILE,
+        OTO_PIC,
+        PC_MsgType,
+        个人消息,
+        ChatRoom,
+        GC,
+        MUC,
+        Group_Chat,
+        GroupMsg,
+        OfflineGroupMsg,
+        SessionChat,
+        Discuss,
+        Reserved,
+        ServiceGroup,
+        WORK,
+        WorkGroupMsg,
+        discussiongroupMsg,
+        工作组消息,
+        讨论组消息,
+        PC_Groupmsgtype,
+        CUSTOMER,
+        Broadcast,
+        NOTICE,
+        SYSTEM,
+        Main
+    }
+}
