@@ -13,12 +13,7 @@ namespace java.lang
     {
         public virtual string toString()
         {
-            return getClass().getName() + "@" + GetHashCode().ToString("x");
-        }
-
-        public Class getClass()
-        {
-            return Class.of(GetType());
+            return Class.of(GetType()).getName() + "@" + GetHashCode().ToString("x");
         }
 
         public override string ToString()
