@@ -1,0 +1,485 @@
+// Stand-in for the client's SOAP web services (ElveRexService, IMUCWService, IAppWService, IFileWebService,
+// IMUserService and the other proxies of 002): document/literal wrapped, answered in the request's own
+// namespace with <out> as the proxies' attributes describe. One table maps each operation the client
+// calls to a computed answer.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace IMPP.StubServer
+{
+    public class SoapCall
+    {
+        public string Operation;
+        public string Namespace;
+        public Dictionary<string, XElement> Args = new Dictionary<string, XElement>();
+        /// <summary>The caller's user id, from the Ralderia or Auth header, when given.</summary>
+        public string Caller;
+
+        public string Arg(string name)
+        {
+            XElement e;
+            if (!Args.TryGetValue(name, out e)) return null;
+            var nil = e.Attribute(XName.Get("nil", "http://www.w3.org/2001/XMLSchema-instance"));
+            return nil != null && nil.Value == "true" ? null : e.Value;
+        }
+    }
+
+    public class SoapFaultException : Exception
+    {
+        public SoapFaultException(string message) : base(message) { }
+    }
+
+    public class SoapService
+    {
+        private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
+        private static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance";
+        private const string Model = "http://model.webservice.systemmanage.elverex.com";
+        private const string SysPro = "http://entity.syspro.systemmanage.elverex.com";
+        private const string GroupEntity = "http://entity.group.systemmanage.elverex.com";
+        private const string MucModel = "http://model.webserviceForMUC.systemmanage.elverex.com";
+        private const string ProgramEntity = "http://entity.programManage.systemmanage.elverex.com";
+        private const string SenFilterEntity = "http://entity.senFilter.systemmanage.elverex.com";
+
+        private const string FileDto = "http://DTO.service.file.webservice.impp.velbelia.com";
+        private const long ShareQuotaBytes = 1L << 30;
+        /// <summary>The answer of an operation without a return value.</summary>
+        private static readonly object Void = new object();
+
+        private readonly StubServer _server;
+        private readonly List<Dictionary<string, string>> _shared = new List<Dictionary<string, string>>();
+        private readonly Dictionary<string, Func<SoapCall, object>> _ops;
+
+        public SoapService(StubServer server)
+        {
+            _server = server;
+            _ops = new Dictionary<string, Func<SoapCall, object>>
+            {
+                // ElveRexService
+                { "queryOrgIdMultiOrg", c => Data.MultiOrg ? "-1" : Data.OrgId },
+                { "queryConfigVersion", QueryConfigVersion },
+                { "queryRootDeptsByCompanyID", c => c.Arg("in0") == Data.OrgId ? RootDepts() : new XElement[0] },
+                { "queryRootDepts", c => RootDepts() },
+                { "queryOrgSeverInfo", QueryOrgServerInfo },
+                { "getAllSysPropertyForOrg", c => c.Arg("orgId") == Data.OrgId ? SysProperties() : new XElement[0] },
+                { "AllSysProperty", c => SysProperties() },
+                { "querySubDepartment", QuerySubDepartment },
+                { "queryUserByDeptId", c => UsersOfDept(c.Arg("deptId"), false) },
+                { "querySubUserByDeptId", c => UsersOfDept(c.Arg("deptId"), true) },
+                { "queryUserInfo", c => { var u = Data.FindUser(c.Arg("userId")); return u == null ? null : UserFields(u); } },
+                { "allUserByIds", AllUserByIds },
+                { "queryFunListByUser", c => new XElement[0] },
+                { "queryGroupNotice", QueryGroupNotice },
+                { "deleteGroupNotice", DeleteGroupNotice },
+                { "senFilterList", c => Data.SensitiveWords.Select(w => Item("SenFilter", SenFilterEntity, "sensitiveWord", w)).ToArray() },
+                { "updateExpansionAttr", UpdateExpansionAttr },
+                { "signEmployee", c => Data.FindUser(c.Arg("cn")) != null ? "true" : "false" },
+                { "sendMessage", SendMessage },
+                { "checkVersionByAuthorize", CheckVersion },
+                { "checkVersion", CheckVersion },
+                // the licence stand-in always refuses
+                { "validateAuthorityLicense", c => "false" },
+                // IMUCWService
+                { "queryMucInforByJID", c => { var r = Xmpp.Muc.Find(c.Arg("mucJID")); return r == null ? null : MucFields(r); } },
+                { "checkMucMemberIsLimit", c => { var r = Xmpp.Muc.Find(c.Arg("mucJid")); return r != null && r.Members.Count >= r.MaxUsers ? "true" : "false"; } },
+                { "queryMemberOptByMUCJID", QueryMemberOpt },
+                { "updateMemberOptByMUCJID", UpdateMemberOpt },
+                { "updateMUCInfo", UpdateMucInfo },
+                { "updateMUCImgInfo", UpdateMucImg },
+                // IAppWService: the app store has nothing the user paid for
+                { "getNeedInStallApps2", c => new XElement[0] },
+                { "getAppStoreListByRes", c => new XElement[0] },
+                { "getAppType", c => new XElement[0] },
+                { "getAppPatchList2", c => new XElement[0] },
+                { "getAppSequenceList", c => new XElement[0] },
+                { "updateAppSequence", c => "true" },
+                { "subscribeApp", c => { throw new SoapFaultException("应用未付费"); } },
+                { "unSubscribedApp", c => "true" },
+                // IFileWebService: the work groups' shared files
+                { "saveUploadFileInfo", SaveUploadFileInfo },
+                { "queryMucShareFileList", QueryMucShareFileList },
+                { "queryMucShareFileTotalAndQuota", QueryShareQuota },
+                { "fetchBackMucShareFile", c => RemoveShared(c.Arg("fileId"), c.Arg("mucJid")) },
+                { "fetchBackP2PFile", c => RemoveShared(c.Arg("fileId"), null) },
+                { "deleteFile1", c => RemoveShared(c.Arg("fileId"), null) },
+                { "saveDownloadFileInfo1", c => Void },
+                // IMUserService
+                { "queryOrgId", c => c.Arg("orgId") == Data.OrgId ? new XElement("holder", Fields(Model, "orgId", Data.OrgId, "orgName", Data.OrgName)) : null },
+                // ILogService
+                { "sysErrorLog", c => { _server.Log("client error log: " + string.Join(" | ", c.Args.Values.Select(a => a.Value))); return Void; } },
+                // IWeatherWService: this machine knows no weather
+                { "queryWeather", c => new XElement[0] },
+                { "queryCityByParam", c => new XElement[0] },
+                // IEmailInfoService: no mail server here, the invitation is only logged
+                { "sendClientDisByCn", c => { _server.Log("mail invitation from " + c.Arg("cn")); return "true"; } },
+            };
+        }
+
+        private StubData Data { get { return _server.Data; } }
+        private XmppServer Xmpp { get { return _server.Xmpp; } }
+
+        /// <summary>Answers one SOAP request; returns the response envelope and whether it is a fault.</summary>
+        public string Handle(string requestXml, out bool fault)
+        {
+            fault = false;
+            XElement op;
+            SoapCall call;
+            try
+            {
+                var env = XElement.Parse(requestXml);
+                var body = env.Element(Soap + "Body");
+                op = body.Elements().First();
+                call = new SoapCall { Operation = op.Name.LocalName, Namespace = op.Name.NamespaceName };
+                foreach (var a in op.Elements()) call.Args[a.Name.LocalName] = a;
+                var header = env.Element(Soap + "Header");
+                if (header != null)
+                {
+                    var cn = header.Descendants().FirstOrDefault(e => e.Name.LocalName == "cn" || e.Name.LocalName == "user_id");
+                    if (cn != null && !string.IsNullOrEmpty(cn.Value)) call.Caller = cn.Value;
+                }
+            }
+            catch (Exception ex)
+            {
+                fault = true;
+                return Fault("soap:Client", "bad request: " + ex.Message);
+            }
+            Func<SoapCall, object> handler;
+            if (!_ops.TryGetValue(call.Operation, out handler))
+            {
+                fault = true;
+                return Fault("soap:Client", "unknown operation " + call.Operation);
+            }
+            object result;
+            try
+            {
+                result = handler(call);
+            }
+            catch (SoapFaultException ex)
+            {
+                fault = true;
+                return Fault("soap:Server", ex.Message);
+            }
+            XNamespace ns = call.Namespace;
+            var outEl = new XElement(ns + "out");
+            if (result == Void) outEl = null;
+            else if (result == null) outEl.Add(new XAttribute(Xsi + "nil", "true"));
+            else if (result is string) outEl.Add((string)result);
+            else if (result is IEnumerable<XElement>) outEl.Add(((IEnumerable<XElement>)result).ToArray());
+            else outEl.Add(((XElement)result).Elements());
+            var response = new XElement(Soap + "Envelope",
+                new XAttribute(XNamespace.Xmlns + "soap", Soap.NamespaceName),
+                new XAttribute(XNamespace.Xmlns + "xsi", Xsi.NamespaceName),
+                new XElement(Soap + "Body", new XElement(ns + (call.Operation + "Response"), new XAttribute("xmlns", call.Namespace), outEl)));
+            return "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + response.ToString(SaveOptions.DisableFormatting);
+        }
+
+        private static string Fault(string code, string message)
+        {
+            var f = new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", Soap.NamespaceName),
+                new XElement(Soap + "Body", new XElement(Soap + "Fault", new XElement("faultcode", code), new XElement("faultstring", message))));
+            return "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + f.ToString(SaveOptions.DisableFormatting);
+        }
+
+        /// <summary>An array item: element named after the type, its fields in the same namespace.</summary>
+        private static XElement Item(string typeName, XNamespace ns, params string[] fields)
+        {
+            var e = new XElement(ns + typeName);
+            e.Add(Fields(ns, fields));
+            return e;
+        }
+
+        /// <summary>name/value pairs as elements in one namespace; a null value is sent as xsi:nil.</summary>
+        private static IEnumerable<XElement> Fields(XNamespace ns, params string[] fields)
+        {
+            for (int i = 0; i + 1 < fields.Length; i += 2)
+            {
+                yield return fields[i + 1] == null
+                    ? new XElement(ns + fields[i], new XAttribute(Xsi + "nil", "true"))
+                    : new XElement(ns + fields[i], fields[i + 1]);
+            }
+        }
+
+        private static string Now() { return DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture); }
+
+        private object SaveUploadFileInfo(SoapCall c)
+        {
+            XElement info;
+            if (!c.Args.TryGetValue("fileInfo", out info)) return Void;
+            var f = info.Elements().ToDictionary(e => e.Name.LocalName, e => e.Value);
+            lock (_shared) _shared.Add(f);
+            return Void;
+        }
+
+        private List<Dictionary<string, string>> SharedOf(string mucJid)
+        {
+            lock (_shared) return _shared.Where(f => f.ContainsKey("receiver") && Jid.Bare(f["receiver"]) == Jid.Bare(mucJid)).ToList();
+        }
+
+        private static long SizeOf(Dictionary<string, string> f)
+        {
+            long size;
+            string text;
+            return f.TryGetValue("filesize", out text) && long.TryParse(text, out size) ? size : 0;
+        }
+
+        private object QueryMucShareFileList(SoapCall c)
+        {
+            IEnumerable<Dictionary<string, string>> files = SharedOf(c.Arg("mucJid") ?? "");
+            string by = c.Arg("by");
+            if (!string.IsNullOrEmpty(by))
+                files = c.Arg("order") == "desc" ? files.OrderByDescending(f => f.ContainsKey(by) ? f[by] : "") : files.OrderBy(f => f.ContainsKey(by) ? f[by] : "");
+            int first, max;
+            int.TryParse(c.Arg("firstResult"), out first);
+            if (!int.TryParse(c.Arg("maxResults"), out max) || max <= 0) max = int.MaxValue;
+            XNamespace ns = FileDto;
+            return files.Skip(first).Take(max).Select(f => new XElement(ns + "FileInfoDTO", f.Select(kv => new XElement(ns + kv.Key, kv.Value)))).ToArray();
+        }
+
+        private object QueryShareQuota(SoapCall c)
+        {
+            var files = SharedOf(c.Arg("mucJid") ?? "");
+            XNamespace ns = FileDto;
+            return new XElement("holder", new XElement(ns + "fileQuota", Fields(ns, "totalquota", ShareQuotaBytes.ToString(CultureInfo.InvariantCulture),
+                "used", files.Sum(f => SizeOf(f)).ToString(CultureInfo.InvariantCulture))), new XElement(ns + "quota", files.Count));
+        }
+
+        private object RemoveShared(string fileId, string mucJid)
+        {
+            lock (_shared) _shared.RemoveAll(f => f.ContainsKey("fileid") && f["fileid"] == fileId && (mucJid == null || f.ContainsKey("receiver") && Jid.Bare(f["receiver"]) == Jid.Bare(mucJid)));
+            return Void;
+        }
+
+        private object QueryConfigVersion(SoapCall c)
+        {
+            var types = (c.Arg("configType") ?? "").Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Trim()).ToList();
+            var known = types.Count == 0 ? Data.ConfigVersions.Keys.ToList() : types.Where(t => Data.ConfigVersions.ContainsKey(t)).ToList();
+            return known.Select(t => Item("ConfigVersionDTO", Model, "version", Data.ConfigVersions[t], "versionType", t)).ToArray();
+        }
+
+        private XElement[] RootDepts()
+        {
+            var root = Data.Root;
+            var rootUsers = string.Join(",", root.Users.Select(u => u.Id));
+            return new[] { Item("RootDeptDTO", Model, "deptProperty", "", "deptid", Data.OrgId, "deptname", Data.OrgName,
+                "messageserverdns", Data.Domain, "messageserverip", Data.Host, "rootUsers", rootUsers) };
+        }
+
+        private object QueryOrgServerInfo(SoapCall c)
+        {
+            if (c.Arg("orgId") != Data.OrgId) return new XElement[0];
+            return Data.ServerTypes.Select(t => Item("ServerInfoDTO", Model,
+                "port", Data.PortOf(t, _server.HttpPort, _server.XmppPort).ToString(CultureInfo.InvariantCulture),
+                "protocol", t == "XMPP" ? "xmpp" : "http", "serPassword", "", "serUserName", "",
+                "serverDomain", Data.Domain, "serverIp", Data.Host, "serverName", t, "serverType", t)).ToArray();
+        }
+
+        private XElement[] SysProperties()
+        {
+            return Data.Properties.Select(p => Item("SysProperty", SysPro, "propertyName", p.Key, "propertyValue", p.Value)).ToArray();
+        }
+
+        private object QuerySubDepartment(SoapCall c)
+        {
+            StubDept dept;
+            if (!Data.Depts.TryGetValue(c.Arg("deptId") ?? "", out dept)) return new XElement[0];
+            return dept.Children.Select(d => Item("DepartmentDTO", Model, "companyId", Data.OrgId,
+                "countUser", CountUsers(d).ToString(CultureInfo.InvariantCulture), "deptDisplay", d.Name, "deptId", d.Id)).ToArray();
+        }
+
+        private static int CountUsers(StubDept d) { return d.Users.Count + d.Children.Sum(CountUsers); }
+
+        private object UsersOfDept(string deptId, bool deep)
+        {
+            StubDept dept;
+            if (!Data.Depts.TryGetValue(deptId ?? "", out dept)) return new XElement[0];
+            var users = new List<StubUser>();
+            Collect(dept, deep, users);
+            return users.Select(u => new XElement(XName.Get("UserInfoDTO", Model), UserFields(u).Elements())).ToArray();
+        }
+
+        private static void Collect(StubDept d, bool deep, List<StubUser> into)
+        {
+            into.AddRange(d.Users);
+            if (deep) foreach (var c in d.Children) Collect(c, true, into);
+        }
+
+        /// <summary>A UserInfoDTO's fields, wrapped in a holder element whose children are used.</summary>
+        private XElement UserFields(StubUser u)
+        {
+            XNamespace ns = Model;
+            var holder = new XElement("holder", Fields(ns, "chatAble", "true", "companyId", Data.OrgId, "deptname", u.DeptName,
+                "domain", Data.Domain, "duty", u.Duty, "edittime", Now()));
+            holder.Add(new XElement(ns + "ee", u.Expansion.Select(kv => Item("EmployeeExpansionDTO", Model, "cn", u.Id, "expansionAttr", kv.Value, "property", kv.Key))));
+            holder.Add(Fields(ns, "email", u.Email, "email2", "", "email3", "", "enable", "1", "fax", "", "idcard", "",
+                "jid", Data.JidOf(u), "ldeptId", u.DeptId, "mobile", u.Mobile, "mobile2", "", "name", u.Name, "namepy", u.Name.ToLowerInvariant(),
+                "sex", u.Sex == "0" ? "男" : "女", "tel", u.Tel, "tel2", ""));
+            return holder;
+        }
+
+        private object AllUserByIds(SoapCall c)
+        {
+            var ids = (c.Arg("userIds") ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            return ids.Select(id => Data.FindUser(id.Trim())).Where(u => u != null)
+                .Select(u => new XElement(XName.Get("UserInfoDTO", Model), UserFields(u).Elements())).ToArray();
+        }
+
+        private object UpdateExpansionAttr(SoapCall c)
+        {
+            var u = Data.FindUser(c.Arg("cn"));
+            if (u == null) return "false";
+            lock (u) u.Expansion[c.Arg("property") ?? ""] = c.Arg("expansionAttr") ?? "";
+            return "true";
+        }
+
+        private object QueryGroupNotice(SoapCall c)
+        {
+            var room = Xmpp.Muc.Find(c.Arg("groupID"));
+            if (room == null) return new XElement[0];
+            lock (room)
+                return room.Notices.Select(n => Item("GroupNoticeDTO", Model, "content", n.Content, "createPerson", n.Person,
+                    "createTime", n.Time.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture), "groupId", room.Jid, "groupName", room.Name,
+                    "name", n.Person, "noticeGuid", n.Guid, "title", n.Title)).ToArray();
+        }
+
+        private object DeleteGroupNotice(SoapCall c)
+        {
+            var room = Xmpp.Muc.Find(c.Arg("groupJID"));
+            if (room == null) return "false";
+            lock (room) return room.Notices.RemoveAll(n => n.Guid == c.Arg("noticeGuid")) > 0 ? "true" : "false";
+        }
+
+        /// <summary>sendMessage: a text from a sender to receivers, delivered over XMPP as a normal message.</summary>
+        private object SendMessage(SoapCall c)
+        {
+            XElement receivers;
+            var sent = new List<XElement>();
+            if (c.Args.TryGetValue("receivers", out receivers))
+            {
+                foreach (var r in receivers.Elements())
+                {
+                    var fields = r.Elements().ToDictionary(e => e.Name.LocalName, e => e.Value);
+                    string to;
+                    if (!fields.TryGetValue("receiverId", out to) && !fields.TryGetValue("jid", out to)) continue;
+                    var u = Data.FindUser(to);
+                    if (u == null) continue;
+                    Xmpp.SendServerMessage(Data.JidOf(u), c.Arg("messageContent"));
+                    sent.Add(new XElement(XName.Get("MessageDTO", Model), r.Elements().Select(e => new XElement(XName.Get(e.Name.LocalName, Model), e.Value))));
+                }
+            }
+            return sent.ToArray();
+        }
+
+        /// <summary>Update check: the patches of the data file whose file exists and whose version is newer.</summary>
+        private object CheckVersion(SoapCall c)
+        {
+            var current = c.Arg("currentVersion") ?? "0";
+            return Data.AvailablePatches()
+                .Where(p => CompareVersion(p.Version + "." + p.Patch, current) > 0)
+                .Select(p => Item("UpgradeProgram", ProgramEntity, "appID", c.Arg("appID") ?? Data.AppId,
+                    "description", p.Description, "fileName", p.File,
+                    "patch", p.Patch, "status", "1",
+                    "url", string.Format("http://{0}:{1}/patch/{2}", Data.Host, _server.HttpPort, Uri.EscapeDataString(p.File)),
+                    "version", p.Version)).ToArray();
+        }
+
+        public static int CompareVersion(string a, string b)
+        {
+            var x = a.Split('.');
+            var y = b.Split('.');
+            for (int i = 0; i < Math.Max(x.Length, y.Length); i++)
+            {
+                long p = 0, q = 0;
+                if (i < x.Length) long.TryParse(x[i], out p);
+                if (i < y.Length) long.TryParse(y[i], out q);
+                if (p != q) return p.CompareTo(q);
+            }
+            return 0;
+        }
+
+        private XElement MucFields(MucRoom r)
+        {
+            XNamespace ns = MucModel;
+            XNamespace ext = GroupEntity;
+            lock (r)
+            {
+                var admins = r.Members.Where(m => m.Value == "owner" || m.Value == "admin")
+                    .Select(m => Item("MucAdminDTO", MucModel, "adminJid", m.Key, "adminType", m.Value));
+                var expansion = new List<XElement>();
+                if (!string.IsNullOrEmpty(r.Image))
+                    expansion.Add(Item("OfMucRoomExpansion", GroupEntity, "expansion", r.Image, "id", r.RoomId.ToString(CultureInfo.InvariantCulture), "name", r.Node, "type", "IMAGE"));
+                expansion.Add(Item("OfMucRoomExpansion", GroupEntity, "expansion", r.MaxUsers.ToString(CultureInfo.InvariantCulture), "id", r.RoomId.ToString(CultureInfo.InvariantCulture), "name", r.Node, "type", "MEMBERLIMIT"));
+                var holder = new XElement("holder", new XElement(ns + "administrator", admins));
+                holder.Add(Fields(ns, "chatAble", "true",
+                    "creationdate", r.Created.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), "description", r.Description,
+                    "membership", r.Members.Count.ToString(CultureInfo.InvariantCulture)));
+                holder.Add(new XElement(ns + "mucexpansion", expansion));
+                holder.Add(Fields(ns, "name", r.Node, "naturalname", r.Name, "orgid", Data.OrgId, "roomid", r.RoomId.ToString(CultureInfo.InvariantCulture)));
+                return holder;
+            }
+        }
+
+        private object QueryMemberOpt(SoapCall c)
+        {
+            var room = Xmpp.Muc.Find(c.Arg("mucJID"));
+            if (room == null) return new XElement[0];
+            var member = c.Arg("memberJID");
+            lock (room)
+                return room.MemberOptions.Where(kv => string.IsNullOrEmpty(member) || Jid.Bare(kv.Key) == Jid.Bare(member))
+                    .SelectMany(kv => kv.Value.Select(o => Item("OfMemberExpansion", GroupEntity, "expansionAttr", o.Value,
+                        "memberJID", kv.Key, "mucJID", room.Jid, "property", o.Key))).ToArray();
+        }
+
+        /// <summary>updateMemberOptByMUCJID(med): stores each entry of med's list under its room and member.</summary>
+        private object UpdateMemberOpt(SoapCall c)
+        {
+            XElement med;
+            if (!c.Args.TryGetValue("med", out med)) return "false";
+            bool any = false;
+            foreach (var e in med.Descendants().Where(x => x.Elements().Any(y => y.Name.LocalName == "mucJID")))
+            {
+                var f = e.Elements().ToDictionary(x => x.Name.LocalName, x => x.Value);
+                var room = Xmpp.Muc.Find(f["mucJID"]);
+                string member, prop, val;
+                if (room == null || !f.TryGetValue("memberJID", out member) || !f.TryGetValue("property", out prop)) continue;
+                f.TryGetValue("expansionAttr", out val);
+                lock (room)
+                {
+                    Dictionary<string, string> opts;
+                    if (!room.MemberOptions.TryGetValue(Jid.Bare(member), out opts)) room.MemberOptions[Jid.Bare(member)] = opts = new Dictionary<string, string>();
+                    opts[prop] = val ?? "";
+                }
+                any = true;
+            }
+            return any ? "true" : "false";
+        }
+
+        private object UpdateMucInfo(SoapCall c)
+        {
+            XElement muc;
+            if (!c.Args.TryGetValue("muc", out muc)) return "false";
+            var f = muc.Elements().ToDictionary(x => x.Name.LocalName, x => x.Value);
+            string name;
+            f.TryGetValue("name", out name);
+            var room = Xmpp.Muc.Find(name);
+            if (room == null) return "false";
+            lock (room)
+            {
+                string v;
+                if (f.TryGetValue("naturalname", out v) && v != "") room.Name = v;
+                if (f.TryGetValue("description", out v)) room.Description = v;
+            }
+            return "true";
+        }
+
+        private object UpdateMucImg(SoapCall c)
+        {
+            var room = Xmpp.Muc.Find(c.Arg("name"));
+            if (room == null) return "false";
+            lock (room) room.Image = c.Arg("expansion");
+            return "true";
+        }
+    }
+}

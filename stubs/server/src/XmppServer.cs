@@ -1,0 +1,668 @@
+// Stand-in XMPP server: sessions, roster (get/set/push, subscriptions), presence broadcast, one-to-one
+// routing with the server receipt (ralderia.im.message.receipt), offline storage and delivery, and the
+// server IQs the client sends (ping, jabber:iq:last, jabber:iq:time, vcard-temp, jabber:iq:private, disco).
+// Everything it knows beyond the data file is computed from what the clients send.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Xml.Linq;
+
+namespace IMPP.StubServer
+{
+    public class RosterItem
+    {
+        public string Jid, Name, Subscription, Ask;
+        public List<string> Groups = new List<string>();
+    }
+
+    public class XmppServer
+    {
+        public const string ReceiptNs = "ralderia.im.message.receipt";
+        private static readonly XNamespace DelayNs = "urn:xmpp:delay";
+        private static readonly XNamespace StanzasNs = "urn:ietf:params:xml:ns:xmpp-stanzas";
+
+        private readonly StubServer _stub;
+        private TcpListener _listener;
+        private volatile bool _running;
+        private readonly object _lock = new object();
+        private readonly List<XmppSession> _sessions = new List<XmppSession>();
+        private readonly Dictionary<string, Dictionary<string, RosterItem>> _rosters = new Dictionary<string, Dictionary<string, RosterItem>>();
+        private readonly Dictionary<string, List<XElement>> _offline = new Dictionary<string, List<XElement>>();
+        private readonly Dictionary<string, XElement> _vcards = new Dictionary<string, XElement>();
+        private readonly Dictionary<string, Dictionary<string, XElement>> _private = new Dictionary<string, Dictionary<string, XElement>>();
+        private readonly Dictionary<string, DateTime> _lastLogout = new Dictionary<string, DateTime>();
+        private readonly DateTime _started = DateTime.UtcNow;
+        // presence changes and the initial presence exchange happen one at a time
+        private readonly object _presenceLock = new object();
+
+        public MucService Muc;
+        public AvRoomService Av;
+
+        public XmppServer(StubServer stub)
+        {
+            _stub = stub;
+            Muc = new MucService(this);
+            Av = new AvRoomService(this);
+        }
+
+        public StubData Data { get { return _stub.Data; } }
+
+        public void Log(string text) { _stub.Log(text); }
+
+        public int Start(int port)
+        {
+            _listener = new TcpListener(IPAddress.Loopback, port);
+            _listener.Start();
+            _running = true;
+            var t = new Thread(AcceptLoop) { IsBackground = true, Name = "xmpp-accept" };
+            t.Start();
+            return ((IPEndPoint)_listener.LocalEndpoint).Port;
+        }
+
+        public void Stop()
+        {
+            _running = false;
+            try { _listener.Stop(); } catch (Exception) { }
+            XmppSession[] all;
+            lock (_lock) all = _sessions.ToArray();
+            foreach (var s in all) s.Close(null);
+        }
+
+        private void AcceptLoop()
+        {
+            while (_running)
+            {
+                try
+                {
+                    var client = _listener.AcceptTcpClient();
+                    client.NoDelay = true;
+                    var session = new XmppSession(this, client);
+                    lock (_lock) _sessions.Add(session);
+                    session.Run();
+                }
+                catch (Exception)
+                {
+                    if (!_running) return;
+                }
+            }
+        }
+
+        /// <summary>The user for a SASL PLAIN login: the user id (or JID) with its password, or with an access token from /login.</summary>
+        public StubUser CheckLogin(string user, string password)
+        {
+            var u = Data.FindUser(user);
+            if (u == null || password == null) return null;
+            if (password == u.Password) return u;
+            // unified certification sends "token,app_key,client_secret,time"
+            var token = password.Split(',')[0];
+            return _stub.TokenOwner(token) == u.Id ? u : null;
+        }
+
+        public void Bind(XmppSession session)
+        {
+            XmppSession old;
+            lock (_lock) old = _sessions.FirstOrDefault(s => s != session && s.FullJid == session.FullJid && !s.Closed);
+            if (old != null) old.Close("conflict");
+        }
+
+        public void Unbind(XmppSession session)
+        {
+            lock (_lock)
+            {
+                if (!_sessions.Remove(session)) return;
+                if (session.BareJid != null) _lastLogout[session.BareJid] = DateTime.UtcNow;
+            }
+            if (session.FullJid == null) return;
+            Muc.LeaveAll(session.FullJid);
+            if (SessionsOf(session.BareJid).Count == 0) Av.Gone(session.BareJid);
+            lock (_presenceLock)
+                if (session.Available)
+                {
+                    session.Available = false;
+                    BroadcastPresence(session, new XElement("presence", new XAttribute("type", "unavailable"), new XAttribute("from", session.FullJid)));
+                }
+        }
+
+        public List<XmppSession> SessionsOf(string bareJid)
+        {
+            var bare = Jid.Bare(bareJid);
+            lock (_lock) return _sessions.Where(s => s.FullJid != null && s.BareJid == bare && !s.Closed).ToList();
+        }
+
+        public XmppSession SessionOf(string fullJid)
+        {
+            lock (_lock) return _sessions.FirstOrDefault(s => s.FullJid != null && string.Equals(s.FullJid, fullJid, StringComparison.OrdinalIgnoreCase) && !s.Closed);
+        }
+
+        public bool IsOnline(string bareJid) { return SessionsOf(bareJid).Any(s => s.Available); }
+
+        private bool IsServer(string to)
+        {
+            return string.IsNullOrEmpty(to) || string.Equals(to, Data.Domain, StringComparison.OrdinalIgnoreCase) || to == Data.Host;
+        }
+
+        /// <summary>Delivers a stanza to a JID: a full JID to its session, a bare JID to every available session.</summary>
+        public bool Deliver(string to, XElement stanza)
+        {
+            if (Jid.Resource(to) != null)
+            {
+                var s = SessionOf(to);
+                if (s == null) return false;
+                s.Send(stanza);
+                return true;
+            }
+            var list = SessionsOf(to).Where(s => s.Available || stanza.Name.LocalName != "message").ToList();
+            foreach (var s in list) s.Send(stanza);
+            return list.Count > 0;
+        }
+
+        public void Process(XmppSession from, XElement x)
+        {
+            var to = (string)x.Attribute("to");
+            var domain = Jid.Domain(to);
+            if (Jid.Node(to) == "audiovideo" && string.Equals(domain, Data.Domain, StringComparison.OrdinalIgnoreCase))
+            {
+                Av.Process(from, x);
+                return;
+            }
+            if (domain != null && string.Equals(domain, Data.ConferenceDomain, StringComparison.OrdinalIgnoreCase))
+            {
+                Muc.Process(from, x);
+                return;
+            }
+            switch (x.Name.LocalName)
+            {
+                case "presence": OnPresence(from, x); break;
+                case "message": OnMessage(from, x); break;
+                case "iq": OnIq(from, x); break;
+            }
+        }
+
+        // ---------------- presence ----------------
+
+        private void OnPresence(XmppSession from, XElement x)
+        {
+            var to = (string)x.Attribute("to");
+            var type = (string)x.Attribute("type");
+            if (IsServer(to) || Jid.Bare(to) == from.BareJid && type != "subscribe")
+            {
+                lock (_presenceLock)
+                {
+                    if (type == null || type == "available")
+                    {
+                        x.SetAttributeValue("to", null);
+                        from.Presence = x;
+                        from.Available = true;
+                        int priority;
+                        var pe = x.Elements().FirstOrDefault(e => e.Name.LocalName == "priority");
+                        from.Priority = pe != null && int.TryParse(pe.Value, out priority) ? priority : 0;
+                        BroadcastPresence(from, x);
+                        if (!from.InitialPresenceDone)
+                        {
+                            from.InitialPresenceDone = true;
+                            SendContactPresences(from);
+                            DeliverOffline(from);
+                        }
+                    }
+                    else if (type == "unavailable")
+                    {
+                        from.Available = false;
+                        x.SetAttributeValue("to", null);
+                        BroadcastPresence(from, x);
+                    }
+                }
+                return;
+            }
+            switch (type)
+            {
+                case "subscribe":
+                case "subscribed":
+                case "unsubscribe":
+                case "unsubscribed":
+                    Subscription(from, x, type, Jid.Bare(to));
+                    break;
+                case "probe":
+                    foreach (var s in SessionsOf(to).Where(s => s.Available))
+                        from.Send(Stamp(new XElement(s.Presence), s.FullJid, from.FullJid));
+                    break;
+                default:
+                    // directed presence
+                    Deliver(to, x);
+                    break;
+            }
+        }
+
+        private static XElement Stamp(XElement x, string from, string to)
+        {
+            x.SetAttributeValue("from", from);
+            x.SetAttributeValue("to", to);
+            return x;
+        }
+
+        /// <summary>Sends a user's presence to the user's other sessions and to every contact whose roster holds the user.</summary>
+        private void BroadcastPresence(XmppSession from, XElement presence)
+        {
+            var bare = from.BareJid;
+            List<XmppSession> all;
+            lock (_lock) all = _sessions.Where(s => s.FullJid != null && s != from && !s.Closed && s.InitialPresenceDone).ToList();
+            foreach (var s in all)
+            {
+                if (s.BareJid == bare || SeesPresenceOf(s.BareJid, bare))
+                    s.Send(Stamp(new XElement(presence), from.FullJid, s.FullJid));
+            }
+        }
+
+        /// <summary>True when owner's roster has contact with a subscription to its presence.</summary>
+        private bool SeesPresenceOf(string owner, string contact)
+        {
+            var roster = RosterOf(owner);
+            lock (roster)
+            {
+                RosterItem item;
+                return roster.TryGetValue(contact, out item) && (item.Subscription == "to" || item.Subscription == "both");
+            }
+        }
+
+        private void SendContactPresences(XmppSession to)
+        {
+            var roster = RosterOf(to.BareJid);
+            List<string> contacts;
+            lock (roster) contacts = roster.Values.Where(i => i.Subscription == "to" || i.Subscription == "both").Select(i => i.Jid).ToList();
+            contacts.Add(to.BareJid);
+            foreach (var c in contacts)
+                foreach (var s in SessionsOf(c).Where(s => s != to && s.Available && s.Presence != null))
+                    to.Send(Stamp(new XElement(s.Presence), s.FullJid, to.FullJid));
+        }
+
+        /// <summary>Current presence of a user for the HTTP status poll: the best available session's, or null when offline.</summary>
+        public XElement CurrentPresence(string bareJid)
+        {
+            var s = SessionsOf(bareJid).Where(x => x.Available && x.Presence != null).OrderByDescending(x => x.Priority).FirstOrDefault();
+            return s == null ? null : s.Presence;
+        }
+
+        // ---------------- roster ----------------
+
+        /// <summary>A user's roster; it starts as every colleague of the organisation, grouped by department.</summary>
+        public Dictionary<string, RosterItem> RosterOf(string bareJid)
+        {
+            var bare = Jid.Bare(bareJid);
+            lock (_rosters)
+            {
+                Dictionary<string, RosterItem> roster;
+                if (_rosters.TryGetValue(bare, out roster)) return roster;
+                roster = new Dictionary<string, RosterItem>();
+                if (Data.FindUser(bare) != null && Jid.Domain(bare) == Data.Domain.ToLowerInvariant())
+                {
+                    foreach (var u in Data.Users.Values)
+                    {
+                        var jid = Data.JidOf(u).ToLowerInvariant();
+                        if (jid == bare) continue;
+                        var item = new RosterItem { Jid = jid, Name = u.Name, Subscription = "both" };
+                        item.Groups.Add(u.DeptName);
+                        roster[jid] = item;
+                    }
+                }
+                _rosters[bare] = roster;
+                return roster;
+            }
+        }
+
+        private static readonly XNamespace RosterNs = "jabber:iq:roster";
+
+        private static XElement ItemXml(RosterItem i)
+        {
+            var e = new XElement(RosterNs + "item", new XAttribute("jid", i.Jid), new XAttribute("subscription", i.Subscription));
+            if (i.Name != null) e.Add(new XAttribute("name", i.Name));
+            if (i.Ask != null) e.Add(new XAttribute("ask", i.Ask));
+            foreach (var g in i.Groups) e.Add(new XElement(RosterNs + "group", g));
+            return e;
+        }
+
+        private void PushRoster(string owner, RosterItem item)
+        {
+            foreach (var s in SessionsOf(owner))
+            {
+                s.Send(new XElement("iq", new XAttribute("type", "set"), new XAttribute("id", "push" + NewId()), new XAttribute("to", s.FullJid),
+                    new XElement(XName.Get("query", "jabber:iq:roster"), ItemXml(item))));
+            }
+        }
+
+        private void Subscription(XmppSession from, XElement x, string type, string contact)
+        {
+            var me = from.BareJid;
+            var mine = RosterOf(me);
+            var theirs = RosterOf(contact);
+            RosterItem a = null, b = null;
+            lock (mine)
+            {
+                RosterItem i;
+                if (!mine.TryGetValue(contact, out i)) mine[contact] = i = new RosterItem { Jid = contact, Subscription = "none" };
+                a = i;
+                if (type == "subscribe") { if (i.Subscription != "to" && i.Subscription != "both") i.Ask = "subscribe"; }
+                else if (type == "subscribed") i.Subscription = Add(i.Subscription, "from");
+                else if (type == "unsubscribe") { i.Subscription = Remove(i.Subscription, "to"); i.Ask = null; }
+                else if (type == "unsubscribed") i.Subscription = Remove(i.Subscription, "from");
+            }
+            lock (theirs)
+            {
+                RosterItem i;
+                if (theirs.TryGetValue(me, out i))
+                {
+                    b = i;
+                    if (type == "subscribed") { i.Subscription = Add(i.Subscription, "to"); i.Ask = null; }
+                    else if (type == "unsubscribe") i.Subscription = Remove(i.Subscription, "from");
+                    else if (type == "unsubscribed") { i.Subscription = Remove(i.Subscription, "to"); i.Ask = null; }
+                }
+            }
+            PushRoster(me, a);
+            if (b != null) PushRoster(contact, b);
+            x.SetAttributeValue("from", me);
+            x.SetAttributeValue("to", contact);
+            if (!Deliver(contact, x) && type == "subscribe") StoreOffline(contact, x);
+            if (type == "subscribed")
+                foreach (var s in SessionsOf(me).Where(s => s.Available && s.Presence != null))
+                    Deliver(contact, Stamp(new XElement(s.Presence), s.FullJid, contact));
+        }
+
+        private static string Add(string sub, string part)
+        {
+            if (sub == "both" || sub == part) return sub;
+            return sub == "none" || sub == null ? part : "both";
+        }
+
+        private static string Remove(string sub, string part)
+        {
+            if (sub == "both") return part == "to" ? "from" : "to";
+            return sub == part ? "none" : (sub ?? "none");
+        }
+
+        // ---------------- messages ----------------
+
+        private void OnMessage(XmppSession from, XElement x)
+        {
+            var to = (string)x.Attribute("to");
+            var type = (string)x.Attribute("type") ?? "normal";
+            if (IsServer(to)) return;
+            var delivered = Deliver(to, x);
+            if (!delivered && Jid.Resource(to) != null)
+            {
+                // the resource is gone: hand it to the user's other sessions
+                delivered = Deliver(Jid.Bare(to), x);
+            }
+            if (!delivered && (type == "chat" || type == "normal") && Data.FindUser(to) != null)
+            {
+                StoreOffline(Jid.Bare(to), x);
+            }
+            if (!delivered && Data.FindUser(to) == null)
+            {
+                Bounce(from, x, "item-not-found");
+                return;
+            }
+            SendReceipt(from, x);
+        }
+
+        /// <summary>The server receipt the sender waits for: status, the message id, the send time and version (ms).</summary>
+        public void SendReceipt(XmppSession to, XElement message)
+        {
+            var id = (string)message.Attribute("id");
+            if (string.IsNullOrEmpty(id) || message.Element(message.Name.Namespace + "body") == null && message.Element("body") == null) return;
+            var ms = ((long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds).ToString(CultureInfo.InvariantCulture);
+            XNamespace ns = ReceiptNs;
+            to.Send(new XElement("iq", new XAttribute("type", "set"), new XAttribute("id", "rcpt" + NewId()),
+                new XAttribute("from", Data.Domain), new XAttribute("to", to.FullJid),
+                new XElement(ns + "receipt", new XElement(ns + "status", "true"), new XElement(ns + "id", id),
+                    new XElement(ns + "sendtime", ms), new XElement(ns + "version", ms))));
+        }
+
+        public void StoreOffline(string bare, XElement x)
+        {
+            var copy = new XElement(x);
+            copy.Add(new XElement(DelayNs + "delay", new XAttribute("from", Data.Domain),
+                new XAttribute("stamp", DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss.fffZ", CultureInfo.InvariantCulture))));
+            copy.Add(new XElement("offline"));
+            lock (_offline)
+            {
+                List<XElement> list;
+                if (!_offline.TryGetValue(bare, out list)) _offline[bare] = list = new List<XElement>();
+                list.Add(copy);
+            }
+        }
+
+        private void DeliverOffline(XmppSession to)
+        {
+            List<XElement> list;
+            lock (_offline)
+            {
+                if (!_offline.TryGetValue(to.BareJid, out list)) return;
+                _offline.Remove(to.BareJid);
+            }
+            foreach (var m in list) to.Send(m);
+        }
+
+        /// <summary>Offline messages still stored for a user (the gateway's history call reads them).</summary>
+        public List<XElement> PeekOffline(string bare)
+        {
+            lock (_offline)
+            {
+                List<XElement> list;
+                return _offline.TryGetValue(Jid.Bare(bare), out list) ? list.ToList() : new List<XElement>();
+            }
+        }
+
+        /// <summary>A message from the server itself (SOAP sendMessage), stored when the user is offline.</summary>
+        public void SendServerMessage(string bareJid, string text)
+        {
+            var m = new XElement("message", new XAttribute("id", NewId()), new XAttribute("from", Data.Domain), new XAttribute("to", bareJid),
+                new XAttribute("type", "normal"), new XElement("body", text ?? ""));
+            if (!Deliver(bareJid, m)) StoreOffline(Jid.Bare(bareJid), m);
+        }
+
+        public void Bounce(XmppSession to, XElement x, string condition)
+        {
+            var type = (string)x.Attribute("type");
+            if (type == "error" || type == "result") return;
+            var err = new XElement(x.Name, new XAttribute("type", "error"), new XAttribute("id", (string)x.Attribute("id") ?? ""),
+                new XAttribute("from", (string)x.Attribute("to") ?? Data.Domain), new XAttribute("to", to.FullJid),
+                new XElement("error", new XAttribute("type", "cancel"), new XElement(StanzasNs + condition)));
+            to.Send(err);
+        }
+
+        public static string NewId() { return Guid.NewGuid().ToString("N").Substring(0, 12); }
+
+        // ---------------- IQ ----------------
+
+        private void OnIq(XmppSession from, XElement x)
+        {
+            var to = (string)x.Attribute("to");
+            var type = (string)x.Attribute("type");
+            var child = x.Elements().FirstOrDefault();
+            var ns = child == null ? "" : child.Name.NamespaceName;
+            if (type == "result" || type == "error")
+            {
+                if (!IsServer(to)) Deliver(to, x);
+                return;
+            }
+            bool toSelfBare = to != null && Jid.Resource(to) == null && Jid.Bare(to) == from.BareJid;
+            if (IsServer(to) || toSelfBare)
+            {
+                ServerIq(from, x, child, ns, to);
+                return;
+            }
+            if (Jid.Resource(to) != null)
+            {
+                if (!Deliver(to, x)) Bounce(from, x, "service-unavailable");
+                return;
+            }
+            // a bare JID of another user: the server answers for it
+            if (Data.FindUser(to) == null || Jid.Domain(to) != Data.Domain.ToLowerInvariant()) { Bounce(from, x, "item-not-found"); return; }
+            switch (ns)
+            {
+                case "jabber:iq:last":
+                    var online = IsOnline(to);
+                    DateTime last;
+                    lock (_lock) if (!_lastLogout.TryGetValue(Jid.Bare(to), out last)) last = _started;
+                    var seconds = online ? 0 : (long)(DateTime.UtcNow - last).TotalSeconds;
+                    Reply(from, x, new XElement(XName.Get("query", ns), new XAttribute("seconds", seconds)));
+                    break;
+                case "vcard-temp":
+                    Reply(from, x, VCardOf(Jid.Bare(to)));
+                    break;
+                default:
+                    var target = SessionsOf(to).Where(s => s.Available).OrderByDescending(s => s.Priority).FirstOrDefault();
+                    if (target == null) Bounce(from, x, "service-unavailable");
+                    else target.Send(x);
+                    break;
+            }
+        }
+
+        public void Reply(XmppSession to, XElement request, XElement payload)
+        {
+            var r = new XElement("iq", new XAttribute("type", "result"), new XAttribute("id", (string)request.Attribute("id") ?? ""),
+                new XAttribute("from", (string)request.Attribute("to") ?? Data.Domain), new XAttribute("to", to.FullJid));
+            if (payload != null) r.Add(payload);
+            to.Send(r);
+        }
+
+        private void ServerIq(XmppSession from, XElement x, XElement child, string ns, string to)
+        {
+            var type = (string)x.Attribute("type");
+            switch (ns)
+            {
+                case "jabber:iq:roster":
+                    if (type == "get") RosterGet(from, x);
+                    else RosterSet(from, x, child);
+                    break;
+                case "urn:xmpp:ping":
+                    Reply(from, x, null);
+                    break;
+                case "jabber:iq:last":
+                    Reply(from, x, new XElement(XName.Get("query", ns), new XAttribute("seconds", IsServer(to) ? (long)(DateTime.UtcNow - _started).TotalSeconds : 0)));
+                    break;
+                case "jabber:iq:time":
+                    var now = DateTime.UtcNow;
+                    Reply(from, x, new XElement(XName.Get("query", ns),
+                        new XElement(XName.Get("utc", ns), now.ToString("yyyyMMddTHH:mm:ss", CultureInfo.InvariantCulture)),
+                        new XElement(XName.Get("tz", ns), TimeZoneInfo.Local.StandardName),
+                        new XElement(XName.Get("display", ns), now.ToLocalTime().ToString("ddd MMM dd HH:mm:ss yyyy", CultureInfo.InvariantCulture))));
+                    break;
+                case "urn:xmpp:time":
+                    Reply(from, x, new XElement(XName.Get("time", ns),
+                        new XElement(XName.Get("tzo", ns), "+00:00"),
+                        new XElement(XName.Get("utc", ns), DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture))));
+                    break;
+                case "vcard-temp":
+                    if (type == "get") Reply(from, x, VCardOf(from.BareJid));
+                    else
+                    {
+                        lock (_vcards) _vcards[from.BareJid] = new XElement(child);
+                        Reply(from, x, null);
+                    }
+                    break;
+                case "jabber:iq:private":
+                    PrivateStorage(from, x, child, type);
+                    break;
+                case "http://jabber.org/protocol/disco#info":
+                    Reply(from, x, new XElement(XName.Get("query", ns),
+                        new XElement(XName.Get("identity", ns), new XAttribute("category", "server"), new XAttribute("type", "im"), new XAttribute("name", "stub")),
+                        new[] { ns, "http://jabber.org/protocol/disco#items", "jabber:iq:roster", "jabber:iq:last", "jabber:iq:time", "urn:xmpp:ping", "vcard-temp", "jabber:iq:private", "http://jabber.org/protocol/muc" }
+                            .Select(f => new XElement(XName.Get("feature", ns), new XAttribute("var", f)))));
+                    break;
+                case "http://jabber.org/protocol/disco#items":
+                    Reply(from, x, new XElement(XName.Get("query", ns),
+                        new XElement(XName.Get("item", ns), new XAttribute("jid", Data.ConferenceDomain), new XAttribute("name", "conference"))));
+                    break;
+                default:
+                    // the maker's own IQs to the server are acknowledged
+                    Reply(from, x, null);
+                    break;
+            }
+        }
+
+        private XElement VCardOf(string bare)
+        {
+            lock (_vcards)
+            {
+                XElement v;
+                if (_vcards.TryGetValue(bare, out v)) return new XElement(v);
+            }
+            XNamespace ns = "vcard-temp";
+            var u = Data.FindUser(bare);
+            var card = new XElement(ns + "vCard");
+            if (u != null) card.Add(new XElement(ns + "FN", u.Name), new XElement(ns + "NICKNAME", u.Name));
+            return card;
+        }
+
+        private void PrivateStorage(XmppSession from, XElement x, XElement query, string type)
+        {
+            var item = query.Elements().FirstOrDefault();
+            if (item == null) { Bounce(from, x, "not-acceptable"); return; }
+            var key = item.Name.ToString();
+            Dictionary<string, XElement> store;
+            lock (_private)
+            {
+                if (!_private.TryGetValue(from.BareJid, out store)) _private[from.BareJid] = store = new Dictionary<string, XElement>();
+                if (type == "set")
+                {
+                    foreach (var e in query.Elements().Where(e => e.Name.LocalName != "notify")) store[e.Name.ToString()] = new XElement(e);
+                }
+            }
+            if (type == "set")
+            {
+                // a notify next to the bookmarks is the user leaving that work group
+                foreach (var n in query.Elements().Where(e => e.Name.LocalName == "notify"))
+                {
+                    var room = Muc.Find((string)n.Attribute("jid"));
+                    if (room != null) Muc.Quit(room, from.BareJid);
+                }
+                Reply(from, x, null);
+                return;
+            }
+            lock (_private)
+            {
+                XElement saved;
+                Reply(from, x, new XElement(query.Name, store.TryGetValue(key, out saved) ? new XElement(saved) : new XElement(item.Name)));
+            }
+        }
+
+        private void RosterGet(XmppSession from, XElement x)
+        {
+            var roster = RosterOf(from.BareJid);
+            var q = new XElement(RosterNs + "query");
+            lock (roster)
+                foreach (var i in roster.Values) q.Add(ItemXml(i));
+            Reply(from, x, q);
+        }
+
+        private void RosterSet(XmppSession from, XElement x, XElement query)
+        {
+            var roster = RosterOf(from.BareJid);
+            var items = query.Elements().Where(e => e.Name.LocalName == "item").ToList();
+            if (items.Count != 1) { Bounce(from, x, "bad-request"); return; }
+            var ie = items[0];
+            var jid = Jid.Bare((string)ie.Attribute("jid"));
+            RosterItem item;
+            lock (roster)
+            {
+                if ((string)ie.Attribute("subscription") == "remove")
+                {
+                    if (!roster.TryGetValue(jid, out item)) item = new RosterItem { Jid = jid };
+                    roster.Remove(jid);
+                    item = new RosterItem { Jid = jid, Subscription = "remove" };
+                }
+                else
+                {
+                    if (!roster.TryGetValue(jid, out item)) roster[jid] = item = new RosterItem { Jid = jid, Subscription = "none" };
+                    item.Name = (string)ie.Attribute("name");
+                    item.Groups = ie.Elements().Where(g => g.Name.LocalName == "group").Select(g => g.Value).ToList();
+                }
+            }
+            Reply(from, x, null);
+            PushRoster(from.BareJid, item);
+        }
+    }
+}
