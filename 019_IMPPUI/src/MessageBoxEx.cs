@@ -34,11 +34,6 @@ namespace IMPP.UI
             return Show(null, text, caption, buttons, icon, defaultButton);
         }
 
-        public static DialogResult Show(IWin32Window owner, string text, string caption)
-        {
-            return Show(owner, text, caption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1);
-        }
-
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
             return Show(owner, text, caption, buttons, icon, MessageBoxDefaultButton.Button1);
@@ -56,7 +51,7 @@ namespace IMPP.UI
     /// <summary>
     /// The dialog MessageBoxEx shows: icon, text and one button per DialogResult of the MessageBoxButtons asked for.
     /// </summary>
-    public class MessageBoxForm : Form
+    internal class MessageBoxForm : CCSkinMain
     {
         private readonly PictureBox picIcon = new PictureBox();
         private readonly Label lblText = new Label();
@@ -65,8 +60,13 @@ namespace IMPP.UI
         public MessageBoxForm(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
         {
             Text = caption ?? string.Empty;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterParent;
+            CanResize = false;
+            Mobile = MobileStyle.TitleMobile;
+            CaptionHeight = 30;
+            Padding = new Padding(0, CaptionHeight, 0, 0);
+            BorderColor = Color.FromArgb(150, 150, 150);
+            RoundStyle = IMPP.UI.SkinClass.RoundStyle.None;
             MaximizeBox = false;
             MinimizeBox = false;
             ShowInTaskbar = false;
@@ -79,14 +79,14 @@ namespace IMPP.UI
             {
                 picIcon.Image = sysIcon.ToBitmap();
                 picIcon.SizeMode = PictureBoxSizeMode.AutoSize;
-                picIcon.Location = new Point(16, 20);
+                picIcon.Location = new Point(16, CaptionHeight + 20);
                 Controls.Add(picIcon);
                 left = 16 + picIcon.Width + 12;
             }
             lblText.Text = text ?? string.Empty;
             lblText.AutoSize = true;
             lblText.MaximumSize = new Size(360, 0);
-            lblText.Location = new Point(left, 24);
+            lblText.Location = new Point(left, CaptionHeight + 24);
             Controls.Add(lblText);
 
             pnlButtons.FlowDirection = FlowDirection.RightToLeft;
@@ -125,22 +125,8 @@ namespace IMPP.UI
 
             Size textSize = lblText.PreferredSize;
             int width = Math.Max(left + textSize.Width + 24, results.Length * 83 + 32);
-            int height = Math.Max(textSize.Height, sysIcon != null ? picIcon.Height : 0) + 48 + pnlButtons.Height;
+            int height = CaptionHeight + Math.Max(textSize.Height, sysIcon != null ? picIcon.Height : 0) + 48 + pnlButtons.Height;
             ClientSize = new Size(Math.Max(width, 240), height);
-        }
-
-        /// <summary>The buttons of the dialog, first to last.</summary>
-        public Button[] Buttons
-        {
-            get
-            {
-                Button[] buttons = new Button[pnlButtons.Controls.Count];
-                for (int i = 0; i < buttons.Length; i++)
-                {
-                    buttons[i] = (Button)pnlButtons.Controls[buttons.Length - 1 - i];
-                }
-                return buttons;
-            }
         }
 
         private static DialogResult[] GetResults(MessageBoxButtons buttons)

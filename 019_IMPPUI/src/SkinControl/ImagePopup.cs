@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace IMPP.UI.SkinControl
+{
+    /// <summary>An emoticon or picture file.</summary>
+    public class ImageEntity
+    {
+        public ImageEntity(string fullName) : this(fullName, false)
+        {
+        }
+
+        public ImageEntity(string fullName, bool isCustom)
+        {
+            FullName = fullName;
+            IsCustom = isCustom;
+        }
+
+        public string FullName { get; private set; }
+        /// <summary>One of the user's own emoticons.</summary>
+        public bool IsCustom { get; private set; }
+    }
+
+    /// <summary>The emoticon (picture) chosen.</summary>
+    public class SelectFaceArgs : EventArgs
+    {
+        public SelectFaceArgs(ImageEntity img)
+        {
+            Img = img;
+        }
+
+        public ImageEntity Img { get; private set; }
+    }
+
+    /// <summary>
+    /// The emoticon picker: a grid of the default emoticons (ImagePath) and the user's own (CustomImagePath);
+    /// a click chooses one (Selected) and hides the picker.
+    /// </summary>
+    public class ImagePopup : Form
+    {
+        public delegate void SelectFaceHnadler(object sender, SelectFaceArgs e);
+
+        public event SelectFaceHnadler Selected;
+
+        private static readonly string[] imageExtensions = { ".gif", ".png", ".jpg", ".jpeg", ".bmp" };
+        private readonly Dictionary<string, Image> cache = new Dictionary<string, Image>();
+        private int imageWidth = 24, imageHeight = 24, spaceX = 6, spaceY = 6, columns = 15, rows = 6;
+        private int hoverIndex = -1;
+
+        public ImagePopup()
+        {
+            Name = "ImagePopup";
+            FormBorderStyle = FormBorderStyle.None;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.Manual;
+            TopMost = true;
+            DoubleBuffered = true;
+            BackColor = Color.White;
+            Images = new List<ImageEntity>();
+        }
+
+        /// <summary>The folder of the default emoticons.</summary>
+        public string ImagePath { get; set; }
+        /// <summary>The folder of the user's own emoticons.</summary>
+        public string CustomImagePath { get; set; }
+        /// <summary>The user may add emoticons of his own.</summary>
+        public bool CanManage { get; set; }
+        /// <summary>Show the emoticon under the mouse enlarged.</summary>
+        public bool ShowDemo { get; set; }
+        public List<ImageEntity> Images { get; private set; }
+
+        /// <summary>Sets the grid (cell image size, spacing, columns, rows) and loads the emoticons of both folders.</summary>
+        public void Init(int imageWidth, int imageHeight, int spaceX, int spaceY, int columns, int rows)
+        {
+            this.imageWidth = imageWidth;
+            this.imageHeight = imageHeight;
+            this.spaceX = spaceX;
+            this.spaceY = spaceY;
+            this.columns = Math.Max(1, columns);
+            this.rows = Math.Max(1, rows);
+            Images = new List<ImageEntity>();
+            Images.AddRange(Files(ImagePath).Select(f => new ImageEntity(f, false)));
+            Images.AddRange(Files(CustomImagePath).Select(f => new ImageEntity(f, true)));
+            ClientSize = new Size(this.columns * (imageWidth + spaceX) + spaceX, this.rows * (imageHeight + spaceY) + spaceY);
+            Invalidate();
+        }
+
+        private static IEnumerable<string> Files(string folder)
+        {
+            if (string.IsNullOrEmpty(folder) || !Directory.Exists(folder)) return Enumerable.Empty<string>();
+            return Directory.GetFiles(folder).Where(f => imageExtensions.Contains(Path.GetExtension(f).ToLowerInvariant())).OrderBy(f => f, StringComparer.Ordinal);
+        }
+
+        /// <summary>Copies picture files into the user's own emoticons.</summary>
+        public void AddImageFiles(string[] files)
+        {
+            if (string.IsNullOrEmpty(CustomImagePath)) return;
+            Directory.CreateDirectory(CustomImagePath);
+            foreach (string file in files)
+            {
+                if (!File.Exists(file)) continue;
+                string target = Path.Combine(CustomImagePath, Path.GetFileName(file));
+                if (!File.Exists(target)) File.Copy(file, target);
+                if (!Images.Any(i => string.Equals(i.FullName, target, StringComparison.OrdinalIgnoreCase)))
+                {
+                    Images.Add(new ImageEntity(target, true));
+                }
+            }
+            Invalidate();
+        }
+
+        public void SetParentWindow(CCSkinMain parent)
+        {
+            Owner = parent;
+        }
+
+        /// <summary>Shows the picker above the point (x, y) of a button of the given height, or below it where there is no room.</summary>
+        public void Show(int x, int y, int height)
+        {
+            Rectangle area = Screen.FromPoint(new Point(x, y)).WorkingArea;
+            int top = y - Height - height / 2;
+            if (top < area.Top) top = y + height / 2;
+            int left = Math.Max(area.Left, Math.Min(x - Width / 2, area.Right - Width));
+            Location = new Point(left, top);
+            Show();
+            Activate();
+        }
+
+        private Rectangle CellBounds(int index)
+        {
+            int col = index % columns, row = index / columns;
+            return new Rectangle(spaceX + col * (imageWidth + spaceX), spaceY + row * (imageHeight + spaceY), imageWidth, imageHeight);
+        }
+
+        private int IndexAt(Point p)
+        {
+            for (int i = 0; i < Math.Min(Images.Count, columns * rows); i++)
+            {
+                Rectangle cell = CellBounds(i);
+                cell.Inflate(spaceX / 2, spaceY / 2);
+                if (cell.Contains(p)) return i;
+            }
+            return -1;
+        }
+
+        private Image Load(string file)
+        {
+            Image image;
+            if (!cache.TryGetValue(file, out image))
+            {
+                try
+                {
+                    using (var stream = new MemoryStream(File.ReadAllBytes(file))) image = new Bitmap(Image.FromStream(stream));
+                }
+                catch (Exception)
+                {
+                    image = null;
+                }
+                cache[file] = image;
+            }
+            return image;
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            int index = IndexAt(e.Location);
+            if (index != hoverIndex)
+            {
+                hoverIndex = index;
+                Invalidate();
+            }
+        }
+
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            int index = IndexAt(e.Location);
+            if (index < 0) return;
+            Hide();
+            if (Selected != null) Selected(this, new SelectFaceArgs(Images[index]));
+        }
+
+        protected override void OnDeactivate(EventArgs e)
+        {
+            base.OnDeactivate(e);
+            Hide();
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            Graphics g = e.Graphics;
+            using (Pen grid = new Pen(Color.FromArgb(230, 230, 230)))
+            {
+                for (int i = 0; i < Math.Min(Images.Count, columns * rows); i++)
+                {
+                    Rectangle cell = CellBounds(i);
+                    if (i == hoverIndex)
+                    {
+                        Rectangle h = cell;
+                        h.Inflate(2, 2);
+                        using (Pen pen = new Pen(Color.FromArgb(97, 159, 215))) g.DrawRectangle(pen, h);
+                    }
+                    Image image = Load(Images[i].FullName);
+                    if (image != null) g.DrawImage(image, cell);
+                }
+            }
+            if (ShowDemo && hoverIndex >= 0)
+            {
+                Image image = Load(Images[hoverIndex].FullName);
+                if (image != null)
+                {
+                    int size = imageWidth * 3;
+                    Rectangle demo = CellBounds(hoverIndex).X < Width / 2 ? new Rectangle(Width - size - 4, 4, size, size) : new Rectangle(4, 4, size, size);
+                    g.FillRectangle(Brushes.White, demo);
+                    g.DrawRectangle(Pens.Gray, demo);
+                    g.DrawImage(image, demo);
+                }
+            }
+            g.DrawRectangle(Pens.Gray, 0, 0, Width - 1, Height - 1);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                foreach (Image image in cache.Values) if (image != null) image.Dispose();
+                cache.Clear();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,235 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using IMPP.UI;
+using IMPP.UI.SkinControl;
+using Xunit;
+
+namespace IMPP.Tests
+{
+    /// <summary>
+    /// 019 IMPP.UI: the contact list (ChatListBox groups and entries: add, find, open/close, select, double-click,
+    /// sort by status, scroll) and MessageBoxEx returning the button pressed. Needs a display (Xvfb).
+    /// </summary>
+    public class Part019UITests
+    {
+        /// <summary>Drives the list with the mouse the way its subclasses in the client do (OnMouseDown, OnMouseDoubleClick).</summary>
+        private sealed class ContactList : ChatListBox
+        {
+            public void Press(Point p, MouseButtons button = MouseButtons.Left)
+            {
+                OnMouseDown(new MouseEventArgs(button, 1, p.X, p.Y, 0));
+                OnMouseUp(new MouseEventArgs(button, 1, p.X, p.Y, 0));
+            }
+
+            public void DoubleClickAt(Point p)
+            {
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 2, p.X, p.Y, 0));
+                OnMouseDoubleClick(new MouseEventArgs(MouseButtons.Left, 2, p.X, p.Y, 0));
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 2, p.X, p.Y, 0));
+            }
+        }
+
+        private static Point Centre(Rectangle bounds, int scroll = 0)
+        {
+            return new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2 - scroll);
+        }
+
+        private static ContactList TwoGroups()
+        {
+            ContactList list = new ContactList { Size = new Size(220, 400) };
+            ChatListItem friends = new ChatListItem { Text = "我的联系人", IsOpen = true };
+            friends.SubItems.Add(new ChatListSubItem("alice", "Alice", "hello") { OnlyGuid = "alice@im", Status = ChatListSubItem.UserStatus.Online });
+            friends.SubItems.Add(new ChatListSubItem("bob", "Bob", "") { OnlyGuid = "bob@im", Status = ChatListSubItem.UserStatus.Offline });
+            ChatListItem recent = new ChatListItem { Text = "最近联系人" };
+            recent.SubItems.Add(new ChatListSubItem("bob", "Bob", "") { OnlyGuid = "bob@im" });
+            list.Items.AddRange(new[] { friends, recent });
+            return list;
+        }
+
+        [Fact]
+        public void ChatListBox_AddsFindsSelectsAndDoubleClicksTheEntryUnderTheMouse()
+        {
+            using (ContactList list = TwoGroups())
+            {
+                ChatListItem friends = list.GetChatListItemByText("我的联系人");
+                Assert.Same(list, friends.OwnerChatListBox);
+                Assert.Equal(2, list.GetSubItemsByOnlyGuid("bob@im").Length);
+                ChatListSubItem bob = friends.SubItems[1];
+                Assert.Same(friends, bob.OwnerListItem);
+
+                ChatListSubItem clicked = null;
+                list.MouseDoubleClick += (s, e) => clicked = list.SelectSubItem;
+                list.DoubleClickAt(Centre(bob.Bounds));
+                Assert.Same(bob, clicked);
+                Assert.Same(friends, list.SelectItem);
+
+                // removing the selected entry clears the selection
+                friends.SubItems.Remove(bob);
+                Assert.Null(list.SelectSubItem);
+                Assert.Single(list.GetSubItemsByOnlyGuid("bob@im"));
+            }
+        }
+
+        [Fact]
+        public void ChatListBox_ClickOnAHeaderOpensAndClosesTheGroup()
+        {
+            using (ContactList list = TwoGroups())
+            {
+                ChatListItem friends = list.Items[0], recent = list.Items[1];
+                Rectangle aliceBounds = friends.SubItems[0].Bounds;
+                Assert.True(recent.Bounds.Y > aliceBounds.Y);
+
+                list.Press(Centre(friends.Bounds));
+                Assert.False(friends.IsOpen);
+                // the closed group's entries are gone: the second header moved up to where Alice was
+                Assert.Equal(friends.Bounds.Bottom, recent.Bounds.Y);
+                list.Press(Centre(recent.Bounds));
+                Assert.True(recent.IsOpen);
+                list.Press(Centre(recent.SubItems[0].Bounds));
+                Assert.Same(recent.SubItems[0], list.SelectSubItem);
+            }
+        }
+
+        [Fact]
+        public void ChatListBox_SortsEntriesByStatusAndScrollsTheHitTest()
+        {
+            using (ContactList list = new ContactList { Size = new Size(200, 120) })
+            {
+                ChatListItem group = new ChatListItem { Text = "g", IsOpen = true };
+                list.Items.Add(group);
+                group.SubItems.Add(new ChatListSubItem("a", "off1", "") { Status = ChatListSubItem.UserStatus.OffLine });
+                group.SubItems.Add(new ChatListSubItem("b", "away", "") { Status = ChatListSubItem.UserStatus.Leave });
+                group.SubItems.Add(new ChatListSubItem("c", "on", "") { Status = ChatListSubItem.UserStatus.Online });
+                group.SubItems.AddAccordingToStatus(new ChatListSubItem("d", "on2", "") { Status = ChatListSubItem.UserStatus.Online });
+                Assert.Equal(new[] { "on2", "off1", "away", "on" }, group.SubItems.Select(s => s.DisplayName));
+                group.SubItems.Sort();
+                Assert.Equal(new[] { "on2", "on", "away", "off1" }, group.SubItems.Select(s => s.DisplayName));
+
+                // four 54-pixel entries under a 25-pixel header do not fit in 120 pixels: the list scrolls
+                ChatListSubItem last = group.SubItems[3];
+                bool atBottom = false;
+                list.MoveToBottom += (s, e) => atBottom = true;
+                list.chatVScroll.Value = int.MaxValue;
+                Assert.True(atBottom);
+                Assert.Equal(last.Bounds.Bottom - list.Height, list.chatVScroll.Value);
+                list.Press(Centre(last.Bounds, list.chatVScroll.Value));
+                Assert.Same(last, list.SelectSubItem);
+            }
+        }
+
+        /// <summary>Clicks the form the way the user does, at a point of its caption.</summary>
+        private sealed class SkinForm : CCSkinMain
+        {
+            public void ClickAt(int x, int y)
+            {
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            }
+        }
+
+        [Fact]
+        public void CCSkinMain_CaptionButtonsMaximiseRestoreCloseAndRaiseSysBottomClick()
+        {
+            using (SkinForm form = new SkinForm { StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(50, 60, 300, 200) })
+            {
+                CmSysButton holdTop = new CmSysButton { Name = "holdTop", Bounds = new Rectangle(0, 0, 30, 24) };
+                form.SysButtonItems.Add(holdTop);
+                CmSysButton clicked = null;
+                form.SysBottomClick += (s, e) => clicked = e.SysButton;
+                bool closed = false;
+                form.FormClosed += (s, e) => closed = true;
+                form.Show();
+                Application.DoEvents();
+
+                // right to left: close, maximise, minimise, then the form's own buttons
+                form.ClickAt(300 - 30 * 3 - 15, 12);
+                Assert.Same(holdTop, clicked);
+                form.ClickAt(300 - 45, 12);
+                Assert.True(form.WindowState == FormWindowState.Maximized || form.Bounds == Screen.FromControl(form).WorkingArea);
+                form.ClickAt(form.Width - 45, 12);
+                Assert.Equal(new Rectangle(50, 60, 300, 200), form.Bounds);
+                form.ClickAt(300 - 15, 12);
+                Assert.True(closed);
+            }
+        }
+
+        [Fact]
+        public void SkinTabPage_CloseAsksPageClosingFirstAndACancelKeepsThePage()
+        {
+            using (SkinTabPage page = new SkinTabPage("传送文件"))
+            {
+                int closes = 0;
+                bool cancel = true;
+                page.PageClosingClick += (s, e) => e.Cancel = cancel;
+                page.PageCloseClick += (s, e) => closes++;
+                page.PerformClose();
+                Assert.Equal(0, closes);
+                cancel = false;
+                page.PerformClose();
+                Assert.Equal(1, closes);
+            }
+        }
+
+        [Fact]
+        public void SkinDropDownList_SearchesTheTrimmedTextAndClosesWhenItIsEmptied()
+        {
+            using (SkinDropDownList search = new SkinDropDownList())
+            {
+                string searched = null;
+                bool closed = false;
+                search.SearchExecuteEvent += text => searched = text;
+                search.SearchCloseEvent += () => closed = true;
+                TextBox box = search.Controls.OfType<TextBox>().Single();
+                box.Text = " zhang ";
+                Assert.Equal("zhang", searched);
+                Assert.False(closed);
+                box.Text = "  ";
+                Assert.True(closed);
+            }
+        }
+
+        [Fact]
+        public void MessageBoxEx_ReturnsTheButtonPressed()
+        {
+            Assert.Equal(DialogResult.No, ShowAndPress("删除", () => MessageBoxEx.Show("删除？", "删除", MessageBoxButtons.YesNo, MessageBoxIcon.Question), DialogResult.No));
+            Assert.Equal(DialogResult.Cancel, ShowAndPress("确定", () => MessageBoxEx.Show("确定？", "确定", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2), DialogResult.Cancel));
+            Assert.Equal(DialogResult.OK, ShowAndPress("提示", () => MessageBoxEx.Show("完成", "提示"), DialogResult.OK));
+        }
+
+        /// <summary>Shows the box and, once it is open (found by its caption), clicks the button giving `press`.</summary>
+        private static DialogResult ShowAndPress(string caption, Func<DialogResult> show, DialogResult press)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            int ticks = 0;
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == caption && f.Visible);
+                if (box == null && ++ticks < 100) return;
+                timer.Stop();
+                Button button = box == null ? null : Find(box).FirstOrDefault(b => b.DialogResult == press);
+                if (button != null) button.PerformClick();
+                else foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) open.Close();
+            };
+            timer.Start();
+            try
+            {
+                return show();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Button> Find(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is Button) yield return (Button)c;
+                foreach (Button b in Find(c)) yield return b;
+            }
+        }
+    }
+}
