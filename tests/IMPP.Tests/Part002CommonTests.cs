@@ -13,15 +13,14 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// A loopback SOAP endpoint named by ConnSel.xml beside the test host; ConfigPath.Init() and WinCommand.Init()
-    /// run once, as Program.Main runs them, so every proxy that ServiceManager builds points here.
+    /// A loopback endpoint named by ConnSel.xml beside the test host that answers every call 403 (the stand-in server
+    /// never does); ConfigPath.Init() and WinCommand.Init() run once, as Program.Main runs them, so every proxy that
+    /// ServiceManager builds points here.
     /// </summary>
     public sealed class Part002Endpoint : IDisposable
     {
         private readonly HttpListener _listener = new HttpListener();
         public readonly int Port;
-        public string LastRequest;
-        public Func<string, string> Answer = body => null;
 
         /// <summary>ConnSel.xml beside the running exe (here the test host), where ConfigPath.Init() looks for it.</summary>
         private static string ConnSelPath => System.Windows.Forms.Application.StartupPath + "\\ConnSel.xml";
@@ -48,20 +47,7 @@ namespace IMPP.Tests
             {
                 HttpListenerContext ctx;
                 try { ctx = _listener.GetContext(); } catch { return; }
-                LastRequest = ctx.Request.RawUrl + "\n" + new StreamReader(ctx.Request.InputStream).ReadToEnd();
-                string soapBody = Answer(LastRequest);
-                byte[] body = new byte[0];
-                if (soapBody == null)
-                {
-                    ctx.Response.StatusCode = 403;
-                }
-                else
-                {
-                    body = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>" + soapBody + "</soap:Body></soap:Envelope>");
-                    ctx.Response.ContentType = "text/xml; charset=utf-8";
-                }
-                ctx.Response.ContentLength64 = body.Length;
-                ctx.Response.OutputStream.Write(body, 0, body.Length);
+                ctx.Response.StatusCode = 403;
                 ctx.Response.Close();
             }
         }
@@ -77,7 +63,7 @@ namespace IMPP.Tests
     public class ConnSelCollection : ICollectionFixture<Part002Endpoint> { }
 
     /// <summary>
-    /// 002 IMPP.Common: service addresses from ConnSel.xml, a SOAP call answered over loopback, and the rules of
+    /// 002 IMPP.Common: service addresses from ConnSel.xml, the token time-out on a 403, and the rules of
     /// ServiceManager, UserInfo and Json that the login and chat jobs rest on.
     /// </summary>
     [Collection("ConnSel.xml")]
@@ -124,30 +110,8 @@ namespace IMPP.Tests
         }
 
         [Fact]
-        public void ElveRexCall_ReturnsTheParsedDtos()
-        {
-            _endpoint.Answer = request => request.Contains("queryOrgSeverInfo")
-                ? "<ns1:queryOrgSeverInfoResponse xmlns:ns1=\"http://www.123.com/\"><ns1:out>" +
-                  "<ServerInfoDTO xmlns=\"http://model.webservice.systemmanage.elverex.com\"><port>5222</port><serverDomain>im.local</serverDomain><serverIp>127.0.0.1</serverIp><serverType>XMPP</serverType></ServerInfoDTO>" +
-                  "<ServerInfoDTO xmlns=\"http://model.webservice.systemmanage.elverex.com\"><port>8080</port><serverIp>127.0.0.1</serverIp><serverType>HTTP</serverType></ServerInfoDTO>" +
-                  "</ns1:out></ns1:queryOrgSeverInfoResponse>"
-                : null;
-
-            ServerInfoDTO[] servers = ServiceManager.webService.queryOrgSeverInfo("10001");
-
-            Assert.Contains("/ElveRexServerP2/service/ElveRexService", _endpoint.LastRequest);
-            Assert.Contains("<orgId>10001</orgId>", _endpoint.LastRequest);
-            Assert.Equal(2, servers.Length);
-            Assert.Equal("XMPP", servers[0].serverType);
-            Assert.Equal("im.local", servers[0].serverDomain);
-            Assert.Equal("5222", servers[0].port);
-            Assert.Equal("HTTP", servers[1].serverType);
-        }
-
-        [Fact]
         public void ForbiddenReply_RaisesTokenTimeOut()
         {
-            _endpoint.Answer = request => null;
             int raised = 0;
             EventHandler handler = (s, e) => raised++;
             ServiceManager.TokenTimeOut += handler;
