@@ -77,7 +77,9 @@ namespace SELTEVIK.IMPP.DAL
             }
 
             sbQuery.Append(condition);
-            sbQuery.Append(String.Format(" group by ObjPersonId order by ActionTime desc LIMIT {0} OFFSET {1}", pageLimit, pageLimit * pageIndex));
+            sbQuery.Append(" group by ObjPersonId order by ActionTime desc LIMIT @PageLimit OFFSET @Offset");
+            paras.Add("@PageLimit", pageLimit);
+            paras.Add("@Offset", pageLimit * pageIndex);
 
             return Query<tblPersonMsg>(sbQuery.ToString(), paras);
         }

@@ -14,7 +14,7 @@ namespace Utilities.Lib.Base.NExtend
         /// <param name="json">JSON文本</param>
         public static T WebScriptDeserializeObject<T>(this string json)
         {
-            return new JavaScriptSerializer { MaxJsonLength = int.MaxValue }.Deserialize<T>(json);
+            return new JavaScriptSerializer().Deserialize<T>(json);
         }
     }
 }

@@ -9,24 +9,12 @@ namespace Utilities.Lib.Base.NLog
     public static class LogSysInnerLog
     {
         /// <summary>
-        /// 日志系统内部出错
-        /// </summary>
-        public static event Action<object, Exception> RaiseLog;
-
-        /// <summary>
         /// 报告日志系统内部错误
         /// </summary>
         /// <param name="sender">出错的记录器</param>
         /// <param name="ex">异常</param>
         public static void OnRaiseLog(object sender, Exception ex)
         {
-            Action<object, Exception> handler = RaiseLog;
-            if (handler != null)
-            {
-                handler(sender, ex);
-                return;
-            }
-
             Trace.WriteLine((sender == null ? "LogSys" : sender.GetType().Name) + ": " + ex);
         }
     }

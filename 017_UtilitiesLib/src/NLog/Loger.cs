@@ -34,8 +34,7 @@ namespace Utilities.Lib.Base.NLog
         /// <param name="config">日志配置</param>
         public static void CreateLogRecoder(LogConfigSection config)
         {
-            Type recorderType = string.IsNullOrEmpty(config.LogRecorderType) ? typeof(XLog) : Type.GetType(config.LogRecorderType, true);
-            ILogRecorder recorder = (ILogRecorder)Activator.CreateInstance(recorderType);
+            ILogRecorder recorder = (ILogRecorder)Activator.CreateInstance(Type.GetType(config.LogRecorderType, true));
             recorder.Init(config);
 
             ILogRecorder old;
@@ -81,28 +80,6 @@ namespace Utilities.Lib.Base.NLog
         }
 
         /// <summary>
-        /// 记录调试日志
-        /// </summary>
-        /// <param name="msg">日志信息</param>
-        /// <param name="ex">异常</param>
-        /// <param name="name">日志记录器名称（为空写默认记录器）</param>
-        public static void Debug(string msg, Exception ex, string name = null)
-        {
-            Write(LogLevel.Debug, name, msg, ex);
-        }
-
-        /// <summary>
-        /// 记录调试日志
-        /// </summary>
-        /// <param name="msg">日志信息</param>
-        /// <param name="name">日志记录器名称（为空写默认记录器）</param>
-        /// <param name="ex">异常</param>
-        public static void Debug(string msg, string name, Exception ex)
-        {
-            Write(LogLevel.Debug, name, msg, ex);
-        }
-
-        /// <summary>
         /// 记录信息日志
         /// </summary>
         /// <param name="msg">日志信息</param>
@@ -120,17 +97,6 @@ namespace Utilities.Lib.Base.NLog
         public static void Info(Exception ex, string name = null)
         {
             Write(LogLevel.Info, name, null, ex);
-        }
-
-        /// <summary>
-        /// 记录信息日志
-        /// </summary>
-        /// <param name="msg">日志信息</param>
-        /// <param name="ex">异常</param>
-        /// <param name="name">日志记录器名称（为空写默认记录器）</param>
-        public static void Info(string msg, Exception ex, string name = null)
-        {
-            Write(LogLevel.Info, name, msg, ex);
         }
 
         /// <summary>
@@ -189,43 +155,11 @@ namespace Utilities.Lib.Base.NLog
         /// <summary>
         /// 记录致命错误日志
         /// </summary>
-        /// <param name="msg">日志信息</param>
-        /// <param name="name">日志记录器名称（为空写默认记录器）</param>
-        public static void Faltal(string msg, string name = null)
-        {
-            Write(LogLevel.Faltal, name, msg, null);
-        }
-
-        /// <summary>
-        /// 记录致命错误日志
-        /// </summary>
         /// <param name="ex">异常</param>
         /// <param name="name">日志记录器名称（为空写默认记录器）</param>
         public static void Faltal(Exception ex, string name = null)
         {
             Write(LogLevel.Faltal, name, null, ex);
-        }
-
-        /// <summary>
-        /// 记录致命错误日志
-        /// </summary>
-        /// <param name="msg">日志信息</param>
-        /// <param name="ex">异常</param>
-        /// <param name="name">日志记录器名称（为空写默认记录器）</param>
-        public static void Faltal(string msg, Exception ex, string name = null)
-        {
-            Write(LogLevel.Faltal, name, msg, ex);
-        }
-
-        /// <summary>
-        /// 记录致命错误日志
-        /// </summary>
-        /// <param name="msg">日志信息</param>
-        /// <param name="name">日志记录器名称（为空写默认记录器）</param>
-        /// <param name="ex">异常</param>
-        public static void Faltal(string msg, string name, Exception ex)
-        {
-            Write(LogLevel.Faltal, name, msg, ex);
         }
 
         /// <summary>

@@ -29,19 +29,19 @@ namespace Utilities.Lib.Base.NStruct
         private bool _disposed;
 
         /// <summary>
+        /// 队列名称（也是处理线程的名称）
+        /// </summary>
+        private readonly string _name;
+
+        /// <summary>
         /// 构造
         /// </summary>
         /// <param name="name">队列名称（也是处理线程的名称）</param>
         public AsynQueue(string name)
         {
-            this.Name = name;
+            _name = name;
             this.SyncRoot = new object();
         }
-
-        /// <summary>
-        /// 队列名称
-        /// </summary>
-        public string Name { get; private set; }
 
         /// <summary>
         /// 同步对象
@@ -60,17 +60,12 @@ namespace Utilities.Lib.Base.NStruct
         {
             lock (SyncRoot)
             {
-                if (_disposed)
-                {
-                    throw new ObjectDisposedException(Name);
-                }
-
                 if (_thread != null)
                 {
                     return;
                 }
 
-                _thread = new Thread(Process) { Name = Name, IsBackground = true };
+                _thread = new Thread(Process) { Name = _name, IsBackground = true };
                 _thread.Start();
             }
         }
@@ -161,7 +156,7 @@ namespace Utilities.Lib.Base.NStruct
                 }
                 catch (Exception ex)
                 {
-                    Loger.Error(Name, ex);
+                    Loger.Error(_name, ex);
                 }
             }
         }

@@ -13,15 +13,14 @@ namespace Utilities.Lib.Base.NThreading
         /// 在新的后台线程中执行方法（方法中的异常记入日志）
         /// </summary>
         /// <param name="action">方法，参数为取消标记</param>
-        /// <param name="token">取消标记</param>
         /// <returns>已启动的线程</returns>
-        public static Thread Start(Action<CancellationToken> action, CancellationToken token = default(CancellationToken))
+        public static Thread Start(Action<CancellationToken> action)
         {
             Thread thread = new Thread(() =>
             {
                 try
                 {
-                    action(token);
+                    action(CancellationToken.None);
                 }
                 catch (Exception ex)
                 {

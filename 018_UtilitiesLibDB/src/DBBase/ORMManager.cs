@@ -28,7 +28,7 @@ namespace Utilities.Lib.DBBase.Core
             {
                 return list;
             }
-            PropertyInfo[] columnProperties = GetColumnProperties(dt, ormType ?? typeof(T));
+            PropertyInfo[] columnProperties = GetColumnProperties(dt, ormType);
             foreach (DataRow row in dt.Rows)
             {
                 list.Add(ConvertRow<T>(row, columnProperties));

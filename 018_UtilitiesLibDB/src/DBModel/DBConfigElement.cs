@@ -12,12 +12,12 @@ namespace Utilities.Lib.DBModel.Config
         public int DBID { get; set; }
 
         /// <summary>
-        /// 连接信息类型：1 = DatabaseName 是数据库文件路径；其它 = DatabaseName 是完整连接字符串
+        /// 连接信息类型（1 = DatabaseName 是数据库文件路径）
         /// </summary>
         public int DBConInfoType { get; set; }
 
         /// <summary>
-        /// 数据库名（文件路径或连接字符串，见 DBConInfoType）
+        /// 数据库名（数据库文件路径）
         /// </summary>
         public string DatabaseName { get; set; }
 

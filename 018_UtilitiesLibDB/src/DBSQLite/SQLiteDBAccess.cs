@@ -227,13 +227,16 @@ namespace Utilities.Lib.DBSQLite.Core
 
         public DataTable QueryPagingData(IDbConnection con, string sqlStr, string orderColumn, int pageSize, int pageIndex, bool isDesc)
         {
-            string pageSql = string.Format("select * from ({0}) order by {1}{2} limit {3} offset {4}",
-                sqlStr, orderColumn, isDesc ? " desc" : string.Empty, pageSize, (long)pageSize * (pageIndex - 1));
+            string pageSql = string.Format("select * from ({0}) order by {1}{2} limit @PageSize offset @Offset",
+                sqlStr, orderColumn, isDesc ? " desc" : string.Empty);
+            NDbParameterCollection paras = new NDbParameterCollection();
+            paras.Add("@PageSize", pageSize);
+            paras.Add("@Offset", (long)pageSize * (pageIndex - 1));
             if (con == null)
             {
-                return QueryData(pageSql);
+                return QueryData(pageSql, paras);
             }
-            using (SQLiteCommand cmd = CreateCommand((SQLiteConnection)con, pageSql, null))
+            using (SQLiteCommand cmd = CreateCommand((SQLiteConnection)con, pageSql, paras))
             {
                 return Fill(cmd);
             }

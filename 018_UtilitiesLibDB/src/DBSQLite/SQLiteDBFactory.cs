@@ -12,29 +12,20 @@ namespace Utilities.Lib.DBSQLite.Core
     {
         public IDBAccess CreateDBAccess(DBConfigElement config)
         {
-            string connectionString;
-            if (config.DBConInfoType == 1)
+            // config.Password is not put into the connection string: the SQLite this runs on
+            // (Debian's libsqlite3) has no encryption (no sqlite3_key), so a password could not be
+            // applied and opening would fail. The file is stored unencrypted.
+            // The callers build Windows paths ("...\\Account\\id\\MsgLib.db"); the native SQLite
+            // opens the name as given, so elsewhere the separators are turned into the system's.
+            string dataSource = config.DatabaseName;
+            if (Path.DirectorySeparatorChar != '\\' && dataSource != null)
             {
-                // config.Password is not put into the connection string: the SQLite this runs on
-                // (Debian's libsqlite3) has no encryption (no sqlite3_key), so a password could not be
-                // applied and opening would fail. The file is stored unencrypted.
-                // The callers build Windows paths ("...\\Account\\id\\MsgLib.db"); the native SQLite
-                // opens the name as given, so elsewhere the separators are turned into the system's.
-                string dataSource = config.DatabaseName;
-                if (Path.DirectorySeparatorChar != '\\' && dataSource != null)
-                {
-                    dataSource = dataSource.Replace('\\', Path.DirectorySeparatorChar);
-                }
-                SQLiteConnectionStringBuilder builder = new SQLiteConnectionStringBuilder();
-                builder.DataSource = dataSource;
-                builder.Version = 3;
-                connectionString = builder.ToString();
+                dataSource = dataSource.Replace('\\', Path.DirectorySeparatorChar);
             }
-            else
-            {
-                connectionString = config.DatabaseName;
-            }
-            return new SQLiteDBAccess(connectionString);
+            SQLiteConnectionStringBuilder builder = new SQLiteConnectionStringBuilder();
+            builder.DataSource = dataSource;
+            builder.Version = 3;
+            return new SQLiteDBAccess(builder.ToString());
         }
     }
 }

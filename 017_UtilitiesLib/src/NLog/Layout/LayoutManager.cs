@@ -14,7 +14,7 @@ namespace Utilities.Lib.Base.NLog.Layout
         /// <summary>
         /// 默认布局
         /// </summary>
-        public const string DefaultLayout = "%d [%l] %n %c %m";
+        private const string DefaultLayout = "%d [%l] %n %c %m";
 
         /// <summary>
         /// 安全策略实例（按类型名缓存）
@@ -54,9 +54,6 @@ namespace Utilities.Lib.Base.NLog.Layout
                         break;
                     case 'n':
                         sb.Append(item.Name);
-                        break;
-                    case 't':
-                        sb.Append(item.ThreadID);
                         break;
                     case 'c':
                         sb.Append(GetContent(item, isRecordStack));

@@ -37,13 +37,18 @@ namespace Utilities.Lib.Base.NLog.LogRecorder
         private readonly HashSet<LogLevel> _categoryLevels = new HashSet<LogLevel>();
 
         /// <summary>
+        /// 日志目录
+        /// </summary>
+        private readonly string _logDirectory;
+
+        /// <summary>
         /// 构造
         /// </summary>
         /// <param name="config">文件日志配置</param>
         public FileLogRecorder(FileLogConfigElement config)
         {
             BaseConfig = config;
-            LogDirectory = config.LogDirectory.Replace('\\', Path.DirectorySeparatorChar);
+            _logDirectory = config.LogDirectory.Replace('\\', Path.DirectorySeparatorChar);
 
             if (!string.IsNullOrEmpty(config.LevelCategoryPolicy))
             {
@@ -53,14 +58,14 @@ namespace Utilities.Lib.Base.NLog.LogRecorder
                 }
             }
 
-            Directory.CreateDirectory(LogDirectory);
+            Directory.CreateDirectory(_logDirectory);
             DeleteExpiredFiles(config.Days);
 
             string category = "${event-properties:item=" + CategoryProperty + "}";
             var target = new global::NLog.Targets.FileTarget("file")
             {
-                FileName = Path.Combine(LogDirectory, category + "${date:format=yyyy-MM-dd}.log"),
-                ArchiveFileName = Path.Combine(LogDirectory, category + "${date:format=yyyy-MM-dd}.{#}.log"),
+                FileName = Path.Combine(_logDirectory, category + "${date:format=yyyy-MM-dd}.log"),
+                ArchiveFileName = Path.Combine(_logDirectory, category + "${date:format=yyyy-MM-dd}.{#}.log"),
                 ArchiveNumbering = global::NLog.Targets.ArchiveNumberingMode.Sequence,
                 ArchiveAboveSize = config.LogFileSize > 0 ? config.LogFileSize * 1024L * 1024L : 0,
                 MaxArchiveDays = config.Days > 0 ? config.Days : 0,
@@ -78,11 +83,6 @@ namespace Utilities.Lib.Base.NLog.LogRecorder
             _factory.Configuration = nlogConfig;
             _logger = _factory.GetLogger(string.IsNullOrEmpty(config.Name) ? "Default" : config.Name);
         }
-
-        /// <summary>
-        /// 日志目录
-        /// </summary>
-        public string LogDirectory { get; private set; }
 
         /// <summary>
         /// 配置对象
@@ -136,7 +136,7 @@ namespace Utilities.Lib.Base.NLog.LogRecorder
             }
 
             DateTime expired = DateTime.Now.Date.AddDays(-days);
-            foreach (string file in Directory.GetFiles(LogDirectory, "*.log", SearchOption.AllDirectories))
+            foreach (string file in Directory.GetFiles(_logDirectory, "*.log", SearchOption.AllDirectories))
             {
                 try
                 {

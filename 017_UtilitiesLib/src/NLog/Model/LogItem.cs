@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 
 namespace Utilities.Lib.Base.NLog.Model
 {
@@ -19,7 +18,6 @@ namespace Utilities.Lib.Base.NLog.Model
         public LogItem(LogLevel level, string name, string message, Exception exception, object extendInfo)
         {
             this.Time = DateTime.Now;
-            this.ThreadID = Thread.CurrentThread.ManagedThreadId;
             this.Level = level;
             this.Name = name;
             this.Message = message;
@@ -31,11 +29,6 @@ namespace Utilities.Lib.Base.NLog.Model
         /// 记录时间
         /// </summary>
         public DateTime Time { get; private set; }
-
-        /// <summary>
-        /// 记录线程
-        /// </summary>
-        public int ThreadID { get; private set; }
 
         /// <summary>
         /// 日志级别

@@ -8,12 +8,7 @@ namespace Utilities.Lib.Base.NLog.Config.Interface
     public interface IConfig
     {
         /// <summary>
-        /// 日志记录器名称（为空是默认记录器）
-        /// </summary>
-        string Name { get; }
-
-        /// <summary>
-        /// 布局（%d 时间，%l 级别，%n 记录器名称，%t 线程，%c 内容，%m 扩展信息），为空用默认布局
+        /// 布局（%d 时间，%l 级别，%n 记录器名称，%c 内容，%m 扩展信息），为空用默认布局
         /// </summary>
         string Layout { get; }
 

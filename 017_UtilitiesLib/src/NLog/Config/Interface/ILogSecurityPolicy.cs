@@ -10,11 +10,5 @@ namespace Utilities.Lib.Base.NLog.Config.Interface
         /// </summary>
         /// <param name="logMsg">日志信息</param>
         string Encryption(string logMsg);
-
-        /// <summary>
-        /// 解密
-        /// </summary>
-        /// <param name="logMsg">日志信息</param>
-        string Decryption(string logMsg);
     }
 }
