@@ -174,6 +174,8 @@ namespace IMPP.Tests
             Assert.Equal("c1", (string)reply.resultObject.data.chatId);
             Assert.Equal(2, (int)reply.resultObject.data.list[1].id);
             Assert.True(reply.resultCode == "100");
+            // Callers test an absent member against null (FetchBackMessage's Messageid, PacketUtils' tcp IP and Port).
+            Assert.Null((object)reply.resultObject.data.Messageid);
             Assert.Null(IMPP.Common.Json.Json.DynamicParse("{not json"));
         }
 

@@ -61,19 +61,6 @@ namespace IMPP.Common {
         }
         
         /// <remarks/>
-        public System.IAsyncResult BeginsendClientDisByCn(string cn, string[] cns, System.AsyncCallback callback, object asyncState) {
-            return this.BeginInvoke("sendClientDisByCn", new object[] {
-                        cn,
-                        cns}, callback, asyncState);
-        }
-        
-        /// <remarks/>
-        public string EndsendClientDisByCn(System.IAsyncResult asyncResult) {
-            object[] results = this.EndInvoke(asyncResult);
-            return ((string)(results[0]));
-        }
-        
-        /// <remarks/>
         public void sendClientDisByCnAsync(string cn, string[] cns) {
             this.sendClientDisByCnAsync(cn, cns, null);
         }
@@ -93,11 +80,6 @@ namespace IMPP.Common {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 this.sendClientDisByCnCompleted(this, new sendClientDisByCnCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
-        }
-        
-        /// <remarks/>
-        public new void CancelAsync(object userState) {
-            base.CancelAsync(userState);
         }
     }
     

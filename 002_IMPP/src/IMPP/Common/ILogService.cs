@@ -63,22 +63,6 @@ namespace IMPP.Common {
         }
         
         /// <remarks/>
-        public System.IAsyncResult BeginsysErrorLog(string source, string version, string cn, string ip, string encoding, string message, System.AsyncCallback callback, object asyncState) {
-            return this.BeginInvoke("sysErrorLog", new object[] {
-                        source,
-                        version,
-                        cn,
-                        ip,
-                        encoding,
-                        message}, callback, asyncState);
-        }
-        
-        /// <remarks/>
-        public void EndsysErrorLog(System.IAsyncResult asyncResult) {
-            this.EndInvoke(asyncResult);
-        }
-        
-        /// <remarks/>
         public void sysErrorLogAsync(string source, string version, string cn, string ip, string encoding, string message) {
             this.sysErrorLogAsync(source, version, cn, ip, encoding, message, null);
         }
@@ -102,11 +86,6 @@ namespace IMPP.Common {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 this.sysErrorLogCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
-        }
-        
-        /// <remarks/>
-        public new void CancelAsync(object userState) {
-            base.CancelAsync(userState);
         }
     }
     

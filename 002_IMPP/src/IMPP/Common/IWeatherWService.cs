@@ -16,10 +16,6 @@ namespace IMPP.Common {
     [System.Web.Services.WebServiceBindingAttribute(Name="IWeatherWServiceHttpBinding", Namespace="http://www.123.com/")]
     public class IWeatherWService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
-        private System.Threading.SendOrPostCallback queryWeatherOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback queryCityByParamOperationCompleted;
-        
         /// <remarks/>
         public IMPP.Common.Soap.RequestSOAPHeader Authentication;
         
@@ -49,12 +45,6 @@ namespace IMPP.Common {
         }
         
         /// <remarks/>
-        public event queryWeatherCompletedEventHandler queryWeatherCompleted;
-        
-        /// <remarks/>
-        public event queryCityByParamCompletedEventHandler queryCityByParamCompleted;
-        
-        /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://www.123.com/", ResponseNamespace="http://www.123.com/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [System.Web.Services.Protocols.SoapHeaderAttribute("Authentication")]
         [return: System.Xml.Serialization.XmlArrayAttribute("out", IsNullable=true)]
@@ -66,39 +56,6 @@ namespace IMPP.Common {
         }
         
         /// <remarks/>
-        public System.IAsyncResult BeginqueryWeather(string city, System.AsyncCallback callback, object asyncState) {
-            return this.BeginInvoke("queryWeather", new object[] {
-                        city}, callback, asyncState);
-        }
-        
-        /// <remarks/>
-        public CityWeather[] EndqueryWeather(System.IAsyncResult asyncResult) {
-            object[] results = this.EndInvoke(asyncResult);
-            return ((CityWeather[])(results[0]));
-        }
-        
-        /// <remarks/>
-        public void queryWeatherAsync(string city) {
-            this.queryWeatherAsync(city, null);
-        }
-        
-        /// <remarks/>
-        public void queryWeatherAsync(string city, object userState) {
-            if ((this.queryWeatherOperationCompleted == null)) {
-                this.queryWeatherOperationCompleted = new System.Threading.SendOrPostCallback(this.OnqueryWeatherOperationCompleted);
-            }
-            this.InvokeAsync("queryWeather", new object[] {
-                        city}, this.queryWeatherOperationCompleted, userState);
-        }
-        
-        private void OnqueryWeatherOperationCompleted(object arg) {
-            if ((this.queryWeatherCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.queryWeatherCompleted(this, new queryWeatherCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
-        /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", RequestNamespace="http://www.123.com/", ResponseNamespace="http://www.123.com/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [System.Web.Services.Protocols.SoapHeaderAttribute("Authentication")]
         [return: System.Xml.Serialization.XmlArrayAttribute("out", IsNullable=true)]
@@ -107,44 +64,6 @@ namespace IMPP.Common {
             object[] results = this.Invoke("queryCityByParam", new object[] {
                         param});
             return ((CityInfo[])(results[0]));
-        }
-        
-        /// <remarks/>
-        public System.IAsyncResult BeginqueryCityByParam(string param, System.AsyncCallback callback, object asyncState) {
-            return this.BeginInvoke("queryCityByParam", new object[] {
-                        param}, callback, asyncState);
-        }
-        
-        /// <remarks/>
-        public CityInfo[] EndqueryCityByParam(System.IAsyncResult asyncResult) {
-            object[] results = this.EndInvoke(asyncResult);
-            return ((CityInfo[])(results[0]));
-        }
-        
-        /// <remarks/>
-        public void queryCityByParamAsync(string param) {
-            this.queryCityByParamAsync(param, null);
-        }
-        
-        /// <remarks/>
-        public void queryCityByParamAsync(string param, object userState) {
-            if ((this.queryCityByParamOperationCompleted == null)) {
-                this.queryCityByParamOperationCompleted = new System.Threading.SendOrPostCallback(this.OnqueryCityByParamOperationCompleted);
-            }
-            this.InvokeAsync("queryCityByParam", new object[] {
-                        param}, this.queryCityByParamOperationCompleted, userState);
-        }
-        
-        private void OnqueryCityByParamOperationCompleted(object arg) {
-            if ((this.queryCityByParamCompleted != null)) {
-                System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.queryCityByParamCompleted(this, new queryCityByParamCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-        
-        /// <remarks/>
-        public new void CancelAsync(object userState) {
-            base.CancelAsync(userState);
         }
     }
     
@@ -309,58 +228,6 @@ namespace IMPP.Common {
             }
             set {
                 this.citynameField = value;
-            }
-        }
-    }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1055.0")]
-    public delegate void queryWeatherCompletedEventHandler(object sender, queryWeatherCompletedEventArgs e);
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1055.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public partial class queryWeatherCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
-        
-        internal queryWeatherCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <remarks/>
-        public CityWeather[] Result {
-            get {
-                this.RaiseExceptionIfNecessary();
-                return ((CityWeather[])(this.results[0]));
-            }
-        }
-    }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1055.0")]
-    public delegate void queryCityByParamCompletedEventHandler(object sender, queryCityByParamCompletedEventArgs e);
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1055.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public partial class queryCityByParamCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
-        
-        internal queryCityByParamCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        /// <remarks/>
-        public CityInfo[] Result {
-            get {
-                this.RaiseExceptionIfNecessary();
-                return ((CityInfo[])(this.results[0]));
             }
         }
     }

@@ -33,7 +33,7 @@ namespace IMPP.Common.Json
         }
 
         /// <summary>
-        /// JSON对象：成员按名称取值，对象成员为DynamicJsonObject，数组为其元素的列表；不存在的成员访问时抛出异常
+        /// JSON对象：成员按名称取值，对象成员为DynamicJsonObject，数组为其元素的列表；不存在的成员取值为null
         /// </summary>
         private sealed class DynamicJsonObject : DynamicObject
         {
@@ -44,30 +44,11 @@ namespace IMPP.Common.Json
                 _dictionary = dictionary;
             }
 
-            public override IEnumerable<string> GetDynamicMemberNames()
-            {
-                return _dictionary.Keys;
-            }
-
             public override bool TryGetMember(GetMemberBinder binder, out object result)
             {
-                if (!_dictionary.TryGetValue(binder.Name, out result))
-                {
-                    return false;
-                }
+                _dictionary.TryGetValue(binder.Name, out result);
                 result = WrapResultObject(result);
                 return true;
-            }
-
-            public override bool TryGetIndex(GetIndexBinder binder, object[] indexes, out object result)
-            {
-                if (indexes.Length == 1 && indexes[0] != null && _dictionary.TryGetValue(indexes[0].ToString(), out result))
-                {
-                    result = WrapResultObject(result);
-                    return true;
-                }
-                result = null;
-                return false;
             }
 
             private static object WrapResultObject(object result)
