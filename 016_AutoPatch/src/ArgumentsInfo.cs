@@ -7,18 +7,12 @@ namespace AutoPatch
   {
     public ArgumentsInfo(string[] args)
     {
-      Command = args[0];
       FileServerUrl = args[1];
       Version = args[2];
       UserJid = args[3];
       Password = args[4];
       DeptId = args[5];
     }
-
-    /// <summary>
-    /// 命令，pre_down
-    /// </summary>
-    public string Command { get; set; }
 
     /// <summary>
     /// 文件服务器地址，如 http://host:port

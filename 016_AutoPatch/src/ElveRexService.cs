@@ -44,9 +44,6 @@ namespace AutoPatch
   public class UpgradeProgram
   {
     [XmlElement(IsNullable = true)]
-    public string appID { get; set; }
-
-    [XmlElement(IsNullable = true)]
     public string version { get; set; }
 
     [XmlElement(IsNullable = true)]

@@ -23,8 +23,7 @@ namespace IMPP.UI
     /// <summary>How the caption text is drawn.</summary>
     public enum TitleType
     {
-        None,
-        EffectTitle
+        None
     }
 
     /// <summary>The state of a caption (system) button.</summary>
@@ -126,7 +125,6 @@ namespace IMPP.UI
             TitleColor = Color.Black;
             BorderColor = Color.FromArgb(150, 150, 150);
             InnerBorderColor = Color.FromArgb(60, 255, 255, 255);
-            EffectWidth = 6;
         }
 
         #region appearance
@@ -381,7 +379,7 @@ namespace IMPP.UI
             }
             else if (SysBottomClick != null)
             {
-                SysBottomClick(this, new SysButtonEventArgs(button));
+                SysBottomClick(this, new SysButtonEventArgs());
             }
         }
 
@@ -605,16 +603,6 @@ namespace IMPP.UI
             {
                 Size textSize = TextRenderer.MeasureText(Text, Font);
                 Point p = new Point(x, (CaptionHeight - textSize.Height) / 2 + TitleOffset.Y);
-                if (EffectCaption == TitleType.EffectTitle && EffectWidth > 0)
-                {
-                    using (GraphicsPath path = new GraphicsPath())
-                    using (Pen glow = new Pen(Color.FromArgb(120, Color.White), EffectWidth) { LineJoin = LineJoin.Round })
-                    {
-                        path.AddString(Text, Font.FontFamily, (int)Font.Style, g.DpiY * Font.SizeInPoints / 72f, p, StringFormat.GenericDefault);
-                        g.SmoothingMode = SmoothingMode.AntiAlias;
-                        g.DrawPath(glow, path);
-                    }
-                }
                 TextRenderer.DrawText(g, Text, Font, p, TitleColor);
             }
             LayoutButtons();

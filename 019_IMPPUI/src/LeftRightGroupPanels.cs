@@ -3,13 +3,12 @@ using System.Windows.Forms;
 
 namespace IMPP.UI
 {
-    /// <summary>Two panels side by side of which one is shown at a time; the right one holds RightControl.</summary>
+    /// <summary>Two panels side by side of which the left one is shown; the right one holds RightControl.</summary>
     public class LeftRightGroupPanels : SplitContainer
     {
         public enum ActivePanel
         {
-            Left,
-            Right
+            Left
         }
 
         private ActivePanel currentVisiblePanel = ActivePanel.Left;
@@ -26,16 +25,8 @@ namespace IMPP.UI
             set
             {
                 currentVisiblePanel = value;
-                if (value == ActivePanel.Left)
-                {
-                    Panel1Collapsed = false;
-                    Panel2Collapsed = true;
-                }
-                else
-                {
-                    Panel2Collapsed = false;
-                    Panel1Collapsed = true;
-                }
+                Panel1Collapsed = false;
+                Panel2Collapsed = true;
             }
         }
 

@@ -39,7 +39,7 @@ namespace IMPP.UI
             return Show(owner, text, caption, buttons, icon, MessageBoxDefaultButton.Button1);
         }
 
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
+        private static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
         {
             using (MessageBoxForm form = new MessageBoxForm(text, caption, buttons, icon, defaultButton))
             {
@@ -71,7 +71,7 @@ namespace IMPP.UI
             MinimizeBox = false;
             ShowInTaskbar = false;
             BackColor = Color.White;
-            Font = new Font("Microsoft YaHei", 9f);
+            Font = FontManager.GetFont(9f);
 
             Icon sysIcon = GetIcon(icon);
             int left = 16;

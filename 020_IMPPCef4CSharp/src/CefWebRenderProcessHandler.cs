@@ -16,7 +16,7 @@ namespace IMPP.Cef4CSharp
         {
             var handler = RenderProcessMessageReceived;
             if (handler == null) return false;
-            handler(this, new ProcessMessageEventArgs(browser, sourceProcess, message));
+            handler(this, new ProcessMessageEventArgs(browser, message));
             return true;
         }
     }

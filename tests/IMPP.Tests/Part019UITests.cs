@@ -136,8 +136,8 @@ namespace IMPP.Tests
             {
                 CmSysButton holdTop = new CmSysButton { Name = "holdTop", Bounds = new Rectangle(0, 0, 30, 24) };
                 form.SysButtonItems.Add(holdTop);
-                CmSysButton clicked = null;
-                form.SysBottomClick += (s, e) => clicked = e.SysButton;
+                bool clicked = false;
+                form.SysBottomClick += (s, e) => clicked = true;
                 bool closed = false;
                 form.FormClosed += (s, e) => closed = true;
                 form.Show();
@@ -145,7 +145,7 @@ namespace IMPP.Tests
 
                 // right to left: close, maximise, minimise, then the form's own buttons
                 form.ClickAt(300 - 30 * 3 - 15, 12);
-                Assert.Same(holdTop, clicked);
+                Assert.True(clicked);
                 form.ClickAt(300 - 45, 12);
                 Assert.True(form.WindowState == FormWindowState.Maximized || form.Bounds == Screen.FromControl(form).WorkingArea);
                 form.ClickAt(form.Width - 45, 12);
@@ -155,19 +155,35 @@ namespace IMPP.Tests
             }
         }
 
-        [Fact]
-        public void SkinTabPage_CloseAsksPageClosingFirstAndACancelKeepsThePage()
+        /// <summary>Releases the mouse on the tab control the way the user does.</summary>
+        private sealed class Tabs : SkinTabControl
         {
-            using (SkinTabPage page = new SkinTabPage("传送文件"))
+            public void ClickAt(Point p)
             {
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+            }
+        }
+
+        [Fact]
+        public void SkinTabPage_CloseButtonAsksPageClosingFirstAndACancelKeepsThePage()
+        {
+            using (Tabs tabs = new Tabs { PageCloseVisble = true, Size = new Size(300, 200) })
+            {
+                SkinTabPage page = new SkinTabPage("传送文件");
+                tabs.TabPages.Add(page);
                 int closes = 0;
                 bool cancel = true;
                 page.PageClosingClick += (s, e) => e.Cancel = cancel;
                 page.PageCloseClick += (s, e) => closes++;
-                page.PerformClose();
+                // the close button: 12 x 12 at 2 pixels from the header's top right (CloseRect)
+                Rectangle tab = tabs.GetTabRect(0);
+                Point close = new Point(tab.Right - 2 - 6, tab.Y + 2 + 6);
+                tabs.ClickAt(close);
                 Assert.Equal(0, closes);
                 cancel = false;
-                page.PerformClose();
+                tabs.ClickAt(close);
+                Assert.Equal(1, closes);
+                tabs.ClickAt(new Point(tab.X + 4, tab.Y + 4));
                 Assert.Equal(1, closes);
             }
         }

@@ -20,8 +20,6 @@ namespace IMPP.UI.SkinClass
         None,
         All,
         Left,
-        Right,
-        Top,
         Bottom
     }
 
@@ -34,7 +32,6 @@ namespace IMPP.UI.SkinClass
         private const int _leftButtonUp = 0x0202;
         private const int _mouseMove = 0x0200;
         private const int _leftButtonDown = 0x0201;
-        private const int _rightButtonDown = 0x0204;
         private const int _mouseWheel = 0x020A;
 
         public event MouseEventHandler LeftButtonUp;
@@ -42,7 +39,6 @@ namespace IMPP.UI.SkinClass
         public event MouseEventHandler MouseMoveScreen;
         public event MouseEventHandler LeftButtonDown;
         public event MouseEventHandler LeftButtonDownScreen;
-        public event MouseEventHandler RightButtonDown;
         public event MouseEventHandler MouseWheel;
 
         public bool PreFilterMessage(ref Message m)
@@ -71,10 +67,6 @@ namespace IMPP.UI.SkinClass
                     Point pt = ToScreen(m.HWnd, x, y);
                     LeftButtonDownScreen(this, new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0));
                 }
-            }
-            else if (m.Msg == _rightButtonDown)
-            {
-                if (RightButtonDown != null) RightButtonDown(this, new MouseEventArgs(MouseButtons.Right, 1, x, y, 0));
             }
             else if (m.Msg == _mouseWheel)
             {
@@ -123,9 +115,9 @@ namespace IMPP.UI.SkinClass
                 path.AddRectangle(rect);
                 return path;
             }
-            bool tl = style == RoundStyle.All || style == RoundStyle.Left || style == RoundStyle.Top;
-            bool tr = style == RoundStyle.All || style == RoundStyle.Right || style == RoundStyle.Top;
-            bool br = style == RoundStyle.All || style == RoundStyle.Right || style == RoundStyle.Bottom;
+            bool tl = style == RoundStyle.All || style == RoundStyle.Left;
+            bool tr = style == RoundStyle.All;
+            bool br = style == RoundStyle.All || style == RoundStyle.Bottom;
             bool bl = style == RoundStyle.All || style == RoundStyle.Left || style == RoundStyle.Bottom;
             if (tl) path.AddArc(rect.X, rect.Y, d, d, 180, 90); else path.AddLine(rect.X, rect.Y, rect.X, rect.Y);
             if (tr) path.AddArc(rect.Right - d, rect.Y, d, d, 270, 90); else path.AddLine(rect.Right, rect.Y, rect.Right, rect.Y);

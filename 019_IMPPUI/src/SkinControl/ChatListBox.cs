@@ -261,7 +261,7 @@ namespace IMPP.UI.SkinControl
         }
 
         /// <summary>Lays the groups and entries out again and redraws.</summary>
-        public void RefreshList()
+        internal void RefreshList()
         {
             LayoutItems();
             Invalidate();
@@ -754,7 +754,7 @@ namespace IMPP.UI.SkinControl
         }
 
         /// <summary>The groups of a ChatListBox.</summary>
-        public class ChatListItemCollection : IList<ChatListItem>, IList
+        public class ChatListItemCollection : IEnumerable<ChatListItem>
         {
             private readonly ChatListBox owner;
             private readonly List<ChatListItem> list = new List<ChatListItem>();
@@ -772,7 +772,6 @@ namespace IMPP.UI.SkinControl
             public ChatListItem this[int index]
             {
                 get { return list[index]; }
-                set { Attach(value); list[index] = value; owner.RefreshList(); }
             }
 
             private void Attach(ChatListItem item)
@@ -834,11 +833,6 @@ namespace IMPP.UI.SkinControl
                 return removed;
             }
 
-            public void RemoveAt(int index)
-            {
-                Remove(list[index]);
-            }
-
             public void Clear()
             {
                 list.Clear();
@@ -859,24 +853,8 @@ namespace IMPP.UI.SkinControl
                 owner.RefreshList();
             }
 
-            public bool Contains(ChatListItem item) { return list.Contains(item); }
-            public int IndexOf(ChatListItem item) { return list.IndexOf(item); }
-            public void CopyTo(ChatListItem[] array, int arrayIndex) { list.CopyTo(array, arrayIndex); }
             public IEnumerator<ChatListItem> GetEnumerator() { return list.GetEnumerator(); }
             IEnumerator IEnumerable.GetEnumerator() { return list.GetEnumerator(); }
-            bool ICollection<ChatListItem>.IsReadOnly { get { return false; } }
-            void ICollection<ChatListItem>.Add(ChatListItem item) { Add(item); }
-            int IList.Add(object value) { Add((ChatListItem)value); return list.Count - 1; }
-            bool IList.Contains(object value) { return list.Contains(value as ChatListItem); }
-            int IList.IndexOf(object value) { return list.IndexOf(value as ChatListItem); }
-            void IList.Insert(int index, object value) { Insert(index, (ChatListItem)value); }
-            void IList.Remove(object value) { Remove(value as ChatListItem); }
-            object IList.this[int index] { get { return list[index]; } set { this[index] = (ChatListItem)value; } }
-            bool IList.IsReadOnly { get { return false; } }
-            bool IList.IsFixedSize { get { return false; } }
-            void ICollection.CopyTo(Array array, int index) { ((ICollection)list).CopyTo(array, index); }
-            bool ICollection.IsSynchronized { get { return false; } }
-            object ICollection.SyncRoot { get { return list; } }
         }
     }
 

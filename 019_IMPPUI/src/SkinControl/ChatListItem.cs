@@ -103,7 +103,7 @@ namespace IMPP.UI.SkinControl
         }
 
         /// <summary>The entries of a group.</summary>
-        public class ChatListSubItemCollection : IList<ChatListSubItem>, IList
+        public class ChatListSubItemCollection : IEnumerable<ChatListSubItem>
         {
             private readonly ChatListItem owner;
             internal readonly List<ChatListSubItem> list = new List<ChatListSubItem>();
@@ -121,12 +121,6 @@ namespace IMPP.UI.SkinControl
             public ChatListSubItem this[int index]
             {
                 get { return list[index]; }
-                set
-                {
-                    Attach(value);
-                    list[index] = value;
-                    owner.Relayout();
-                }
             }
 
             private void Attach(ChatListSubItem item)
@@ -184,11 +178,6 @@ namespace IMPP.UI.SkinControl
                 return removed;
             }
 
-            public void RemoveAt(int index)
-            {
-                Remove(list[index]);
-            }
-
             public void Clear()
             {
                 list.Clear();
@@ -208,24 +197,8 @@ namespace IMPP.UI.SkinControl
                 owner.Relayout();
             }
 
-            public bool Contains(ChatListSubItem item) { return list.Contains(item); }
-            public int IndexOf(ChatListSubItem item) { return list.IndexOf(item); }
-            public void CopyTo(ChatListSubItem[] array, int arrayIndex) { list.CopyTo(array, arrayIndex); }
             public IEnumerator<ChatListSubItem> GetEnumerator() { return list.GetEnumerator(); }
             IEnumerator IEnumerable.GetEnumerator() { return list.GetEnumerator(); }
-            bool ICollection<ChatListSubItem>.IsReadOnly { get { return false; } }
-            void ICollection<ChatListSubItem>.Add(ChatListSubItem item) { Add(item); }
-            int IList.Add(object value) { Add((ChatListSubItem)value); return list.Count - 1; }
-            bool IList.Contains(object value) { return list.Contains(value as ChatListSubItem); }
-            int IList.IndexOf(object value) { return list.IndexOf(value as ChatListSubItem); }
-            void IList.Insert(int index, object value) { Insert(index, (ChatListSubItem)value); }
-            void IList.Remove(object value) { Remove(value as ChatListSubItem); }
-            object IList.this[int index] { get { return list[index]; } set { this[index] = (ChatListSubItem)value; } }
-            bool IList.IsReadOnly { get { return false; } }
-            bool IList.IsFixedSize { get { return false; } }
-            void ICollection.CopyTo(Array array, int index) { ((ICollection)list).CopyTo(array, index); }
-            bool ICollection.IsSynchronized { get { return false; } }
-            object ICollection.SyncRoot { get { return list; } }
         }
     }
 
@@ -239,7 +212,6 @@ namespace IMPP.UI.SkinControl
             Away,
             Leave = Away,
             Absent = Away,
-            Busy,
             Invisible,
             Hidden = Invisible,
             Offline,
@@ -380,8 +352,6 @@ namespace IMPP.UI.SkinControl
                 case UserStatus.Online:
                 case UserStatus.Default:
                     return 0;
-                case UserStatus.Busy:
-                    return 1;
                 case UserStatus.Away:
                     return 2;
                 case UserStatus.Invisible:

@@ -147,7 +147,7 @@ namespace IMPP.UI.SkinControl
             return -1;
         }
 
-        private Image Load(string file)
+        private Image LoadImage(string file)
         {
             Image image;
             if (!cache.TryGetValue(file, out image))
@@ -195,24 +195,21 @@ namespace IMPP.UI.SkinControl
         {
             base.OnPaint(e);
             Graphics g = e.Graphics;
-            using (Pen grid = new Pen(Color.FromArgb(230, 230, 230)))
+            for (int i = 0; i < Math.Min(Images.Count, columns * rows); i++)
             {
-                for (int i = 0; i < Math.Min(Images.Count, columns * rows); i++)
+                Rectangle cell = CellBounds(i);
+                if (i == hoverIndex)
                 {
-                    Rectangle cell = CellBounds(i);
-                    if (i == hoverIndex)
-                    {
-                        Rectangle h = cell;
-                        h.Inflate(2, 2);
-                        using (Pen pen = new Pen(Color.FromArgb(97, 159, 215))) g.DrawRectangle(pen, h);
-                    }
-                    Image image = Load(Images[i].FullName);
-                    if (image != null) g.DrawImage(image, cell);
+                    Rectangle h = cell;
+                    h.Inflate(2, 2);
+                    using (Pen pen = new Pen(Color.FromArgb(97, 159, 215))) g.DrawRectangle(pen, h);
                 }
+                Image image = LoadImage(Images[i].FullName);
+                if (image != null) g.DrawImage(image, cell);
             }
             if (ShowDemo && hoverIndex >= 0)
             {
-                Image image = Load(Images[hoverIndex].FullName);
+                Image image = LoadImage(Images[hoverIndex].FullName);
                 if (image != null)
                 {
                     int size = imageWidth * 3;

@@ -21,7 +21,6 @@ namespace IMPP.UI.SkinControl
         Norml,
         Nomal,
         Default,
-        Rect,
         Rectangle,
         Middle,
         OnlyTxt

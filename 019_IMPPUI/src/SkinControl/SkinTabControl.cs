@@ -11,10 +11,7 @@ namespace IMPP.UI.SkinControl
         /// <summary>Where a page's image sits beside its text.</summary>
         public enum ePageImagePosition
         {
-            Left,
-            Top,
-            Right,
-            Bottom
+            Left
         }
 
         private int hoverIndex = -1;
@@ -140,17 +137,8 @@ namespace IMPP.UI.SkinControl
                 if (image != null)
                 {
                     Size size = ImgSize.IsEmpty ? image.Size : ImgSize;
-                    Rectangle ir;
-                    if (PageImagePosition == ePageImagePosition.Top)
-                    {
-                        ir = new Rectangle(tab.X + (tab.Width - size.Width) / 2 + ImgTxtOffset.X, tab.Y + 4 + ImgTxtOffset.Y, size.Width, size.Height);
-                        textRect = new Rectangle(tab.X, ir.Bottom, tab.Width, tab.Bottom - ir.Bottom);
-                    }
-                    else
-                    {
-                        ir = new Rectangle(tab.X + 6 + ImgTxtOffset.X, tab.Y + (tab.Height - size.Height) / 2 + ImgTxtOffset.Y, size.Width, size.Height);
-                        textRect = new Rectangle(ir.Right + 2, tab.Y, tab.Right - ir.Right - 2, tab.Height);
-                    }
+                    Rectangle ir = new Rectangle(tab.X + 6 + ImgTxtOffset.X, tab.Y + (tab.Height - size.Height) / 2 + ImgTxtOffset.Y, size.Width, size.Height);
+                    textRect = new Rectangle(ir.Right + 2, tab.Y, tab.Right - ir.Right - 2, tab.Height);
                     g.DrawImage(image, ir);
                 }
                 if (HasClose(i)) textRect.Width -= CloseRect.Width + PageCloseTextOffset;

@@ -7,15 +7,13 @@ namespace IMPP.Cef4CSharp.EventArgs
     /// </summary>
     public class ProcessMessageEventArgs : System.EventArgs
     {
-        public ProcessMessageEventArgs(CefBrowser browser, CefProcessId sourceProcess, CefProcessMessage message)
+        public ProcessMessageEventArgs(CefBrowser browser, CefProcessMessage message)
         {
             Browser = browser;
-            SourceProcess = sourceProcess;
             Message = message;
         }
 
         public CefBrowser Browser { get; private set; }
-        public CefProcessId SourceProcess { get; private set; }
         public CefProcessMessage Message { get; private set; }
     }
 

@@ -75,9 +75,9 @@ namespace IMPP.Cef4CSharp.Win
             Raise(() => LoadEnd?.Invoke(this, new LoadEndEventArgs(frame, httpStatusCode)));
         }
 
-        internal void OnProcessMessage(CefBrowser browser, CefProcessId sourceProcess, CefProcessMessage message)
+        internal void OnProcessMessage(CefBrowser browser, CefProcessMessage message)
         {
-            Raise(() => ProcessMessageReceived?.Invoke(this, new ProcessMessageEventArgs(browser, sourceProcess, message)));
+            Raise(() => ProcessMessageReceived?.Invoke(this, new ProcessMessageEventArgs(browser, message)));
         }
 
         internal void OnBeforeContextMenu(CefMenuModel model)
@@ -109,7 +109,7 @@ namespace IMPP.Cef4CSharp.Win
 
             protected override bool OnProcessMessageReceived(CefBrowser browser, CefProcessId sourceProcess, CefProcessMessage message)
             {
-                _owner.OnProcessMessage(browser, sourceProcess, message);
+                _owner.OnProcessMessage(browser, message);
                 return true;
             }
         }

@@ -137,11 +137,6 @@ namespace Xilium.CefGlue
             form.Show();
         }
 
-        public void CloseBrowser(bool forceClose = false)
-        {
-            _browser.Dispose();
-        }
-
         public void Dispose()
         {
         }

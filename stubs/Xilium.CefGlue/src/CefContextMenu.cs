@@ -17,8 +17,6 @@ namespace Xilium.CefGlue
     {
         internal readonly List<KeyValuePair<int, string>> Items = new List<KeyValuePair<int, string>>();
 
-        public int Count { get { return Items.Count; } }
-
         public bool InsertItemAt(int index, int commandId, string label)
         {
             Items.Insert(System.Math.Min(index, Items.Count), new KeyValuePair<int, string>(commandId, label));

@@ -12,8 +12,6 @@ namespace Xilium.CefGlue
 
         public bool Enter() { return true; }
 
-        public bool Exit() { return true; }
-
         public CefV8Value GetGlobal()
         {
             return new CefV8Value(this, null, null);
