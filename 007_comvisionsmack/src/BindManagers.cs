@@ -9,20 +9,9 @@ namespace com.vision.smack
     /// </summary>
     public class DeviceBindManager : Manager
     {
-        public event Action<DeviceBindMessage> DeviceBindMessageArrived;
-
         public DeviceBindManager(XMPPConnection p_conn)
             : base(p_conn)
         {
-        }
-
-        public override void ProccessPacket(Packet p_packet)
-        {
-            Action<DeviceBindMessage> handler = DeviceBindMessageArrived;
-            if (p_packet is DeviceBindMessage && handler != null)
-            {
-                handler((DeviceBindMessage)p_packet);
-            }
         }
     }
 
@@ -31,20 +20,9 @@ namespace com.vision.smack
     /// </summary>
     public class InterConnectionManager : Manager
     {
-        public event Action<InterConnectionMessage> InterConnectionMessageArrived;
-
         public InterConnectionManager(XMPPConnection p_conn)
             : base(p_conn)
         {
-        }
-
-        public override void ProccessPacket(Packet p_packet)
-        {
-            Action<InterConnectionMessage> handler = InterConnectionMessageArrived;
-            if (p_packet is InterConnectionMessage && handler != null)
-            {
-                handler((InterConnectionMessage)p_packet);
-            }
         }
     }
 
@@ -53,20 +31,9 @@ namespace com.vision.smack
     /// </summary>
     public class PluginContentUpdateManager : Manager
     {
-        public event Action<PluginContentUpdateMessage> PluginContentUpdated;
-
         public PluginContentUpdateManager(XMPPConnection p_conn)
             : base(p_conn)
         {
-        }
-
-        public override void ProccessPacket(Packet p_packet)
-        {
-            Action<PluginContentUpdateMessage> handler = PluginContentUpdated;
-            if (p_packet is PluginContentUpdateMessage && handler != null)
-            {
-                handler((PluginContentUpdateMessage)p_packet);
-            }
         }
     }
 }

@@ -11,12 +11,9 @@ namespace com.vision.smack
     /// </summary>
     public class P2PChatManager : ChatManager
     {
-        private readonly BookMarkManager _bookMarkManager;
-
         public P2PChatManager(XMPPConnection p_conn, BookMarkManager p_bookMarkManager)
             : base(p_conn)
         {
-            _bookMarkManager = p_bookMarkManager;
         }
 
         protected override Chat CreateChat(XMPPConnection p_conn, string p_jid, string p_name, string p_type)

@@ -28,11 +28,6 @@ namespace com.vision.smack
             _connection.addPacketCollector(this);
         }
 
-        public IPacketFilter PacketFilter
-        {
-            get { return _filter; }
-        }
-
         /// <summary>
         /// 由 PacketReader 调用：过滤器接受时收下该包，并唤醒等待者。
         /// </summary>

@@ -146,6 +146,23 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void CommandMessage_ReadsTheCommandFromAnObjectBody_AndTakesATextBodyAsIs()
+        {
+            var command = com.vision.smack.util.PacketUtils.paserCommand("<message from='bob@im.local/pc' id='c1' type='chat'><body>"
+                + "{\"AppId\":\"cmdsender.app\",\"Title\":\"t\",\"Body\":{\"Command\":\"open\",\"Parameters\":{\"page\":\"2\"},\"CommandSender\":\"carol@im.local\"}}</body></message>");
+            Assert.Equal("open", command.Command);
+            Assert.Equal("2", (string)command.Parameters.page);
+            Assert.Equal("carol@im.local", command.CommandSender);
+            Assert.Contains("\"Command\":\"open\"", command.MessageBody);
+
+            var notice = com.vision.smack.util.PacketUtils.paserCommand("<message from='bob@im.local/pc' id='c2' type='chat'><body>"
+                + "{\"AppId\":\"app.systemmessage\",\"Title\":\"t\",\"Body\":\"a|b\"}</body></message>");
+            Assert.Equal("a|b", notice.MessageBody);
+            Assert.Null(notice.Command);
+            Assert.Equal("bob@im.local/pc", notice.CommandSender);
+        }
+
+        [Fact]
         public void WrongPasswordFailsTheLogin()
         {
             Login("alice", "wrong", expected: "认证失败").Connection.Close();

@@ -9,9 +9,7 @@ namespace com.OffLineMessage
     /// <summary>离线消息的处理状态</summary>
     public enum OfflineProcessState
     {
-        未处理,
-        处理中,
-        已处理
+        未处理
     }
 
     /// <summary>
@@ -39,21 +37,11 @@ namespace com.OffLineMessage
 
         public OfflineProcessState ProcessState { get; set; }
 
-        public string TrueTraid { get; private set; }
-
-        /// <summary>消息平台地址（协议://IP:端口），空表示未对接。</summary>
-        public string IMProtocol { get; private set; }
-
-        public XMPPConnection Connection { get; private set; }
-
         /// <summary>
-        /// 登录成功后调用：记下参数，读出该用户上次保存的消息版本。
+        /// 登录成功后调用：读出该用户（用户目录 p_userPath）上次保存的消息版本。
         /// </summary>
         public void Init(string p_trueTraid, string p_imProtocol, string p_userPath, XMPPConnection p_conn)
         {
-            TrueTraid = p_trueTraid;
-            IMProtocol = p_imProtocol;
-            Connection = p_conn;
             lock (_lock)
             {
                 _versionFile = string.IsNullOrEmpty(p_userPath) ? null : Path.Combine(p_userPath, VersionFileName);

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Web.Script.Serialization;
 using com.vision.smack.packet;
 using Utilities.Lib.Base.NLog;
 
@@ -78,10 +80,11 @@ namespace com.vision.smack.commandCenter
                     return;
                 }
                 dynamic command = inner;
-                _messageBody = IMPP.Common.Json.Json.ParseToString(inner);
                 _command = command.Command;
                 _parameters = command.Parameters;
                 _commandSender = command.CommandSender;
+                var serializer = new JavaScriptSerializer();
+                _messageBody = serializer.Serialize(((IDictionary<string, object>)serializer.DeserializeObject(body.text))["Body"]);
             }
             catch (Exception ex)
             {

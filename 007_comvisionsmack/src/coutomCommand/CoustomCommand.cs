@@ -14,27 +14,14 @@ namespace com.vision.smack.coutomCommand
         }
     }
 
-    public delegate void CoustomCommandHandler(CoustomCommand p_command);
-
     /// <summary>
-    /// 自定义命令管理器：把 CoustomCommand 交给 CoustomCommandArrived。
+    /// 自定义命令管理器。
     /// </summary>
     public class CoustomCmdManager : Manager
     {
-        public event CoustomCommandHandler CoustomCommandArrived;
-
         public CoustomCmdManager(XMPPConnection p_conn)
             : base(p_conn)
         {
-        }
-
-        public override void ProccessPacket(Packet p_packet)
-        {
-            CoustomCommandHandler handler = CoustomCommandArrived;
-            if (p_packet is CoustomCommand && handler != null)
-            {
-                handler((CoustomCommand)p_packet);
-            }
         }
     }
 }

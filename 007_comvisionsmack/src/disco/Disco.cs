@@ -117,11 +117,6 @@ namespace com.vision.smack.disco
         {
         }
 
-        public IList<DiscoItem> Items
-        {
-            get { return _items; }
-        }
-
         public void add(DiscoItem p_item)
         {
             _items.Add(p_item);

@@ -24,14 +24,8 @@ namespace com.vision.smack.time
             : base(p_id, p_from, p_to, p_type)
         {
             UTC = p_utc;
-            TZ = p_tz;
-            Display = p_display;
         }
 
         public DateTime UTC { get; set; }
-
-        public string TZ { get; set; }
-
-        public string Display { get; set; }
     }
 }

@@ -27,6 +27,8 @@ namespace IMPP.StubServer
         private HttpListener _listener;
         private volatile bool _running;
         private readonly Dictionary<string, KeyValuePair<string, byte[]>> _files = new Dictionary<string, KeyValuePair<string, byte[]>>();
+        /// <summary>parent group bare JID → its child groups (bare JID → name)</summary>
+        private readonly Dictionary<string, Dictionary<string, string>> _childGroups = new Dictionary<string, Dictionary<string, string>>();
         private readonly JavaScriptSerializer _json = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
 
         public HttpFront(StubServer stub) { _stub = stub; }
@@ -92,7 +94,6 @@ namespace IMPP.StubServer
             if (lower == "/login") { Login(ctx, Form(req, bodyText)); return; }
             if (lower == "/fs/resource/upload" || lower.EndsWith("/fs/resource/upload")) { Upload(ctx, body); return; }
             if (lower == "/fs/resource/download" || lower.EndsWith("/fs/resource/download")) { Download(ctx); return; }
-            if (lower.StartsWith("/patch/")) { SendPatch(ctx, Uri.UnescapeDataString(path.Substring("/patch/".Length))); return; }
             if (lower.StartsWith("/plugins/presence/status")) { PresenceStatus(ctx); return; }
             if (lower.StartsWith("/imuserserver/")) { UserServer(ctx, lower, path); return; }
             if (lower.StartsWith("/pweb/")) { Pweb(ctx, lower, bodyText); return; }
@@ -323,14 +324,7 @@ namespace IMPP.StubServer
 
             if (lower.StartsWith("/ifim/muc/grouprelation/"))
             {
-                var room = muc.Find(form["groupJid"]);
-                List<KeyValuePair<string, string>> members;
-                if (room == null) members = new List<KeyValuePair<string, string>>();
-                else lock (room) members = room.Members.ToList();
-                // the data has no parent/child (virtual) groups: no child groups, no groups with parents
-                Json(ctx, 200, Obj("code", "200", "data", Obj("result", "success", "childs", new object[0],
-                    "members", members.Select(m => Obj("jid", m.Key, "name", NameOf(m.Key), "affiliation", m.Value == "owner" ? 10 : m.Value == "admin" ? 20 : 30)).ToList(),
-                    "groups", new object[0])));
+                GroupRelation(ctx, lower.Substring("/ifim/muc/grouprelation/".Length), form);
                 return;
             }
             if (lower.StartsWith("/ifim/message"))
@@ -395,8 +389,18 @@ namespace IMPP.StubServer
                     var u = Data.FindUser(parts[1]);
                     muc.RemoveMember(room, u == null ? parts[1] : Data.JidOf(u), "321");
                 }
-                else if (room.Owner == callerJid) muc.Destroy(room, null);
-                else { Json(ctx, 200, Obj("state", "0", "data", "not the owner")); return; }
+                else if (callerJid != null) muc.Quit(room, callerJid);
+                else { Json(ctx, 200, Obj("state", "0", "data", "unknown user")); return; }
+                Json(ctx, 200, Obj("state", "1", "data", "true"));
+                return;
+            }
+            if (req.HttpMethod == "POST" && Uri.UnescapeDataString(rest).Trim().Equals("upgrade", StringComparison.OrdinalIgnoreCase))
+            {
+                // a discussion group kept as a group: the caller owns it, the members given join it
+                if (callerJid == null || args == null || !args.ContainsKey("id")) { Json(ctx, 200, Obj("state", "0", "data", "no such group")); return; }
+                var id = Convert.ToString(args["id"]);
+                var room = muc.Find(id) ?? muc.Create(Jid.Node(id) ?? id, null, callerJid, "discussion");
+                AddMembers(room, args);
                 Json(ctx, 200, Obj("state", "1", "data", "true"));
                 return;
             }
@@ -415,12 +419,7 @@ namespace IMPP.StubServer
                     int max;
                     if (int.TryParse(form["maxusers"], out max) && max > 0) room.MaxUsers = max;
                 }
-                if (json && args != null && args.ContainsKey("members") && args["members"] is System.Collections.ArrayList)
-                    foreach (Dictionary<string, object> m in ((System.Collections.ArrayList)args["members"]).Cast<Dictionary<string, object>>())
-                    {
-                        var u = Data.FindUser(Convert.ToString(m["id"]));
-                        if (u != null) muc.AddMember(room, Data.JidOf(u));
-                    }
+                if (json && args != null) AddMembers(room, args);
                 if (json) Json(ctx, 200, Obj("state", "1", "data", Obj("id", room.Jid, "name", room.Name)));
                 else Json(ctx, 200, Obj("state", "1", "data", room.Jid));
                 return;
@@ -430,6 +429,81 @@ namespace IMPP.StubServer
                 : callerJid == null ? new List<MucRoom>() : muc.RoomsOf(callerJid);
             Json(ctx, 200, Obj("state", "1", "data", rooms.Select(r => Obj("id", r.Jid, "name", r.Name, "type", r.Type, "desc", r.Description, "icon", r.Image ?? "",
                 "owner", r.Owner, "creatationDate", r.Created.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), "maxusers", r.MaxUsers)).ToList()));
+        }
+
+        /// <summary>The users of a JSON body's members [{id}] join the group.</summary>
+        private void AddMembers(MucRoom room, Dictionary<string, object> args)
+        {
+            if (!args.ContainsKey("members") || !(args["members"] is System.Collections.ArrayList)) return;
+            foreach (Dictionary<string, object> m in ((System.Collections.ArrayList)args["members"]).Cast<Dictionary<string, object>>())
+            {
+                var u = Data.FindUser(Convert.ToString(m["id"]));
+                if (u != null) _stub.Xmpp.Muc.AddMember(room, Data.JidOf(u));
+            }
+        }
+
+        /// <summary>
+        /// Parent and child (virtual) groups, kept as the client adds and removes child groups: every call answers
+        /// the group's members, its child groups and its parent groups, and the parent groups of the user's groups.
+        /// </summary>
+        private void GroupRelation(HttpListenerContext ctx, string op, NameValueCollection form)
+        {
+            var muc = _stub.Xmpp.Muc;
+            var groupJid = Jid.Bare(form["groupJid"] ?? form["parentGroupJid"] ?? "");
+            if (op == "addchildgroups" || op == "deletechildgroups")
+            {
+                List<Dictionary<string, object>> given;
+                try { given = _json.Deserialize<List<Dictionary<string, object>>>(form["childGroups"] ?? ""); }
+                catch (Exception) { given = null; }
+                if (given == null) { Json(ctx, 200, Obj("code", "400", "data", Obj("result", "fail"))); return; }
+                lock (_childGroups)
+                {
+                    Dictionary<string, string> children;
+                    if (!_childGroups.TryGetValue(groupJid, out children)) _childGroups[groupJid] = children = new Dictionary<string, string>();
+                    foreach (var c in given.Where(c => c.ContainsKey("childGroupJid")))
+                    {
+                        var child = Jid.Bare(Convert.ToString(c["childGroupJid"]));
+                        if (op == "addchildgroups") children[child] = c.ContainsKey("childGroupName") ? Convert.ToString(c["childGroupName"]) : child;
+                        else children.Remove(child);
+                    }
+                }
+            }
+            var room = muc.Find(groupJid);
+            List<KeyValuePair<string, string>> members;
+            if (room == null) members = new List<KeyValuePair<string, string>>();
+            else lock (room) members = room.Members.ToList();
+            List<KeyValuePair<string, string>> childs;
+            lock (_childGroups)
+            {
+                Dictionary<string, string> children;
+                childs = _childGroups.TryGetValue(groupJid, out children) ? children.ToList() : new List<KeyValuePair<string, string>>();
+            }
+            var parents = ParentGroups(groupJid);
+            if (op == "disbandgroup")
+                lock (_childGroups)
+                {
+                    _childGroups.Remove(groupJid);
+                    foreach (var c in _childGroups.Values) c.Remove(groupJid);
+                }
+            var user = Data.FindUser(form["userJid"]);
+            var groups = user == null ? new List<object>() : muc.RoomsOf(Data.JidOf(user))
+                .Select(r => new { r.Jid, Parents = ParentGroups(r.Jid) }).Where(g => g.Parents.Count > 0)
+                .Select(g => (object)Obj("groupJid", g.Jid, "parentGroups", g.Parents)).ToList();
+            Json(ctx, 200, Obj("code", "200", "data", Obj("result", "success",
+                "childs", childs.Select(c => Obj("groupjid", c.Key, "groupname", c.Value)).ToList(),
+                "members", members.Select(m => Obj("jid", m.Key, "name", NameOf(m.Key), "affiliation", m.Value == "owner" ? 10 : m.Value == "admin" ? 20 : 30)).ToList(),
+                "groupList", parents, "parentGroupJids", parents.Select(p => p["groupjid"]).ToList(), "groups", groups)));
+        }
+
+        private List<Dictionary<string, object>> ParentGroups(string groupJid)
+        {
+            List<string> parents;
+            lock (_childGroups) parents = _childGroups.Where(kv => kv.Value.ContainsKey(Jid.Bare(groupJid))).Select(kv => kv.Key).ToList();
+            return parents.Select(p =>
+            {
+                var r = _stub.Xmpp.Muc.Find(p);
+                return Obj("groupjid", p, "groupname", r == null ? Jid.Node(p) : r.Name);
+            }).ToList();
         }
 
         // ---------------- presence status poll ----------------

@@ -180,13 +180,7 @@ namespace IMPP.StubServer
             var to = (string)x.Attribute("to");
             var bare = Jid.Bare(to);
             var nick = Jid.Resource(to);
-            if (Jid.Node(to) == null)
-            {
-                // the service itself
-                if (x.Name.LocalName == "iq" && (string)x.Attribute("type") == "get")
-                    ServiceIq(from, x);
-                return;
-            }
+            if (Jid.Node(to) == null) return;
             MucRoom room;
             lock (_rooms) _rooms.TryGetValue(bare, out room);
             switch (x.Name.LocalName)
@@ -195,24 +189,6 @@ namespace IMPP.StubServer
                 case "message": OnMessage(from, x, room, nick); break;
                 case "iq": OnIq(from, x, room, nick); break;
             }
-        }
-
-        private void ServiceIq(XmppSession from, XElement x)
-        {
-            var q = x.Elements().FirstOrDefault();
-            var ns = q == null ? "" : q.Name.NamespaceName;
-            if (ns == "http://jabber.org/protocol/disco#items")
-            {
-                var items = RoomsOf(from.BareJid).Select(r => new XElement(XName.Get("item", ns), new XAttribute("jid", r.Jid), new XAttribute("name", r.Name)));
-                _xmpp.Reply(from, x, new XElement(XName.Get("query", ns), items));
-            }
-            else if (ns == "http://jabber.org/protocol/disco#info")
-            {
-                _xmpp.Reply(from, x, new XElement(XName.Get("query", ns),
-                    new XElement(XName.Get("identity", ns), new XAttribute("category", "conference"), new XAttribute("type", "text"), new XAttribute("name", "rooms")),
-                    new XElement(XName.Get("feature", ns), new XAttribute("var", MucNs))));
-            }
-            else _xmpp.Bounce(from, x, "feature-not-implemented");
         }
 
         private static XElement UserX(MucOccupant o, bool withJid, params int[] codes)
@@ -514,13 +490,6 @@ namespace IMPP.StubServer
                         _xmpp.Reply(from, x, null);
                         return;
                     }
-                    if (type == "get")
-                    {
-                        _xmpp.Reply(from, x, new XElement(XName.Get("query", OwnerNs), new XElement(XName.Get("x", "jabber:x:data"), new XAttribute("type", "form"),
-                            new XElement(XName.Get("field", "jabber:x:data"), new XAttribute("var", "muc#roomconfig_roomname"), new XElement(XName.Get("value", "jabber:x:data"), room.Name)),
-                            new XElement(XName.Get("field", "jabber:x:data"), new XAttribute("var", "muc#roomconfig_roomdesc"), new XElement(XName.Get("value", "jabber:x:data"), room.Description)))));
-                        return;
-                    }
                     if (!isAdmin) { _xmpp.Bounce(from, x, "forbidden"); return; }
                     foreach (var f in q.Descendants().Where(e => e.Name.LocalName == "field"))
                     {
@@ -530,6 +499,8 @@ namespace IMPP.StubServer
                         {
                             if ((string)f.Attribute("var") == "muc#roomconfig_roomname") room.Name = v.Value;
                             if ((string)f.Attribute("var") == "muc#roomconfig_roomdesc") room.Description = v.Value;
+                            int max;
+                            if ((string)f.Attribute("var") == "muc#roomconfig_maxusers" && int.TryParse(v.Value, out max) && max > 0) room.MaxUsers = max;
                         }
                     }
                     _xmpp.Reply(from, x, null);
@@ -540,11 +511,6 @@ namespace IMPP.StubServer
                         new XElement(XName.Get("feature", ns), new XAttribute("var", MucNs)),
                         new XElement(XName.Get("feature", ns), new XAttribute("var", "muc_membersonly")),
                         new XElement(XName.Get("feature", ns), new XAttribute("var", "muc_persistent"))));
-                    return;
-                case "http://jabber.org/protocol/disco#items":
-                    lock (room)
-                        _xmpp.Reply(from, x, new XElement(XName.Get("query", ns),
-                            room.Occupants.Values.Select(o => new XElement(XName.Get("item", ns), new XAttribute("jid", room.Jid + "/" + o.Nick), new XAttribute("name", o.Nick)))));
                     return;
                 default:
                     _xmpp.Reply(from, x, null);

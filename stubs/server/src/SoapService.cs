@@ -67,8 +67,7 @@ namespace IMPP.StubServer
                 { "getAllSysPropertyForOrg", c => c.Arg("orgId") == Data.OrgId ? SysProperties() : new XElement[0] },
                 { "AllSysProperty", c => SysProperties() },
                 { "querySubDepartment", QuerySubDepartment },
-                { "queryUserByDeptId", c => UsersOfDept(c.Arg("deptId"), false) },
-                { "querySubUserByDeptId", c => UsersOfDept(c.Arg("deptId"), true) },
+                { "queryUserByDeptId", c => UsersOfDept(c.Arg("deptId")) },
                 { "queryUserInfo", c => { var u = Data.FindUser(c.Arg("userId")); return u == null ? null : UserFields(u); } },
                 { "allUserByIds", AllUserByIds },
                 { "queryFunListByUser", c => new XElement[0] },
@@ -77,9 +76,7 @@ namespace IMPP.StubServer
                 { "senFilterList", c => Data.SensitiveWords.Select(w => Item("SenFilter", SenFilterEntity, "sensitiveWord", w)).ToArray() },
                 { "updateExpansionAttr", UpdateExpansionAttr },
                 { "signEmployee", c => Data.FindUser(c.Arg("cn")) != null ? "true" : "false" },
-                { "sendMessage", SendMessage },
                 { "checkVersionByAuthorize", CheckVersion },
-                { "checkVersion", CheckVersion },
                 // the licence stand-in always refuses
                 { "validateAuthorityLicense", c => "false" },
                 // IMUCWService
@@ -291,19 +288,11 @@ namespace IMPP.StubServer
 
         private static int CountUsers(StubDept d) { return d.Users.Count + d.Children.Sum(CountUsers); }
 
-        private object UsersOfDept(string deptId, bool deep)
+        private object UsersOfDept(string deptId)
         {
             StubDept dept;
             if (!Data.Depts.TryGetValue(deptId ?? "", out dept)) return new XElement[0];
-            var users = new List<StubUser>();
-            Collect(dept, deep, users);
-            return users.Select(u => new XElement(XName.Get("UserInfoDTO", Model), UserFields(u).Elements())).ToArray();
-        }
-
-        private static void Collect(StubDept d, bool deep, List<StubUser> into)
-        {
-            into.AddRange(d.Users);
-            if (deep) foreach (var c in d.Children) Collect(c, true, into);
+            return dept.Users.Select(u => new XElement(XName.Get("UserInfoDTO", Model), UserFields(u).Elements())).ToArray();
         }
 
         /// <summary>A UserInfoDTO's fields, wrapped in a holder element whose children are used.</summary>
@@ -351,27 +340,6 @@ namespace IMPP.StubServer
             lock (room) return room.Notices.RemoveAll(n => n.Guid == c.Arg("noticeGuid")) > 0 ? "true" : "false";
         }
 
-        /// <summary>sendMessage: a text from a sender to receivers, delivered over XMPP as a normal message.</summary>
-        private object SendMessage(SoapCall c)
-        {
-            XElement receivers;
-            var sent = new List<XElement>();
-            if (c.Args.TryGetValue("receivers", out receivers))
-            {
-                foreach (var r in receivers.Elements())
-                {
-                    var fields = r.Elements().ToDictionary(e => e.Name.LocalName, e => e.Value);
-                    string to;
-                    if (!fields.TryGetValue("receiverId", out to) && !fields.TryGetValue("jid", out to)) continue;
-                    var u = Data.FindUser(to);
-                    if (u == null) continue;
-                    Xmpp.SendServerMessage(Data.JidOf(u), c.Arg("messageContent"));
-                    sent.Add(new XElement(XName.Get("MessageDTO", Model), r.Elements().Select(e => new XElement(XName.Get(e.Name.LocalName, Model), e.Value))));
-                }
-            }
-            return sent.ToArray();
-        }
-
         /// <summary>Update check: the patches of the data file whose file exists and whose version is newer.</summary>
         private object CheckVersion(SoapCall c)
         {
@@ -381,7 +349,6 @@ namespace IMPP.StubServer
                 .Select(p => Item("UpgradeProgram", ProgramEntity, "appID", c.Arg("appID") ?? Data.AppId,
                     "description", p.Description, "fileName", p.File,
                     "patch", p.Patch, "status", "1",
-                    "url", string.Format("http://{0}:{1}/patch/{2}", Data.Host, _server.HttpPort, Uri.EscapeDataString(p.File)),
                     "version", p.Version)).ToArray();
         }
 

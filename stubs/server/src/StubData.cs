@@ -10,7 +10,7 @@ namespace IMPP.StubServer
 {
     public class StubDept
     {
-        public string Id, Name, ParentId;
+        public string Id, Name;
         public List<StubDept> Children = new List<StubDept>();
         public List<StubUser> Users = new List<StubUser>();
     }
@@ -64,16 +64,16 @@ namespace IMPP.StubServer
             var org = doc.Root.Element("org");
             d.OrgId = (string)org.Attribute("id");
             d.OrgName = (string)org.Attribute("name");
-            d.Root = d.ReadDept(org, null);
+            d.Root = d.ReadDept(org);
             d.Groups.AddRange(doc.Root.Elements("group"));
             foreach (var p in doc.Root.Elements("patch"))
                 d.Patches.Add(new StubPatch { Version = (string)p.Attribute("version"), Patch = (string)p.Attribute("patch"), File = (string)p.Attribute("file"), Description = (string)p.Attribute("description") });
             return d;
         }
 
-        private StubDept ReadDept(XElement e, StubDept parent)
+        private StubDept ReadDept(XElement e)
         {
-            var dept = new StubDept { Id = (string)e.Attribute("id"), Name = (string)e.Attribute("name"), ParentId = parent == null ? null : parent.Id };
+            var dept = new StubDept { Id = (string)e.Attribute("id"), Name = (string)e.Attribute("name") };
             Depts[dept.Id] = dept;
             foreach (var u in e.Elements("user"))
             {
@@ -86,7 +86,7 @@ namespace IMPP.StubServer
                 dept.Users.Add(user);
                 Users[user.Id] = user;
             }
-            foreach (var c in e.Elements("dept")) dept.Children.Add(ReadDept(c, dept));
+            foreach (var c in e.Elements("dept")) dept.Children.Add(ReadDept(c));
             return dept;
         }
 

@@ -1,6 +1,6 @@
 // Stand-in XMPP server: sessions, roster (get/set/push, subscriptions), presence broadcast, one-to-one
 // routing with the server receipt (ralderia.im.message.receipt), offline storage and delivery, and the
-// server IQs the client sends (ping, jabber:iq:last, jabber:iq:time, vcard-temp, jabber:iq:private, disco).
+// server IQs the client sends (ping, jabber:iq:last, jabber:iq:time, jabber:iq:private).
 // Everything it knows beyond the data file is computed from what the clients send.
 using System;
 using System.Collections.Generic;
@@ -32,7 +32,6 @@ namespace IMPP.StubServer
         private readonly List<XmppSession> _sessions = new List<XmppSession>();
         private readonly Dictionary<string, Dictionary<string, RosterItem>> _rosters = new Dictionary<string, Dictionary<string, RosterItem>>();
         private readonly Dictionary<string, List<XElement>> _offline = new Dictionary<string, List<XElement>>();
-        private readonly Dictionary<string, XElement> _vcards = new Dictionary<string, XElement>();
         private readonly Dictionary<string, Dictionary<string, XElement>> _private = new Dictionary<string, Dictionary<string, XElement>>();
         private readonly Dictionary<string, DateTime> _lastLogout = new Dictionary<string, DateTime>();
         private readonly DateTime _started = DateTime.UtcNow;
@@ -137,8 +136,6 @@ namespace IMPP.StubServer
         {
             lock (_lock) return _sessions.FirstOrDefault(s => s.FullJid != null && string.Equals(s.FullJid, fullJid, StringComparison.OrdinalIgnoreCase) && !s.Closed);
         }
-
-        public bool IsOnline(string bareJid) { return SessionsOf(bareJid).Any(s => s.Available); }
 
         private bool IsServer(string to)
         {
@@ -454,14 +451,6 @@ namespace IMPP.StubServer
             }
         }
 
-        /// <summary>A message from the server itself (SOAP sendMessage), stored when the user is offline.</summary>
-        public void SendServerMessage(string bareJid, string text)
-        {
-            var m = new XElement("message", new XAttribute("id", NewId()), new XAttribute("from", Data.Domain), new XAttribute("to", bareJid),
-                new XAttribute("type", "normal"), new XElement("body", text ?? ""));
-            if (!Deliver(bareJid, m)) StoreOffline(Jid.Bare(bareJid), m);
-        }
-
         public void Bounce(XmppSession to, XElement x, string condition)
         {
             var type = (string)x.Attribute("type");
@@ -490,7 +479,7 @@ namespace IMPP.StubServer
             bool toSelfBare = to != null && Jid.Resource(to) == null && Jid.Bare(to) == from.BareJid;
             if (IsServer(to) || toSelfBare)
             {
-                ServerIq(from, x, child, ns, to);
+                ServerIq(from, x, child, ns);
                 return;
             }
             if (Jid.Resource(to) != null)
@@ -498,26 +487,11 @@ namespace IMPP.StubServer
                 if (!Deliver(to, x)) Bounce(from, x, "service-unavailable");
                 return;
             }
-            // a bare JID of another user: the server answers for it
+            // a bare JID of another user: to the user's best available session
             if (Data.FindUser(to) == null || Jid.Domain(to) != Data.Domain.ToLowerInvariant()) { Bounce(from, x, "item-not-found"); return; }
-            switch (ns)
-            {
-                case "jabber:iq:last":
-                    var online = IsOnline(to);
-                    DateTime last;
-                    lock (_lock) if (!_lastLogout.TryGetValue(Jid.Bare(to), out last)) last = _started;
-                    var seconds = online ? 0 : (long)(DateTime.UtcNow - last).TotalSeconds;
-                    Reply(from, x, new XElement(XName.Get("query", ns), new XAttribute("seconds", seconds)));
-                    break;
-                case "vcard-temp":
-                    Reply(from, x, VCardOf(Jid.Bare(to)));
-                    break;
-                default:
-                    var target = SessionsOf(to).Where(s => s.Available).OrderByDescending(s => s.Priority).FirstOrDefault();
-                    if (target == null) Bounce(from, x, "service-unavailable");
-                    else target.Send(x);
-                    break;
-            }
+            var target = SessionsOf(to).Where(s => s.Available).OrderByDescending(s => s.Priority).FirstOrDefault();
+            if (target == null) Bounce(from, x, "service-unavailable");
+            else target.Send(x);
         }
 
         public void Reply(XmppSession to, XElement request, XElement payload)
@@ -528,7 +502,7 @@ namespace IMPP.StubServer
             to.Send(r);
         }
 
-        private void ServerIq(XmppSession from, XElement x, XElement child, string ns, string to)
+        private void ServerIq(XmppSession from, XElement x, XElement child, string ns)
         {
             var type = (string)x.Attribute("type");
             switch (ns)
@@ -541,7 +515,10 @@ namespace IMPP.StubServer
                     Reply(from, x, null);
                     break;
                 case "jabber:iq:last":
-                    Reply(from, x, new XElement(XName.Get("query", ns), new XAttribute("seconds", IsServer(to) ? (long)(DateTime.UtcNow - _started).TotalSeconds : 0)));
+                    // the user's own last activity: seconds since its last logout (the client asks for the group history of that span)
+                    DateTime last;
+                    lock (_lock) if (!_lastLogout.TryGetValue(from.BareJid, out last)) last = _started;
+                    Reply(from, x, new XElement(XName.Get("query", ns), new XAttribute("seconds", (long)(DateTime.UtcNow - last).TotalSeconds)));
                     break;
                 case "jabber:iq:time":
                     var now = DateTime.UtcNow;
@@ -550,51 +527,14 @@ namespace IMPP.StubServer
                         new XElement(XName.Get("tz", ns), TimeZoneInfo.Local.StandardName),
                         new XElement(XName.Get("display", ns), now.ToLocalTime().ToString("ddd MMM dd HH:mm:ss yyyy", CultureInfo.InvariantCulture))));
                     break;
-                case "urn:xmpp:time":
-                    Reply(from, x, new XElement(XName.Get("time", ns),
-                        new XElement(XName.Get("tzo", ns), "+00:00"),
-                        new XElement(XName.Get("utc", ns), DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture))));
-                    break;
-                case "vcard-temp":
-                    if (type == "get") Reply(from, x, VCardOf(from.BareJid));
-                    else
-                    {
-                        lock (_vcards) _vcards[from.BareJid] = new XElement(child);
-                        Reply(from, x, null);
-                    }
-                    break;
                 case "jabber:iq:private":
                     PrivateStorage(from, x, child, type);
-                    break;
-                case "http://jabber.org/protocol/disco#info":
-                    Reply(from, x, new XElement(XName.Get("query", ns),
-                        new XElement(XName.Get("identity", ns), new XAttribute("category", "server"), new XAttribute("type", "im"), new XAttribute("name", "stub")),
-                        new[] { ns, "http://jabber.org/protocol/disco#items", "jabber:iq:roster", "jabber:iq:last", "jabber:iq:time", "urn:xmpp:ping", "vcard-temp", "jabber:iq:private", "http://jabber.org/protocol/muc" }
-                            .Select(f => new XElement(XName.Get("feature", ns), new XAttribute("var", f)))));
-                    break;
-                case "http://jabber.org/protocol/disco#items":
-                    Reply(from, x, new XElement(XName.Get("query", ns),
-                        new XElement(XName.Get("item", ns), new XAttribute("jid", Data.ConferenceDomain), new XAttribute("name", "conference"))));
                     break;
                 default:
                     // the maker's own IQs to the server are acknowledged
                     Reply(from, x, null);
                     break;
             }
-        }
-
-        private XElement VCardOf(string bare)
-        {
-            lock (_vcards)
-            {
-                XElement v;
-                if (_vcards.TryGetValue(bare, out v)) return new XElement(v);
-            }
-            XNamespace ns = "vcard-temp";
-            var u = Data.FindUser(bare);
-            var card = new XElement(ns + "vCard");
-            if (u != null) card.Add(new XElement(ns + "FN", u.Name), new XElement(ns + "NICKNAME", u.Name));
-            return card;
         }
 
         private void PrivateStorage(XmppSession from, XElement x, XElement query, string type)

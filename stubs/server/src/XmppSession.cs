@@ -15,7 +15,6 @@ namespace IMPP.StubServer
         private const string SaslNs = "urn:ietf:params:xml:ns:xmpp-sasl";
         private const string BindNs = "urn:ietf:params:xml:ns:xmpp-bind";
         private const string SessionNs = "urn:ietf:params:xml:ns:xmpp-session";
-        private const string TlsNs = "urn:ietf:params:xml:ns:xmpp-tls";
 
         private readonly XmppServer _server;
         private readonly TcpClient _client;
@@ -181,10 +180,6 @@ namespace IMPP.StubServer
         private bool OnElement(XElement x)
         {
             var name = x.Name.LocalName;
-            if (name == "starttls")
-            {
-                return StartTls();
-            }
             if (name == "auth")
             {
                 Authenticate(x);
@@ -246,16 +241,6 @@ namespace IMPP.StubServer
             SendRaw("<success xmlns='" + SaslNs + "'/>");
             // the client opens a new stream next
             _decoder = Encoding.UTF8.GetDecoder();
-        }
-
-        /// <summary>
-        /// STARTTLS is not offered: this machine has no certificate for the stand-in (Mono cannot make one),
-        /// so a client that asks anyway gets the RFC 6120 failure and the stream ends.
-        /// </summary>
-        private bool StartTls()
-        {
-            SendRaw("<failure xmlns='" + TlsNs + "'/></stream:stream>");
-            return false;
         }
 
         public void Send(XElement stanza)

@@ -15,9 +15,6 @@ namespace Sharp.Xmpp.Core
         private bool _inTag;
         private char _quote;
 
-        /// <summary>The opening tag of the last &lt;stream:stream&gt; the server sent.</summary>
-        public string StreamHeader { get; private set; }
-
         /// <summary>The server sent &lt;/stream:stream&gt;.</summary>
         public bool StreamClosed { get; private set; }
 
@@ -97,7 +94,6 @@ namespace Sharp.Xmpp.Core
                 if (name == "stream:stream")
                 {
                     if (isEnd) StreamClosed = true;
-                    else StreamHeader = tag;
                     return;
                 }
                 if (isEnd)

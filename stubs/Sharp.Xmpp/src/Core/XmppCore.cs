@@ -15,7 +15,7 @@ using Sharp.Xmpp.Core.Sasl;
 
 namespace Sharp.Xmpp.Core
 {
-    public class XmppCore : IDisposable
+    public class XmppCore
     {
         private const string StreamNs = "http://etherx.jabber.org/streams";
         private static readonly XNamespace TlsNs = "urn:ietf:params:xml:ns:xmpp-tls";
@@ -23,6 +23,9 @@ namespace Sharp.Xmpp.Core
         private static readonly XNamespace BindNs = "urn:ietf:params:xml:ns:xmpp-bind";
         private static readonly XNamespace SessionNs = "urn:ietf:params:xml:ns:xmpp-session";
 
+        private readonly string _hostname;
+        private readonly int _port;
+        private readonly bool _tls;
         private readonly RemoteCertificateValidationCallback _validate;
         private readonly object _writeLock = new object();
         private readonly object _connectLock = new object();
@@ -40,23 +43,14 @@ namespace Sharp.Xmpp.Core
             {
                 throw new ArgumentNullException("hostname");
             }
-            Hostname = hostname;
-            Port = port;
-            Tls = tls;
+            _hostname = hostname;
+            _port = port;
+            _tls = tls;
             _validate = validate;
         }
 
-        public string Hostname { get; private set; }
-
-        public int Port { get; private set; }
-
-        public bool Tls { get; private set; }
-
         /// <summary>The JID the server bound for this session.</summary>
         public Jid SharpJid { get; private set; }
-
-        /// <summary>The client's own address, as given to the last Authenticate.</summary>
-        public string LocalIp { get; private set; }
 
         public bool Connected { get; set; }
 
@@ -76,15 +70,14 @@ namespace Sharp.Xmpp.Core
             {
                 CloseSocket();
                 _closing = false;
-                LocalIp = localIp;
                 try
                 {
                     _client = new TcpClient();
-                    _client.Connect(Hostname, Port);
+                    _client.Connect(_hostname, _port);
                     _stream = _client.GetStream();
                     XElement features = OpenStream();
                     XElement startTls = features.Element(TlsNs + "starttls");
-                    if (Tls && startTls != null)
+                    if (_tls && startTls != null)
                     {
                         Write("<starttls xmlns='urn:ietf:params:xml:ns:xmpp-tls'/>");
                         XElement answer = Parse(ReadRaw());
@@ -93,7 +86,7 @@ namespace Sharp.Xmpp.Core
                             throw new XmppException("The server refused STARTTLS.");
                         }
                         SslStream ssl = new SslStream(_stream, false, _validate);
-                        ssl.AuthenticateAsClient(Hostname);
+                        ssl.AuthenticateAsClient(_hostname);
                         _stream = ssl;
                         features = OpenStream();
                     }
@@ -183,11 +176,6 @@ namespace Sharp.Xmpp.Core
             CloseSocket();
         }
 
-        public void Dispose()
-        {
-            Close();
-        }
-
         private void CloseSocket()
         {
             Connected = false;
@@ -203,7 +191,7 @@ namespace Sharp.Xmpp.Core
         {
             _splitter = new StanzaSplitter();
             _decoder = new UTF8Encoding(false).GetDecoder();
-            Write("<?xml version='1.0' encoding='UTF-8'?><stream:stream to='" + System.Security.SecurityElement.Escape(Hostname) +
+            Write("<?xml version='1.0' encoding='UTF-8'?><stream:stream to='" + System.Security.SecurityElement.Escape(_hostname) +
                   "' xmlns='jabber:client' xmlns:stream='" + StreamNs + "' version='1.0'>");
             while (true)
             {
