@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Security.Cryptography;
 using System.Text;
 using System.Xml.Linq;
 using IMPP.Common;
@@ -102,16 +101,11 @@ namespace IMPP.Tests
             Assert.Equal("alice@im.local", room.administrator.Single().adminJid);
         }
 
-        /// <summary>POST /login as the client sends it: the password is DES(time + password) with its placeholder key.</summary>
+        /// <summary>POST /login as the client sends it (UnifiedAuthenticationCenter): the password is DES(time + password) with its placeholder key.</summary>
         private HttpResult Login(string user, string password)
         {
             string time = DateTime.Now.ToString("yyyyMMddHHmmss");
-            byte[] key = Encoding.UTF8.GetBytes("<DES_KEY>".Substring(0, 8));
-            byte[] plain = Encoding.UTF8.GetBytes(time + password);
-            string cipher;
-            using (var des = new DESCryptoServiceProvider { Mode = CipherMode.CBC, Padding = PaddingMode.PKCS7 })
-            using (var enc = des.CreateEncryptor(key, key))
-                cipher = Uri.EscapeDataString(Convert.ToBase64String(enc.TransformFinalBlock(plain, 0, plain.Length)));
+            string cipher = Uri.EscapeDataString(IMPP.Client.Business.SafetyProtection.DESEncryptor.EncryptDES(time + password, "<DES_KEY>", "<DES_KEY>"));
             return new HttpHelper().GetHtml(new HttpItem
             {
                 URL = _fixture.BaseUrl + "/login",
