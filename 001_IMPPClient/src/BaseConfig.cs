@@ -1,12 +1,10 @@
 using IMPP.Helper;
 using IMPP.Model;
-using IMPP.Model.ResultModels;
 using IMPP.UI;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Utilities.Lib.Base.NLog;
-using Utilities.Lib.Base.Reflection;
 
 namespace IMPP.Client
 {

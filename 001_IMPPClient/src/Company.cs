@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SELTEVIK.IMPP.Model;
 
 namespace IMPP.Client
 {

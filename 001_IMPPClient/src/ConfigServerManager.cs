@@ -6,7 +6,6 @@ using IMPP.Interface;
 using IMPP.Model;
 using IMPP.UI;
 using Utilities.Lib.Base.NLog;
-using StringExtend;
 
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 #region using...
 using IMPP.Helper.Config;
 using IMPP.Helper.Utils;
-using IMPP.Model.Base;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,8 +10,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using Microsoft.Win32;
 using Utilities.Lib.Base.NLog;
-using IMPP.Helper.Session;
-using IMPP.Client.Utility;
 using System.Drawing;
 #endregion
 namespace IMPP.Client

@@ -1,9 +1,7 @@
 using IMPP.Client.Business.RosterContacts;
 using IMPP.Client.control;
 using IMPP.Client.Controls.Audio;
-using IMPP.Client.Properties;
 using IMPP.Common;
-using IMPP.UI.Library.Common;
 using IMPP.UI.SkinControl;
 using System;
 using System.Windows.Forms;

@@ -5,9 +5,7 @@ using IMPP.UI;
 using IMPP.UI.SkinControl;
 using IMPP.Helper;
 using IMPP.Client.Business;
-using IMPP.Client.Util;
 using IMPP.ServiceBase.ModelBase.FileServiceBase;
-using IMPP.Util.Common;
 using IMPP.Client.Business.Help;
 using IMPP.Client.Business.ResourceManage;
 

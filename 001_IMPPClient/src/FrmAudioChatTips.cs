@@ -1,8 +1,6 @@
-using Common.Logger;
 using com.vision.smack;
 using IMPP.Client.AudioChat;
 using IMPP.Client.Framework.Utils;
-using IMPP.Client.PushMessage;
 using IMPP.Client.VideoChat;
 using System;
 using System.Drawing;

@@ -1,12 +1,8 @@
 using IMPP.Client.Business;
 using IMPP.Client.Business.ChatManager.BaseControl;
-using IMPP.Client.Business.DomainPersonContacts;
 using IMPP.Client.Business.MultiAVManage.Classes;
-using IMPP.Client.Business.MultiAVManage.Helper;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Business.RosterRemarks;
-using IMPP.Client.Business.Services.Interface;
-using IMPP.Client.Config;
 using IMPP.Client.Framework;
 using IMPP.Client.Framework.Utils;
 using IMPP.Client.MultiplayerAV.AVRoom;

@@ -16,8 +16,6 @@ using IMPP.Client.control;
 using IMPP.Client.Forms;
 using IMPP.Client.Framework.DataBase.ChatRecord;
 using IMPP.Client.Framework.Utils;
-using IMPP.Client.ModelMessage;
-using IMPP.Client.Properties;
 using IMPP.Client.Business.MessageRoam.WindowForm;
 using IMPP.Client.Business.MessageReadBurned.WindowFrom;
 using IMPP.Client.Business.MsgReadBurnManage.Classes;

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using SELTEVIK.IMPP.Model;
 using IMPP.Cef4CSharp;
 using System.Diagnostics;
 

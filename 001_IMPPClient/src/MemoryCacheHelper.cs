@@ -3,7 +3,6 @@ using IMPP.Client.Business.WorkGroupManage;
 using IMPP.Client.Framework.Configuration;
 using IMPP.Client.Framework.Utils;
 using IMPP.Common;
-using IMPP.Common.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,8 +3,6 @@ using com.vision.smack.muc;
 
 namespace IMPP.Client
 {
-    public delegate void UserRecentRemovedHandler(UserInfo pUserInfo);
-    public delegate void ChatRoomRecentRemovedHandler(ChatRoom pChatRoom);
 
   /// <summary>
     /// 最近联系人管理

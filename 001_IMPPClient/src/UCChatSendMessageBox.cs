@@ -1,7 +1,6 @@
 #region
 
 using RalreRio;
-using Framework.UI.WinForm.Controls.RTF;
 using IMPP.Client.Business.Logon;
 using IMPP.Client.Business.MessageReadBurned.WindowFrom;
 using IMPP.Client.Business.ResourceManage;

@@ -1,6 +1,5 @@
 namespace IMPP.Client
 {
-    using IMPP.Client.Business.ChatManager.General;
     using IMPP.Client.Business.ResourceManage;
     using IMPP.Client.Business.ShowTip.WinForm;
     using IMPP.Client.Framework;
@@ -8,7 +7,6 @@ namespace IMPP.Client
     using IMPP.Client.utils;
     using IMPP.Common;
     using IMPP.Common.Soap;
-    using IMPP.Common.Utils;
     using IMPP.ServiceBase;
     using IMPP.UI.SkinControl;
     using System;
@@ -21,7 +19,6 @@ namespace IMPP.Client
     using com.vision.smack;
     using IMPP.Client.control.ContextMenu;
     using IMPP.UI;
-    using IMPP.UI.Framework;
     using IMPP.Client.Business.ChatManager.WorkGroup;
 
     public class UCFastFind : ChatListBox

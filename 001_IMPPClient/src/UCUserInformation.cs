@@ -1,10 +1,6 @@
-using IMPP.Candy.Providers;
 using IMPP.UI;
-using IMPP.Candy.Listeners.Ext;
-using IMPP.Client.Model;
 using IMPP.Common;
 using IMPP.Interface.Plugins;
-using IMPP.Interface.Providers.Ext;
 using IMPP.UI.SkinControl;
 using System;
 using System.Windows.Forms;

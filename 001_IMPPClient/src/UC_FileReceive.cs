@@ -1,15 +1,9 @@
-using IMPP.Client.Business.ChatManage;
-using IMPP.Client.Business.FileStreamManage;
-using IMPP.Client.Business.offline;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Business.TCPFileManage;
-using IMPP.Client.Business.TCPFileManage.VoiceSendRecv;
-using IMPP.Client.common;
 using IMPP.Client.Framework.DataBase.ChatRecord;
 using IMPP.Client.offline;
 using IMPP.Client.utils;
 using IMPP.Common;
-using IMPP.Common.Util;
 using IMPP.Helper.Utils;
 using IMPP.UI;
 using System;

@@ -4,9 +4,7 @@ using IMPP.UI;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using IMPP.InfoManager;
 using com.vision.smack;
-using Config;
 using System.IO;
 
 namespace IMPP.Client

@@ -4,14 +4,11 @@ using System.Runtime.InteropServices;
 using IMPP.Model.ChatRecord;
 using com.vision.smack;
 using System.Collections;
-using IMPP.InfoManager;
 using Utilities.Lib.Base.NLog;
 using System.Timers;
 using com.vision.smack.packet;
 using IMPP.Client.Business.OnlineState.Classes;
-using SELTEVIK.IMPP.DAL.Model;
 using Config.Services;
-using SELTEVIK.IMPP.DAL.BLL;
 
 namespace IMPP.Client
 {

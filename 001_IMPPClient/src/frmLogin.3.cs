@@ -15,7 +15,6 @@ using IMPP.Client.Framework.SystemEvent;
 using IMPP.Client.Business.ServerLog;
 using IMPP.Client.Business.Account;
 using IMPP.Client.Business.CustomEffigy;
-using IMPP.Client.Business.Connectivity;
 using IMPP.Client.Business.Logon;
 using IMPP.Client.Business.MessageFetchBack;
 using IMPP.Client.Business.SystemMessage;

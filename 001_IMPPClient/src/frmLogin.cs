@@ -11,34 +11,18 @@ using System.Diagnostics;
 using IMPP.UI;
 using IMPP.UI.SkinControl;
 using Utilities.Lib.Base.NLog;
-using IMPP.Client.Model;
 using System.Drawing.Text;
 using System.Web;
 using IMPP.Helper.Config;
-using SELTEVIK.IMPP.BLL.UpgradeService;
-using Model;
 using IMPP.Common.Json;
 using IMPP.Client.Framework.Utils;
-using SELTEVIK.IMPP.Office.RenrafenCloud.Cef.Tools;
 using System.Data.SqlClient;
-using IMPP.Client.Framework.OperationLog;
-using IMPP.Client.Framework.UpAndDownloadFunction;
 using IMPP.Util;
 using IMPP.Common;
-using IMPP.Common.Method;
-using IMPP.Client.Business.AsyGetOffLineMsg;
 using IMPP.Client.Business.QuickMarkLogin;
-using IMPP.Client.Business.Prisanor.Smack;
-using IMPP.Common.Json.Service;
 using IMPP.Model;
-using IMPP.Client.Framework.PlatformAPI.Governance;
-using IMPP.Client.Channel;
-using IMPP.UI.MainUI.Windows;
 using System.Text.RegularExpressions;
-using IMPP.UI.MainUI.Windows.TopControls.BaseControl;
-using IMPP.Util.Encoder;
 using IMPP.Client.Common;
-using IMPP.Client.Forms.Offline;
 
 
 namespace IMPP.Client

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using IMPP.Model;
 using IMPP.Common;
 using com.vision.smack;
-using com.vision.smack.client;
 using IMPP.Service;
 using HandlerSpace = com.vision.smack.filter.listener;
 using IMPP.Util;

@@ -12,15 +12,12 @@ using Utilities.Lib.Base.NLog;
 using IMPP.UI.SkinControl;
 using System.Timers;
 using IMPP.Common;
-using IMPP.Common.Util.XMPPUtil;
-using IMPP.ServiceBase.DTO;
 using IMPP.Common.Soap;
 using IMPP.Helper;
 using IMPP.Client.control;
 using IMPP.UI;
 using IMPP.Model;
 using IMPP.Helper.Utils;
-using IMPP.Common.Util.LogUtil;
 
 
 namespace IMPP.Client

@@ -3,8 +3,6 @@ using IMPP.Client.Business.ChatManager.BaseControl;
 using IMPP.Client.Business.ChatManager.WorkGroup;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Business.WorkGroupFileShare;
-using IMPP.Model.DTO;
-using IMPP.Service.Managers.WorkGroupFileShare;
 using IMPP.UI;
 using com.vision.smack.muc;
 using System;

@@ -4,7 +4,7 @@ using IMPP.Client;
 using IMPP.Client.Business.ChatManager.SingleChat;
 using IMPP.Client.MultiplayerAV.AVRoom;
 using IMPP.Client.VideoChat;
-using IMPP.Helper.Config.ConfigPath;
+using IMPP.Helper.Config;
 using Utilities.Lib.Base.NLog;
 using Xilium.CefGlue;
 using System.Threading;

@@ -1,7 +1,6 @@
 using IMPP.Client.MultiplayerAV.AVRoom;
 using IMPP.Client.MultiplayerAV.Define;
 using IMPP.Client.MultiplayerAV.Media;
-using IMPP.Client.Util;
 using IMPP.Client.VideoChat;
 using System;
 using IMPP.Client.Business.ChatManager.SingleChat;

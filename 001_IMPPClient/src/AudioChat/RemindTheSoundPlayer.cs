@@ -1,4 +1,3 @@
-using IMPP.Client.Common.Config;
 using System;
 using System.IO;
 using System.Threading;

@@ -13,8 +13,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Utilities.Lib.Base.NLog;
-using Config;
-using NewChatForm;
 using RalreRio;
 
 #endregion Using

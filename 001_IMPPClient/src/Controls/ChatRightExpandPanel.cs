@@ -1,12 +1,10 @@
 using IMPP.Client.Business;
 using IMPP.Client.Business.ResourceManage;
-using IMPP.Client.Controls.MediaTools;
 using IMPP.Client.Framework;
 using IMPP.UI;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Utilities.Lib.Common.Utils.UI;
 using IMPP.Client.Forms;
 using IMPP.Client.Framework.Utils;
 

@@ -11,7 +11,6 @@ using IMPP.Common;
 using Utilities.Lib.Base.NLog;
 using IMPP.Client.Framework.Utils;
 using System.Timers;
-using com.vision.smack.user;
 using IMPP.UI.SkinControl;
 using IMPP.Common.Soap;
 using IMPP.Client.Business.ResourceManage;

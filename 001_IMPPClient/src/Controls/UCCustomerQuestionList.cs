@@ -7,7 +7,6 @@ using IMPP.Client.Business.Account;
 using IMPP.Client.Business.ChatManager.SingleChat;
 using IMPP.Client.Forms;
 using IMPP.UI;
-using SoundOperator.Plugin;
 
 namespace IMPP.Client.Controls
 {

@@ -15,7 +15,6 @@ using IMPP.Interface.Plugins;
 using IMPP.Interface;
 using IMPP.UI;
 using IMPP.ServiceBase.ModelBase;
-using IMPP.Client.Service.Message;
 
 namespace IMPP.Client.Controls
 {

@@ -15,7 +15,6 @@ using IMPP.UI;
 using IMPP.UI.SkinControl;
 using Utilities.Lib.Base.NLog;
 using com.vision.smack.muc;
-using IMPP.Client.Business.CustomMessage;
 
 namespace IMPP.Client.Forms
 {

@@ -2,14 +2,8 @@ using IMPP.Client.Business;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Business.WorkGroupManage;
 using IMPP.Client.control;
-using IMPP.Client.Framework.Const;
-using IMPP.Client.Framework.UI;
 using IMPP.Client.Framework.Utils;
-using IMPP.Client.Services;
 using IMPP.Common;
-using IMPP.Helper.Common.Collection;
-using IMPP.Helper.Common.Comparer;
-using IMPP.Helper.Common.Convert;
 using IMPP.UI;
 using IMPP.UI.SkinClass;
 using IMPP.UI.SkinControl;
@@ -18,23 +12,17 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
-using IMPP.Model.Infrastructure;
 using System.Threading;
 using com.vision.smack.muc;
 using com.vision.smack;
 using com.vision.smack.status;
-using IMPP.Model.Message;
 using IMPP.Client.Business.CustomEffigy;
 using IMPP.Model;
 using IMPP.Common.Soap;
 using System.Net;
-using IMPP.Client.Business.My;
 using Utilities.Lib.Base.NLog;
-using IMPP.Client.Business.Notify.Notifier;
 using IMPP.Client.Business.QuickMark;
 using System.Linq;
-using IMPP.Client.Business.SessionClass;
-using Client.Business.GroupInstructPanel;
 namespace IMPP.Client.Forms
 {
     public partial class FrmGroupInfoShow : CCSkinMain

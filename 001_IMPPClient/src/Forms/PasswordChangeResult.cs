@@ -1,6 +1,4 @@
 using IMPP.Helper;
-using IMPP.Service.Data;
-using IMPP.UI.Forms;
 using System.Windows.Forms;
 using IMPP.Model;
 

@@ -15,16 +15,13 @@ using IMPP.Client.Business.MessageReceipt;
 using IMPP.Client.Core.FileTransferEngine;
 using IMPP.Client.Core.MessageEngine;
 using IMPP.Helper.Utils;
-using IMPP.Client.Services;
 using Utilities.Lib.Base.NLog;
 using IMPP.Model;
-using IMPP.Client.Business.Config;
 using IMPP.Interface;
 using IMPP.Client.control;
 using IMPP.Client.utils;
 using IMPP.UI;
 using IMPP.Client.Controls;
-using IMPP.Client.Business.DataCache;
 
 namespace IMPP.Client.Forms
 {

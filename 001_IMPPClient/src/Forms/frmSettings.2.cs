@@ -1,15 +1,11 @@
 using System;
 using System.Windows.Forms;
 using IMPP.UI;
-using IMPP.ServiceBase.Helper;
 using System.IO;
-using IMPP.UI.CommControl;
 using IMPP.ServiceBase;
 using System.Threading;
-using IMPP.Service.ServiceSupport;
 using IMPP.Client.Business.RaldeRiaAssistant;
 using IMPP.Client.MultiplayerAV.Media;
-using Utilities.Lib.Base.Extension;
 using IMPP.Client.Business.ResourceManage;
 using System.Drawing;
 using ConfigUtility = IMPP.ServiceBase.Config;

@@ -9,7 +9,6 @@ using System.Media;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
-using IMPP.Client.Business.ConfigManager;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Common;
 using IMPP.Common.Soap;

@@ -1,12 +1,10 @@
 using IMPP.UI;
-using SELTEVIK.IMPP.Service;
 using System;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using IMPP.ServiceBase.Protocol;
 using IMPP.ServiceBase;
 using IMPP.Common;
 using Microsoft.Win32;
@@ -14,20 +12,8 @@ using System.IO;
 using IMPP.UI.SkinControl;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.VideoChat;
-using IMPP.Client.Business.Utlility;
-using IMPP.UI.Util;
-using IMPP.Client.Business.Business.VideoMeeting.BaseMode;
-using IMPP.Helper.Log;
-using IMPP.Client.Business.Business.VideoMeeting;
-using IMPP.Client.Business.Business.VideoMeeting.BaseMode.Model;
-using IMPP.Client.Business.ResourceManage.Enum;
 using IMPP.Client.Business.CustomEffigy;
-using IMPP.Client.Business.CustomEffigy.Class;
-using IMPP.Client.CustomEffigy;
-using IMPP.Client.Business.AssistantForm.Manager;
-using IMPP.Client.Business.AssistantForm.Utitlity;
 using IMPP.Helper.Config;
-using IMPP.Client.Business.Manager;
 
 namespace IMPP.Client.Forms
 {

@@ -58,12 +58,8 @@ using com.vision.smack;
 using com.vision.smack.muc;
 using com.vision.smack.packet;
 using RalreRio;
-using Framework.UI.WinForm.Controls.RTF;
 using Form = System.Windows.Forms.Form;
 using IMPP.Client.Business.ShowTip.WinForm;
-using IMPP.Client.Core.Plugins.ui;
-using IMPP.Client.Utils.Csharp.Utils;
-using IMPP.Client.Utils.Image;
 using SELTEVIK.IMPP.DAL;
 using IMPP.Client.Business;
 

@@ -9,9 +9,7 @@ using IMPP.Client.Business.ChatManager;
 using IMPP.Client.Business.ChatManager.SingleChat;
 using IMPP.Client.Framework.Utils;
 using IMPP.Client.MultiplayerAV.AVRoom;
-using IMPP.Client.Presentation.Forms;
 using IMPP.Helper.Config;
-using IMPP.Client.Business.UserManager;
 
 namespace IMPP.Client.VideoChat
 {

@@ -1,5 +1,4 @@
 using IMPP.Client.MultiplayerAV.AVRoom;
-using IMPP.Client.Presentation.Forms;
 using MediaSlider;
 using System;
 using System.Collections;
@@ -10,7 +9,6 @@ using Utilities.Lib.Base.NLog;
 using IMPP.Client.Business.ChatManager;
 using IMPP.Client.Business.ChatManager.SingleChat;
 using System.IO;
-using IMPP.Client.Business.UserManager;
 
 namespace IMPP.Client.VideoChat
 {

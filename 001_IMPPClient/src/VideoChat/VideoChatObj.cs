@@ -2,24 +2,16 @@ using System;
 using IMPP.Client.Business.ChatManager.SingleChat;
 using IMPP.Client.VideoChat.ui;
 using IMPP.Common;
-using IMPP.Client.Business.ChatManager.old;
 using IMPP.Client.Framework.Utils;
 using com.vision.smack;
 using Utilities.Lib.Base.NLog;
-using Utilities.Lib.Base.ConfigOpreator;
-using IMPP.Client.Business.Utilities;
-using IMPP.Client.Business.CallCenter.utilitiesClass;
-using Config;
-using IMPP.Client.Business.Setting;
 using IMPP.Client.MultiplayerAV.AVRoom;
 using IMPP.Client.MultiplayerAV.Media;
 using IMPP.Client.Business.MultiAVManage.Classes;
 using IMPP.Client.MultiplayerAV.Define;
-using IMPP.Client.Business.MultiAVManage.PacketUtilities;
 using IMPP.UI.SkinControl;
 using IMPP.Client.AudioChat;
 using System.Windows.Forms;
-using IMPP.Client.Framework.UIInterface.Base;
 
 namespace IMPP.Client.VideoChat
 {

@@ -5,10 +5,8 @@ using IMPP.Client.Business.ChatManager.SingleChat;
 using com.vision.smack;
 using IMPP.Client.Framework.Utils;
 
-using IMPP.Client.Business.ChatManager.old;
 using System.Windows.Forms;
 using System.Threading;
-using IMPP.UI.Box;
 
 
 using IMPP.Client.MultiplayerAV.Media;
@@ -16,8 +14,6 @@ using IMPP.Client.MultiplayerAV.AVRoom;
 using IMPP.UI.SkinControl;
 using IMPP.Client.MultiplayerAV.Define;
 using IMPP.Client.Business.MultiAVManage.Classes;
-using IMPP.Client.Business.MultiAVManage.PacketUtilities;
-using Config;
 using Utilities.Lib.Base.NLog;
 using IMPP.Client.AudioChat;
 

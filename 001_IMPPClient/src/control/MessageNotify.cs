@@ -15,14 +15,11 @@ using com.vision.smack.packet;
 using IMPP.Common;
 
 using IMPP.Client.Business;
-using IMPP.Client.Business.ChatMessage.Message;
 using IMPP.Client.Business.CustomEffigy;
-using IMPP.Client.Factory;
 using IMPP.Client.Forms;
 using IMPP.Client.Framework;
 using IMPP.Client.Framework.Config;
 using IMPP.Client.Framework.Utils;
-using IMPP.Client.Register;
 using IMPP.Client;
 using IMPP.Client.Core.Plugins.Manager;
 using IMPP.Client.Business.MessageAlert;

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using com.vision.smack;
 
 using IMPP.Client.Business;
-using IMPP.Client.Config;
 using IMPP.Client.control.ContextMenu;
 using IMPP.Client.Framework.Utils;
 

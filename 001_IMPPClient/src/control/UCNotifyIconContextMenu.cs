@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using IMPP.Client.Properties;
 using IMPP.Common;
 using IMPP.UI;
 

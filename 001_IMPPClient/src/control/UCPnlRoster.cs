@@ -13,7 +13,6 @@ using IMPP.UI.SkinControl;
 using IMPP.Client.Core.Plugins.Manager;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Core;
-using IMPP.Client.Business.RosterContacts.ViewModel;
 
 namespace IMPP.Client.control
 {

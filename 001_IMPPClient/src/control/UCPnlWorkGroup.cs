@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using IMPP.Client.Business.AddressList;
 using System.ComponentModel;
 using IMPP.Client.Forms;
 using IMPP.Client.Business.ResourceManage;
@@ -11,10 +10,7 @@ using IMPP.Client.Business.WorkGroupManage.Classes;
 using System.IO;
 using IMPP.Client.utils;
 using System.Drawing;
-using IMPP.Client.Context;
-using IMPP.Client.Business.WorkGroupManage.Model;
 using IMPP.Common;
-using IMPP.Client.Business.HallControl;
 namespace IMPP.Client.control
 {
     public partial class UCPnlWorkGroup : UserControl

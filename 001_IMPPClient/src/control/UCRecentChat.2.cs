@@ -1,12 +1,7 @@
-using IMPP.Model.Annotations;
-using IMPP.Model.Presents;
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using Common.Core;
-using IMPP.Client.common;
 using IMPP.UI.SkinControl;
-using Common;
 using IMPP.Util;
 
 namespace IMPP.Client.control

@@ -9,7 +9,6 @@ using com.vision.smack.muc;
 using com.vision.smack.packet;
 using com.vision.smack.util;
 using IMPP.Model;
-using IMPP.Client.Utilities;
 using IMPP.Client.Business.ChatManager.WorkGroup.Controls;
 
 namespace IMPP.Client.control

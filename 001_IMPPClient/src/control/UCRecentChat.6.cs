@@ -1,16 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using IMPP.Client.Business.HeartbeatPacket;
 using IMPP.Client.Business.MessageReadBurned.WindowFrom;
-using IMPP.Client.Business.MessageWindow;
-using IMPP.Client.Business.MyRosterManage;
 using IMPP.Client.Business.PersonManage.Classes;
-using IMPP.Client.Business.PersonManage.WindowForm.Panels;
 using IMPP.Client.Business.RosterRemarks;
 using IMPP.Client.Business.UserAuthority;
-using IMPP.Client.Business.WorkGroupManage.WindowForm;
-using IMPP.Client.Business.WorkGroupManage.WindowForm.WorkGroupPanel;
 using IMPP.Client.Business.MessageCount;
 using System.Threading.Tasks;
 using IMPP.Client.Framework.Utils;

@@ -12,7 +12,6 @@ using IMPP.Client.Business.CustomEffigy;
 using IMPP.Client.Business.SystemMessage;
 using IMPP.Common;
 using SELTEVIK.IMPP.DAL;
-using IMPP.UI.Controls;
 using IMPP.UI.SkinControl;
 using Utilities.Lib.Base.NLog;
 

@@ -2,15 +2,10 @@ using System;
 using System.Collections.Generic;
 using IMPP.ServiceBase.ModelBase.FileServiceBase;
 using com.vision.smack;
-using IMPP.Client.Framework.Business.FileTransfer;
 using IMPP.Client.Core.FileTransferEngine;
-using IMPP.ServiceBase.IFace;
 using IMPP.Helper.Utils;
 using IMPP.Client;
-using IMPP.Model.FileTransfer;
 using IMPP.Common;
-using IMPP.Common.Operate;
-using IMPP.Common.Operate.Log;
 using Utilities.Lib.Base.NLog;
 
 namespace IMPP.Client.offline

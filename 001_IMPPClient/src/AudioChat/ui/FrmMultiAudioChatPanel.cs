@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using com.vision.smack;
 using com.vision.smack.muc;
 using IMPP.Client.Business.ChatManager.BaseControl;
-using IMPP.Client.Framework.FrmCommon;
 using IMPP.Client.MultiplayerAV.AVRoom;
 using IMPP.Client.MultiplayerAV.Define;
 using IMPP.Client.MultiplayerAV.Media;

@@ -9,11 +9,6 @@ using System.Windows.Forms;
 
 namespace IMPP.Client.AudioChat.ui
 {
-    public delegate void CancelHandler();
-    public delegate void AcceptHandler();
-    public delegate void RefuseHandler();
-    public delegate void HangupHandler(string talkingTime);
-
     /// <summary>
     /// 音频
     /// </summary>

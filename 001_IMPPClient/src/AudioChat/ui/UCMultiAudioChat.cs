@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Media;
-using STROPHE.IM.Platform;
-using IMPP.Client.Model;
 using IMPP.UI;
 using IMPP.Client.Business.ResourceManage;
 using Utilities.Lib.Base.NLog;

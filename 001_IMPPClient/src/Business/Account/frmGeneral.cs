@@ -14,8 +14,6 @@ using IMPP.Client.Business.RaldeRiaAssistant;
 using IMPP.Client.Core.Plugins.Manager;
 using IMPP.Client.Framework.Utils;
 using IMPP.Common;
-using IMPP.Helper.BaseConfig;
-using IMPP.Interface.AbsPlugin;
 using IMPP.Interface.Plugins;
 using IMPP.UI;
 using IMPP.UI.SkinControl;

@@ -7,29 +7,16 @@ using Utilities.Lib.Base.NLog;
 using IMPP.Cef4CSharp.EventArgs;
 using IMPP.Cef4CSharp.Win;
 using IMPP.Client.Business.ChatManager;
-using IMPP.Client.Business.MyFile;
-using IMPP.Client.Business.Player;
-using IMPP.Client.Business.QRCode;
 using IMPP.Client.Business.ResourceManage;
-using IMPP.Client.Business.RevokeMessage;
-using IMPP.Client.Business.VideoMeeting;
-using IMPP.Client.Business.VirtualCoupon;
-using IMPP.Client.Capture.Forms.FrmActiveBox;
 using IMPP.Client.Config.help;
-using IMPP.Client.Controller;
 using IMPP.Client.Core.Plugins.Manager;
 using IMPP.Client.utils;
-using IMPP.Client.Windows.AccountInformation;
 using IMPP.Common;
 using IMPP.Common.Json;
-using IMPP.Common.Util;
-using IMPP.Helper.Platform;
 using IMPP.Helper.Utils;
-using IMPP.Interface.Consts;
 using IMPP.Model;
 using IMPP.UI;
 using IMPP.Util.Log;
-using IMPP.Util.Media.Play;
  
 
 namespace IMPP.Client.Business.BusinessContacts

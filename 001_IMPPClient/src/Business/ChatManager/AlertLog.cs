@@ -5,18 +5,8 @@ using System.Drawing.Drawing2D;
 using RalreRio;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Framework.Utils;
-using IMPP.Insurance.Framework.Search;
 using com.vision.smack.muc;
-using IMPP.Client.Framework.Common;
-using IMPP.Client.Business.ContactManager.Model;
-using IMPP.Client.Business.UserManager;
-using IMPP.Client.Framework.Search;
-using IMPP.Client.Business.ChatManager.Model;
-using IMPP.Client.Business.SessionManager.Model;
-using IMPP.Client.Framework.Search.SolrModel;
 using IMPP.Client.Framework.Config;
-using IMPP.Client.Business.ChatManager.Controls;
-using IMPP.Interface.AbsPlugin;
 
 namespace IMPP.Client.Business.ChatManager
 {

@@ -1,4 +1,3 @@
-using IMPP.Common.Transfer;
 using IMPP.Helper;
 using IMPP.Helper.Config;
 using IMPP.Helper.Utils;
@@ -10,7 +9,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
-using Utilities.Lib.Base.Extensions;
 using Utilities.Lib.Base.NLog;
 using Timer = System.Windows.Forms.Timer;
 

@@ -1,12 +1,9 @@
 using IMPP.ServiceBase.ModelBase.FileServiceBase;
 using IMPP.Helper.Utils;
-using Utilities.Lib.Base.Str;
 using Utilities.Lib.Base.NLog;
 using System;
 using System.IO;
 using System.Drawing;
-using IMPP.Util.Common;
-using IMPP.Helper.Help;
 using IMPP.UI.SkinControl;
 using System.Net;
 using IMPP.Helper.Config;

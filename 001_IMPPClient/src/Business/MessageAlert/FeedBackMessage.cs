@@ -1,8 +1,6 @@
 using com.vision.smack;
 using com.vision.smack.packet;
 using IMPP.Client.Framework.DataBase.ChatRecord;
-using IMPP.Client.Framework.DataBase.ORGRoster;
-using IMPP.Client.Framework.DataBase.RosterRemarks;
 using IMPP.Client.Framework.Configuration;
 using IMPP.Client.utils;
 using IMPP.Common;

@@ -1,8 +1,6 @@
 using com.vision.smack;
 using com.vision.smack.muc;
 using com.vision.smack.packet;
-using IMPP.Client.Framework.DataBase.ORGRoster;
-using IMPP.Client.Framework.DataBase.RosterRemarks;
 using IMPP.Client.utils;
 using IMPP.Common;
 using IMPP.Client.Business.RosterRemarks;

@@ -1,7 +1,5 @@
 using com.vision.smack;
 using com.vision.smack.packet;
-using IMPP.Client.Framework.DataBase.ORGRoster;
-using IMPP.Client.Framework.DataBase.RosterRemarks;
 using IMPP.Client.utils;
 using IMPP.Common;
 using System.Linq;

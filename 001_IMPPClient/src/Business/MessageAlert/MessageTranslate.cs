@@ -1,9 +1,5 @@
-using IMPP.Client.Business.ChatManager.SuperMessage;
 using IMPP.Client.ControlExtensions;
 using IMPP.Client.control.MessageCenter;
-using IMPP.Client.Framework.DataBase.CapabilityDB;
-using IMPP.Client.Framework.DataBase.GroupManage;
-using IMPP.Client.Framework.DataBase.ORGRoster;
 using System;
 using System.IO;
 using com.vision.smack;

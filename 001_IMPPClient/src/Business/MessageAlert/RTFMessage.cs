@@ -1,11 +1,6 @@
 using com.vision.smack.muc;
 using com.vision.smack.packet;
-using IMPP.Client.Business.ChatManager.SuperMessage;
 using IMPP.Client.ControlExtensions;
-using IMPP.Client.Framework.DataBase.CapabilityDB;
-using IMPP.Client.Framework.DataBase.GroupManage;
-using IMPP.Client.Framework.DataBase.ORGRoster;
-using IMPP.Client.Framework.DataBase.RosterRemarks;
 using IMPP.Client.utils;
 using IMPP.Common;
 using com.vision.smack;

@@ -15,7 +15,6 @@ using IMPP.Client.Business.RosterRemarks;
 using IMPP.Client.Forms;
 using IMPP.Client.Framework.DataBase.ChatRecord;
 using IMPP.Client.Framework.Utils;
-using IMPP.Client.Util.ContractClass;
 using IMPP.Common;
 using IMPP.Common.Soap;
 using IMPP.Helper.Utils;

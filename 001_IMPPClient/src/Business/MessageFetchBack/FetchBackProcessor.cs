@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using IMPP.Client.Framework.DataBase.ChatRecord;
 using IMPP.Client.Core.MessageEngine;
-using IMPP.Client.Business.ChatMessage.Classes;
-using IMPP.Client.Business.MessageReceipt.Classes;
 using IMPP.Model.ChatRecord;
 using SELTEVIK.IMPP.DAL;
 using com.vision.smack.commandCenter;
-using Utilities.Lib.Base.NLog.Framework;
 using System.Security.Policy;
 using com.vision.smack;
 

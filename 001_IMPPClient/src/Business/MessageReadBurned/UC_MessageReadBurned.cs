@@ -2,7 +2,6 @@ using RalreRio;
 using IMPP.Client.Business.MessageReadBurned.Classes;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.UI;
-using IMPP.UI.Win32;
 using System;
 using System.Collections;
 using System.Collections.Generic;

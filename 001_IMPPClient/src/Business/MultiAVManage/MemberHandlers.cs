@@ -1,4 +1,3 @@
-using IMPP.Client.Business.MultiAVManage.ui;
 
 namespace IMPP.Client.Business.MultiAVManage
 {

@@ -1,6 +1,5 @@
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Business.ShowTip.WinForm;
-using IMPP.Client.control.ChatRoom;
 using System;
 using System.Windows.Forms;
 using IMPP.Client.MultiplayerAV.AVRoom;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using SELTEVIK.IMPP.DAL.Helper;
 using IMPP.Client.Business.ChatManager.BaseControl;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Business.RosterContacts;

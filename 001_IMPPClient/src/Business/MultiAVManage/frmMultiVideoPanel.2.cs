@@ -18,10 +18,7 @@ using IMPP.UI.SkinControl;
 using Utilities.Lib.Base.NLog;
 using com.vision.smack;
 using IMPP.Client.Business.ResourceManage;
-using IMPP.Client.MultiplayerAV.Common;
 using IMPP.Client.MultiplayerAV.Media;
-using IMPP.Client.MultiplayerAV.MultiplayerAVClass;
-using IMPP.Common.Interface;
 using IMPP.UI;
 
 namespace IMPP.Client.Business.MultiAVManage

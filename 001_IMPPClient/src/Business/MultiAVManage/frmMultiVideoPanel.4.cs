@@ -3,24 +3,11 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using IMPP.Client.Base.LogInfo;
-using IMPP.Client.MultiplayerAV.WorkThread;
 using System.Timers;
-using IMPP.Client.MultiplayerAV.Log;
-using IMPP.Client.MultiplayerAV.Utility;
-using Utility;
 using IMPP.Client.MultiplayerAV.Media;
-using Media;
-using IMPP.Client.MultiplayerAV.Proxy;
 using IMPP.Client.MultiplayerAV.AVRoom;
-using IMPP.Client.MultiplayerAV.AVConference;
 using IMPP.Client.MultiplayerAV.Define;
-using IMPP.Client.MultiplayerAV.Setting;
 using IMPP.Client.Business.ResourceManage;
-using IMPP.Client.Base.Common;
-using IMPP.Client.Base.Setting;
-using IMPP.Client.MultiplayerAV.AVConference.ConfPeriphery;
-using IMPP.Client.Business.MultiConf;
 
 namespace IMPP.Client.Business.MultiAVManage
 {

@@ -14,7 +14,6 @@ using IMPP.Client.Business.ResourceManage;
 using System.Runtime.CompilerServices;
 using IMPP.Client.MultiplayerAV.Media;
 using IMPP.Client.Business.CustomEffigy;
-using IMPP.Client.MultiplayerAV.Manager;
 using Define = IMPP.Client.MultiplayerAV.Define;
 
 namespace IMPP.Client.Business.MultiAVManage

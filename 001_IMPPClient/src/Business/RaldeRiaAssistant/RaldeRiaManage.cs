@@ -1,8 +1,4 @@
-using IMPP.Client.Business.Contact;
 using IMPP.Client.Business.Logon;
-using IMPP.Client.Framework.Forms;
-using IMPP.Client.Framework.Global;
-using IMPP.Client.Framework.Model;
 using IMPP.Client.Framework.Utils;
 using IMPP.Client.Forms;
 using IMPP.Common;

@@ -1,10 +1,8 @@
 using IMPP.Cef4CSharp;
 using IMPP.Cef4CSharp.EventArgs;
 using IMPP.Cef4CSharp.Win;
-using IMPP.Client.BLL.Tools;
 using IMPP.Common.Json;
 using IMPP.Helper.Utils;
-using IMPP.Helper.Utils.Xml;
 using IMPP.Interface;
 using IMPP.UI;
 using System;

@@ -1,15 +1,9 @@
 using IMPP.Client.AudioChat.ui;
-using IMPP.Client.Business.DelegateHandle;
-using IMPP.Client.Business.MultiAVManage.ui;
 using IMPP.Client.Business.ReConnection;
 using IMPP.Client.Business.ReConnection.Classes;
 using IMPP.Client.Business.RosterContacts;
-using IMPP.Client.Business.VoiceChat;
-using IMPP.Client.Business.VoiceChat.control;
 using IMPP.Client.control;
-using IMPP.Client.Presence;
 using IMPP.Common;
-using smack;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using IMPP.UI.SkinControl;

@@ -1,6 +1,5 @@
 using com.vision.smack;
 using com.vision.smack.muc;
-using NordeVan.IMPP.Utility;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Business.RosterContacts;
 using IMPP.Client.Business.VirtualGroup;
@@ -10,7 +9,6 @@ using IMPP.Client.Core;
 using IMPP.Client.Core.FileTransferEngine;
 using IMPP.Common;
 using IMPP.Common.Json;
-using IMPP.Interface.PlatForm;
 using IMPP.UI;
 using IMPP.UI.SkinControl;
 using System;

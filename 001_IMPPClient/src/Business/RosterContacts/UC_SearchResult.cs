@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Business.RosterRemarks;
-using IMPP.Client.Config;
 using IMPP.Client.Core.FileTransferEngine;
 using IMPP.Common;
 using IMPP.Helper.Utils;

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using IMPP.Common.Utils;
-using IMPP.Common.RosterManager;
 using IMPP.Client.Business;
 using IMPP.Common;
 

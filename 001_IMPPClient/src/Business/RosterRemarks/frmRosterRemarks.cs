@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using IMPP.Common.Utils;
-using IMPP.Common.RosterManager;
 using IMPP.Client.Business;
 
 namespace IMPP.Client.Business.RosterRemarks

@@ -1,7 +1,6 @@
 using System;
 using com.vision.smack;
 using com.vision.smack.packet;
-using com.vision.smack.utils;
 using IMPP.Client.utils;
 using IMPP.Helper.Config;
 using IMPP.Helper.Utils;

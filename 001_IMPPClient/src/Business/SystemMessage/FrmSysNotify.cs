@@ -1,7 +1,5 @@
 using IMPP.Client.Business.ResourceManage;
-using IMPP.Model.Util.SysMessage;
 using IMPP.UI;
-using Utilities.Lib.Base.Extension;
 using System;
 using System.Drawing;
 using System.Linq;
@@ -9,8 +7,6 @@ using System.Windows.Forms;
 using System.Threading;
 using IMPP.UI.SkinControl;
 using System.Drawing.Drawing2D;
-using IMPP.Client.Core.ConfigableResource;
-using IMPP.UI.SkinDialog;
 
 namespace IMPP.Client.Business.SystemMessage
 {

@@ -1,20 +1,14 @@
 using com.vision.smack.commandCenter;
 using IMPP.Client.Core.MessageEngine;
-using IMPP.Model.Util.SysMessage;
 using IMPP.UI;
 using System;
 
 using System.Net.Sockets;
-using IMPP.Client.Business.Interface;
-using IMPP.Interface.Model;
 using com.vision.smack.util;
 using com.vision.smack.packet;
 using System.Windows.Forms;
 using Utilities.Lib.Base;
-using IMPP.UI.SkinDialog;
 using Utilities.Lib.Base.NLog;
-using IMPP.Client.Business.Message;
-using IMPP.Client.Util.MessageEngine;
 
 
 namespace IMPP.Client.Business.SystemMessage

@@ -3,16 +3,11 @@ using System.Runtime.InteropServices;
 using IMPP.Common;
 using com.vision.smack;
 using com.vision.smack.packet;
-using com.vision.smack.listener;
 using com.vision.smack.filter;
 using IMPP.Client.Controls.Audio;
-using SELTEVIK.IMPP.SMACK;
 using IMPP.Client.Business.ChatManager.WorkGroup;
-using IMPP.Client.Business.ChatManager.ui;
-using IMPP.UI.SkinControl.ChatListSubItem;
-using IMPP.Client.Presence;
+using static IMPP.UI.SkinControl.ChatListSubItem;
 using IMPP.UI.SkinControl;
-using IMPP.UI.Library.Common;
 
 namespace IMPP.Client.Business.TCPFileManage
 {

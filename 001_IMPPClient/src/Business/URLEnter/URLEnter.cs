@@ -1,7 +1,6 @@
 using System;
 using com.vision.smack.commandCenter;
 using IMPP.Client.Core;
-using com.vision.vds;
 using System.Security.Cryptography;
 
 namespace IMPP.Client.Business.URLEnter

@@ -35,8 +35,6 @@ using IMPP.Common;
 using IMPP.Client.Business.MessageReadBurned;
 using IMPP.Client.Business.MessageReadBurned.Controls;
 using IMPP.Client.Business.ChatManager.SingleChat;
-using IMPP.Client.Business.ForwardMessage;
-using IMPP.Client.Business.ChatManager.SupperMessage;
 using IMPP.Client.Business.MessageCount.Controls;
 using IMPP.Client.Business.ChatManager;
 

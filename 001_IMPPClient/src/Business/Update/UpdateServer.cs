@@ -10,8 +10,6 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using Utilities.Lib.Base;
 using IMPP.Common.Soap;
-using IMPP.Interface.IService;
-using IMPP.Common.Soap.Proxy;
 using System.Management;
 using IMPP.Helper.Config;
 using IMPP.Helper.Utils;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using com.vision.smack.commandCenter;
-using com.vision.vds;
 using IMPP.Common;
 using IMPP.Common.Soap;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using com.vision.smack.muc;
 using com.vision.smack;
-using IMPP.Client.Framework.Classes;
 using IMPP.Client.Framework.Utils;
 
 

@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using com.vision.smack.muc;
-using com.vision.smack.xdata;
 using IMPP.Client.Business.ChatManager.WorkGroup;
 using Utilities.Lib.Base.NLog;
 

@@ -1,10 +1,7 @@
 using System.Windows.Forms;
 using IMPP.Common;
-using smack;
 using IMPP.Client.Business.ChatManager.WorkGroup;
 using IMPP.Client.control;
-using IMPP.Client.Properties;
-using IMPP.Client.Presence;
 using IMPP.UI.SkinControl;
 
 namespace IMPP.Client.Business.WorkGroupManage

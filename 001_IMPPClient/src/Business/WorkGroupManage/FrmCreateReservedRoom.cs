@@ -1,6 +1,5 @@
 #region Imports
 
-using SELTEVIK.IMPP.DAL.Storage;
 using IMPP.Client.Business.ChatManager.WorkGroup;
 using IMPP.Client.Business.CustomEffigy;
 using IMPP.Client.Business.ResourceManage;
@@ -8,11 +7,8 @@ using IMPP.Client.Business.ServerLog;
 using IMPP.Client.control;
 using IMPP.Client.Core.FileTransferEngine;
 using IMPP.Common;
-using IMPP.Common.ServiceManager;
 using IMPP.Common.Soap;
-using IMPP.Helper.Analyze;
 using IMPP.Helper.Config;
-using IMPP.Helper.Language;
 using IMPP.Helper.Utils;
 using IMPP.ServiceBase.ModelBase.FileServiceBase;
 using IMPP.UI;

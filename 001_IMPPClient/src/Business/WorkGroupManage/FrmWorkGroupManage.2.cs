@@ -15,7 +15,6 @@ using IMPP.Common;
 using IMPP.Common.Json;
 using IMPP.Client.control;
 using IMPP.Client.utils;
-using IMPP.Model.DTO;
 
 #endregion
 

@@ -1,16 +1,11 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using IMPP.Common;
-using smack;
 using com.vision.smack.util;
 using IMPP.Client.Business.ChatManager.WorkGroup;
 using IMPP.Client.control;
-using IMPP.Client.Properties;
-using IMPP.Client.Presence;
-using SELTEVIK.IMPP.SMACK.packet;
 using com.vision.smack.muc;
 using IMPP.UI.SkinControl;
-using IMPP.UI.Library.Common;
 
 namespace IMPP.Client.Business.WorkGroupManage
 {

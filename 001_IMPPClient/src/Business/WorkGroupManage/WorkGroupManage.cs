@@ -1,18 +1,13 @@
 #region using
 
 using IMPP.Client.Business.CustomEffigy;
-using IMPP.Client.Business.Notity;
 using IMPP.Client.Core.FileTransferEngine;
 using IMPP.Client.Framework.Utils;
-using IMPP.Client.Layout.WorkGroupHall;
-using IMPP.Client.Layout.WorkGroupNotice;
 using IMPP.Common;
 using IMPP.Common.Soap;
-using IMPP.Common.Soap.Tickets;
 using IMPP.Helper;
 using IMPP.Helper.Config;
 using IMPP.Helper.Utils;
-using IMPP.Interface.Msg;
 using IMPP.ServiceBase.ModelBase.FileServiceBase;
 using IMPP.UI;
 using System;

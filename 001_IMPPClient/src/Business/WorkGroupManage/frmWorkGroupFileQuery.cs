@@ -1,7 +1,6 @@
 using IMPP.Client.Business.ChatManager.BaseControl;
 using IMPP.Client.Business.WorkGroupFileShare;
 using IMPP.Client.Business.ChatManager.WorkGroup;
-using IMPP.Client.Utility;
 using IMPP.Helper.Utils;
 using IMPP.UI;
 using IMPP.UI.SkinClass;

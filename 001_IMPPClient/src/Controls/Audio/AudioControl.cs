@@ -7,7 +7,6 @@ using SELTEVIK.IMPP.DAL;
 using IMPP.Helper.Config;
 using IMPP.Model;
 using IMPP.ServiceBase.ModelBase.FileServiceBase;
-using Utilities.Lib.Base.ImageHelper;
 using Utilities.Lib.Base.NLog;
 using System.Runtime.InteropServices;
 using IMPP.Client.Controls;

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Drawing;
 using System;
 using System.Windows.Forms;
-using IMPP.Client.Class;
 using Utilities.Lib.Base.NLog;
 using IMPP.UI.SkinControl;
 using IMPP.UI.SkinClass;

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.IO;
 using System.Windows.Forms;
-using Microsoft.DirectX;
 using Microsoft.DirectX.DirectSound;
 using Utilities.Lib.Base.NLog;
 

@@ -13,8 +13,6 @@ using IMPP.Client.Business.RosterRemarks;
 using IMPP.Common;
 using IMPP.Helper.Config;
 using IMPP.Helper.Utils;
-using IMPP.Manager;
-using IMPP.Manager.File.Service.FileTransfer;
 using IMPP.ServiceBase.ModelBase.FileServiceBase;
 using IMPP.Client.utils;
 using Utilities.Lib.Base.NLog;

@@ -1,9 +1,6 @@
 using System;
 using com.vision.smack;
 using SELTEVIK.IMPP.DAL;
-using SELTEVIK.IMPP.DAL.Message;
-using SELTEVIK.IMPP.DAL.RosterFriend;
-using IMPP.Client.Business.UserInfos;
 using IMPP.Common;
 using IMPP.Model.ChatRecord;
 using IMPP.Helper.Utils;

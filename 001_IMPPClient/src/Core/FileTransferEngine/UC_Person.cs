@@ -6,9 +6,7 @@ using IMPP.Client.Business.CustomEffigy;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Business.RosterContacts;
 using IMPP.Client.Business.RosterRemarks;
-using IMPP.Client.Business.UserInfos;
 using IMPP.Common;
-using IMPP.Common.ContactInformation;
 using Utilities.Lib.Base.NLog;
 
 namespace IMPP.Client.Core.FileTransferEngine

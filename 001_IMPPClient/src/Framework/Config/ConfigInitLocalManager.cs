@@ -1,5 +1,3 @@
-using IMPP.Client.Framework.Config.JsonEntity;
-using IMPP.Common.Utils;
 using IMPP.Helper.Config;
 using Utilities.Lib.Base.NLog;
 using System;

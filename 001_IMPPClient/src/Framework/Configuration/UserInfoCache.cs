@@ -1,7 +1,5 @@
 using IMPP.Common;
 using IMPP.Common.Json;
-using IMPP.Helper.Sys;
-using IMPP.Util.Serialize;
 using IMPP.Client.Framework.Utils;
 using Utilities.Lib.Base.NLog;
 using System;

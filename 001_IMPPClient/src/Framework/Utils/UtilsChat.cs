@@ -8,7 +8,6 @@ using IMPP.Client.control;
 using IMPP.Client.Business.WorkGroupManage.Classes;
 using IMPP.Client.Framework;
 using IMPP.Client.utils;
-using IMPP.Client.ViewModel;
 using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate.Entity;
 using IMPP.Helper.Utils;
 using System;

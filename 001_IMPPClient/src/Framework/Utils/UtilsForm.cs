@@ -1,10 +1,8 @@
 using IMPP.Client.Business.ChatManager.SingleChat;
-using IMPP.Client.Business.ChatManager.StaffCustomerChat;
 using IMPP.Client.Business.ChatManager.WorkGroup;
 using IMPP.Client.Core.Plugins;
 using IMPP.Client.Core.Plugins.Manager;
 using IMPP.Client.Forms;
-using IMPP.LaborCustomerPlugin.Lib;
 using IMPP.Common;
 using IMPP.Client.Business.MessageReadBurned.WindowFrom;
 using IMPP.Helper.Utils;

@@ -1,4 +1,3 @@
-using IMPP.Client.Config;
 using IMPP.Common;
 using IMPP.Interface;
 using IMPP.Model;

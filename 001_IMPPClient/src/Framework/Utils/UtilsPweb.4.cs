@@ -1,13 +1,8 @@
 using com.vision.smack;
 using com.vision.smack.util;
-using SELTEVIK.IMPP.DAL.IMPP;
-using IMPP.ChatRoomModule.Utils;
 using IMPP.Client.Framework;
-using IMPP.Client.Module.Controls;
 using IMPP.Common.Json;
-using IMPP.Helper.Packet;
 using IMPP.Helper.Utils;
-using IMPP.Model.IMPP;
 using IMPP.Service;
 using System;
 using System.Collections.Generic;

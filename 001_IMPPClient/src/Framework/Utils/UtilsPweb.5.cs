@@ -1,11 +1,6 @@
-using IMPP.Client.BaseForms.Presenters.ContactsContainer;
-using IMPP.Client.IView;
-using IMPP.Client.Models.DTO;
 using IMPP.Common.Json;
-using IMPP.Helper.Json;
 using IMPP.Helper.Utils;
 using IMPP.Interface;
-using IMPP.Service.Model.DB;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,7 +12,7 @@ namespace IMPP.Client.Framework.Utils
     /// <summary>
     /// pweb使用
     /// </summary>
-    public class UtilsPweb
+    public partial class UtilsPweb
     {
         /// <summary>
         /// 转换用户信息

@@ -4,10 +4,7 @@ using System.Net.Sockets;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
-using IMPP.Client.Model.Enums;
 using Utilities.Lib.Base.NLog;
-using Utilities.Lib.Base.MediaProvider;
-using IMPP.Client.Utils;
 using System.Windows.Forms;
 
 namespace IMPP.Client.Framework.Utils

@@ -4,22 +4,18 @@ using IMPP.Client.Core.Plugins.Manager;
 
 using IMPP.UI.SkinClass;
 using IMPP.UI.SkinControl;
-using IMPP.UI.SkinControl.ChatListSubItem;
+using static IMPP.UI.SkinControl.ChatListSubItem;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using com.vision.smack.muc;
-using IMPP.UI.SkinControl.GroupItem;
 using com.vision.smack;
 using IMPP.Common;
 using System.Collections;
-using IMPP.Client.Buffet;
 using IMPP.Client.control.ContextMenu.UserItem;
 using IMPP.Client.control.ContextMenu.ChatRoomItem;
 using IMPP.Client.Business.VirtualGroup;
 using IMPP.Client.Business.RosterRemarks;
-using IMPP.Client.control.BuffetDialog;
-using IMPP.Client.Controls.ContextMenu.ChatRoomItem;
 using IMPP.Client.MultiplayerAV.AVRoom;
 namespace IMPP.Client.control.ContextMenu
 {

@@ -1,11 +1,8 @@
 using IMPP.Client.Business.AddMoreFriends.Contorls;
-using IMPP.Client.Business.EventHander;
 using IMPP.Client.Business.PersonManage.Classes;
 using IMPP.Common;
-using IMPP.Common.Constant;
 using IMPP.UI;
 using IMPP.UI.SkinControl;
-using IMPP.Util.UI;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -13,7 +10,6 @@ using System.Windows.Forms;
 using System.Threading;
 using Utilities.Lib.Base.NLog;
 using com.vision.smack;
-using IMPP.Client.Business.ChatManage.Classes;
 using com.vision.smack.status;
 using IMPP.Client.Business.ResourceManage;
 

@@ -3,10 +3,8 @@ using System.Windows.Forms;
 using Utilities.Lib.Base.NLog;
 using Utilities.Lib.Base;
 using IMPP.Client.Forms;
-using IMPP.Client.Resource;
 using IMPP.Client.Business.WorkGroupManage.Classes;
 using IMPP.Client.utils;
-using IMPP.ServiceBase.Handler;
 
 
 namespace IMPP.Client.Business.ChatManager.BaseControl

@@ -8,12 +8,8 @@ using System.Windows.Forms;
 using com.vision.smack;
 using com.vision.smack.packet;
 using com.vision.smack.muc;
-using IMPP.Client.Business.MessageEncrypt;
 using SELTEVIK.IMPP.DAL;
-using IMPP.Client.Utils;
 using IMPP.Client.Business.ChatManager;
-using IMPP.Client.Business.WindowsManager;
-using IMPP.Client.Business.GroupManager;
 using IMPP.Client.Business.ChatManager.WorkGroup;
 using IMPP.Client.Business.ChatManager.WorkGroup.Classes;
 using System.Threading;
@@ -38,11 +34,8 @@ namespace IMPP.Client.Business.ChatManager.BaseControl
     /// <summary>
     /// 聊天窗口基类
     /// </summary>
-    public class frmChatRoom : frmChatBase
+    public partial class frmChatRoom : frmChatBase
     {
-        public ChatRoom _chatRoom = null;//聊天室实例
-        private XmppMessage _xmppMessage = null;
-        protected List<AtMyMessage> AtMyLts = null;
 
         /// <summary>
         /// Adds a receive panel for a shared or incoming file and starts the download on a

@@ -14,24 +14,17 @@ using com.vision.smack.packet;
 using Utilities.Lib.Base;
 using Utilities.Lib.Base.NLog;
 using System.Drawing;
-using IMPP.Client.Core.BLL;
 using System.IO;
 using IMPP.Client.Controls;
 using IMPP.Client.Business.ChatManager.ImagesUpload;
-using Utilities.Lib.Base.Log;
 using System.Threading;
 using System.Web.Script.Serialization;
 using IMPP.Helper.Config;
 using System.Runtime.Caching;
-using IMPP.Helper.Ioc;
-using IMPP.Client.Business.ChatManager.WorkGroup.Services.Impl;
-using IMPP.Client.Business.ChatManager.WorkGroup.Interfaces;
 using IMPP.Client.Business.ChatManager.WorkGroup.Classes;
 using Image = System.Drawing.Image;
-using IMPP.Client.Utils;
 using IMPP.Client.utils;
 using System.Linq;
-using IMPP.UI.Element;
 using IMPP.UI;
 
 

@@ -2,21 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using SELTEVIK.IMPP.DAL;
-using SELTEVIK.IMPP.DAL.BLL;
 using IMPP.Client.Controls;
-using Utilities.Lib.Base.IO;
 using IMPP.Client.Forms;
 using System.Threading;
-using IMPP.Client.Models;
-using IMPP.Client.Api;
 using MType = IMPP.Common.MessageType;
 using IMPP.Common;
 using IMPP.Common.Json;
-using Manager;
 
 namespace IMPP.Client.Business.ChatManager.SingleChat
 {
-    public class frmP2PChat : frmChatBase
+    public partial class frmP2PChat : frmChatBase
     {
         #region 企业客户-咨询分组
 

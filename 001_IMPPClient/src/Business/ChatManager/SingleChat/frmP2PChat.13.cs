@@ -2,71 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using IMPP.Client.Business.RemoteInvoke;
-using IMPP.Client.Business.ChatManager.SingleChat.Widget;
-using IMPP.Client.Business.ChatManager.DealMessage;
-using IMPP.Client.Business.Group.UI;
-using IMPP.Client.Customized.DevExpress;
-using IMPP.Client.Customized.WinAPI;
-using IMPP.Client.Dialogs.Interface;
-using IMPP.Client.Business.ChatManager.SingleChat.MediaChat;
 using IMPP.Client.Forms;
-using IMPP.Client.Business.ChatManager.Common;
-using IMPP.Client.Business.Group.UI.GroupCameraRemindersForm;
 using System.Web;
-using IMPP.Client.Business.ChatManager.Common.UI;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Interop;
-using IMPP.Client.Business.Screenshot.Utilities;
-using IMPP.Client.Business.Screenshot.UI;
-using IMPP.Client.Customized.CefSharp.Client;
-using IMPP.Client.Customized.CefSharp.Client.Downloader;
-using IMPP.Client.Business.Service.UI.EvaluateDetail;
-using HN.Utilities.Core;
 using IMPP.Common;
-using IMPP.Common.EventArgs;
-using IMPP.Client.Business.ChatManager.SingleChat.App;
 using System.IO.Compression;
-using IMPP.Client.Business.Service;
 using System.Runtime.InteropServices;
-using IMPP.Client.Service.Session;
-using IMPP.Util.Webs;
-using IMPP.Common.Global;
-using IMPP.Client.Business.Erp.ErpInterface.Result;
-using IMPP.Client.Business.Erp.UI.UserInfo;
-using Microsoft.Office.Interop.Excel;
-using IMPP.Client.Business.Commoninf;
-using IMPP.Client.Business.Erp;
 using DataTable = System.Data.DataTable;
-using IMPP.Client.Business.ConsultEx;
-using IMPP.Client.Business.ConsultEx.Control;
-using IMPP.Client.Business.ConsultEx.Utility;
 using Utilities.Lib.Base.NLog;
-using GaltaRio.BaiDuMap;
-using GaltaRio.BaiDuMap.SourceData;
 using System.Xml.Serialization;
 using ThoughtWorks.QRCode.Codec;
-using IMPP.Client.Business.ChatManager.Records.UI;
-using IMPP.Helper.Records;
-using IMPP.Client.Business.Highlight;
-using IMPP.Client.Business.ChatManager.CommonService.UI;
-using IMPP.Client.Business.Warn.Message;
-using IMPP.Client.Business.QuickReply;
-using IMPP.Client.Dialogs.Message.UpdateMessage;
-using IMPP.Client.Customized.CefSharp.CefSharp.Wpf;
-using RestSharp;
-using Newtonsoft.Json;
 using com.vision.smack;
-using IMPP.Client.Business.ChatManager.SingleChat.Widget.VideoVerification;
-using IMPP.Client.Business.ChatManager.SingleChat.Widget.VideoVerification.UpLoad;
-using IMPP.Client.Business.ChatManager.SingleChat.Widget.Analysis.Main;
-using IMPP.Client.Business.ChatManager.SingleChat.Widget.AgentMapper;
-using IMPP.Client.Business.ChatManager.Records;
-using IMPP.Client.Business.ChatManager.CommonService;
-using IMPP.Client.Business.ChatManager.SingleChat.Widget.Analysis;
-using IMPP.Client.Business.Commoninf.Control;
-using IMPP.Client.Business.Commoninf.UI;
 
 namespace IMPP.Client.Business.ChatManager.SingleChat
 {
@@ -82,7 +30,6 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
         /// 2、坐席为发起人：transferId+customerid;
         /// 第一次为空，使用guid，查询之后进行替换
         /// </summary>
-        private string _conversationSource = "";//会话来源：通过此可以关联访问（用于接收到消息时，判断是否在访问中）
 
         #endregion
 

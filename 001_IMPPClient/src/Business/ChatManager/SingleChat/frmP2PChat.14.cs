@@ -1,11 +1,7 @@
 using System;
 using System.Windows.Forms;
-using IMPP.Client.AppLoader;
-using IMPP.Client.CustomControls;
 using IMPP.Common.Json;
-using IMPP.Common.Json.Linq;
 using IMPP.Service;
-using IMPP.Client.Service.LocalServices;
 using com.vision.smack;
 using IMPP.Client.Controls;
 using IMPP.Model;

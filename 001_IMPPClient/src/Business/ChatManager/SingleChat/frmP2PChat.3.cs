@@ -9,68 +9,37 @@ using System.Threading.Tasks;
 using System.Timers;
 
 using com.vision.smack;
-using com.vision.smack.conn;
 using com.vision.smack.packet;
 using IMPP.Interface;
-using IMPP.UI.CTRL;
 using IMPP.Common;
-using IMPP.Helper.Collections;
 using IMPP.Helper.Utils;
-using IMPP.Model.Entity.Base;
 using IMPP.Util;
 using IMPP.Client.Forms;
 using IMPP.Client.Controls;
 using IMPP.Client.Business;
-using IMPP.Client.Business.GroupRobot.Command;
-using IMPP.Client.Business.MarketingManagement;
-using IMPP.Client.Business.QRManagement;
 using IMPP.Client.Business.RosterRemarks;
 using IMPP.Client.Business.MessageCount;
 using IMPP.Client.Business.MessageCount.Controls;
-using IMPP.Client.Business.ScreenShot;
-using IMPP.Client.Business.TailServices;
-using IMPP.Client.Business.SousrceType;
-using IMPP.Client.Business.UserModel;
 
-using IMPP.Client.Core.Communicate;
-using IMPP.Client.Core.Linker;
 using IMPP.Client.Core.Plugins.Manager;
-using IMPP.Client.Core.Statistics;
 
 using IMPP.Client.Framework;
 using IMPP.Client.Framework.Utils;
-using IMPP.Client.Framework.Helper;
 
 using RalreRio;
 using IMPP.Client.AudioChat;
 
 using IMPP.Client.Business.RaldeRiaAssistant;
-using IMPP.Client.Business.RaldeRiaAssistant.FrmTransferToSeat;
 
 using Utilities.Lib.Base;
 using Utilities.Lib.Base.NLog;
 using SELTEVIK.IMPP.DAL;
-using IMPP.Client.Networks;
 using IMPP.UI;
-using IMPP.Client.Controlled;
 using IMPP.Client.VideoChat;
 using IMPP.Client.VideoChat.ui;
-using IMPP.Client.Controls.Helper;
-using IMPP.Client.Business.TTS;
 using IMPP.Client.Business.MessageFetchBack;
 using IMPP.Client.Business.MessageFetchBack.Controls;
 using IMPP.Client.Business.MessageReceipt;
-using IMPP.Client.Business.LinkTelephone;
-using IMPP.Client.Business.VideoRecord;
-using IMPP.Client.Cef;
-using IMPP.Client.Business.AttendanceSignIn;
-using IMPP.Client.Controls.Helpers;
-using IMPP.Client.Controls.Menus;
-using IMPP.Client.Business.Card.Controls;
-using IMPP.Client.HttpClient.Manager;
-using IMPP.Client.Business.OSS;
-using IMPP.Client.Business.SousrceType.Controls;
-using IMPP.Client.Business.Transfer2SpecialAgent;
 using IMPP.Client.Business.TCPFileManage;
 using IMPP.Client.Business.ChatManager;
 

@@ -7,49 +7,23 @@ using AxWMPLib;
 
 using com.vision.smack;
 using com.vision.smack.packet;
-using com.vision.vro.common.minxml;
 
 using IMPP.Common;
 using IMPP.Client.AudioChat;
-using IMPP.Client.AudioMsgProcess;
 using IMPP.Client.Business;
 using IMPP.Client.Business.ChatManager;
-using IMPP.Client.Business.JsonDynamic;
-using IMPP.Client.Business.MsgManager;
-using IMPP.Client.Business.UserManager;
 using IMPP.Client.Controls;
 using IMPP.Client.Core.Plugins.Manager;
 using IMPP.Client.Forms;
 using IMPP.Service;
-using IMPP.Client.Business.FileTransfer.Entities;
-using IMPP.Client.Business.FileTransfer;
-using IMPP.Client.Business.MobileMsgUpload;
-using IMPP.Client.Business.RebotConversion;
 using IMPP.Client.Business.RaldeRiaAssistant;
-using IMPP.Client.Business.Mail.UI;
 using IMPP.Client.Business.UnreadMsgDisplay;
 using IMPP.Client.Controls.Audio;
-using IMPP.Client.Controls.BurnMessage;
-using IMPP.Client.Controls.BurnMessage.Helper;
-using IMPP.Client.Controls.Image;
-using IMPP.Client.Controls.IM;
-using IMPP.Client.Controls.SegmentMsg;
-using IMPP.Client.Controls.Tracker;
-using IMPP.Client.Controls.WebBrowser;
-using IMPP.Client.External;
 
-using IMPP.Client.ICEInterface;
-using IMPP.Client.MemoryCache;
-using IMPP.Client.Message;
-using IMPP.Client.News;
-using IMPP.Client.RemindMeetingEvent;
-using IMPP.Client.Tax;
-using IMPP.Client.UserControls;
 
 using IMPP.Client.VideoChat;
 using IMPP.Client.vnc;
 using IMPP.Client.vnc.ui;
-using IMPP.Client.Helper;
 
 namespace IMPP.Client.Business.ChatManager.SingleChat
 {

@@ -5,16 +5,11 @@ using System.Windows.Forms;
 using RalreRio;
 
 using com.vision.smack;
-using com.vision.smack.com.vision;
 using com.vision.smack.packet;
 using com.vision.smack.muc;
-using com.vision.smack.com.vision.roster;
-using com.vision.smack.com.vision.avatar;
 using com.vision.smack.VirtualGroup;
 using IMPP.UI.SkinControl;
 
-using Framework.UI.WinForm.Controls;
-using Framework.UI.WinForm.Controls.RTF;
 using IMPP.Client.Forms;
 using IMPP.Client.Core.FileTransferEngine;
 using IMPP.Common;
@@ -24,36 +19,18 @@ using IMPP.Client.vnc;
 using IMPP.Client.vnc.ui;
 using IMPP.Client.VideoChat;
 using IMPP.Client.VideoChat.ui;
-using IMPP.Client.Business.ChatManager.VideoChat;
-using IMPP.Client.ChatRoomManager;
 
-using IMPP.Helper.File;
-using Framework.Common.Dialog;
-using Framework.Common.Logging;
-using Framework.Common.CustomException;
-using IMPP.Client.Configuration;
-using IMPP.Client.Configuration.Model;
 using IMPP.Client.Business.RosterManager;
-using Framework.Common.Utility;
 using ThoughtWorks.QRCode.Codec;
-using SELTEVIK.IMPP.BLL;
 using IMPP.Client.Business.RaldeRiaAssistant;
 using IMPP.Client.utils;
-using IMPP.Helper.Common;
 using IMPP.Helper.Utils;
 using Utilities.Lib.Base.NLog;
-using IMPP.Client.AppUpdater;
 using System.Web;
 using IMPP.Util.Log;
 using Utilities.Lib.Base;
-using IMPP.Client.ChatRoomManager.ChatRoomBase;
 using IMPP.Client.AudioChat.ui;
 using IMPP.Client.AudioChat;
-using IMPP.Client.Business.ChatManager.AudioChat;
-using IMPP.Client.Business.ChatManager.VideoChat.VideoChat;
-using IMPP.Client.Business.FileManager;
-using IMPP.Client.SendFile;
-using IMPP.Client.Win;
 
 namespace IMPP.Client.Business.ChatManager.SingleChat
 {

@@ -9,7 +9,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using RalreRio;
-using IMPP.Client.Business.ChatManager.VncViewer;
 using IMPP.Client.Business.UserAuthority;
 using IMPP.Client.Controls.Audio;
 using IMPP.Client.Core.Plugins.Manager;
@@ -33,7 +32,6 @@ using System.Timers;
 using IMPP.Client.Business.ChatManager.ImagesUpload;
 using IMPP.Client.AudioChat;
 using System.Net.Mail;
-using IMPP.Common.Enums;
 
 namespace IMPP.Client.Business.ChatManager.SingleChat
 {

@@ -1,26 +1,11 @@
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using com.vision.smack;
-using IMPP.Client.ChatManager;
-using IMPP.Client.Commands;
 using IMPP.Client.Controls;
-using IMPP.Client.Controls.ChatBubble;
-using IMPP.Client.Controls.ChatFrame;
-using IMPP.Client.Controls.ContactSidePanel;
 using IMPP.Client.Forms;
-using IMPP.Client.LanguageManager;
-using IMPP.Client.Model;
 using IMPP.Common;
-using IMPP.Common.model;
-using IMPP.Common.Model.Local;
-using IMPP.Common.Packet;
-using IMPP.Common.Util;
 using IMPP.Model;
-using IMPP.Service.Impl;
 using IMPP.Util;
-using SELTEVIK.Data.ServiceHall.DataAcess;
-using SELTEVIK.Data;
-using SELTEVIK.Data.DataEntities;
 using FmMessageInfo = SELTEVIK.Data.FmMessage;
 
 

@@ -4,14 +4,7 @@ using System.Windows.Forms;
 using com.vision.smack.muc;
 using IMPP.Client.Business.ChatManager.BaseControl;
 using IMPP.Client.Business.MultiAVManage.Classes;
-using IMPP.Client.Config;
-using IMPP.Common.Tools;
-using IMPP.Common.Tools.File;
-using IMPP.Common.Tools.Image;
 using IMPP.ServiceBase;
-using IMPP.UILibrary;
-using WINDLL;
-using WINDLL.ClassLibrary;
 
 namespace IMPP.Client.Business.ChatManager.WorkGroup
 {

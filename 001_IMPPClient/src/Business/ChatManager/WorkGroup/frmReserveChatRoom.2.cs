@@ -14,20 +14,16 @@ using Utilities.Lib.Base.NLog;
 
 using IMPP.Client.Business;
 using IMPP.Client.Business.ChatManager.BaseControl;
-using IMPP.Client.Business.ChatManager.Group;
-using IMPP.Client.Business.ContactsManage.DeptCorresponding;
 using IMPP.Client.Business.MessageManage;
 using IMPP.Client.Business.MessageManage.Classes;
 using IMPP.Client.Business.MultiAVManage;
 using IMPP.Client.Business.MultiAVManage.Classes;
 using IMPP.Client.Business.ResourceManage;
-using IMPP.Client.Business.ResourceManage.Classes;
 using IMPP.Client.Business.WorkGroupManage;
 using IMPP.Client.Core.Plugins.Manager;
 using IMPP.Client.Forms;
 using IMPP.Client.MultiplayerAV.AVRoom;
 using IMPP.Common;
-using IMPP.Common.Classes.ChatRecord;
 using IMPP.Interface;
 using IMPP.Model;
 using IMPP.Model.ChatRecord;
@@ -44,9 +40,7 @@ using RalreRio;
 
 using IMPP.Client.Controls.Classes;
 using IMPP.Client.Controls;
-using IMPP.Client.Models;
 using System.Web.Script.Serialization;
-using SMCommon;
 
 namespace IMPP.Client.Business.ChatManager.WorkGroup
 {

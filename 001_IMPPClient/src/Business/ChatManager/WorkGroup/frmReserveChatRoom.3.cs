@@ -1,31 +1,16 @@
-using Common.Logging;
 using com.vision.smack;
 using com.vision.smack.muc;
-using com.vision.util;
 using RalreRio;
 using IMPP.Client.AudioChat.ui;
 using IMPP.Client.Business.ChatManager;
-using IMPP.Client.Business.Common.FileReceive;
-using IMPP.Client.Business.Common.Notify;
-using IMPP.Client.Business.CommonForm;
-using IMPP.Client.Business.Filter;
 using IMPP.Client.Business.MessageFetchBack;
 using IMPP.Client.Business.MultiAVManage;
 using IMPP.Client.Business.MultiAVManage.Classes;
-using IMPP.Client.Business.MultiAVManage.MultiViewChat;
 using IMPP.Client.Business.ServerLog;
-using IMPP.Client.Business.Utilities.CommonHelper;
 using IMPP.Client.Business.WorkGroupManage;
-using IMPP.Client.Cef4CSharp.Controls;
-using IMPP.Client.ChatForms.frmBigExpression;
-using IMPP.Client.EmotionSpeak;
 using IMPP.Client.MultiplayerAV.AVRoom;
-using IMPP.Client.MultiplayerAV.SpeechRecognition;
-using IMPP.Controls;
 using IMPP.UI;
 using IMPP.UI.SkinControl;
-using IMPP.Utilities;
-using IMPP.Utilities.WinApiManager;
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -34,15 +19,10 @@ using System.Threading.Tasks;
 using System.Web;
 using System.Web.Script.Serialization;
 using System.Windows.Forms;
-using IMPP.Client.Control;
 using System.Management;
 using System.Net.NetworkInformation;
 using System.Linq.Expressions;
-using com.vision.common;
 using IMPP.Helper;
-using IMPP.Client.Business.AppSettings;
-using IMPP.Client.Business.Utilities.CommonDialogEx;
-using IMPP.Client.Business.MessageProcess;
 
 namespace IMPP.Client.Business.ChatManager.WorkGroup
 {

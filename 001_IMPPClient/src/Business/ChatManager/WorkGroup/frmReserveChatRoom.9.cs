@@ -1,36 +1,17 @@
 using System;
 using System.Windows.Forms;
 
-using com.vision.realtime.av;
 using com.vision.smack.muc;
 using com.vision.smack.packet;
 
 using IMPP.Common;
 using IMPP.Client.Business.ChatManager.BaseControl;
-using IMPP.Client.Business.GroupManage.TurnGroupClass;
-using IMPP.Client.Business.GroupManage.TurnGroupHistory;
-using IMPP.Client.Business.LogManage;
-using IMPP.Client.Business.LogManage.LogIndex;
-using IMPP.Client.Business.MeetingRecordManage.Forms;
-using IMPP.Client.Business.MeetingRecordManage.Helper;
-using IMPP.Client.Business.MessageManage.Factories;
-using IMPP.Client.Business.MultiAVManage.ChatMultiAVVoice;
-using IMPP.Client.Business.MultiAVManage.ChatMultiAVVoiceGroup;
-using IMPP.Client.Business.MultiAVManage.ChatMultiAVVoiceGroupDiscuss;
-using IMPP.Client.Business.MultiAVManage.ChatMultiAVVoiceGroupMycompressor;
 using IMPP.Client.Business.MultiAVManage.Classes;
 using IMPP.Client.Business.WorkGroupManage.Classes;
-using IMPP.Client.Business.WorkGroupManage.ExamEntity;
-using IMPP.Client.Business.WorkGroupManage.StudyOnline;
-using IMPP.Client.Classes;
 using IMPP.Client.Controls;
 using IMPP.Client.Controls.Classes;
-using IMPP.Client.Types;
-using IMPP.Client.Utils;
 using IMPP.Client.utils;
 
-using NetSPI.AV;
-using NetSPI.File;
 
 namespace IMPP.Client.Business.ChatManager.WorkGroup
 {

@@ -1,57 +1,31 @@
-using IMPP.Client.Business.BaseDataAccess;
-using IMPP.Client.Business.CommonDataBusiness;
-using IMPP.Client.Business.Global;
 using IMPP.Client.Business.MessageFetchBack;
 using IMPP.Client.Business.MessageManage.Classes;
-using IMPP.Client.Business.MessageManage.Function;
-using IMPP.Client.Business.MessageManage.UserWin;
 using IMPP.Client.Business.MessageManage.WindowForm;
-using IMPP.Client.Business.MultipageTools.Confer.Common;
-using IMPP.Client.Business.Plugins;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Business.RosterContacts;
-using IMPP.Client.Business.RosterManage;
 using IMPP.Client.Business.RosterRemarks;
-using IMPP.Client.Business.SharedHandle;
-using IMPP.Client.Business.SystemMsg;
 using IMPP.Client.Business.UserAuthority;
 using IMPP.Client.Core.Plugins.Manager;
 using IMPP.Client.Forms;
 using IMPP.Client.Framework.DataBase.ChatRecord;
-using IMPP.Client.Framework.Global.Resources;
-using IMPP.Client.Framework.Resources.Strings;
 using IMPP.Client.utils;
 using IMPP.Common;
-using IMPP.Common.Resources.Schemes;
-using IMPP.Common.Strings;
-using IMPP.Common.UI;
-using IMPP.Common.Utils;
 using IMPP.Helper.Utils;
-using IMPP.Interface.Communication;
 using IMPP.Model;
 using IMPP.Model.ChatRecord;
-using IMPP.Model.Modules;
-using IMPP.Model.Multimedia;
-using IMPP.Model.Person;
 using IMPP.UI;
-using IMPP.Util.MessageBox;
 using DbModel = IMPP.Model.DbModel;
 
-using SELTEVIK.IMPP.DAL.Resources.Constants;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Utilities.Lib.Base.Jid;
 using Utilities.Lib.Base.NLog;
 
 using com.vision.smack;
 using com.vision.smack.muc;
-using IMPP.Model.Organization;
-using IMPP.Client.Business.Migrate.Common;
-using Utilities.Lib.Base.Text;
 
 namespace IMPP.Client.Business.MessageManage.WindowForm
 {

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using SELTEVIK.IMPP.DAL;
 using IMPP.Client.Business.ChatManager;
 using IMPP.Client.Business.ChatManager.SingleChat;
-using IMPP.Client.Business.MesGroup;
 using IMPP.Client.Business.MessageReadBurned.WindowFrom;
 using IMPP.Client.Business.MsgReadBurnManage.Classes;
 using IMPP.Client.Business.RosterRemarks;
@@ -16,15 +15,12 @@ using IMPP.Client.Business.ShowTip.WinForm;
 using IMPP.Client.control;
 using IMPP.Client.Framework.Utils;
 using IMPP.Client.Forms;
-using IMPP.Client.Forms.ChatManagers.ChatRoom;
-using IMPP.Client.UI.MessageControl.MyChat;
 using IMPP.Common;
 using IMPP.UI;
 using IMPP.UI.SkinControl;
 using IMPP.Client.Business.ResourceManage;
 using com.vision.smack;
 using com.vision.smack.packet;
-using com.vision.smack.roster;
 using IMPP.Model.ChatRecord;
 
 namespace IMPP.Client.Business.MessageReadBurned.Controls

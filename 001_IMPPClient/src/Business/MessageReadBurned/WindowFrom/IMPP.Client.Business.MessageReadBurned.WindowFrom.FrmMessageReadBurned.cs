@@ -22,7 +22,6 @@ using IMPP.Helper.Utils;
 using IMPP.Model;
 using SELTEVIK.IMPP.DAL;
 using IMPP.Common;
-using IMPP.Client.Business.Configs;
 using System.Threading;
 using com.vision.smack.packet;
 using IMPP.Client.Forms;
@@ -36,7 +35,6 @@ using IMPP.Helper.Config;
 using IMPP.Service;
 using IMPP.Client.Business.MsgReadBurnManage.Classes;
 using IMPP.Client.Business.MessageFetchBack.Controls;
-using IMPP.Helper.Classes;
 using IMPP.Client.Business.ResourceManage;
 
 

@@ -1,9 +1,5 @@
 using IMPP.Client.AudioChat.ui;
-using IMPP.Client.Presence;
-using IMPP.Client.Business.MultiAVManage.ui;
 using System.Windows.Forms;
-using IMPP.Client.Business.VoiceChat;
-using smack;
 using System;
 using IMPP.Client.Business.MultiAVManage;
 using IMPP.Common;

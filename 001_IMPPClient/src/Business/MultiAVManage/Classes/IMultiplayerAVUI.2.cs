@@ -1,9 +1,8 @@
 using IMPP.Client.AudioChat.ui;
-using IMPP.Client.Business.MultiAVManage.ui;
 
 namespace IMPP.Client.Business.MultiAVManage.Classes
 {
-    public interface IMultiplayerAVUI
+    public partial interface IMultiplayerAVUI
     {
         frmMultiVideoPanel MultiVideoPanel { get; }
 

@@ -4,7 +4,7 @@ namespace IMPP.Client.Business.MultiAVManage.Classes
     /// Contract for a window that hosts a multi-party audio/video room: it shows and refreshes the
     /// room's members, opens the media dialog and syncs room state.
     /// </summary>
-    public interface IMultiplayerAVUI
+    public partial interface IMultiplayerAVUI
     {
         void ShowRoomMember();
 

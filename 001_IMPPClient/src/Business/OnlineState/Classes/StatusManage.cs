@@ -3,10 +3,8 @@ using IMPP.Model.ChatRecord;
 using System.Collections.Generic;
 using com.vision.smack;
 using com.vision.smack.filter;
-using com.vision.smack.listener;
 using com.vision.smack.packet;
 using com.vision.smack.status;
-using IMPP.Common.Message;
 using IMPP.Client.Business.RosterContacts;
 using com.vision.smack.util;
 

@@ -12,7 +12,6 @@ using IMPP.Interface;
 using IMPP.Common.Json;
 using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
 using IMPP.UI;
-using IMPP.Client.Business.Login;
 using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate.Operate;
 using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate.Entity;
 using IMPP.Client.Business.ServerLog;

@@ -1,5 +1,4 @@
 using IMPP.Client.Forms;
-using Smack.Business;
 using System;
 using System.ComponentModel;
 using IMPP.Client.Business.RosterRemarks;

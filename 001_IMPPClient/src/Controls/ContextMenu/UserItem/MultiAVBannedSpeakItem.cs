@@ -1,6 +1,5 @@
 using IMPP.Client.Business;
 using IMPP.Client.MultiplayerAV.AVRoom;
-using IMPP.Client.MultiplayerAV.Message;
 using System;
 using System.ComponentModel;
 using System.Linq;

@@ -13,7 +13,7 @@ namespace IMPP.Client.Core.Plugins.Deployer
     /// Logging hooks for plugin actions. Every hook except UploadOpenPluginLog has an empty body,
     /// so calling one records nothing.
     /// </summary>
-    public class PluginLog
+    public partial class PluginLog
     {
         private static readonly string _logFileName = "应用框架";
         /// <summary>

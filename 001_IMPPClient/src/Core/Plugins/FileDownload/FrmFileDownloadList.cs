@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using IMPP.Client.Core.CoreManage.Message;
 using IMPP.Common;
 using IMPP.Client.Framework.Config;
 using Xilium.CefGlue;
 using Utilities.Lib.Base.NLog;
-using IMPP.Common.Event;
 using IMPP.UI;
 using IMPP.UI.SkinControl;
 

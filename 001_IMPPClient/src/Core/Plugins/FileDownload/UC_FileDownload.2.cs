@@ -7,10 +7,8 @@ using IMPP.Helper.Utils;
 using IMPP.Client.utils;
 using System.Drawing;
 using IMPP.Client.Business.ResourceManage;
-using IMPP.Model.Enum;
 using System.Runtime.InteropServices;
 using System.Text;
-using IMPP.Interface.Comm;
 
 namespace IMPP.Client.Core.Plugins.FileDownload
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using IMPP.Client.Resources;
 using IMPP.Interface;
 using IMPP.Interface.FileDownload;
 using System.Diagnostics;

@@ -8,8 +8,6 @@ using IMPP.Client.Forms;
 using IMPP.UI;
 using IMPP.Interface.FileDownload;
 using IMPP.Client.Business.ChatManager;
-using IMPP.Client.Business.KeywordsManage;
-using IMPP.Client.Business.Login;
 using IMPP.Client.Business.SafetyProtection;
 
 namespace IMPP.Client.Core.Plugins.Manager

@@ -1,5 +1,4 @@
 using IMPP.Client.Business.ResourceManage;
-using IMPP.Client.Core.Forms;
 using IMPP.Client.Core.Plugins.Deployer;
 using IMPP.UI;
 using IMPP.UI.SkinClass;

@@ -1,5 +1,3 @@
-using IMPP.Common.Data.Plugins;
-using IMPP.Interface.Plugins.Model;
 using IMPP.Interface.Plugins;
 using IMPP.Common;
 using IMPP.ServiceBase;

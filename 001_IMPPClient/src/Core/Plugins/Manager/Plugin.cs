@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Core.Plugins;
-using IMPP.Client.Frame.Plugins;
 using IMPP.Client.Core.Plugins.Deployer;
 
 namespace IMPP.Client.Core.Plugins.Manager

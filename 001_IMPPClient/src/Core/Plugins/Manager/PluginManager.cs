@@ -11,7 +11,6 @@ using IMPP.Client.Business.Portal;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Core.Plugins.Deployer;
 using IMPP.Client.Core.Plugins.Manager.WindowForm;
-using IMPP.Client.DataAccess;
 using IMPP.Client.Framework.Utils;
 using IMPP.Common;
 using IMPP.Common.Json;

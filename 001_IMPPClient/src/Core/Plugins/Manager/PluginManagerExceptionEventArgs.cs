@@ -1,4 +1,3 @@
-using IMPP.AdapterLayer;
 using IMPP.Client.Business;
 using IMPP.Client.Core.Plugins.Deployer;
 using IMPP.Common;

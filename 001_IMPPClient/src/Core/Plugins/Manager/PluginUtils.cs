@@ -14,7 +14,6 @@ using Utilities.Lib.Base.NLog;
 using IMPP.Client.Framework.DataBase.ChatRecord;
 using SELTEVIK.IMPP.DAL;
 using IMPP.Interface;
-using IMPP.Model.Kdms;
 using System.Web.Script.Serialization;
 using IMPP.Helper;
 

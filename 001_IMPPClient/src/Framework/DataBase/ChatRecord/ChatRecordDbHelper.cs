@@ -6,8 +6,6 @@ namespace IMPP.Client.Framework.DataBase.ChatRecord
     using SELTEVIK.IMPP.DAL;
     using IMPP.Client;
     using IMPP.Client.Business.RosterRemarks;
-    using IMPP.Client.Framework.Chat;
-    using IMPP.Client.Framework.Domain;
     using IMPP.Common;
     using IMPP.Helper.Utils;
     using IMPP.Model.ChatRecord;

@@ -5,7 +5,6 @@ using IMPP.Client.Business.WorkGroupManage.Classes;
 using IMPP.Client.Forms;
 using IMPP.Client.Framework.Utils;
 using IMPP.Client.MultiplayerAV.AVRoom;
-using IMPP.Client.MultiplayerAV.RoomManage;
 using IMPP.Client.utils;
 using IMPP.Common;
 using System;

@@ -12,19 +12,11 @@ using com.vision.smack.muc;
 using com.vision.smack.muc.packet;
 using com.vision.smack;
 using Utilities.Lib.Base.NLog;
-using IMPP.Client.Business.POPManager;
 using IMPP.Client.Business.ChatManager;
-using core_im;
 using com.vision.smack.packet;
 using System.ComponentModel.Design;
-using com.vision.smack.provider;
 using System.Xml.Linq;
-using IMPP.Client.Business.System_Setup;
 using IMPP.Client.Business;
-using IMPP.Client.Business.ClientMessageRecord;
-using IMPP.Client.Business.CommonMessage;
-using IMPP.Client.Business.PresenceManager;
-using com.vision.smack.sasl;
 
 namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
 {

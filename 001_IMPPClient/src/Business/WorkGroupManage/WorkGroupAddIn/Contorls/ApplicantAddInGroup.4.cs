@@ -8,16 +8,12 @@ using IMPP.Client.Business.ResourceManage;
 using IMPP.Common;
 using IMPP.Helper;
 using IMPP.Interface;
-using IMPP.Interface.WorkGroup;
 using IMPP.Model;
 using IMPP.Model.ChatRecord;
 using IMPP.UI.SkinControl;
 using IMPP.Util;
 using Utilities.Lib.Base.NLog;
-using WorkGroupManage.WorkGroupAddIn;
 using IMPP.Client.Business.RosterRemarks;
-using IMPP.Client.Business.ChatRecord;
-using IMPP.Client.Business.WorkGroup;
 using System.Linq;
 
 namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls

@@ -11,10 +11,8 @@ using IMPP.Helper;
 
 using IMPP.Client.utils;
 using IMPP.Client.Business.WorkGroupManage.Classes;
-using SELTEVIK.IMPP.DAL.WorkGroupManage;
 using com.vision.smack;
 using com.vision.smack.muc;
-using IMPP.Model.WorkGroupManage;
 using IMPP.Client.Business.WorkGroupManage;
 
 namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls

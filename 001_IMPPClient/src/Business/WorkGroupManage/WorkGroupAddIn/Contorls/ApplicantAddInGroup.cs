@@ -1,13 +1,7 @@
-using IMPP.Client.Business.ChatRecord;
-using IMPP.Client.Business.ChatRoomManage;
 using IMPP.Client.Business.SystemMessage;
 using IMPP.Client.Business.WorkGroupManage.Classes;
-using IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.DataConvert;
 using IMPP.Client.Common;
-using IMPP.Client.ManagerProxy.MUCManager;
-using IMPP.Client.ManagerProxy.MUCManager.Rooms;
 using IMPP.Client.MultiplayerAV.AVRoom;
-using IMPP.Client.NetWork.ConnectManager;
 using IMPP.Client.utils;
 using IMPP.Common;
 using IMPP.Helper;
@@ -15,7 +9,6 @@ using IMPP.Model;
 using IMPP.Model.ChatRecord;
 using IMPP.UI;
 using IMPP.UI.SkinControl;
-using IMPPManagerProxy;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -26,8 +19,6 @@ using System.Threading.Tasks;
 using Utilities.Lib.Base.NLog;
 using SELTEVIK.IMPP.DAL;
 
-using IMPPClient;
-using IMPP.UI.SkinControl.Utilities;
 using com.vision.smack.muc;
 
 namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using com.vision.smack.filter;
-using com.vision.smack.muc.filter;
 using com.vision.smack.muc.packet;
 using com.vision.smack.packet;
 using com.vision.smack;
@@ -20,7 +19,6 @@ using IMPP.Client.Business;
 
 using IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls;
 using IMPP.Client.Business.WorkGroupManage.Classes;
-using IMPP.Client.Model;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn;
 using SELTEVIK.IMPP.DAL;

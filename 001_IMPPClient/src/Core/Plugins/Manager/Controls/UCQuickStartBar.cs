@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using IMPP.UI.SkinClass;
 using IMPP.Interface.Plugins;
-using IMPP.Common.Data.Plugins;
 using System.IO.Compression;
 using IMPP.Client.Core.Plugins.Manager.WindowForm;
 using IMPP.UI;

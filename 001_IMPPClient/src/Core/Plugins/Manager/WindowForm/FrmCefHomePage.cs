@@ -5,15 +5,11 @@ using System.Windows.Forms;
 using Xilium.CefGlue;
 using Xilium.CefGlue.Platform.Windows;
 using IMPP.Interface.Plugins;
-using IMPP.Interface.AbsPlugin;
 using IMPP.Cef4CSharp.EventArgs;
-using IMPP.Helper.Helpers;
 using IMPP.Helper.Utils;
-using IMPP.Common.Data.Plugins;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.UI;
 using IMPP.Common;
-using IMPP.Service.Depend;
 using IMPP.UI.SkinControl;
 
 namespace IMPP.Client.Core.Plugins.Manager.WindowForm
