@@ -35,6 +35,9 @@ namespace com.vision.smack
             get { return Connection.Jid; }
         }
 
+        /// <summary>对方（单聊的联系人）</summary>
+        public Jid OtherJid { get; set; }
+
         /// <summary>未被窗口取走的消息</summary>
         public BlockingCollection<XmppMessage> MessageQueeue { get; private set; }
 

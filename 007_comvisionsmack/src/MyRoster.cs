@@ -53,6 +53,9 @@ namespace com.vision.smack
 
         public IList<String> Groups { get; set; }
 
+        /// <summary>联系人资料（IMPP.Common.UserInfo）；未取到时为 null，调用方再从本地库取。</summary>
+        public object UserInfo { get; set; }
+
         public override bool Equals(object obj)
         {
             MyRoster other = obj as MyRoster;

@@ -11,7 +11,7 @@ namespace com.vision.smack
     /// </summary>
     public class P2PChat : Chat
     {
-        private readonly List<ReadAfterBurnMessage> _readBurnManageList = new List<ReadAfterBurnMessage>();
+        private readonly List<object> _readBurnManageList = new List<object>();
 
         public P2PChat(XMPPConnection p_conn, string p_otherJid)
             : base(p_conn)
@@ -19,35 +19,32 @@ namespace com.vision.smack
             OtherJid = new Jid(p_otherJid);
         }
 
-        /// <summary>对方</summary>
-        public Jid OtherJid { get; set; }
-
         public string CompanyID { get; set; }
 
         public string Type { get; set; }
 
         /// <summary>另存为客服会话时的客服 JID</summary>
-        public string SaveAsCustomerJid { get; set; }
+        public Jid SaveAsCustomerJid { get; set; }
 
-        /// <summary>收到的阅后即焚消息</summary>
-        public List<ReadAfterBurnMessage> ReadBurnManageList
+        /// <summary>窗口登记的阅后即焚消息对象（由窗口放入、取出）</summary>
+        public List<object> ReadBurnManageList
         {
             get { return _readBurnManageList; }
         }
 
-        public void AddReadBurn(ReadAfterBurnMessage p_message)
+        public void AddReadBurn(object p_burn)
         {
             lock (_readBurnManageList)
             {
-                if (!_readBurnManageList.Exists(m => m.id == p_message.id))
+                if (!_readBurnManageList.Contains(p_burn))
                 {
-                    _readBurnManageList.Add(p_message);
+                    _readBurnManageList.Add(p_burn);
                 }
             }
         }
 
         /// <summary>
-        /// 阅后即焚消息交给 OnMsgReadBurnProcessing（无人监听时记入 ReadBurnManageList 并排队），其它消息走基类。
+        /// 阅后即焚消息交给 OnMsgReadBurnProcessing（无人监听时排队），其它消息走基类。
         /// </summary>
         public override void ProcessMessage(XmppMessage p_message)
         {
@@ -67,7 +64,6 @@ namespace com.vision.smack
             }
             if (!RaiseMsgReadBurnProcessing(burn))
             {
-                AddReadBurn(burn);
                 MessageQueeue.Add(burn);
             }
         }

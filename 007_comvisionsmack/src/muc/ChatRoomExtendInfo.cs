@@ -11,6 +11,18 @@ namespace com.vision.smack.muc
     {
         public String Jid { get; set; }
         public String Name { get; set; }
+
+        /// <summary>分类（工作组或会议组），按组列表显示时用</summary>
+        public String Category { get; set; }
+
+        public String CategoryName { get; set; }
+
+        public String ChildrenType { get; set; }
+
+        public ChildGroup()
+        {
+        }
+
         public ChildGroup(String p_jid, String p_name)
         {
             this.Jid = p_jid;

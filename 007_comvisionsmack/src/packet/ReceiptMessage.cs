@@ -119,14 +119,29 @@ namespace com.vision.smack.packet
         }
 
         /// <summary>
-        /// Values are ordinal wire codes 0 to 3; append only.
+        /// Written as its number (see getChildElementXML). The client names one receipt under
+        /// several names, so the names that stand for the same receipt share its number:
+        /// 0 a message was received or read, 1 a file was received, 2 a file was refused,
+        /// 3 a voice message was received, 4 a burn-after-read message was read.
         /// </summary>
         public enum ReceiptTypes
         {
-            Message,
-            FileSuccess,
-            FileCancel,
-            AudioSuccess
+            Normal = 0,
+            message = 0,
+            Receipt = 0,
+            Read = 0,
+            ReadMessage = 0,
+            File_Receipt = 1,
+            file = 1,
+            Receive = 1,
+            ReceiverFile = 1,
+            cancel = 2,
+            Reject = 2,
+            SenderFile = 2,
+            Audio_Receipt = 3,
+            voice = 3,
+            VoiceMessage = 3,
+            Read_Burned = 4
         }
     }
 }
