@@ -186,5 +186,221 @@ namespace IMPP.Tests
                 second.Connection.Close();
             }
         }
+
+        [Fact]
+        public void Login_AsksTheLastActivityAndTheServerTime()
+        {
+            IMPP.Helper.Utils.UtilsDateTime.OpenfireTimeSpan = TimeSpan.FromHours(5);
+            Smack alice = Login("alice", "alice123", "lastcheck");
+            try
+            {
+                Assert.NotNull(alice.Connection.LastActivityTime);
+                Assert.True(Math.Abs(IMPP.Helper.Utils.UtilsDateTime.OpenfireTimeSpan.TotalMinutes) < 1);
+            }
+            finally
+            {
+                alice.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void ClosingTheConnection_ShowsTheUserOfflineToContacts()
+        {
+            Smack dave = Login("dave", "dave123", "watch");
+            Smack alice = Login("alice", "alice123", "leaving");
+            try
+            {
+                dave.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                WaitFor(() => StatusCachePool.GetInstance().GetStatus("alice@im.local").ValidResource.Contains("leaving"));
+                alice.Connection.Close();
+                WaitFor(() => !StatusCachePool.GetInstance().GetStatus("alice@im.local").ValidResource.Contains("leaving"));
+            }
+            finally
+            {
+                dave.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void AddingAFriend_SubscribeAndTheAcceptGiveBothSidesTheContact()
+        {
+            Smack carol = Login("carol", "carol123", "add");
+            Smack dave = Login("dave", "dave123", "add");
+            try
+            {
+                carol.RosterManager.getRoster();
+                carol.RosterManager.UnSubscribe("dave@im.local");
+                Assert.DoesNotContain(carol.RosterManager.getRoster(), r => r.Jid.getBareJid() == "dave@im.local");
+
+                BlockingCollection<MyRoster> added = new BlockingCollection<MyRoster>();
+                carol.RosterManager.RosterAdded += r => added.Add(r);
+                BlockingCollection<Presence> asked = new BlockingCollection<Presence>();
+                dave.RosterManager.SubscribeRequest += p => asked.Add(p);
+                dave.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                carol.RosterManager.addContact(new Contact("dave@im.local", null, "Friends"), true);
+
+                MyRoster roster;
+                Assert.True(added.TryTake(out roster, 10000));
+                Assert.Equal("dave@im.local", roster.Jid.getBareJid());
+                Presence request;
+                Assert.True(asked.TryTake(out request, 10000));
+                Assert.Equal("carol@im.local", new Jid(request.from).getBareJid());
+
+                dave.RosterManager.AcceptSubscribe(request.from, null, null);
+                WaitFor(() => carol.RosterManager.getRoster().Any(r => r.Jid.getBareJid() == "dave@im.local" && r.Subscription == "both" && r.Groups.Contains("Friends")));
+            }
+            finally
+            {
+                carol.Connection.Close();
+                dave.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void ARemark_IsPushedBackAsTheContactsNick()
+        {
+            Smack alice = Login("alice", "alice123", "remark");
+            try
+            {
+                MyRoster bobEntry = alice.RosterManager.getRoster().Single(r => r.Jid.getBareJid() == "bob@im.local");
+                BlockingCollection<string> nicks = new BlockingCollection<string>();
+                bobEntry.NickChanged += r => nicks.Add(r.Nick);
+                alice.RosterManager.UpdateRosterRemarks(new Contact("bob@im.local", "Bobby", null), "Development");
+                string nick;
+                Assert.True(nicks.TryTake(out nick, 10000));
+                Assert.Equal("#anmerkung#Bobby", nick);
+                Assert.Equal("#anmerkung#Bobby", alice.RosterManager.getRoster().Single(r => r.Jid.getBareJid() == "bob@im.local").Nick);
+            }
+            finally
+            {
+                alice.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void AGroupJoinApplication_ReachesTheOwnerWithItsEventAndFields()
+        {
+            Smack carol = Login("carol", "carol123", "apply");
+            Smack alice = Login("alice", "alice123", "apply");
+            try
+            {
+                BlockingCollection<XmppMessage> got = new BlockingCollection<XmppMessage>();
+                alice.P2PChatManager.GetChat(alice.Connection, "carol@im.local").OnMessageProcessing += m => got.Add(m);
+                alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                ContactValidation request = new ContactValidation(Guid.NewGuid().ToString(), carol.Connection.Jid.ToString(), "alice@im.local", "chat")
+                {
+                    body = new XmppMessage.Body("Carol申请加入Project X"),
+                    ValidationEvent = ContactValidationEvent.REQUEST,
+                    Information = "let me in",
+                    Sessionid = "s-1",
+                    SenderName = "Carol",
+                    SendTime = "2026-01-02 03:04:05"
+                };
+                carol.Connection.send(request.toXML());
+                XmppMessage message;
+                Assert.True(got.TryTake(out message, 10000));
+                ContactValidation received = Assert.IsType<ContactValidation>(message);
+                Assert.Equal(ContactValidationEvent.REQUEST, received.ValidationEvent);
+                Assert.Equal("let me in", received.Information);
+                Assert.Equal("s-1", received.Sessionid);
+                Assert.Equal("Carol", received.SenderName);
+                Assert.Equal("2026-01-02 03:04:05", received.SendTime);
+                Assert.Equal("Carol申请加入Project X", received.body.text);
+            }
+            finally
+            {
+                carol.Connection.Close();
+                alice.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void AReadReceipt_ReachesTheSendersChatWithTheMessageId()
+        {
+            Smack alice = Login("alice", "alice123", "rcpt");
+            Smack bob = Login("bob", "bob123", "rcpt");
+            try
+            {
+                BlockingCollection<XmppMessage> got = new BlockingCollection<XmppMessage>();
+                alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local").OnMessageProcessing += m => got.Add(m);
+                alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                ReceiptMessage receipt = new ReceiptMessage(Guid.NewGuid().ToString(), "cmdsender", "alice@im.local", "chat", "m-42")
+                {
+                    body = new XmppMessage.Body("回执消息"),
+                    ReceiptType = ReceiptMessage.ReceiptTypes.Normal,
+                    ReceiptTime = "2026-01-02 03:04:05"
+                };
+                bob.Connection.send(receipt.toXML());
+                XmppMessage message;
+                Assert.True(got.TryTake(out message, 10000));
+                ReceiptMessage received = Assert.IsType<ReceiptMessage>(message);
+                Assert.Equal("m-42", received.MessageID);
+                Assert.Equal(ReceiptMessage.ReceiptTypes.ReadMessage, received.ReceiptType);
+                Assert.Equal("2026-01-02 03:04:05", received.ReceiptTime);
+            }
+            finally
+            {
+                alice.Connection.Close();
+                bob.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void ABurnAfterReadMessage_GoesToTheBurnHandlerNotTheChatWindow()
+        {
+            Smack alice = Login("alice", "alice123", "burn");
+            Smack bob = Login("bob", "bob123", "burn");
+            try
+            {
+                P2PChat bobChat = (P2PChat)bob.P2PChatManager.GetChat(bob.Connection, "alice@im.local");
+                BlockingCollection<XmppMessage> burned = new BlockingCollection<XmppMessage>();
+                BlockingCollection<XmppMessage> shown = new BlockingCollection<XmppMessage>();
+                bobChat.OnMsgReadBurnProcessing += m => burned.Add(m);
+                bobChat.OnMessageProcessing += m => shown.Add(m);
+                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                P2PChat aliceChat = (P2PChat)alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local");
+                ReadAfterBurnMessage sent = aliceChat.CreateReadAfterBurnMessage(null, "secret");
+                aliceChat.SendXmppMessage(sent);
+                XmppMessage message;
+                Assert.True(burned.TryTake(out message, 10000));
+                Assert.Equal(sent.id, message.id);
+                Assert.IsType<ReadAfterBurnMessage>(message);
+                Assert.False(shown.TryTake(out message, 500));
+            }
+            finally
+            {
+                alice.Connection.Close();
+                bob.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void ARecall_ArrivesAsACommandWithTheRecalledMessageId()
+        {
+            Smack alice = Login("alice", "alice123", "recall");
+            Smack bob = Login("bob", "bob123", "recall");
+            try
+            {
+                BlockingCollection<com.vision.smack.commandCenter.CommandMessage> commands = new BlockingCollection<com.vision.smack.commandCenter.CommandMessage>();
+                bob.CmdMsgManager.CommandArrived += c => commands.Add(c);
+                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                MessageFetchBackCommand recall = new MessageFetchBackCommand(Guid.NewGuid().ToString(), alice.Connection.Jid.ToString(), "bob@im.local", "chat")
+                {
+                    body = new XmppMessage.Body("{\"AppId\":\"cmdsender@imserver108\",\"Title\":\"\",\"Body\":{\"command\":\"MESSAGEBACK\",\"args\":{\"Messageid\":\"m-7\"},\"commandSender\":\"alice@im.local\"},\"IsPlugin\":\"false\",\"nodify\":\"false\"}")
+                };
+                alice.Connection.send(recall.toXML());
+                com.vision.smack.commandCenter.CommandMessage command;
+                Assert.True(commands.TryTake(out command, 10000));
+                Assert.Equal("cmdsender@imserver108", command.AppId);
+                Assert.Equal("MESSAGEBACK", (string)IMPP.Common.Json.Json.DynamicParse(command.body.text).Body.command);
+                Assert.Equal("alice@im.local", new Jid(command.from).getBareJid());
+            }
+            finally
+            {
+                alice.Connection.Close();
+                bob.Connection.Close();
+            }
+        }
     }
 }

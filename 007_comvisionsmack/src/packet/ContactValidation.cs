@@ -80,7 +80,9 @@ namespace com.vision.smack.packet
                 switch (node.Name.ToLowerInvariant())
                 {
                     case "event":
-                        ValidationEvent = (ContactValidationEvent)Enum.Parse(typeof(ContactValidationEvent), node.InnerText.Trim(), true);
+                        // names differing only in case are different events (Agree, AGREE): the exact name first
+                        string name = node.InnerText.Trim();
+                        ValidationEvent = (ContactValidationEvent)Enum.Parse(typeof(ContactValidationEvent), name, !Enum.IsDefined(typeof(ContactValidationEvent), name));
                         break;
                     case "information":
                         Information = node.InnerText;
