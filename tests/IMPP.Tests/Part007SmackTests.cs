@@ -402,5 +402,98 @@ namespace IMPP.Tests
                 bob.Connection.Close();
             }
         }
+
+        private class InviteListener : IMucInviteListener
+        {
+            public readonly BlockingCollection<string[]> Invites = new BlockingCollection<string[]>();
+
+            public void proccessInvite(string p_chatroom_jid, string p_from_jid, string p_subject)
+            {
+                Invites.Add(new[] { p_chatroom_jid, p_from_jid, p_subject });
+            }
+        }
+
+        private string CreateGroup(string owner, string type, string name, params string[] members)
+        {
+            using (var web = new System.Net.WebClient())
+            {
+                web.Headers[System.Net.HttpRequestHeader.ContentType] = "application/json";
+                string json = "{\"type\":\"" + type + "\",\"name\":\"" + name + "\",\"members\":[" + string.Join(",", members.Select(m => "{\"id\":\"" + m + "\"}")) + "]}";
+                dynamic answer = IMPP.Common.Json.Json.DynamicParse(web.UploadString(_server.BaseUrl + "/ifim/group?user=" + owner, json));
+                return (string)answer.data.id;
+            }
+        }
+
+        [Fact]
+        public void AMemberAddedToAGroup_IsInvitedIntoItsRoom()
+        {
+            Smack bob = Login("bob", "bob123", "invited");
+            try
+            {
+                InviteListener listener = new InviteListener();
+                bob.MucManager.addMucInviteListener(listener);
+                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                string room = CreateGroup("alice", "discussion", "Lunch", "bob");
+                string[] invite;
+                Assert.True(listener.Invites.TryTake(out invite, 10000));
+                Assert.Equal(room, invite[0]);
+                Assert.Equal("alice@im.local", new Jid(invite[1]).getBareJid());
+            }
+            finally
+            {
+                bob.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void RenamingAGroup_ChangesItsNameForTheOtherMembers()
+        {
+            Smack alice = Login("alice", "alice123", "rename");
+            Smack bob = Login("bob", "bob123", "rename");
+            try
+            {
+                string roomJid = CreateGroup("alice", "reserved", "Project X", "bob");
+                ChatRoom bobRoom = bob.MucManager.GetGroup(bob.Connection, roomJid, "Project X", ChatRoom.CHATROOM_RESERVED);
+                BlockingCollection<string> names = new BlockingCollection<string>();
+                bob.MucManager.GroupNameChanged += (room, message) => names.Add(message.GroupName);
+                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                alice.MucManager.GetGroup(alice.Connection, roomJid, "Project X", ChatRoom.CHATROOM_RESERVED).join(alice.Connection.Jid.getChatRoomNick(), 0);
+                Assert.True(alice.MucManager.updateReservedChatRoom(roomJid + "/" + alice.Connection.Jid.getChatRoomNick(), "Project Y", "", 50));
+                string name;
+                Assert.True(names.TryTake(out name, 10000));
+                Assert.Equal("Project Y", name);
+                Assert.Equal("Project Y", bobRoom.Name);
+            }
+            finally
+            {
+                alice.Connection.Close();
+                bob.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void ASystemNotice_ArrivesAsTheSystemMessageCommand()
+        {
+            Smack carol = Login("carol", "carol123", "notice");
+            try
+            {
+                BlockingCollection<com.vision.smack.commandCenter.CommandMessage> commands = new BlockingCollection<com.vision.smack.commandCenter.CommandMessage>();
+                carol.CmdMsgManager.CommandArrived += c => commands.Add(c);
+                carol.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                using (var web = new System.Net.WebClient())
+                {
+                    web.DownloadString(_server.BaseUrl + "/stub/notice?to=carol&title=message&body=" + Uri.EscapeDataString("系统维护"));
+                }
+                com.vision.smack.commandCenter.CommandMessage command;
+                Assert.True(commands.TryTake(out command, 10000));
+                Assert.Equal("app.systemmessage", command.AppId);
+                Assert.Equal("message", command.Title);
+                Assert.Equal("系统维护", command.MessageBody);
+            }
+            finally
+            {
+                carol.Connection.Close();
+            }
+        }
     }
 }

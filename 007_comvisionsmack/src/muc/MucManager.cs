@@ -267,7 +267,6 @@ namespace com.vision.smack.muc
                 {
                     VirtualGroupRefreshMembers();
                 }
-                return;
             }
             if (p_message is MessageCount.MessageReadReceipt)
             {

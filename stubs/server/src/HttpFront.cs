@@ -95,6 +95,14 @@ namespace IMPP.StubServer
             if (lower == "/fs/resource/upload" || lower.EndsWith("/fs/resource/upload")) { Upload(ctx, body); return; }
             if (lower == "/fs/resource/download" || lower.EndsWith("/fs/resource/download")) { Download(ctx); return; }
             if (lower.StartsWith("/plugins/presence/status")) { PresenceStatus(ctx); return; }
+            if (lower == "/stub/notice")
+            {
+                // plays the administrator sending a system notice: ?to=<user>&title=&body=
+                var to = Data.FindUser(req.QueryString["to"]);
+                if (to != null) _stub.Xmpp.SendNotice(Data.JidOf(to).ToLowerInvariant(), req.QueryString["title"], req.QueryString["body"]);
+                Json(ctx, to == null ? 404 : 200, Obj("state", to == null ? "0" : "1"));
+                return;
+            }
             if (lower.StartsWith("/imuserserver/")) { UserServer(ctx, lower, path); return; }
             if (lower.StartsWith("/pweb/")) { Pweb(ctx, lower, bodyText); return; }
             if (lower.StartsWith("/ifim/")) { Ifim(ctx, lower, path, bodyText); return; }

@@ -124,10 +124,36 @@ namespace IMPP.StubServer
             }
         }
 
-        /// <summary>Adds a member (affiliation member unless the JID already has one).</summary>
+        /// <summary>Adds a member (affiliation member unless the JID already has one); a new member gets the room's invitation from its owner.</summary>
         public void AddMember(MucRoom room, string bare)
         {
-            lock (room) if (!room.Members.ContainsKey(Jid.Bare(bare))) room.Members[Jid.Bare(bare)] = "member";
+            bare = Jid.Bare(bare);
+            lock (room)
+            {
+                if (room.Members.ContainsKey(bare)) return;
+                room.Members[bare] = "member";
+            }
+            var invite = new XElement("message", new XAttribute("id", XmppServer.NewId()), new XAttribute("from", room.Jid), new XAttribute("to", bare),
+                new XElement(XName.Get("x", UserNs), new XElement(XName.Get("invite", UserNs), new XAttribute("from", room.Owner ?? room.Jid),
+                    new XElement(XName.Get("reason", UserNs), room.Name))));
+            if (!_xmpp.Deliver(bare, invite) && Data.FindUser(bare) != null) _xmpp.StoreOffline(bare, invite);
+        }
+
+        /// <summary>A new room name: kept, and sent to the members online as the group-name-changed message (ralderia type 4012).</summary>
+        public void Rename(MucRoom room, string name)
+        {
+            List<string> members;
+            lock (room)
+            {
+                if (string.IsNullOrEmpty(name) || room.Name == name) return;
+                room.Name = name;
+                members = room.Members.Keys.ToList();
+            }
+            XNamespace client = "jabber:client";
+            var body = "{\"info\":{\"name\":" + new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(name) + "}}";
+            foreach (var m in members)
+                _xmpp.Deliver(m, new XElement(client + "message", new XAttribute("id", XmppServer.NewId()), new XAttribute("from", room.Jid), new XAttribute("to", m), new XAttribute("type", "groupchat"),
+                    new XElement(client + "body", body), new XElement(XName.Get("ralderia", "ralderia.im"), new XAttribute("type", "4012"))));
         }
 
         /// <summary>Removes a member: an occupant it has is sent out with status 321 (membership revoked).</summary>
@@ -385,7 +411,7 @@ namespace IMPP.StubServer
                 cx.Add(forwarded);
                 if (inv.Name.LocalName == "invite")
                 {
-                    AddMember(room, target);
+                    lock (room) if (!room.Members.ContainsKey(Jid.Bare(target))) room.Members[Jid.Bare(target)] = "member";
                     if (!_xmpp.Deliver(target, copy) && Data.FindUser(target) != null)
                         _xmpp.StoreOffline(Jid.Bare(target), copy);
                 }
@@ -497,11 +523,11 @@ namespace IMPP.StubServer
                         if (v == null) continue;
                         lock (room)
                         {
-                            if ((string)f.Attribute("var") == "muc#roomconfig_roomname") room.Name = v.Value;
                             if ((string)f.Attribute("var") == "muc#roomconfig_roomdesc") room.Description = v.Value;
                             int max;
                             if ((string)f.Attribute("var") == "muc#roomconfig_maxusers" && int.TryParse(v.Value, out max) && max > 0) room.MaxUsers = max;
                         }
+                        if ((string)f.Attribute("var") == "muc#roomconfig_roomname") Rename(room, v.Value);
                     }
                     _xmpp.Reply(from, x, null);
                     return;

@@ -1,6 +1,7 @@
 // Stand-in XMPP server: sessions, roster (get/set/push, subscriptions), presence broadcast, one-to-one
-// routing with the server receipt (ralderia.im.message.receipt), offline storage and delivery, and the
-// server IQs the client sends (ping, jabber:iq:last, jabber:iq:time, jabber:iq:private).
+// routing with the server receipt (ralderia.im.message.receipt), offline storage and delivery, the
+// server IQs the client sends (ping, jabber:iq:last, jabber:iq:time, jabber:iq:private), and the
+// system notices an administrator would send (SendNotice, behind the HTTP route /stub/notice).
 // Everything it knows beyond the data file is computed from what the clients send.
 using System;
 using System.Collections.Generic;
@@ -439,6 +440,14 @@ namespace IMPP.StubServer
                 _offline.Remove(to.BareJid);
             }
             foreach (var m in list) to.Send(m);
+        }
+
+        /// <summary>A system notice (the app.systemmessage command the client pops up) to a user's sessions, or kept for the user's next login.</summary>
+        public void SendNotice(string toBare, string title, string body)
+        {
+            var json = new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(new Dictionary<string, object> { { "AppId", "app.systemmessage" }, { "Title", title ?? "" }, { "Body", body ?? "" } });
+            var m = new XElement("message", new XAttribute("id", NewId()), new XAttribute("from", Data.Domain), new XAttribute("to", toBare), new XAttribute("type", "chat"), new XElement("body", json));
+            if (!Deliver(toBare, m)) StoreOffline(toBare, m);
         }
 
         /// <summary>Offline messages still stored for a user (the gateway's history call reads them).</summary>
