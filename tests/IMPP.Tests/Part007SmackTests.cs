@@ -495,5 +495,41 @@ namespace IMPP.Tests
                 carol.Connection.Close();
             }
         }
+
+        [Fact]
+        public void ReadingAChat_TellsTheSenderUpToWhichMessageItWasRead()
+        {
+            Smack alice = Login("alice", "alice123", "readup");
+            Smack bob = Login("bob", "bob123", "readup");
+            try
+            {
+                P2PChat aliceChat = (P2PChat)alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local");
+                BlockingCollection<string> stamps = new BlockingCollection<string>();
+                BlockingCollection<string> readUpTo = new BlockingCollection<string>();
+                aliceChat.SendMsgReceipt += (id, stamp) => stamps.Add(stamp);
+                aliceChat.ContactMsgReaded += (stamp, type) => readUpTo.Add(stamp);
+                BlockingCollection<XmppMessage> bobGot = new BlockingCollection<XmppMessage>();
+                bob.P2PChatManager.GetChat(bob.Connection, "alice@im.local").OnMessageProcessing += m => bobGot.Add(m);
+                alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+
+                aliceChat.sendMessage(null, "did you read this?");
+                string sentStamp;
+                Assert.True(stamps.TryTake(out sentStamp, 10000));
+                XmppMessage got;
+                Assert.True(bobGot.TryTake(out got, 10000));
+                Assert.Equal(sentStamp, got.MsgVersion);
+
+                bob.Connection.send(new com.vision.smack.MessageCount.P2PMsgReadReceipt(Guid.NewGuid().ToString(), bob.Connection.Jid.ToString(), "alice@im.local", got.MsgVersion).toXML());
+                string read;
+                Assert.True(readUpTo.TryTake(out read, 10000));
+                Assert.Equal(sentStamp, read);
+            }
+            finally
+            {
+                alice.Connection.Close();
+                bob.Connection.Close();
+            }
+        }
     }
 }

@@ -360,6 +360,7 @@ namespace IMPP.StubServer
                 if (me == null && !member) { _xmpp.Bounce(from, x, "not-acceptable"); return; }
                 var senderNick = me != null ? me.Nick : from.FullJid;
                 x.SetAttributeValue("from", room.Jid + "/" + senderNick);
+                var sendTime = _xmpp.StampSendTime(x);
                 if (nick == null)
                 {
                     var stored = new XElement(x);
@@ -378,7 +379,7 @@ namespace IMPP.StubServer
                         own.Add(new XElement(XName.Get("x", UserNs), new XElement(XName.Get("status", UserNs), new XAttribute("code", "100"))));
                         from.Send(own);
                     }
-                    _xmpp.SendReceipt(from, x);
+                    _xmpp.SendReceipt(from, x, sendTime);
                 }
                 return;
             }
@@ -389,8 +390,9 @@ namespace IMPP.StubServer
             if (target == null) { _xmpp.Bounce(from, x, "item-not-found"); return; }
             x.SetAttributeValue("from", room.Jid + "/" + me.Nick);
             x.SetAttributeValue("to", target.FullJid);
+            var privateTime = _xmpp.StampSendTime(x);
             _xmpp.Deliver(target.FullJid, x);
-            _xmpp.SendReceipt(from, x);
+            _xmpp.SendReceipt(from, x, privateTime);
         }
 
         /// <summary>Invites become members and get the invitation from the room; a decline goes back to the inviter.</summary>

@@ -386,6 +386,7 @@ namespace IMPP.StubServer
             var to = (string)x.Attribute("to");
             var type = (string)x.Attribute("type") ?? "normal";
             if (IsServer(to)) return;
+            var sendTime = StampSendTime(x);
             var delivered = Deliver(to, x);
             if (!delivered && Jid.Resource(to) != null)
             {
@@ -401,15 +402,31 @@ namespace IMPP.StubServer
                 Bounce(from, x, "item-not-found");
                 return;
             }
-            SendReceipt(from, x);
+            SendReceipt(from, x, sendTime);
+        }
+
+        /// <summary>
+        /// Stamps a message with a body before it is routed: its ralderia element (added when missing) gets the send
+        /// time, which is also its version (ms), the same value the sender's receipt carries. Returns that value.
+        /// </summary>
+        public string StampSendTime(XElement message)
+        {
+            var ms = ((long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds).ToString(CultureInfo.InvariantCulture);
+            if (message.Elements().Any(e => e.Name.LocalName == "body"))
+            {
+                var r = message.Elements().FirstOrDefault(e => e.Name.LocalName == "ralderia");
+                if (r == null) message.Add(r = new XElement(XName.Get("ralderia", "ralderia.im")));
+                r.SetAttributeValue("sendtime", ms);
+                r.SetAttributeValue("version", ms);
+            }
+            return ms;
         }
 
         /// <summary>The server receipt the sender waits for: status, the message id, the send time and version (ms).</summary>
-        public void SendReceipt(XmppSession to, XElement message)
+        public void SendReceipt(XmppSession to, XElement message, string ms)
         {
             var id = (string)message.Attribute("id");
             if (string.IsNullOrEmpty(id) || message.Element(message.Name.Namespace + "body") == null && message.Element("body") == null) return;
-            var ms = ((long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds).ToString(CultureInfo.InvariantCulture);
             XNamespace ns = ReceiptNs;
             to.Send(new XElement("iq", new XAttribute("type", "set"), new XAttribute("id", "rcpt" + NewId()),
                 new XAttribute("from", Data.Domain), new XAttribute("to", to.FullJid),
@@ -485,6 +502,11 @@ namespace IMPP.StubServer
                 if (!IsServer(to)) Deliver(to, x);
                 return;
             }
+            if (ns == ReadReceiptNs)
+            {
+                ReadReceipt(from, x, child);
+                return;
+            }
             bool toSelfBare = to != null && Jid.Resource(to) == null && Jid.Bare(to) == from.BareJid;
             if (IsServer(to) || toSelfBare)
             {
@@ -501,6 +523,31 @@ namespace IMPP.StubServer
             var target = SessionsOf(to).Where(s => s.Available).OrderByDescending(s => s.Priority).FirstOrDefault();
             if (target == null) Bounce(from, x, "service-unavailable");
             else target.Send(x);
+        }
+
+        public const string ReadReceiptNs = "ralderia.im.message.readreceipt";
+
+        /// <summary>
+        /// A user has read a conversation up to a message version (stamp): the contact of a one-to-one chat is told so
+        /// (its messages up to that version were read); for a group (groupid) the reader's other sessions are told.
+        /// </summary>
+        private void ReadReceipt(XmppSession from, XElement x, XElement query)
+        {
+            Reply(from, x, null);
+            XNamespace ns = ReadReceiptNs;
+            var stamp = (string)query.Elements().FirstOrDefault(e => e.Name.LocalName == "stamp");
+            var group = (string)query.Elements().FirstOrDefault(e => e.Name.LocalName == "groupid");
+            var receipt = new XElement(ns + "readreceipt", new XElement(ns + "type", "pc"), new XElement(ns + "stamp", stamp ?? ""));
+            if (string.IsNullOrEmpty(group))
+            {
+                var to = (string)x.Attribute("to");
+                if (Data.FindUser(to) == null) return;
+                Deliver(Jid.Bare(to), new XElement("message", new XAttribute("id", NewId()), new XAttribute("type", "chat"), new XAttribute("from", from.BareJid), new XAttribute("to", Jid.Bare(to)), receipt));
+                return;
+            }
+            receipt.Add(new XElement(ns + "groupid", group));
+            foreach (var s in SessionsOf(from.BareJid).Where(s => s != from))
+                s.Send(new XElement("message", new XAttribute("id", NewId()), new XAttribute("type", "groupchat"), new XAttribute("from", group), new XAttribute("to", s.FullJid), new XElement(receipt)));
         }
 
         public void Reply(XmppSession to, XElement request, XElement payload)
