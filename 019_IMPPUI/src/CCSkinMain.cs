@@ -98,7 +98,6 @@ namespace IMPP.UI
         private readonly CmSysButton miniButton = new CmSysButton { Name = "mini" };
         private CmSysButton pressedButton;
         private CmSysButton hoverButton;
-        private readonly ToolTip buttonToolTip = new ToolTip();
         private string shownToolTip;
         private Timer dragTimer;
         private Point dragCursorStart;
@@ -219,6 +218,9 @@ namespace IMPP.UI
         #endregion
 
         #region what the program keeps on its windows
+
+        /// <summary>The window's tooltip: the caption buttons' tips and those the window sets on its controls.</summary>
+        protected ToolTip toolTipInfo = new ToolTip();
 
         /// <summary>The main window keeps this window beside itself when it moves.</summary>
         public bool RegWindowMoveEvent { get; set; }
@@ -468,7 +470,7 @@ namespace IMPP.UI
                 if (tip != shownToolTip)
                 {
                     shownToolTip = tip;
-                    buttonToolTip.SetToolTip(this, tip);
+                    toolTipInfo.SetToolTip(this, tip);
                 }
             }
             Cursor = button == null ? ResizeCursor(HitResize(e.Location)) : Cursors.Default;
@@ -631,7 +633,7 @@ namespace IMPP.UI
             if (disposing)
             {
                 if (dragTimer != null) dragTimer.Dispose();
-                buttonToolTip.Dispose();
+                toolTipInfo.Dispose();
             }
             base.Dispose(disposing);
         }

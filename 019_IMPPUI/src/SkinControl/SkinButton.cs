@@ -22,6 +22,7 @@ namespace IMPP.UI.SkinControl
         Nomal,
         Default,
         Rectangle,
+        Rect = Rectangle,
         Middle,
         OnlyTxt
     }
