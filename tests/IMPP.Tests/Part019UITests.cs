@@ -23,6 +23,13 @@ namespace IMPP.Tests
                 OnMouseUp(new MouseEventArgs(button, 1, p.X, p.Y, 0));
             }
 
+            public void Drag(Point from, Point to)
+            {
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
+                OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
+            }
+
             public void DoubleClickAt(Point p)
             {
                 OnMouseDown(new MouseEventArgs(MouseButtons.Left, 2, p.X, p.Y, 0));
@@ -116,6 +123,125 @@ namespace IMPP.Tests
                 Assert.Equal(last.Bounds.Bottom - list.Height, list.chatVScroll.Value);
                 list.Press(Centre(last.Bounds, list.chatVScroll.Value));
                 Assert.Same(last, list.SelectSubItem);
+            }
+        }
+
+        [Fact]
+        public void ChatListBox_DraggingAnEntryOntoAnotherGroupMovesItThereUnlessTheGroupRefuses()
+        {
+            using (ContactList list = TwoGroups())
+            {
+                list.FriendsMobile = true;
+                ChatListItem friends = list.Items[0], recent = list.Items[1];
+                ChatListSubItem alice = friends.SubItems[0];
+                recent.IsGroupChildMove = false;
+                list.Drag(Centre(alice.Bounds), Centre(recent.Bounds));
+                Assert.Same(friends, alice.OwnerListItem);
+                Assert.Null(list.NewGroupName);
+
+                recent.IsGroupChildMove = true;
+                list.Drag(Centre(alice.Bounds), Centre(recent.Bounds));
+                Assert.Same(recent, alice.OwnerListItem);
+                Assert.DoesNotContain(alice, friends.SubItems);
+                Assert.Equal("最近联系人", list.NewGroupName);
+                Assert.Equal("alice@im", list.UserId);
+            }
+        }
+
+        [Fact]
+        public void SkinWaterTextBox_ShowsTheHintOnlyWhileEmptyAndNotFocused()
+        {
+            using (Form form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(20, 20), Size = new Size(260, 120) })
+            {
+                SkinWaterTextBox box = new SkinWaterTextBox { WaterText = "搜索：联系人", WaterColor = Color.Red, Location = new Point(10, 10), Width = 200 };
+                Button other = new Button { Location = new Point(10, 50) };
+                form.Controls.Add(other);
+                form.Controls.Add(box);
+                form.Show();
+                other.Focus();
+                Assert.True(HintShown(box));
+                box.Text = "zhang";
+                Assert.False(HintShown(box));
+                box.Text = string.Empty;
+                Assert.True(HintShown(box));
+                box.Focus();
+                Assert.False(HintShown(box));
+            }
+        }
+
+        /// <summary>Whether the hint's colour (pure red) is on the screen inside the box.</summary>
+        private static bool HintShown(Control box)
+        {
+            for (int i = 0; i < 10; i++) Application.DoEvents();
+            box.Refresh();
+            Rectangle r = box.RectangleToScreen(box.ClientRectangle);
+            using (Bitmap shot = new Bitmap(r.Width, r.Height))
+            {
+                using (Graphics g = Graphics.FromImage(shot)) g.CopyFromScreen(r.Location, Point.Empty, r.Size);
+                for (int x = 0; x < shot.Width; x++)
+                    for (int y = 0; y < shot.Height; y++)
+                    {
+                        Color c = shot.GetPixel(x, y);
+                        if (c.R > 200 && c.G < 80 && c.B < 80) return true;
+                    }
+            }
+            return false;
+        }
+
+        /// <summary>Drags and keys on the capture the way the user does.</summary>
+        private sealed class Capture : FrmCapture
+        {
+            public Capture() : base(new System.Collections.Generic.List<ToolButton> { new ToolButton { Name = "ocr", Text = "识别" } })
+            {
+            }
+
+            public void Select(Point from, Point to)
+            {
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
+                OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
+            }
+
+            public void Key(Keys key)
+            {
+                OnKeyDown(new KeyEventArgs(key));
+            }
+
+            public void RightClick()
+            {
+                OnMouseDown(new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+            }
+        }
+
+        [Fact]
+        public void FrmCapture_KeepsTheDraggedRegionOfTheScreenAndNothingWhenCancelled()
+        {
+            using (Form marker = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(100, 100, 50, 40), BackColor = Color.Blue })
+            {
+                marker.Show();
+                for (int i = 0; i < 20; i++) Application.DoEvents();
+                // the capture's picture starts at the top left of the virtual screen
+                Point o = SystemInformation.VirtualScreen.Location;
+                using (Capture capture = new Capture())
+                {
+                    capture.Show();
+                    Assert.True(FrmCapture.HotKeyFlag);
+                    // dragged up and to the left, from inside the blue window to its top left corner
+                    capture.Select(new Point(140 - o.X, 130 - o.Y), new Point(100 - o.X, 100 - o.Y));
+                    capture.Key(Keys.Enter);
+                    Assert.False(FrmCapture.HotKeyFlag);
+                    Bitmap image = Assert.IsAssignableFrom<Bitmap>(capture.Image);
+                    Assert.Equal(new Size(40, 30), image.Size);
+                    Color c = image.GetPixel(20, 15);
+                    Assert.True(c.B > 200 && c.R < 60, c.ToString());
+                }
+                using (Capture capture = new Capture())
+                {
+                    capture.Show();
+                    capture.Select(new Point(100 - o.X, 100 - o.Y), new Point(140 - o.X, 130 - o.Y));
+                    capture.RightClick();
+                    Assert.Null(capture.Image);
+                }
             }
         }
 

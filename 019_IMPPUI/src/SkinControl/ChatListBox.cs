@@ -516,8 +516,12 @@ namespace IMPP.UI.SkinControl
             NewGroupName = null;
             UserId = null;
             UserName = null;
-            if (dragging && dragSubItem != null && item != null && item != dragSubItem.OwnerListItem)
+            ChatListItem from = dragSubItem == null ? null : dragSubItem.OwnerListItem;
+            if (dragging && from != null && item != null && item != from && from.IsGroupChildMove && item.IsGroupChildMove)
             {
+                // the entry moves into the group it is dropped on; the program reads the move in MouseUp
+                from.SubItems.Remove(dragSubItem);
+                item.SubItems.Add(dragSubItem);
                 NewGroupName = item.Text;
                 UserId = dragSubItem.OnlyGuid;
                 UserName = dragSubItem.DisplayName;
@@ -718,6 +722,10 @@ namespace IMPP.UI.SkinControl
                     DrawIcon(g, DrawMemeberAudioStatus, (int)sub.AudioStatus, ChildGroupAuthRect(sub));
                 }
             }
+            // the icon place in the control's own coordinates (scroll applied), where the program tests a click
+            Rectangle tip = ChildGroupAuthRect(sub);
+            tip.Offset(0, -vScroll.Value);
+            sub.GroupTipRectangle = tip;
         }
 
         private static void DrawIcon(Graphics g, ImageList list, int index, Rectangle rect)

@@ -38,6 +38,7 @@ namespace IMPP.UI.SkinControl
         public ChatListItem()
         {
             subItems = new ChatListSubItemCollection(this);
+            IsGroupChildMove = true;
         }
 
         public string Text
@@ -67,7 +68,7 @@ namespace IMPP.UI.SkinControl
         public bool IsTwinkleHide { get; set; }
         /// <summary>How many of its entries are twinkling (unread messages).</summary>
         public int TwinkleSubItemNumber { get; set; }
-        /// <summary>Entries may be dragged into and out of this group.</summary>
+        /// <summary>Entries may be dragged into and out of this group (the default).</summary>
         public bool IsGroupChildMove { get; set; }
         public bool IsHideAddGroupBtn { get; set; }
         /// <summary>Keep the entries sorted by status as they are added.</summary>
@@ -342,7 +343,7 @@ namespace IMPP.UI.SkinControl
         public bool Sortable { get; set; }
         public bool IsInterconnect { get; set; }
         public bool IsChildGroup { get; set; }
-        /// <summary>Where the child-group icons are drawn.</summary>
+        /// <summary>Where the audio-status or child-group icon is drawn, in the list's coordinates as last drawn.</summary>
         public Rectangle GroupTipRectangle { get; set; }
 
         internal static int StatusRank(UserStatus status)
