@@ -264,14 +264,20 @@ namespace IMPP.UI
 
         private void DragTimer_Tick(object sender, EventArgs e)
         {
-            if ((Control.MouseButtons & MouseButtons.Left) == 0 || dragForm == null || dragForm.IsDisposed)
+            if (dragForm == null || dragForm.IsDisposed)
             {
                 dragTimer.Stop();
                 dragForm = null;
                 return;
             }
+            // follows the cursor to where the button is released
             Point p = Control.MousePosition;
             dragForm.Location = new Point(dragFormStart.X + p.X - dragCursorStart.X, dragFormStart.Y + p.Y - dragCursorStart.Y);
+            if ((Control.MouseButtons & MouseButtons.Left) == 0)
+            {
+                dragTimer.Stop();
+                dragForm = null;
+            }
         }
 
         #region caption buttons
