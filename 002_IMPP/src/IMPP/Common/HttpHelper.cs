@@ -55,6 +55,11 @@ namespace IMPP.Common
         /// 返回状态码
         /// </summary>
         public HttpStatusCode StatusCode { get; set; }
+
+        /// <summary>
+        /// 返回的响应头
+        /// </summary>
+        public WebHeaderCollection Header { get; set; }
     }
 
     /// <summary>
@@ -120,6 +125,7 @@ namespace IMPP.Common
         private static void ReadResponse(HttpWebResponse response, Encoding encoding, HttpResult result)
         {
             result.StatusCode = response.StatusCode;
+            result.Header = response.Headers;
             using (Stream stream = response.GetResponseStream())
             using (StreamReader reader = new StreamReader(stream, encoding))
             {

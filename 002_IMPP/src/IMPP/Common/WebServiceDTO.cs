@@ -1334,6 +1334,8 @@ namespace IMPP.Common {
         
         private string funidField;
         
+        private string valueField;
+        
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string funid {
@@ -1342,6 +1344,17 @@ namespace IMPP.Common {
             }
             set {
                 this.funidField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
             }
         }
     }
