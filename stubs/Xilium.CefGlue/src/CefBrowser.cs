@@ -19,7 +19,12 @@ namespace Xilium.CefGlue
         private CefWindowInfo() { }
 
         public WindowStyle Style { get; set; }
-        internal IntPtr ParentHandle { get; private set; }
+        public IntPtr ParentHandle { get; set; }
+        public string Name { get; set; }
+        public int X { get; set; }
+        public int Y { get; set; }
+        public int Width { get; set; }
+        public int Height { get; set; }
 
         public static CefWindowInfo Create()
         {
@@ -29,6 +34,10 @@ namespace Xilium.CefGlue
         public void SetAsChild(IntPtr parentHandle, CefRectangle rect)
         {
             ParentHandle = parentHandle;
+            X = rect.X;
+            Y = rect.Y;
+            Width = rect.Width;
+            Height = rect.Height;
         }
     }
 
@@ -129,10 +138,15 @@ namespace Xilium.CefGlue
             return _browser.Client;
         }
 
+        /// <summary>The engine would close its pop-ups before the window moves; the stand-in page has none.</summary>
+        public void NotifyMoveOrResizeStarted()
+        {
+        }
+
         /// <summary>Shows the page's address in a window of its own, where the engine would show its developer tools.</summary>
         public void ShowDevTools(CefWindowInfo windowInfo, CefClient client, CefBrowserSettings browserSettings, CefPoint inspectElementAt)
         {
-            var form = new Form { Text = "DevTools", Width = 480, Height = 160 };
+            var form = new Form { Text = windowInfo.Name ?? "DevTools", Width = windowInfo.Width > 0 ? windowInfo.Width : 480, Height = windowInfo.Height > 0 ? windowInfo.Height : 160 };
             form.Controls.Add(new Label { Dock = DockStyle.Fill, Text = _browser.GetMainFrame().Url });
             form.Show();
         }
