@@ -1,4 +1,5 @@
 using IMPP.Client.Business.Update;
+using IMPP.Common;
 using IMPP.Helper.Config;
 using System;
 using System.Collections.Generic;

@@ -35,6 +35,21 @@ namespace IMPP.Client.Core.Plugins.Deployer
     public delegate void PluginDownloadErrorEventHandler(Object sender, PluginDownloadErrorEventArgs args);
 
     /// <summary>
+    /// 应用下载、安装、取消、删除及标签页选中事件
+    /// </summary>
+    public delegate void PluginEventHandler(Object sender, PluginEventArgs e);
+
+    /// <summary>
+    /// 应用下载进度事件
+    /// </summary>
+    public delegate void PluginDownloadProgressHandler(Object sender, PluginDownloadProgressEventArgs e);
+
+    /// <summary>
+    /// 应用下载错误事件
+    /// </summary>
+    public delegate void PluginDownloadErrorHandler(Object sender, PluginDownloadErrorEventArgs e);
+
+    /// <summary>
     /// Carries the failing plugin and the exception raised while downloading it.
     /// </summary>
     public class PluginDownloadErrorEventArgs : EventArgs

@@ -176,7 +176,7 @@ namespace IMPP.Client.Core.Plugins.Deployer
             if (sourceUnSetupFilePath == null) return;
             //目标文件
             _setpuFilePath = authInfo.SetupPath + "\\" + PluginDefaultValue.TempDownloadFile;
-            int fileSize = authInfo.DownloadFileSize;
+            long fileSize = authInfo.DownloadFileSize;
 
             PluginLog.DownLoadPluginBegin(authInfo.PluginID);
             Server fileServer = Config.ServerInfo.HTTPFileServer;
@@ -259,7 +259,7 @@ namespace IMPP.Client.Core.Plugins.Deployer
             string sourceUnSetupFilePath = patch.DownloadPatch;
             _setpuFilePath = localInfo.LocalPath + "\\" + PluginDefaultValue.TempDownloadFile;
             UtilsFile.DeleteFile(_setpuFilePath,false);
-            int fileSize = patch.DownloadFileSize;
+            long fileSize = patch.DownloadFileSize;
 
             Server fileServer = Config.ServerInfo.HTTPFileServer;
             if (fileServer != null)

@@ -1,4 +1,5 @@
 using com.vision.smack.commandCenter;
+using IMPP.Common;
 using IMPP.Helper.Config;
 using IMPP.Model.Constant;
 using System;

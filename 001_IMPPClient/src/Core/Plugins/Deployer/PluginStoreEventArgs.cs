@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using IMPP.Common;
 using Utilities.Lib.Base.NLog;
 namespace IMPP.Client.Core.Plugins.Deployer
 {

@@ -65,7 +65,7 @@ namespace IMPP.Client.Core.Plugins.Manager
                 {
                     try
                     {
-                        foreach (var todoItem in e.IMPlugin.MainTodoPanel)
+                        foreach (MainTodoPanelItem todoItem in e.IMPlugin.MainTodoPanel)
                         {
 
                             try

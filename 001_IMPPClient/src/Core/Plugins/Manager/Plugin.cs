@@ -82,4 +82,36 @@ namespace IMPP.Client.Core.Plugins.Manager
 
         public int PageNum { get; set; }
     }
+
+    /// <summary>
+    /// 应用面板与应用商店的加载状态
+    /// </summary>
+    public enum PluginFormStatus
+    {
+        Loading,
+        NoApp,
+        Normal,
+        Error
+    }
+
+    /// <summary>
+    /// Data holder for one row of the app order list, with its drawing rectangles and whether the
+    /// app is shown.
+    /// </summary>
+    public class PluginOrderUIInfo
+    {
+        public string PluginID { get; set; }
+
+        public string Name { get; set; }
+
+        public Image Img { get; set; }
+
+        public Rectangle Rect { get; set; }
+
+        public Rectangle RCImage { get; set; }
+
+        public Rectangle RCCheckBox { get; set; }
+
+        public bool IsSelected { get; set; }
+    }
 }

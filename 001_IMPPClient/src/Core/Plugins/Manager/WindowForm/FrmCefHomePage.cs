@@ -97,17 +97,17 @@ namespace IMPP.Client.Core.Plugins.Manager.WindowForm
             if (message.Name == "ShowChatFrom")
             {
                 string openID = message.Arguments.GetString(0);
-                AppContextManager.ShowChatFrom(openID, UtilsEnum.ChatType.Friend); 
+                IMPP.Interface.AbsPlugin.AppContextManager.ShowChatFrom(openID, UtilsEnum.ChatType.Friend); 
             }
             else if (message.Name == "ShowChatRoomFrom")
             {
                 string openID = message.Arguments.GetString(0);
-                AppContextManager.ShowChatFrom(openID, UtilsEnum.ChatType.ChatRoom);
+                IMPP.Interface.AbsPlugin.AppContextManager.ShowChatFrom(openID, UtilsEnum.ChatType.ChatRoom);
             }
             else if (message.Name == "ShowChatDiscussFrom")
             {
                 string openID = message.Arguments.GetString(0);
-                AppContextManager.ShowChatFrom(openID, UtilsEnum.ChatType.ChatDiscuss);
+                IMPP.Interface.AbsPlugin.AppContextManager.ShowChatFrom(openID, UtilsEnum.ChatType.ChatDiscuss);
             }
             else if (message.Name == "CefReload")
             {
@@ -124,7 +124,7 @@ namespace IMPP.Client.Core.Plugins.Manager.WindowForm
                 string command = message.Arguments.GetString(1);
                 this.Invoke(new Action(() => 
                     {
-                        var returnModel = AppContextManager.StartPlugin(new ShowPluginFormArgs() { PluginID = pluginID, Command = command });
+                        var returnModel = IMPP.Interface.AbsPlugin.AppContextManager.StartPlugin(new ShowPluginFormArgs() { PluginID = pluginID, Command = command });
                         if (((IMPP.Interface.Plugins.PluginInterfaceReturnValue)returnModel).ReturnCode == Interface.Plugins.ReturnValue.ShowPluginForm.NoPlugin)
                         {
                             MessageBoxEx.Show(this.ParentForm, "尚未安装相应的插件，请安装插件后重试！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
