@@ -374,7 +374,7 @@ namespace IMPP.Client
                 return;
             // Leaving a P2P call means hanging it up. The pending join is queued in
             // DelayedTimeAVRoom so it can run after the hang-up.
-            if (joinRoom != null && isClosed && joinRoom.ChatRoomType == Business.MultiAVManage.ChatRoomTypeEnum.AVP2P)
+            if (joinRoom != null && isClosed && joinRoom.ChatRoomType == ChatRoomTypeEnum.P2P)
             {
                 if (isClosed)
                 {

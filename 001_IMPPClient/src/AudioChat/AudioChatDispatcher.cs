@@ -50,7 +50,7 @@ namespace IMPP.Client.AudioChat
                 var mul = AVRoomManager.Instance.RoomDictionary[roomJID];
                 if (mul == null
                     //房间正在建立,此时无对象
-                  || (mul != null && (mul.ChatRoomType != RoomTypeEnum.Single || mul.Pattern != PatternEnum.Voice)))//房间建立完毕，是属于自己的并且是录音类型的
+                  || (mul != null && (mul.ChatRoomType != ChatRoomTypeEnum.P2P || mul.Pattern != PatternEnum.Voice)))//房间建立完毕，是属于自己的并且是录音类型的
                     return;
 
                 switch (eventType)
@@ -60,7 +60,7 @@ namespace IMPP.Client.AudioChat
                         break;
                     case EventTypeEnum.RoomInvite:
                         // Always true here, because non-single rooms returned above.
-                        if (mul.ChatRoomType == RoomTypeEnum.Single)//第二个人的回复
+                        if (mul.ChatRoomType == ChatRoomTypeEnum.P2P)//第二个人的回复
                         {
                             // The inviter's JID is taken from the second parameter; fewer than two
                             // parameters throws and is only logged.
@@ -72,7 +72,7 @@ namespace IMPP.Client.AudioChat
                     case EventTypeEnum.CloseDevice:
                     case EventTypeEnum.RemoveDevice:
                         {
-                            if (mul.ChatRoomType == RoomTypeEnum.Single)
+                            if (mul.ChatRoomType == ChatRoomTypeEnum.P2P)
                             {
                                 // Device events for a one-to-one room carry "memberInfo" in body
                                 // when they describe a member; other bodies are ignored.

@@ -13,7 +13,7 @@ using System.IO;
 namespace IMPP.Client.VideoChat
 {
     /// <summary>
-    /// Video-only dispatcher; handles events only from message-chat rooms in video-and-voice mode.
+    /// Video-only dispatcher; handles events only from one-to-one rooms in video mode.
     /// </summary>
     public class VideoChatDispatcher : SingleAVDispatcher
     {
@@ -55,7 +55,7 @@ namespace IMPP.Client.VideoChat
                 // The indexer throws KeyNotFoundException for an unknown room; the general catch
                 // logs it, so the event is dropped.
                 MultiplayerAVRoom objAVRoom = AVRoomManager.Instance.RoomDictionary[roomJID];
-                if (objAVRoom == null || objAVRoom.ChatRoomType != ChatRoomType.MessageChatRoom || objAVRoom.Pattern != AVRoomPattern.VideoAndVoice)
+                if (objAVRoom == null || objAVRoom.ChatRoomType != ChatRoomTypeEnum.P2P || objAVRoom.Pattern != PatternEnum.Video)
                 {
                     return;
                 }
@@ -67,7 +67,7 @@ namespace IMPP.Client.VideoChat
                         break;
                     ///事件：视频聊天邀请到达
                     case EventTypeEnum.RoomInvite:
-                        if (objAVRoom.ChatRoomType == ChatRoomType.MessageChatRoom)
+                        if (objAVRoom.ChatRoomType == ChatRoomTypeEnum.P2P)
                         {
                             // For an invite the inviter's JID is the second parameter; other
                             // events carry it first.
@@ -81,7 +81,7 @@ namespace IMPP.Client.VideoChat
                     case EventTypeEnum.CloseDevice:
                     ///开启/关闭摄像头成功，获取用户视频地址成功回调断线，网络重新设置
                     case EventTypeEnum.RemoveDevice:
-                        if (objAVRoom.ChatRoomType == ChatRoomType.MessageChatRoom)
+                        if (objAVRoom.ChatRoomType == ChatRoomTypeEnum.P2P)
                         {
                             if (body == "memberInfo")
                             {

@@ -193,7 +193,7 @@ namespace IMPP.Client.VideoChat
                 DelayedTimeAVRoom delayTimeRoom = DelayedTimeProcessing.Instance.DelayedTimeAVRoom;
                 if (delayTimeRoom != null)
                 {
-                    if (delayTimeRoom.OperationType == OperationEnum.Create)
+                    if (delayTimeRoom.OperationType == OperationTypeEnum.Create)
                     {
                         AVRoomManager.Instance.CreateRoomRequest(delayTimeRoom.RoomJID
                                                                 , delayTimeRoom.ChatRoomJID

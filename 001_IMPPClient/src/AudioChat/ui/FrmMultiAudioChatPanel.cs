@@ -186,7 +186,7 @@ namespace IMPP.Client.AudioChat.ui
                     DelayedTimeProcessing.Instance.DelayedTimeAVRoom = new DelayedTimeAVRoom(newRoom.RoomID, newRoom.ChatRoomJID, new List<string>(), newRoom.Pattern, newRoom.ChatRoomType, OperationTypeEnum.Join);
                     // A one-to-one call is hung up through the P2P helper, and a group call is
                     // left through SetMultiAVStatus.
-                    if (curRoom.ChatRoomType == ChatRoomType.P2P)
+                    if (curRoom.ChatRoomType == ChatRoomTypeEnum.P2P)
                     {
                         //取消个人音视频通话
                         VideoChat.VideoChatUtil.HangedUpP2PChatByRoom(curRoom.RoomID, curRoom.Pattern);

@@ -15,6 +15,17 @@ namespace IMPP.Client.AudioChat.ui
     public partial class UCAudioChat : UserControl
     {
         /// <summary>
+        /// setPanelState 的状态：1 邀请对方，2 对方邀请自己，3 接通后正在建立媒体连接，4 媒体已连接、开始计时
+        /// </summary>
+        public enum panelState
+        {
+            inviting = 1,
+            recieveInvite = 2,
+            inChat = 3,
+            comparingChat = 4
+        }
+
+        /// <summary>
         /// Stays null until the first tick, so a hang-up within the first second reports null.
         /// </summary>
         private string talkingTimeStr;

@@ -1363,7 +1363,7 @@ namespace IMPP.Client.Business.MultiAVManage
                         // The menu offers host controls whenever the current user is the host of
                         // the video room joined from this chat. Otherwise the mode flag given to
                         // Load decides.
-                        if (avroom != null && avroom.Pattern == PatternEnum.Vedio && avroom.RoomID == AVRoomManager.Instance.JoinRoomID && IMPPManager.Instance.UserInfo.Jid == avroom.CompereJID)
+                        if (avroom != null && avroom.Pattern == PatternEnum.Video && avroom.RoomID == AVRoomManager.Instance.JoinRoomID && IMPPManager.Instance.UserInfo.Jid == avroom.CompereJID)
                         {
                             ChatRoomContextMenuFactory.BuildChatRoomMemberContextMenu(this._chatRoom, userInfo, true).Show(this, e.X, e.Y);
                         }

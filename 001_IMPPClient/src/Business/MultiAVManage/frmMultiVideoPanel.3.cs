@@ -162,7 +162,7 @@ namespace IMPP.Client.Business.MultiAVManage
             }
             uint videoChannelID = 0;
             uint voiceChannelID = 0;
-            if (roomInfo.Pattern == RoomPattern.Video)
+            if (roomInfo.Pattern == PatternEnum.Video)
             {
                 // A compere opens the camera whenever a video device is selected. Other members
                 // also need CameraJurisdiction. A device of -1 means none is selected.

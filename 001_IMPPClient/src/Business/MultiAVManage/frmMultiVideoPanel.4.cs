@@ -26,7 +26,7 @@ namespace IMPP.Client.Business.MultiAVManage
             {
                 // The indexer throws if JoinRoomID is not in RoomDictionary; the empty catch then
                 // makes the whole method a no-op, leaving the stream running.
-                AVRoom room = AVRoomManager.Instance.RoomDictionary[AVRoomManager.Instance.JoinRoomID];
+                MultiplayerAVRoom room = AVRoomManager.Instance.RoomDictionary[AVRoomManager.Instance.JoinRoomID];
                 // Only one stream is stopped per call: camera first if it is still open, otherwise
                 // desktop sharing, so a second call is needed to stop both.
                 if (!_isVideoClosed && Define.Instance.LocalComputer.VideoChannel > 0)
@@ -108,7 +108,7 @@ namespace IMPP.Client.Business.MultiAVManage
         {
             try
             {
-                AVRoom room = AVRoomManager.Instance.RoomDictionary[AVRoomManager.Instance.JoinRoomID];
+                MultiplayerAVRoom room = AVRoomManager.Instance.RoomDictionary[AVRoomManager.Instance.JoinRoomID];
                 lock (_lock)
                 {
                     if (_channelDictionary.ContainsKey(Define.Instance.LocalComputer.VideoChannel))
@@ -144,7 +144,7 @@ namespace IMPP.Client.Business.MultiAVManage
         {
             try
             {
-                AVRoom room = AVRoomManager.Instance.RoomDictionary[AVRoomManager.Instance.JoinRoomID];
+                MultiplayerAVRoom room = AVRoomManager.Instance.RoomDictionary[AVRoomManager.Instance.JoinRoomID];
 
                 lock (_lock)
                 {
