@@ -139,7 +139,7 @@ namespace IMPP.Client
 
             // When the cross-enterprise switch is off, a host who cannot be resolved counts as
             // being in another company, so the join is refused.
-            if (!BaseConfig.GetMultiAVEnterprisesSwitch())
+            if (!Config.BaseConfig.GetMultiAVEnterprisesSwitch())
             {
                 UserInfo compereInfo = UserInfoManager.getUserInfo(roomInfo.CompereJID, false);
                 if (compereInfo == null || IMPPManager.Instance.UserInfo.CompanyID != compereInfo.CompanyID)

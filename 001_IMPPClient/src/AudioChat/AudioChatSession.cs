@@ -527,7 +527,7 @@ namespace IMPP.Client.AudioChat
                 MediaWorker.Instance.OpenMic(ref channel);
                 // Mic is 1 whenever a voice device is selected, otherwise the device value itself.
                 // Example: VoiceDevice 0 gives Mic 1, and -1 gives Mic -1.
-                localInfo.Mic = Define.Define.Instance.SelectedDevice.VoiceDevice > -1 ? 1 : Define.Define.Instance.SelectedDevice.VoiceDevice;
+                localInfo.Mic = MultiplayerAV.Define.Define.Instance.SelectedDevice.VoiceDevice > -1 ? 1 : MultiplayerAV.Define.Define.Instance.SelectedDevice.VoiceDevice;
                 localInfo.VoiceChannel = channel;
             }
             catch (Exception ex)

@@ -116,7 +116,7 @@ namespace IMPP.Client.VideoChat
             videoChatWrapper = new FrmVideoChat(this, info.Name, anJid.getBareJid());
             videoChatWrapper.Show();
             VideoChatUtil.ConnectMediaServer();
-            string cameraDevice = ConfigSystemManager.GetSettingsInstance.CameraDevice;
+            int cameraDevice = ConfigSystemManager.GetSettingsInstance.CameraDevice;
             // Set after the media connect, so OnPassageInfoArrived renders nothing until the
             // window exists and the connection has been attempted.
             curState = videoChatState.inChat;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
+using MemberInfo = IMPP.Client.MultiplayerAV.AVRoom.MemberInfo;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -245,7 +246,7 @@ namespace IMPP.Client.AudioChat.ui
                 }
             }
             string account = IMPPManager.Instance.UserInfo.Jid;
-            List<ChatListSubItem> listsubItem = ucChatRoomMember2.GetSubItemsByOnlyGuid(account);
+            ChatListSubItem[] listsubItem = ucChatRoomMember2.GetSubItemsByOnlyGuid(account);
             // After leaving, the user's own entries stay in the list but show the exception audio
             // status.
             foreach (ChatListSubItem item in listsubItem)

@@ -17,6 +17,8 @@ using IMPP.Client.Business.WorkGroupManage;
 using IMPP.Client.Controls;
 using IMPP.Client.Forms;
 using IMPP.Client.MultiplayerAV.AVRoom;
+using IMPP.Client.Business.RosterManager;
+using UserAudioStatus = IMPP.UI.SkinControl.ChatListSubItem.UserAudioStatus;
 using IMPP.Common;
 using IMPP.UI.SkinControl;
 using MediaSlider;
@@ -445,7 +447,7 @@ namespace IMPP.Client.Business.MultiAVManage
                         item.HasGroupAuth = ChatListSubItem.UserHasGroupAuth.UnChat;
                         // After a Leave, this method checks whether the user is still in any child
                         // group, and may close this room's chat.
-                        this.CurAccountRemovedFromChildGroup((ChatRoom)((ChatManager)IMPPManager.Instance.MucManager).GetChat(childGroupJid));
+                        this.CurAccountRemovedFromChildGroup((ChatRoom)((com.vision.smack.ChatManager)IMPPManager.Instance.MucManager).GetChat(childGroupJid));
                         break;
                     case ChildGroupStatusType.Authorized:
                         item.HasGroupAuth = ChatListSubItem.UserHasGroupAuth.HasAuth;
@@ -752,7 +754,7 @@ namespace IMPP.Client.Business.MultiAVManage
                     {
                         try
                         {
-                            var subRoom = (ChatRoom)((ChatManager)IMPPManager.Instance.MucManager).GetChat(group.OnlyGuid);
+                            var subRoom = (ChatRoom)((com.vision.smack.ChatManager)IMPPManager.Instance.MucManager).GetChat(group.OnlyGuid);
 
                             if (subRoom != null)
                             {
@@ -876,7 +878,7 @@ namespace IMPP.Client.Business.MultiAVManage
             {
                 foreach (var item in itemList)
                 {
-                    var tmpChatRoom = (ChatRoom)((ChatManager)IMPPManager.Instance.MucManager).GetChat(item.Key + "@" + this._chatRoom.ChatRoomJid.Domain);
+                    var tmpChatRoom = (ChatRoom)((com.vision.smack.ChatManager)IMPPManager.Instance.MucManager).GetChat(item.Key + "@" + this._chatRoom.ChatRoomJid.Domain);
                     var remarks = GroupMemberDisplayHander.GetInstance().GetDisplayName(new Jid(vcard.Jid), tmpChatRoom != null ? tmpChatRoom.DisplayType : this._chatRoom.DisplayType);
                     // Display names are cut at 9, with "...", to fit the name box. AddSubItem uses
                     // the same limit.

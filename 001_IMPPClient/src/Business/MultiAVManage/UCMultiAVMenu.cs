@@ -103,7 +103,7 @@ namespace IMPP.Client.Business.MultiAVManage
                 // name, so repeated starts never reuse an old call room.
                 string chatRoomName = Guid.NewGuid().ToString() + "@" + chatRoomDomain;
                 List<string> memberList = new List<string>();
-                foreach (var t in _parentChatRoom._chatRoom.Occupants.Values)
+                foreach (com.vision.smack.muc.Occupant t in _parentChatRoom._chatRoom.Occupants.Values)
                 {
                     memberList.Add(t.Jid);
                 }
@@ -196,7 +196,7 @@ namespace IMPP.Client.Business.MultiAVManage
                 string chatRoomDomain = _parentChatRoom._chatRoom.ChatRoomJid.Domain;
                 string chatRoomName = Guid.NewGuid().ToString() + "@" + chatRoomDomain;
                 List<string> memberList = new List<string>();
-                foreach (var t in _parentChatRoom._chatRoom.Occupants.Values)
+                foreach (com.vision.smack.muc.Occupant t in _parentChatRoom._chatRoom.Occupants.Values)
                 {
                     memberList.Add(t.Jid);
                 }

@@ -77,8 +77,8 @@ namespace IMPP.Client.Business.MultiAVManage
             {
                 if (roomInfo.MemberDictionary.Count == 0)
                 {
-                    AVRoomManager.Instance.GetAVRoomInfo(ServerInfo.StatusServer.IP,
-                        ServerInfo.StatusServer.Port, roomInfo.RoomID);
+                    AVRoomManager.Instance.GetAVRoomInfo(Config.ServerInfo.StatusServer.IP,
+                        Config.ServerInfo.StatusServer.Port, roomInfo.RoomID);
                 }
                 MemberInfo member =
                     roomInfo.MemberDictionary.Values.Where(m => m.JID == _myInfo.Jid).FirstOrDefault();
@@ -185,7 +185,7 @@ namespace IMPP.Client.Business.MultiAVManage
 
             if (Define.Instance.SelectedDevice.VoiceDevice != -1)
             {
-                _mediaWorker.OpenMic(out voiceChannelID);
+                _mediaWorker.OpenMic(ref voiceChannelID);
             }
 
             // The request body tells the server which role is reporting its channels:
@@ -502,7 +502,7 @@ namespace IMPP.Client.Business.MultiAVManage
                 {
                     return channelID;
                 }
-                if (_mediaWorker.OpenCamera(freePanel.Handle, out channelID))
+                if (_mediaWorker.OpenCamera(freePanel.Handle, ref channelID))
                 {
                     _isVideoClosed = false;
                     skinPicVideo.Image = ResManager<System.Drawing.Image>.Resource("multivideo_video_opened_normal");
@@ -554,7 +554,7 @@ namespace IMPP.Client.Business.MultiAVManage
                 {
                     return channelID;
                 }
-                if (_mediaWorker.OpenDeskShare(freePanel.Handle, out channelID))
+                if (_mediaWorker.OpenDeskShare(freePanel.Handle, ref channelID))
                 {
                     _isShareDeskClosed = false;
                     lock (_lock)
@@ -636,7 +636,7 @@ namespace IMPP.Client.Business.MultiAVManage
                 {
                     return channel;
                 }
-                _mediaWorker.OpenDeskShare(pnlHide.Handle, out channel);
+                _mediaWorker.OpenDeskShare(pnlHide.Handle, ref channel);
             }
             catch
             {
@@ -657,7 +657,7 @@ namespace IMPP.Client.Business.MultiAVManage
                 {
                     return channel;
                 }
-                _mediaWorker.OpenCamera(pnlHide.Handle, out channel);
+                _mediaWorker.OpenCamera(pnlHide.Handle, ref channel);
             }
             catch
             {

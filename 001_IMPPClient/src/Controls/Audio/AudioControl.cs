@@ -86,7 +86,7 @@ namespace IMPP.Client.Controls.Audio
             set { _chat = value; }
         }
 
-        public ChatRecord.MsgType MsgType
+        public IMPP.Model.ChatRecord.MsgType MsgType
         {
             get { return msgType; }
             set { msgType = value; }
@@ -125,7 +125,7 @@ namespace IMPP.Client.Controls.Audio
         private string roamSign;
         private Chat _chat;
         //消息类型对象 区分 广播消息、转发消息、讨论组消息、MainForm消息
-        public ChatRecord.MsgType msgType = ChatRecord.MsgType.Main;
+        public IMPP.Model.ChatRecord.MsgType msgType = IMPP.Model.ChatRecord.MsgType.Main;
         //漫游语音下载的本地路径
         private string localFilePath;
 

@@ -458,7 +458,7 @@ namespace IMPP.Client.Business.MultiAVManage.Classes
 
                         // Only the member who started the switch opens a camera at once. Everyone
                         // else starts in the video-closed state.
-                        if (changePatternMaster == IMPP.IMPPManager.Instance.UserInfo.Jid)
+                        if (changePatternMaster == IMPP.Client.IMPPManager.Instance.UserInfo.Jid)
                         {
                             AVRoomManager.Instance.OpenCameraRequest(roomInfo.RoomID, roomInfo.ChatRoomJID);
                         }
@@ -749,7 +749,7 @@ namespace IMPP.Client.Business.MultiAVManage.Classes
                 // teardown. A failure during the teardown is swallowed, so the user can still
                 // rejoin from the waiting panel.
                 AVRoomManager.Instance.JoinRoomID = string.Empty;
-                roomInfo.MemberDictionary[IMPP.IMPPManager.Instance.UserInfo.Jid].MemberState = MemberStateEnum.WaitJoin;
+                roomInfo.MemberDictionary[IMPP.Client.IMPPManager.Instance.UserInfo.Jid].MemberState = MemberStateEnum.WaitJoin;
 
                 try
                 {
