@@ -139,7 +139,9 @@ namespace IMPP.Client
         QRCODE_AUTHORIZATION_LOGIN,
         WorkbenchCollapseSwitch,
         ShowPortalCustomerService,
-        OpenUnifiedCertification
+        OpenUnifiedCertification,
+        LOCALHOST,
+        REMOTE
     }
 
     public enum ServerType

@@ -135,6 +135,41 @@ namespace IMPP.Client
         /// </summary>
         public static bool IsSingleOrg { get; set; }
 
+        /// <summary>
+        /// 工作组、讨论组搜索每页条数
+        /// </summary>
+        public const int PageSize = 20;
+
+        /// <summary>
+        /// 搜索结果分类：工作组
+        /// </summary>
+        public const string WorkGroup = "workgroup";
+
+        /// <summary>
+        /// 搜索结果分类：讨论组（工作组以外的群）
+        /// </summary>
+        public const string ConferenceGroup = "discussion";
+
+        /// <summary>
+        /// 最近一次群搜索的条件
+        /// </summary>
+        public static string SearchGroupKey { get; set; }
+
+        /// <summary>
+        /// 最近一次工作组搜索的条件
+        /// </summary>
+        public static string SearchWorkGroupKey { get; set; }
+
+        /// <summary>
+        /// 已加入的工作组（申请加群页面加载后的列表）
+        /// </summary>
+        public static List<com.vision.smack.muc.ChildGroup> JoinWorkGroups { get; set; } = new List<com.vision.smack.muc.ChildGroup>();
+
+        /// <summary>
+        /// 当前配置中用户编号的键
+        /// </summary>
+        public const string USERID = "USERID";
+
         #endregion
 
         /// <summary>

@@ -277,7 +277,7 @@ namespace IMPP.Client
             try
             {
                 //根据jid获取讨论组信息
-                IMPP.ServiceBase.MUCService.MucInforDTO mucInfo = ServiceManager.MUCWService.queryMucInforByJID(jid);
+                MucInforDTO mucInfo = ServiceManager.MUCWService.queryMucInforByJID(jid);
 
                 // The old service type is converted first. Only a non-null result is cached, so
                 // failed lookups are retried on the next call.

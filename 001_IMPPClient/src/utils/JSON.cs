@@ -4,6 +4,7 @@ using System.Runtime.Serialization.Json;
 using System.IO;
 using Utilities.Lib.Base.NLog;
 using System.Web.Script.Serialization;
+using IMPP.Common.Json;
 
 namespace IMPP.Client.utils
 {

@@ -90,7 +90,7 @@ namespace IMPP.Client.Business.WeatherManage
         private void InItCity()
         {
             skinLblCity.Text = Config.BaseConfig.WeatherDefaultCity();
-            string needs = _userInfo.GetExpansion(UserInfoExpansionType.WeatherInfo);
+            string needs = _userInfo.GetExpansion(UserInfoExpansionType.CityWeather);
 
             // The saved string is resolved against the loaded weather list, so nothing is restored
             // until that list exists.

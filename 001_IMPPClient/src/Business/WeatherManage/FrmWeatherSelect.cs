@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using IMPP.Common;
 using IMPP.UI;
 using IMPP.UI.SkinControl;
 using IMPP.Client.Business.ResourceManage;

@@ -16,7 +16,7 @@ namespace IMPP.Client.Framework.Config
         /// </summary>
         /// <param name="serverProperty"></param>
         /// <param name="isRemoteUpdate"></param>
-        public static ConfigServerPropertyModel GetLocalServerProperty(ServerPropertyName serverProperty, bool isRemoteUpdate)
+        public static ConfigServerPropertyModel GetLocalServerProperty(ServerPropertyName serverProperty, bool isRemoteUpdate = false)
         {
             // Returns null until ReadLocalProperty has loaded at least one property, even when
             // isRemoteUpdate is set.

@@ -215,7 +215,7 @@ namespace IMPP.Client.Framework.Utils
                         // Keeps a room only when its owner resolves and belongs to one of the
                         // configured companies. Rooms with no OwnerJid, such as those from
                         // bookmarks, are therefore likely to be removed.
-                        if (ownerJid == null || !Config.Companys.Any(n => n.ID == ownerJid.CompanyID))
+                        if (ownerJid == null || !IMPP.Client.Config.Companys.Any(n => n.ID == ownerJid.CompanyID))
                         {
                             removeList.Add(item);
                         }
