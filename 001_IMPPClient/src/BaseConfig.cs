@@ -1,5 +1,6 @@
 using IMPP.Helper;
 using IMPP.Model;
+using IMPP.Common;
 using IMPP.UI;
 using System;
 using System.Collections.Generic;

@@ -8,7 +8,7 @@ using IMPP.Client.Business.RaldeRiaAssistant;
 using IMPP.Client.MultiplayerAV.Media;
 using IMPP.Client.Business.ResourceManage;
 using System.Drawing;
-using ConfigUtility = IMPP.ServiceBase.Config;
+using ConfigUtility = IMPP.Client.Config;
 
 namespace IMPP.Client.Forms
 {

@@ -18,6 +18,7 @@ using IMPP.UI.SkinControl;
 using IMPP.Client.Business.RaldeRiaAssistant;
 using System.ComponentModel;
 using Utilities.Lib.Base;
+using NLog = Utilities.Lib.Base.NLog;
 
 namespace IMPP.Client.Forms
 {

@@ -9,6 +9,7 @@ using System.Xml;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using Utilities.Lib.Base;
+using NLog = Utilities.Lib.Base.NLog;
 using IMPP.Common.Soap;
 using System.Management;
 using IMPP.Helper.Config;

@@ -8,6 +8,7 @@ using IMPP.Client.control;
 using IMPP.Client.Business.WorkGroupManage.Classes;
 using IMPP.Client.Framework;
 using IMPP.Client.utils;
+using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
 using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate.Entity;
 using IMPP.Helper.Utils;
 using System;
@@ -40,10 +41,10 @@ namespace IMPP.Client.Framework.Utils
             {
                 WorkGroupManageHttp workGroupManageHttp = new WorkGroupManageHttp();
                 HttpItem httpItem = ServiceManager.GetAuthHttpItem();
-                string URL = string.Format("{0}://{1}:{2}/pweb/muc/getMyGroupListByToken?fromJid={3}&token=24434", Config.ServerInfo.GateWayServer.GetProtocol(), Config.ServerInfo.GateWayServer.IP.ToString(), Config.ServerInfo.GateWayServer.Port, IMPPManager.Instance.UserInfo.Jid);
+                string URL = string.Format("{0}://{1}:{2}/pweb/muc/getMyGroupListByToken?fromJid={3}&token=24434", IMPP.Client.Config.ServerInfo.GateWayServer.GetProtocol(), IMPP.Client.Config.ServerInfo.GateWayServer.IP.ToString(), IMPP.Client.Config.ServerInfo.GateWayServer.Port, IMPPManager.Instance.UserInfo.Jid);
                 httpItem.URL = URL;
                 var data = new HttpHelper().GetHtml(httpItem).Html;
-                var jsonPwebWorkGroups = Json.ParseToObject<PwebWorkGroups>(data);
+                var jsonPwebWorkGroups = Json.ParseToObject<IMPP.Client.control.PwebWorkGroups>(data);
                 var robotName = "（未命名工作组）";
                 if (jsonPwebWorkGroups != null && jsonPwebWorkGroups.data != null)
                 {

@@ -254,7 +254,7 @@ namespace IMPP.Client.Framework.Utils
                     }
                     //ChanelJid 等级判断
                     string otherLevel = userInfo.GetExpansion(UserInfoExpansionType.ChanelJid);
-                    string selfeLevel = IMPP.Client.Framework.IMPPManager.Instance.UserInfo.GetExpansion(UserInfoExpansionType.ChanelJid);
+                    string selfeLevel = IMPPManager.Instance.UserInfo.GetExpansion(UserInfoExpansionType.ChanelJid);
                     // An empty ChanelJid counts as level 1; a non-numeric value throws
                     // FormatException, which the general catch below logs and turns into a null
                     // result.

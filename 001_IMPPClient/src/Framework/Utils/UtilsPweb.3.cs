@@ -24,7 +24,7 @@ namespace IMPP.Client.Framework.Utils
             try
             {
                 List<UserInfoDTO_> list = new List<UserInfoDTO_>();
-                var gw = ServerInfo.GateWayServer;
+                var gw = IMPP.Client.Config.ServerInfo.GateWayServer;
                 com.vision.smack.Jid jid = IMPPManager.Instance.Connection.Jid;
                 HttpItem hi = ServiceManager.GetAuthHttpItem();
                 hi.URL = string.Format(GetUserInfoListBySearchUrl, gw.GetProtocol(), gw.IP, gw.Port, jid.getBareJid()) + ServiceManager.GetAuthUrl();
@@ -45,9 +45,9 @@ namespace IMPP.Client.Framework.Utils
                             {
                                 try
                                 {
-                                    if (BaseConfig != null)
+                                    if (IMPP.Client.Config.BaseConfig != null)
                                     {
-                                        string cs = BaseConfig.CustomerServiceSuffix();
+                                        string cs = IMPP.Client.Config.BaseConfig.CustomerServiceSuffix();
                                         if (!string.IsNullOrEmpty(cs) && !string.IsNullOrEmpty(info.jid))
                                         {
                                             com.vision.smack.Jid itemJid = new com.vision.smack.Jid(info.jid);

@@ -10,6 +10,7 @@ using IMPP.Common.Soap;
 using IMPP.Helper.Utils;
 using IMPP.UI;
 using Utilities.Lib.Base;
+using NLog = Utilities.Lib.Base.NLog;
 
 namespace IMPP.Client.Business.WeatherManage.Classes
 {
