@@ -43,6 +43,7 @@ namespace IMPP.StubServer
         private const string MucModel = "http://model.webserviceForMUC.systemmanage.elverex.com";
         private const string ProgramEntity = "http://entity.programManage.systemmanage.elverex.com";
         private const string SenFilterEntity = "http://entity.senFilter.systemmanage.elverex.com";
+        private const string WeatherEntity = "http://entity.weather.systemmanage.elverex.com";
 
         private const string FileDto = "http://DTO.service.file.webservice.impp.velbelia.com";
         private const long ShareQuotaBytes = 1L << 30;
@@ -107,11 +108,11 @@ namespace IMPP.StubServer
                 { "queryOrgId", c => c.Arg("orgId") == Data.OrgId ? new XElement("holder", Fields(Model, "orgId", Data.OrgId, "orgName", Data.OrgName)) : null },
                 // ILogService
                 { "sysErrorLog", c => { _server.Log("client error log: " + string.Join(" | ", c.Args.Values.Select(a => a.Value))); return Void; } },
-                // IWeatherWService: this machine knows no weather
-                { "queryWeather", c => new XElement[0] },
-                { "queryCityByParam", c => new XElement[0] },
-                // IEmailInfoService: no mail server here, the invitation is only logged
-                { "sendClientDisByCn", c => { _server.Log("mail invitation from " + c.Arg("cn")); return "true"; } },
+                // IWeatherWService: the weather of the data file's cities
+                { "queryWeather", QueryWeather },
+                { "queryCityByParam", QueryCity },
+                // IEmailInfoService: no mail server here, the invitation is only logged; the answer names the invitees without a mailbox
+                { "sendClientDisByCn", SendClientDisByCn },
             };
         }
 
@@ -321,6 +322,45 @@ namespace IMPP.StubServer
             if (u == null) return "false";
             lock (u) u.Expansion[c.Arg("property") ?? ""] = c.Arg("expansionAttr") ?? "";
             return "true";
+        }
+
+        /// <summary>queryWeather(city): one CityWeather for each city of the comma-separated list that the data file knows.</summary>
+        private object QueryWeather(SoapCall c)
+        {
+            XNamespace ns = WeatherEntity;
+            var today = DateTime.Now;
+            return (c.Arg("city") ?? "").Split(',').Select(n => n.Trim())
+                .Select(n => Data.Weather.FirstOrDefault(w => (string)w.Attribute("city") == n)).Where(w => w != null)
+                .Select((w, i) => Item("CityWeather", ns, "air", (string)w.Attribute("air"), "citycn", (string)w.Attribute("city"),
+                    "createTime", today.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture),
+                    "future_Temperature", (string)w.Attribute("futureTemperature"), "future_weather", (string)w.Attribute("futureWeather"),
+                    "id", (string)w.Attribute("id"), "temperature", (string)w.Attribute("temperature"), "weather", (string)w.Attribute("weather"),
+                    "week", "星期" + "日一二三四五六"[(int)today.DayOfWeek], "wind", (string)w.Attribute("wind"))).ToArray();
+        }
+
+        /// <summary>queryCityByParam(param): the cities whose name or pinyin starts with the text typed.</summary>
+        private object QueryCity(SoapCall c)
+        {
+            var p = (c.Arg("param") ?? "").Trim().ToLowerInvariant();
+            if (p.Length == 0) return new XElement[0];
+            return Data.Weather.Where(w => ((string)w.Attribute("city") ?? "").StartsWith(p, StringComparison.Ordinal)
+                    || ((string)w.Attribute("pinyin") ?? "").StartsWith(p, StringComparison.Ordinal))
+                .Select(w => Item("CityInfo", WeatherEntity, "cityname", (string)w.Attribute("city"))).ToArray();
+        }
+
+        /// <summary>sendClientDisByCn(cn, cns): logs one invitation mail per invitee; an empty answer means all were sent.</summary>
+        private object SendClientDisByCn(SoapCall c)
+        {
+            XElement list;
+            var cns = c.Args.TryGetValue("cns", out list) ? list.Elements().Select(e => e.Value).ToList() : new List<string>();
+            var failed = new List<string>();
+            foreach (var cn in cns)
+            {
+                var u = Data.FindUser(cn);
+                if (u == null || string.IsNullOrEmpty(u.Email)) { failed.Add(cn); continue; }
+                _server.Log("mail invitation from " + c.Arg("cn") + " to " + u.Email);
+            }
+            return failed.Count == 0 ? "" : "no mailbox: " + string.Join(",", failed);
         }
 
         private object QueryGroupNotice(SoapCall c)

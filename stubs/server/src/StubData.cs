@@ -42,6 +42,10 @@ namespace IMPP.StubServer
         public Dictionary<string, StubUser> Users = new Dictionary<string, StubUser>(StringComparer.OrdinalIgnoreCase);
         public List<XElement> Groups = new List<XElement>();
         public List<StubPatch> Patches = new List<StubPatch>();
+        /// <summary>the cities with their weather (IWeatherWService)</summary>
+        public List<XElement> Weather = new List<XElement>();
+        /// <summary>the customer service: consultation groups, their questions and agents</summary>
+        public XElement Service = new XElement("service");
 
         public string ConferenceDomain { get { return "conference." + Domain; } }
 
@@ -66,6 +70,8 @@ namespace IMPP.StubServer
             d.OrgName = (string)org.Attribute("name");
             d.Root = d.ReadDept(org);
             d.Groups.AddRange(doc.Root.Elements("group"));
+            d.Weather.AddRange(doc.Root.Elements("weather"));
+            d.Service = doc.Root.Element("service") ?? d.Service;
             foreach (var p in doc.Root.Elements("patch"))
                 d.Patches.Add(new StubPatch { Version = (string)p.Attribute("version"), Patch = (string)p.Attribute("patch"), File = (string)p.Attribute("file"), Description = (string)p.Attribute("description") });
             return d;
