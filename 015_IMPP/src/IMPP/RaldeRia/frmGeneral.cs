@@ -70,7 +70,7 @@ namespace IMPP.RaldeRia
                     var url = message.Arguments.GetString(0);
 
                     //显示截图界面
-                    Utils.FrmCapture frmCapture = new Utils.FrmCapture(new List<Utils.ToolButton>());
+                    IMPP.UI.SkinControl.FrmCapture frmCapture = new IMPP.UI.SkinControl.FrmCapture(new List<IMPP.UI.SkinControl.ToolButton>());
                     // Saving and uploading happen when the capture form closes, not here.
                     frmCapture.FormClosed += new FormClosedEventHandler(frmCapture_FormClosed);
                     frmCapture.Show();
@@ -110,7 +110,7 @@ namespace IMPP.RaldeRia
         {
             try
             {
-                System.Drawing.Image image = (sender as Utils.FrmCapture).Image;
+                System.Drawing.Image image = (sender as IMPP.UI.SkinControl.FrmCapture).Image;
 
                 // A null image means nothing was captured, so nothing is saved or uploaded.
                 if (image != null)

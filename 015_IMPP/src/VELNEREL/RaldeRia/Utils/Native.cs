@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace VELNEREL.RaldeRia.Utils
+namespace IMPP.RaldeRia.Utils
 {
     /// <summary>
     /// Declarations for user32 window functions and the constants passed to them.

@@ -1,4 +1,4 @@
-namespace VELNEREL.RaldeRia.Utils
+namespace IMPP.RaldeRia.Utils
 {
     partial class frmScreenshot
     {
@@ -9,10 +9,10 @@ namespace VELNEREL.RaldeRia.Utils
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmScreenshot));
-            this.pnlBtn = new VELNEREL.UI.SkinControl.SkinPanel();
-            this.btnToProblem = new VELNEREL.UI.SkinControl.SkinButton();
-            this.btnScreenshot = new VELNEREL.UI.SkinControl.SkinButton();
-            this.btnSave = new VELNEREL.UI.SkinControl.SkinButton();
+            this.pnlBtn = new IMPP.UI.SkinControl.SkinPanel();
+            this.btnToProblem = new IMPP.UI.SkinControl.SkinButton();
+            this.btnScreenshot = new IMPP.UI.SkinControl.SkinButton();
+            this.btnSave = new IMPP.UI.SkinControl.SkinButton();
             this.pnlBtn.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -27,7 +27,7 @@ namespace VELNEREL.RaldeRia.Utils
             this.pnlBtn.Controls.Add(this.btnToProblem);
             this.pnlBtn.Controls.Add(this.btnScreenshot);
             this.pnlBtn.Controls.Add(this.btnSave);
-            this.pnlBtn.ControlState = VELNEREL.UI.SkinClass.ControlState.Normal;
+            this.pnlBtn.ControlState = IMPP.UI.SkinClass.ControlState.Normal;
             this.pnlBtn.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.pnlBtn.DownBack = null;
             this.pnlBtn.Location = new System.Drawing.Point(1, 188);
@@ -41,13 +41,13 @@ namespace VELNEREL.RaldeRia.Utils
             // btnToProblem
             // 
             this.btnToProblem.BackColor = System.Drawing.Color.Transparent;
-            this.btnToProblem.ControlState = VELNEREL.UI.SkinClass.ControlState.Normal;
+            this.btnToProblem.ControlState = IMPP.UI.SkinClass.ControlState.Normal;
             this.btnToProblem.DownBack = ((System.Drawing.Image)(resources.GetObject("btnToProblem.DownBack")));
             this.btnToProblem.DrawNarrowImage = null;
             this.btnToProblem.DrawNarrowText = null;
             this.btnToProblem.DrawRightCircle = false;
             this.btnToProblem.DrawRightCircleText = null;
-            this.btnToProblem.DrawType = VELNEREL.UI.SkinControl.DrawStyle.Img;
+            this.btnToProblem.DrawType = IMPP.UI.SkinControl.DrawStyle.Img;
             this.btnToProblem.EnableMouse = null;
             this.btnToProblem.IsShowToolText = false;
             this.btnToProblem.IsToolText = null;
@@ -65,22 +65,22 @@ namespace VELNEREL.RaldeRia.Utils
             // btnScreenshot
             // 
             this.btnScreenshot.BackColor = System.Drawing.Color.Transparent;
-            this.btnScreenshot.ButtonsState = VELNEREL.UI.SkinControl.ButtonsStyleState.Login;
-            this.btnScreenshot.ControlState = VELNEREL.UI.SkinClass.ControlState.Normal;
-            this.btnScreenshot.DownBack = global::VELNEREL.RaldeRia.Properties.Resources.Button_Login_Down;
+            this.btnScreenshot.ButtonsState = IMPP.UI.SkinControl.ButtonsStyleState.Login;
+            this.btnScreenshot.ControlState = IMPP.UI.SkinClass.ControlState.Normal;
+            this.btnScreenshot.DownBack = global::IMPP.RaldeRia.Properties.Resources.Button_Login_Down;
             this.btnScreenshot.DrawNarrowImage = null;
             this.btnScreenshot.DrawNarrowText = null;
             this.btnScreenshot.DrawRightCircle = false;
             this.btnScreenshot.DrawRightCircleText = null;
-            this.btnScreenshot.DrawType = VELNEREL.UI.SkinControl.DrawStyle.Img;
+            this.btnScreenshot.DrawType = IMPP.UI.SkinControl.DrawStyle.Img;
             this.btnScreenshot.EnableMouse = null;
             this.btnScreenshot.ForeColor = System.Drawing.Color.White;
             this.btnScreenshot.IsShowToolText = false;
             this.btnScreenshot.IsToolText = null;
             this.btnScreenshot.Location = new System.Drawing.Point(24, 11);
-            this.btnScreenshot.MouseBack = global::VELNEREL.RaldeRia.Properties.Resources.Button_Login_Hover;
+            this.btnScreenshot.MouseBack = global::IMPP.RaldeRia.Properties.Resources.Button_Login_Hover;
             this.btnScreenshot.Name = "btnScreenshot";
-            this.btnScreenshot.NormlBack = global::VELNEREL.RaldeRia.Properties.Resources.Button_Login_Default;
+            this.btnScreenshot.NormlBack = global::IMPP.RaldeRia.Properties.Resources.Button_Login_Default;
             this.btnScreenshot.Size = new System.Drawing.Size(75, 23);
             this.btnScreenshot.TabIndex = 0;
             this.btnScreenshot.Text = "截图";
@@ -91,22 +91,22 @@ namespace VELNEREL.RaldeRia.Utils
             // btnSave
             // 
             this.btnSave.BackColor = System.Drawing.Color.Transparent;
-            this.btnSave.ButtonsState = VELNEREL.UI.SkinControl.ButtonsStyleState.Login;
-            this.btnSave.ControlState = VELNEREL.UI.SkinClass.ControlState.Normal;
-            this.btnSave.DownBack = global::VELNEREL.RaldeRia.Properties.Resources.Button_Login_Down;
+            this.btnSave.ButtonsState = IMPP.UI.SkinControl.ButtonsStyleState.Login;
+            this.btnSave.ControlState = IMPP.UI.SkinClass.ControlState.Normal;
+            this.btnSave.DownBack = global::IMPP.RaldeRia.Properties.Resources.Button_Login_Down;
             this.btnSave.DrawNarrowImage = null;
             this.btnSave.DrawNarrowText = null;
             this.btnSave.DrawRightCircle = false;
             this.btnSave.DrawRightCircleText = null;
-            this.btnSave.DrawType = VELNEREL.UI.SkinControl.DrawStyle.Img;
+            this.btnSave.DrawType = IMPP.UI.SkinControl.DrawStyle.Img;
             this.btnSave.EnableMouse = null;
             this.btnSave.ForeColor = System.Drawing.Color.White;
             this.btnSave.IsShowToolText = false;
             this.btnSave.IsToolText = null;
             this.btnSave.Location = new System.Drawing.Point(115, 11);
-            this.btnSave.MouseBack = global::VELNEREL.RaldeRia.Properties.Resources.Button_Login_Hover;
+            this.btnSave.MouseBack = global::IMPP.RaldeRia.Properties.Resources.Button_Login_Hover;
             this.btnSave.Name = "btnSave";
-            this.btnSave.NormlBack = global::VELNEREL.RaldeRia.Properties.Resources.Button_Login_Default;
+            this.btnSave.NormlBack = global::IMPP.RaldeRia.Properties.Resources.Button_Login_Default;
             this.btnSave.Size = new System.Drawing.Size(75, 23);
             this.btnSave.TabIndex = 0;
             this.btnSave.Text = "保存";
@@ -136,9 +136,9 @@ namespace VELNEREL.RaldeRia.Utils
 
         #endregion
 
-        private VELNEREL.UI.SkinControl.SkinPanel pnlBtn;
-        private VELNEREL.UI.SkinControl.SkinButton btnToProblem;
-        private VELNEREL.UI.SkinControl.SkinButton btnSave;
-        private VELNEREL.UI.SkinControl.SkinButton btnScreenshot;
+        private IMPP.UI.SkinControl.SkinPanel pnlBtn;
+        private IMPP.UI.SkinControl.SkinButton btnToProblem;
+        private IMPP.UI.SkinControl.SkinButton btnSave;
+        private IMPP.UI.SkinControl.SkinButton btnScreenshot;
     }
 }

@@ -8,12 +8,13 @@ using System.Text;
 using System.Windows.Forms;
 using Utilities.Lib.Base;
 using Utilities.Lib.Base.NLog;
-using VELNEREL.UI;
-using VELNEREL.ServiceBase.ModelBase.FileServiceBase;
+using NLog = Utilities.Lib.Base.NLog;
+using IMPP.UI;
+using IMPP.ServiceBase.ModelBase.FileServiceBase;
 
-namespace VELNEREL.RaldeRia.Utils
+namespace IMPP.RaldeRia.Utils
 {
-    public partial class frmScreenshot : VELNEREL.UI.CCSkinMain
+    public partial class frmScreenshot : IMPP.UI.CCSkinMain
     {
         #region private fileds
         /// <summary>
@@ -410,7 +411,7 @@ namespace VELNEREL.RaldeRia.Utils
                 List<string> filePathList = (List<string>)paramList[0];
                 frm = (frmUploading)paramList[1];
 
-                VELNEREL.ServiceBase.Interface.IFileTransfer FileTransfer = new VELNEREL.Service.VELNERELService().FileTransfer;
+                IMPP.ServiceBase.Interface.IFileTransfer FileTransfer = new IMPP.Service.IMPPService().FileTransfer;
 
                 StringBuilder sbFileID = new StringBuilder();
                 int count = 0;
