@@ -18,7 +18,7 @@ using System.Xml.Linq;
 
 namespace IMPP.StubServer
 {
-    public class HttpFront
+    public partial class HttpFront
     {
         // the client's own placeholder for the login DES key and IV (its DESEncryptor uses the first 8 characters)
         private const string DesKey = "<DES_KEY>";
@@ -98,6 +98,7 @@ namespace IMPP.StubServer
             if (lower.StartsWith("/imuserserver/")) { UserServer(ctx, lower, path); return; }
             if (lower.StartsWith("/pweb/")) { Pweb(ctx, lower, bodyText); return; }
             if (lower.StartsWith("/ifim/")) { Ifim(ctx, lower, path, bodyText); return; }
+            if (lower.StartsWith("/ralderia/")) { Assistant(ctx, lower); return; }
             Text(ctx, 404, "text/plain", "not found");
         }
 

@@ -42,6 +42,8 @@ namespace IMPP.StubServer
         public Dictionary<string, StubUser> Users = new Dictionary<string, StubUser>(StringComparer.OrdinalIgnoreCase);
         public List<XElement> Groups = new List<XElement>();
         public List<StubPatch> Patches = new List<StubPatch>();
+        /// <summary>the desktop assistant's floating-ball buttons</summary>
+        public List<XElement> BallButtons = new List<XElement>();
 
         public string ConferenceDomain { get { return "conference." + Domain; } }
 
@@ -66,6 +68,7 @@ namespace IMPP.StubServer
             d.OrgName = (string)org.Attribute("name");
             d.Root = d.ReadDept(org);
             d.Groups.AddRange(doc.Root.Elements("group"));
+            d.BallButtons.AddRange(doc.Root.Elements("ballButton"));
             foreach (var p in doc.Root.Elements("patch"))
                 d.Patches.Add(new StubPatch { Version = (string)p.Attribute("version"), Patch = (string)p.Attribute("patch"), File = (string)p.Attribute("file"), Description = (string)p.Attribute("description") });
             return d;
