@@ -1,5 +1,5 @@
 using System;
-using IMPP.Client.control.MessageCenter;
+using static IMPP.Client.control.MessageCenter;
 using IMPP.Client.utils;
 using System.Windows.Forms;
 using System.Linq;

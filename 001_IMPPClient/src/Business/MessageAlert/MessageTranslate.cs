@@ -1,5 +1,5 @@
 using IMPP.Client.ControlExtensions;
-using IMPP.Client.control.MessageCenter;
+using static IMPP.Client.control.MessageCenter;
 using System;
 using System.IO;
 using com.vision.smack;

@@ -13,7 +13,7 @@ using com.vision.smack.muc;
 using com.vision.smack.muc.packet;
 using com.vision.smack.packet;
 using System.Text.RegularExpressions;
-using IMPP.Client.control.MessageCenter;
+using static IMPP.Client.control.MessageCenter;
 
 namespace IMPP.Client.Core.MessageEngine
 {

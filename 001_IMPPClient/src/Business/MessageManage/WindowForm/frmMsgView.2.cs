@@ -3,6 +3,24 @@ namespace IMPP.Client.Business.MessageManage.WindowForm
     partial class frmMsgView
     {
         /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
         /// 设计器所需的方法 - 不要修改
         /// 使用代码编辑器修改此方法的内容
         /// </summary>
@@ -2032,5 +2050,103 @@ namespace IMPP.Client.Business.MessageManage.WindowForm
             this.ResumeLayout(false);
 
         }
+
+        private IMPP.UI.SkinControl.SkinPanel panelTop;
+        private IMPP.UI.SkinControl.SkinPanel panelSelTime;
+        private System.Windows.Forms.DateTimePicker dtpStartTime;
+        private System.Windows.Forms.DateTimePicker dtpEndTime;
+        private IMPP.UI.SkinControl.SkinLabel label1;
+        private IMPP.UI.SkinControl.SkinLabel label2;
+        private IMPP.UI.SkinControl.SkinComboBox coboxState;
+        private IMPP.UI.SkinControl.SkinLabel labShow;
+        private IMPP.UI.SkinControl.SkinPanel panelBottom;
+        private System.Windows.Forms.TableLayoutPanel tlpBottom;
+        private IMPP.UI.SkinControl.SkinPanel panelL;
+        private System.Windows.Forms.Button btnFile;
+        private System.Windows.Forms.Button btnSys;
+        private System.Windows.Forms.Button btnTempGroup;
+        private System.Windows.Forms.Button btnWorkGroup;
+        private System.Windows.Forms.Button btnP2P;
+        private IMPP.UI.SkinControl.SkinPanel panelR;
+        private IMPP.UI.SkinControl.SkinPanel panelMsg;
+        private IMPP.UI.SkinControl.SkinPanel panelSearch_File;
+        private System.Windows.Forms.TableLayoutPanel tlpSearch_File;
+        private IMPP.UI.SkinControl.SkinLabel labPerson_File;
+        private IMPP.UI.SkinControl.SkinWaterTextBox txtPerson_File;
+        private IMPP.UI.SkinControl.SkinWaterTextBox txtCaption_File;
+        private IMPP.UI.SkinControl.SkinLabel labFileName;
+        private IMPP.UI.SkinControl.SkinToolStrip ToolStripSearch_File;
+        private System.Windows.Forms.ToolStripButton btnSearch_File;
+        private System.Windows.Forms.ToolStripButton btnClear_File;
+        private System.Windows.Forms.ToolStripButton btnDel_File;
+        private System.Windows.Forms.ToolStripButton btnRefresh_File;
+        private IMPP.UI.SkinControl.SkinPanel panelSearch_Sys;
+        private System.Windows.Forms.TableLayoutPanel tlpSearch_Sys;
+        private IMPP.UI.SkinControl.SkinToolStrip ToolStripSearch_Sys;
+        private System.Windows.Forms.ToolStripButton btnDel_Sys;
+        private System.Windows.Forms.ToolStripButton btnRefresh_Sys;
+        private IMPP.UI.SkinControl.SkinPanel panelSearch_Group;
+        private System.Windows.Forms.TableLayoutPanel tlpSearch_Group;
+        private IMPP.UI.SkinControl.SkinWaterTextBox txtCaption_Group;
+        private IMPP.UI.SkinControl.SkinLabel labCaption_Group;
+        private IMPP.UI.SkinControl.SkinToolStrip ToolStripSearch_Group;
+        private System.Windows.Forms.ToolStripButton btnSearch_Group;
+        private System.Windows.Forms.ToolStripButton btnClear_Group;
+        private System.Windows.Forms.ToolStripButton btnTalk_Group;
+        private System.Windows.Forms.ToolStripButton btnDel_Group;
+        private System.Windows.Forms.ToolStripButton btnRefresh_Group;
+        private IMPP.UI.SkinControl.SkinPanel panelSearch_P2P;
+        private System.Windows.Forms.TableLayoutPanel tlpSearch_P2P;
+        private IMPP.UI.SkinControl.SkinLabel labPerson_P2P;
+        private IMPP.UI.SkinControl.SkinToolStrip ToolStripSearch_P2P;
+        private System.Windows.Forms.ToolStripButton btnTalk_P2P;
+        private System.Windows.Forms.ToolStripButton btnDel_P2P;
+        private System.Windows.Forms.ToolStripButton btnRefresh_P2P;
+        private System.Windows.Forms.ToolStripButton btnSearch_P2P;
+        private System.Windows.Forms.ToolStripButton btnClear_P2P;
+        private IMPP.UI.SkinControl.SkinWaterTextBox txtPerson_P2P;
+        private IMPP.UI.SkinControl.SkinWaterTextBox txtCaption_P2P;
+        private IMPP.UI.SkinControl.SkinLabel labCaption_P2P;
+        private System.Windows.Forms.TableLayoutPanel tlpFile;
+        private IMPP.UI.SkinControl.SkinLabel labFile_Line;
+        private IMPP.UI.SkinControl.SkinFlowLayoutPanel flpDataGrid;
+        private IMPP.UI.SkinControl.SkinDataGridView dgvFile;
+        private IMPP.UI.SkinControl.SkinPanel panelC__;
+        private IMPP.UI.SkinControl.SkinContextMenuStrip sCmsRchEdit;
+        private System.Windows.Forms.ToolStripMenuItem tsMenuItemCls;
+        private System.Windows.Forms.ToolStripMenuItem tsMenuItemBack;
+        private IMPP.UI.SkinControl.SkinToolStrip ToolStripSearch_Page;
+        private System.Windows.Forms.ToolStripButton btnPageFinally__;
+        private System.Windows.Forms.ToolStripButton btnPageNext__;
+        private System.Windows.Forms.ToolStripLabel labRecordCount__;
+        private System.Windows.Forms.ToolStripLabel labPage__;
+        private System.Windows.Forms.ToolStripButton btnPagePrevious__;
+        private System.Windows.Forms.ToolStripButton btnPageFirst__;
+        private IMPP.UI.SkinControl.SkinPanel panelPage;
+        private IMPP.UI.SkinControl.SkinLabel labLine_Bottom;
+        private System.Windows.Forms.TableLayoutPanel tlpPage;
+        private IMPP.UI.SkinControl.SkinLabel labRecordCount;
+        private IMPP.UI.SkinControl.SkinButton btnPageFirst;
+        private IMPP.UI.SkinControl.SkinButton btnPagePrevious;
+        private IMPP.UI.SkinControl.SkinButton btnPageNext;
+        private IMPP.UI.SkinControl.SkinButton btnPageFinally;
+        private IMPP.UI.SkinControl.SkinLabel labPage;
+        private IMPP.UI.SkinControl.SkinPanel panelR_Top;
+        private IMPP.UI.SkinControl.SkinLabel labLine_Top;
+        private IMPP.UI.SkinControl.SkinPanel skinPanelC;
+        private IMPP.UI.SkinControl.SkinFlowLayoutPanel panelC;
+        private System.Windows.Forms.Button button2;
+        private System.Windows.Forms.Button button1;
+        private IMPP.UI.SkinControl.SkinToolStrip miniToolStrip;
+        private System.Windows.Forms.ToolStripMenuItem 撤回ToolStripMenuItem;
+        private System.Windows.Forms.ToolTip toolTipInfo;
+        private RalreRio.ChatRichTextBox rchFile;
+        private RalreRio.ChatRichTextBox rchEdit;
+        private System.Windows.Forms.DataGridViewImageColumn colFileImg;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colFileName;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colPersonName;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colFileSize;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colFileTime;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colGuid;
     }
 }
