@@ -193,7 +193,7 @@ namespace IMPP.Client.Forms
                     // The record count must be fetched and SetPageIndexCount called before the
                     // page query, because that call sets startRecordRow. The super-message and
                     // normal record tables are counted and read separately.
-                    int recordNum = messageType == MessageRecordType.SuperMessage ? IMPPDAL.Instance.GetPersonSuperMessageRecordNum(objID) : IMPPDAL.Instance.GetPersonRecordNum(objID);
+                    int recordNum = (int)(messageType == MessageRecordType.SuperMessage ? IMPPDAL.Instance.GetPersonSuperMessageRecordNum(objID) : IMPPDAL.Instance.GetPersonRecordNum(objID));
                     SetPageIndexCount(recordNum);
                     var db_P2PMsg = messageType == MessageRecordType.SuperMessage ? IMPPDAL.Instance.GetPersonSuperMsg(objID, startRecordRow, pageSize) : IMPPDAL.Instance.GetPersonMsg(objID, startRecordRow, pageSize);
                     try
@@ -295,7 +295,7 @@ namespace IMPP.Client.Forms
                     break;
                 case MsgType.MUC:
                 case MsgType.GC:
-                    int recordNum1 = messageType == MessageRecordType.SuperMessage ? IMPPDAL.Instance.GetGroupSuperMessageRecordNum(objID) : IMPPDAL.Instance.GetGroupRecordNum(objID);
+                    int recordNum1 = (int)(messageType == MessageRecordType.SuperMessage ? IMPPDAL.Instance.GetGroupSuperMessageRecordNum(objID) : IMPPDAL.Instance.GetGroupRecordNum(objID));
                     SetPageIndexCount(recordNum1);
                     var db_GroupMsg = messageType == MessageRecordType.SuperMessage ? IMPPDAL.Instance.GetGroupRecentSuperMsg(objID, startRecordRow, pageSize) : IMPPDAL.Instance.GetGroupRecentMsg(objID, startRecordRow, pageSize);
                     try

@@ -24,7 +24,7 @@ namespace IMPP.Client.Forms
         /// both loaders exist and aren't null.
         /// </summary>
         public frmChatRecord(string _personId,
-                            ChatRecord.MsgType _msgType, string _objId,
+                            IMPP.Model.ChatRecord.MsgType _msgType, string _objId,
                             com.vision.smack.XMPPConnection _conn)
             : this()
         {

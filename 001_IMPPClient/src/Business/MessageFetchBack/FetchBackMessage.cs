@@ -139,7 +139,7 @@ namespace IMPP.Client.Business.MessageFetchBack
             {
                 Jid sendJid = new Jid(command.CommandSender);
 
-                UserInfoManager.getUserInfo(sendJid.getBareJid(), true);
+                IMPP.Common.UserInfoManager.getUserInfo(sendJid.getBareJid(), true);
                 Jid fromJid = new Jid(((Packet)command).from);
                 SendPerson = fromJid.getBareJid();
                 try

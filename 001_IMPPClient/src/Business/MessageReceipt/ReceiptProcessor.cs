@@ -63,11 +63,11 @@ namespace IMPP.Client.Business.MessageReceipt
                 switch (pMessage.ReceiptType)
                 {
                     case ReceiptMessage.ReceiptTypes.Normal:
-                        if (ChatType.type_chat.Equals(pMessage.type))
+                        if (XmppMessage.TYPE_CHAT.Equals(pMessage.type))
                         {
                             IMPPDAL.Instance.UpdatePersonMsg(pMessage.MessageID, pMessage.ReceiptTime);
                         }
-                        else if (ChatType.type_groupchat.Equals(pMessage.type))
+                        else if (XmppMessage.TYPE_GROUPCHAT.Equals(pMessage.type))
                         {
                             //群回执
                             Jid jidFrom = new Jid(pMessage.from);
@@ -127,7 +127,7 @@ namespace IMPP.Client.Business.MessageReceipt
                 }
                 // Every group receipt, whatever its type, is also recorded as a "receipt" system
                 // message, with a body such as "Normal:<messageID>".
-                if (ChatType.type_groupchat.Equals(pMessage.type))
+                if (XmppMessage.TYPE_GROUPCHAT.Equals(pMessage.type))
                 {
                     //添加群聊回执时间
                     IMPP.Model.ChatRecord.SystemMessageRecord msg = new SystemMessageRecord(pMessage.id,
@@ -178,17 +178,17 @@ namespace IMPP.Client.Business.MessageReceipt
                 return;
             }
             ReceiptMessage message = null;
-            if (type.Equals(ChatType.type_chat))
+            if (type.Equals(XmppMessage.TYPE_CHAT))
             {
                 // A one-to-one receipt uses "cmdsender" as its from value, not the user's jid.
-                message = new ReceiptMessage(Guid.NewGuid().ToString(), "cmdsender", otherJid, ChatType.type_chat, messageID);
+                message = new ReceiptMessage(Guid.NewGuid().ToString(), "cmdsender", otherJid, XmppMessage.TYPE_CHAT, messageID);
             }
             else
             {
                 // A group receipt is addressed to the group. SenderJid carries the original
                 // message's author, so the receipt can be tied to that member.
                 message = new ReceiptMessage(Guid.NewGuid().ToString(), IMPPManager.Instance.Connection.Jid.getBareJid(),
-                    groupJid, ChatType.type_groupchat, messageID);
+                    groupJid, XmppMessage.TYPE_GROUPCHAT, messageID);
                 message.SenderJid = otherJid;
             }
             message.body = new XmppMessage.Body("回执消息");
@@ -200,11 +200,11 @@ namespace IMPP.Client.Business.MessageReceipt
             control.SetState(UCReceiptControl.ReceiptControlState.ReceiverAfter, "");
             // The local receipt state is updated only after the send call, and only for "chat" or
             // "groupchat" types.
-            if (ChatType.type_chat.Equals(type))
+            if (XmppMessage.TYPE_CHAT.Equals(type))
             {
                 IMPPDAL.Instance.UpdatePersonMsg(messageID, message.ReceiptTime);
             }
-            else if (ChatType.type_groupchat.Equals(type))
+            else if (XmppMessage.TYPE_GROUPCHAT.Equals(type))
             {
                 IMPPDAL.Instance.UpdateGroupReceiptState(messageID);
             }
@@ -267,7 +267,7 @@ namespace IMPP.Client.Business.MessageReceipt
                         ReceiptProcessor.GetInstance().SendReceiptMessage);
                 }
             }
-            receiptControl.ReceiptType = ChatType.type_chat;
+            receiptControl.ReceiptType = XmppMessage.TYPE_CHAT;
             rchEdit.InsertControl(receiptControl);
             rchEdit.AppendText("\r\n");
         }
@@ -310,7 +310,7 @@ namespace IMPP.Client.Business.MessageReceipt
                         ReceiptProcessor.GetInstance().SendReceiptMessage);
                 }
             }
-            receiptControl.ReceiptType = ChatType.type_chat;
+            receiptControl.ReceiptType = XmppMessage.TYPE_CHAT;
             // A position of 0 appends at the end. Any other value inserts at that position, and
             // the newline goes in at the current selection.
             if (position == 0)
@@ -364,7 +364,7 @@ namespace IMPP.Client.Business.MessageReceipt
                         ReceiptProcessor.GetInstance().SendReceiptMessage);
                 }
             }
-            receiptControl.ReceiptType = ChatType.type_groupchat;
+            receiptControl.ReceiptType = XmppMessage.TYPE_GROUPCHAT;
             rchEdit.InsertControl(receiptControl);
             rchEdit.AppendText("\r\n");
         }
@@ -407,7 +407,7 @@ namespace IMPP.Client.Business.MessageReceipt
                         ReceiptProcessor.GetInstance().SendReceiptMessage);
                 }
             }
-            receiptControl.ReceiptType = ChatType.type_groupchat;
+            receiptControl.ReceiptType = XmppMessage.TYPE_GROUPCHAT;
             if (position == 0)
             {
                 rchEdit.InsertControl(receiptControl);
@@ -456,7 +456,7 @@ namespace IMPP.Client.Business.MessageReceipt
             string otherJid = new Jid(message.from).getBareJid();
             ReceiptMessage receipt = new ReceiptMessage(Guid.NewGuid().ToString(),
                                             IMPPManager.Instance.Connection.Jid.getBareJid(),
-                                            otherJid, ChatType.type_chat, message.id);
+                                            otherJid, XmppMessage.TYPE_CHAT, message.id);
             // The file name is escaped before it is placed in the XML body.
             receipt.body = new XmppMessage.Body(StringUtils.escapeForXML(fileName));//表示收到的文件名
             receipt.ReceiptType = type;
@@ -473,7 +473,7 @@ namespace IMPP.Client.Business.MessageReceipt
             // This receipt is sent with type Read_Burned and a server-clock receipt time.
             ReceiptMessage messageReceipt =
                 new ReceiptMessage(Guid.NewGuid().ToString(), IMPPManager.Instance.Connection.Jid.getBareJid(),
-                    otherJid, ChatType.type_chat, messageID);
+                    otherJid, XmppMessage.TYPE_CHAT, messageID);
             messageReceipt.body = new XmppMessage.Body("回执消息");
             messageReceipt.ReceiptType = ReceiptMessage.ReceiptTypes.Read_Burned;//设置回执类型
             DateTime dt = UtilsDateTime.GetOpenfireDateTime(); //取得openfire服务时间
@@ -491,7 +491,7 @@ namespace IMPP.Client.Business.MessageReceipt
             // This sends a BurnedReceiptMessage with no body or time set here.
             BurnedReceiptMessage messageReceipt =
                 new BurnedReceiptMessage(Guid.NewGuid().ToString(), IMPPManager.Instance.Connection.Jid.getBareJid(),
-                    otherJid, ChatType.type_chat, messageID);
+                    otherJid, XmppMessage.TYPE_CHAT, messageID);
             IMPPManager.Instance.Connection.send(messageReceipt.toXML());//发送出去
         }
 

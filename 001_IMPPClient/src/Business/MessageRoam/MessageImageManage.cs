@@ -94,7 +94,7 @@ namespace IMPP.Client.Business.MessageRoam
 
                                     string from = message.from;
                                     string domain = IMPP.Client.Core.FileTransferEngine.FileTransferManager.GetDomain(IMPPManager.Instance.P2PChatManager.GetChat(IMPPManager.Instance.Connection, from, null, message.type), "remote");
-                                    List<string> list = IMPP.Client.Business.Config.GetFileServerIPAddress(domain);
+                                    List<string> list = IMPP.Client.Config.GetFileServerIPAddress(domain);
                                     // The lookup must return at least host and port. The port has
                                     // to fit a UInt16, or the conversion throws and the whole
                                     // message is left unchanged.

@@ -1,4 +1,5 @@
 using IMPP.Client.Business.MessageRoam.WindowForm;
+using IMPP.Common;
 using IMPP.Common.Json;
 using IMPP.Helper.Config;
 using IMPP.Helper.Utils;

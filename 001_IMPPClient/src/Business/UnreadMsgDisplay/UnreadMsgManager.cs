@@ -164,7 +164,7 @@ namespace IMPP.Client.Business.UnreadMsgDisplay
                                 fileSize = FileTransferManager.LoadFileSize(FileTransferMethod.Receive, msgType, msgText, msgId);
 
                                 UC_ChatFile chatFileTo = new UC_ChatFile
-                                    (FileTransferMethod.Send, ftt, msgChatType, msgText, msgTime, fileSize, msgId: msgId, isSend: receivJid != IMPPManager.Instance.UserInfo.Jid);
+                                    (FileTransferMethod.Send, ftt, msgChatType, msgText, msgTime, fileSize, messageGuid: msgId, canFetchBack: receivJid != IMPPManager.Instance.UserInfo.Jid);
 
                                 chatFileTo.Tag = msgId;
                                 chatFileTo.HideFetchBackLink();
@@ -191,7 +191,7 @@ namespace IMPP.Client.Business.UnreadMsgDisplay
 
                         UC_ChatFile chatFile = new UC_ChatFile
                             (fmet, ftt, msgChatType, msgText, msgTime, 
-                            fileSize, msgId: msgId, isSend: receivJid != IMPPManager.Instance.UserInfo.Jid);
+                            fileSize, messageGuid: msgId, canFetchBack: receivJid != IMPPManager.Instance.UserInfo.Jid);
 
                         chatFile.Tag = msgId;
                         textBox.InsertControl(chatFile, textBox.SelectionStart);
@@ -235,7 +235,7 @@ namespace IMPP.Client.Business.UnreadMsgDisplay
                         {
                             fileSize = FileTransferManager.LoadFileSize(FileTransferMethod.Send, msgType, msgText, msgId);
 
-                            UC_ChatFile chatFile = new UC_ChatFile(FileTransferMethod.Send, ftt, msgChatType, msgText, msgTime, fileSize, msgId: msgId, isSend: receivJid != IMPPManager.Instance.UserInfo.Jid);
+                            UC_ChatFile chatFile = new UC_ChatFile(FileTransferMethod.Send, ftt, msgChatType, msgText, msgTime, fileSize, messageGuid: msgId, canFetchBack: receivJid != IMPPManager.Instance.UserInfo.Jid);
                             chatFile.Tag = msgId;
 
                             if (msgRecaptionState)

@@ -772,7 +772,7 @@ namespace IMPP.Client.Core.MessageEngine
             if (userInfo != null)
             {
                 // Only a known sender gets the remark. An unknown sender keeps the JID node name.
-                sendName = RosterRemarksManager.GetSubStringRosterRemarks(userInfo.Jid);//优化备注姓名显示
+                sendName = RosterRemarksManager.GetSubStringRosterRemarks(userInfo.Jid, string.Empty);//优化备注姓名显示
             }
             UserInfo userBareJidInfo = UserInfoManager.getUserInfo(receiveJid, true);
             if (userBareJidInfo != null)
@@ -856,7 +856,7 @@ namespace IMPP.Client.Core.MessageEngine
                 //--------------------------------------------------------------------------
                 string clientID = message.id + "_notify";
                 string senderName = jid2.Name;
-                senderName = RosterRemarksManager.GetSubStringRosterRemarks(jid2.getBareJid());
+                senderName = RosterRemarksManager.GetSubStringRosterRemarks(jid2.getBareJid(), string.Empty);
                 //获取共享消息提示
                 string sessionMsg = string.Empty;
                 string[] arryBody = message.body.text.Split(new char[] { ';' });
@@ -938,7 +938,7 @@ namespace IMPP.Client.Core.MessageEngine
             }
             string senderName2 = jid2.Name;
             //使用备注名称显示
-            senderName2 = RosterRemarksManager.GetSubStringRosterRemarks(jid2.getBareJid());
+            senderName2 = RosterRemarksManager.GetSubStringRosterRemarks(jid2.getBareJid(), string.Empty);
             if (!string.IsNullOrEmpty(message.ChildmemberJid) && !string.IsNullOrEmpty(message.ChildmemberName))
             {
                 senderName2 = RegValue.CutByteString(senderName2 + " " + message.ChildmemberName, 25, "...");//近期会话待办昵称增加部门

@@ -89,6 +89,7 @@ namespace IMPP.Client.Core.MessageEngine
                 // read.
                 MessageManager.MessageParsing(chat, xmppMessage, true);
             }
+            IMPPManager.Instance.GetMessageCenter().MessageSended(chat, xmppMessage);
             return xmppMessage;
         }
 

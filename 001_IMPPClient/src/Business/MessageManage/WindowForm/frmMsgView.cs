@@ -14,7 +14,6 @@ using IMPP.Helper.Utils;
 using IMPP.Model;
 using IMPP.Model.ChatRecord;
 using IMPP.UI;
-using DbModel = IMPP.Model.DbModel;
 
 using System;
 using System.Collections.Generic;
@@ -59,9 +58,42 @@ namespace IMPP.Client.Business.MessageManage.WindowForm
         private int _min = 5;
         private string messageid="";
         private int _queryLimit = 20;
+        /// <summary>各消息源交谈对象列表已加载到的页（滚动到底部时加载下一页）</summary>
+        private int _p2pQueryIndex = 0;
+        private int _workGroupIndex = 0;
+        private int _discussGroupIndex = 0;
+        /// <summary>是否显示账号</summary>
+        private bool _isShowAcctNo = false;
+        /// <summary>当前选中的消息源按钮（左侧）</summary>
+        private Button _clickMsgSourceBtn;
+        /// <summary>当前选中的交谈对象按钮（中间）</summary>
+        private Button _clickTalkObjBtn;
+        /// <summary>当前消息对应的群（撤回群消息时用）</summary>
+        private ChatRoom __cr;
+        /// <summary>出现竖直滚动条时消息框加宽了 7 像素</summary>
+        private bool _isAddWidth = false;
+        /// <summary>当前交谈对象的消息（或文件）总数、当前页和总页数</summary>
+        private int _recordCount = 0;
+        private int _pageIndex = 0;
+        private int _pageCount = 1;
+
+        private const int WS_VSCROLL = 0x00200000;
+        private const int GWL_STYLE = -16;
+        /// <summary>滚动条信息的全部字段（SIF_RANGE | SIF_PAGE | SIF_POS | SIF_TRACKPOS）</summary>
+        private const int SIF_ALL = 0x17;
+
+        [System.Runtime.InteropServices.DllImport("user32", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
+        private static extern int GetWindowLong(IntPtr hwnd, int nIndex);
         #endregion
         #region 属性
         private string[] _typeArray = new string[2];
+
+        /// <summary>打开时要显示的 [消息源按钮名, 交谈对象 JID]</summary>
+        public string[] TypeArray
+        {
+            get { return _typeArray; }
+            set { _typeArray = value; }
+        }
         #endregion
         public frmMsgView()
         {
@@ -128,7 +160,7 @@ namespace IMPP.Client.Business.MessageManage.WindowForm
             }
             catch (Exception ex)
             {
-                NLog.Loger.Error( ex);
+                Loger.Error( ex);
             }
         }
 
@@ -259,7 +291,7 @@ namespace IMPP.Client.Business.MessageManage.WindowForm
             }
             catch (Exception ex)
             {
-                NLog.Loger.Error( ex);
+                Loger.Error( ex);
             }
         }
 
@@ -867,9 +899,597 @@ namespace IMPP.Client.Business.MessageManage.WindowForm
             }
             catch (Exception ex)
             {
-                NLog.Loger.Error( ex);
+                Loger.Error( ex);
             }
         }
+        #endregion
+
+        #region 窗体
+
+        private void frmMsgView_Load(object sender, EventArgs e)
+        {
+            // 设计器里的示例按钮不显示
+            this.panelC.Controls.Clear();
+            Button sourceBtn = this.btnP2P;
+            if (this._typeArray != null && !string.IsNullOrEmpty(this._typeArray[0]))
+            {
+                Control[] found = this.panelL.Controls.Find(this._typeArray[0], false);
+                if (found.Length > 0 && found[0] is Button)
+                {
+                    sourceBtn = (Button)found[0];
+                }
+            }
+            this.btnLeft_MouseDown(sourceBtn, null);
+        }
+
+        private void frmMsgView_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            if (this._searchBw_MsgSource.IsBusy)
+            {
+                this._searchBw_MsgSource.CancelAsync();
+            }
+            if (this._searchBw_JID.IsBusy)
+            {
+                this._searchBw_JID.CancelAsync();
+            }
+            IMPPManager.Instance.frmMsgView = null;
+        }
+
+        #endregion
+
+        #region 消息源与交谈对象
+
+        /// <summary>
+        /// 选中左侧的消息源（会话、工作组、讨论组、系统消息、文件）：显示它的搜索栏，重新查询交谈对象。
+        /// </summary>
+        private void btnLeft_MouseDown(object sender, MouseEventArgs e)
+        {
+            Button btn = sender as Button;
+            if (btn == null)
+            {
+                return;
+            }
+            foreach (Control c in this.panelL.Controls)
+            {
+                c.BackColor = Color.Transparent;
+            }
+            btn.BackColor = Color.FromArgb(250, 250, 250);
+            this._clickMsgSourceBtn = btn;
+            this._msgSourceStr = btn.Name;
+            if (IMPPManager.Instance != null)
+            {
+                IMPPManager.Instance.oldClickMsgSource = btn.Name;
+            }
+
+            IMPP.UI.SkinControl.SkinPanel searchPanel = this.panelSearch_P2P;
+            switch (btn.Name)
+            {
+                case "btnWorkGroup":
+                case "btnTempGroup":
+                    searchPanel = this.panelSearch_Group;
+                    break;
+                case "btnSys":
+                    searchPanel = this.panelSearch_Sys;
+                    break;
+                case "btnFile":
+                    searchPanel = this.panelSearch_File;
+                    break;
+            }
+            foreach (IMPP.UI.SkinControl.SkinPanel panel in new IMPP.UI.SkinControl.SkinPanel[] { this.panelSearch_P2P, this.panelSearch_Group, this.panelSearch_Sys, this.panelSearch_File })
+            {
+                panel.Visible = panel == searchPanel;
+            }
+            searchPanel.Parent = this.panelR_Top;
+            searchPanel.Dock = DockStyle.Fill;
+            searchPanel.BringToFront();
+            this.btnTalk_Group.Visible = btn.Name == "btnWorkGroup" || btn.Name == "btnTempGroup";
+
+            this.tlpFile.Visible = btn.Name == "btnFile";
+            this.rchEdit.Visible = btn.Name != "btnFile";
+            this._oldMsgSourceName = btn.Name;
+            this.SearchMsgSource();
+        }
+
+        /// <summary>按当前消息源和搜索条件，从第一页重新查询交谈对象</summary>
+        private void SearchMsgSource()
+        {
+            this._qBuilder.MsgSource = this._msgSourceStr;
+            switch (this._msgSourceStr)
+            {
+                case "btnP2P":
+                    this._qBuilder.LinkManName = this.txtPerson_P2P.Text.Trim();
+                    this._qBuilder.CaptionText = this.txtCaption_P2P.Text.Trim();
+                    break;
+                case "btnWorkGroup":
+                case "btnTempGroup":
+                    this._qBuilder.LinkManName = string.Empty;
+                    this._qBuilder.CaptionText = this.txtCaption_Group.Text.Trim();
+                    break;
+                case "btnFile":
+                    this._qBuilder.LinkManName = this.txtPerson_File.Text.Trim();
+                    this._qBuilder.CaptionText = this.txtCaption_File.Text.Trim();
+                    break;
+                default:
+                    this._qBuilder.LinkManName = string.Empty;
+                    this._qBuilder.CaptionText = string.Empty;
+                    break;
+            }
+            this._p2pQueryIndex = this._workGroupIndex = this._discussGroupIndex = 0;
+            this._clickTalkObjBtn = null;
+            this._recordCount = 0;
+            this._rosterButtonList.Clear();
+            foreach (MyRoster item in this._myRoster)
+            {
+                item.NickChanged -= new NickChangeHandler(myRoster_NickChanged);
+            }
+            this._myRoster.Clear();
+            this.panelC.Controls.Clear();
+            Operation.ChartRichTboxCls(this.rchEdit);
+            this.SetPage(this._pageLimit, 0);
+            if (this._searchBw_JID.IsBusy)
+            {
+                this._searchBw_JID.CancelAsync();
+            }
+            if (!this._searchBw_MsgSource.IsBusy)
+            {
+                this._searchBw_MsgSource.RunWorkerAsync(this._qBuilder);
+            }
+        }
+
+        /// <summary>
+        /// 交谈对象列表加载后选中一个：打开窗体时指定的 JID，否则名称含 key 的，否则第一个。
+        /// </summary>
+        private void GetTalkObj(string key)
+        {
+            Button selectBtn = null;
+            string jid = this._typeArray != null ? this._typeArray[1] : null;
+            foreach (Control c in this.panelC.Controls)
+            {
+                Button btn = c as Button;
+                if (btn == null)
+                {
+                    continue;
+                }
+                if (!string.IsNullOrEmpty(jid) && btn.Name == jid)
+                {
+                    selectBtn = btn;
+                    break;
+                }
+                if (selectBtn == null && !string.IsNullOrEmpty(key) && btn.Text.Contains(key))
+                {
+                    selectBtn = btn;
+                }
+            }
+            if (this._typeArray != null)
+            {
+                this._typeArray[1] = null;
+            }
+            if (selectBtn == null)
+            {
+                selectBtn = this.panelC.Controls.OfType<Button>().FirstOrDefault();
+            }
+            if (selectBtn != null)
+            {
+                this.btnTalkObj_MouseDown(selectBtn, null);
+            }
+        }
+
+        /// <summary>选中一个交谈对象：显示它符合条件的消息（第一页）</summary>
+        private void btnTalkObj_MouseDown(object sender, MouseEventArgs e)
+        {
+            Button btn = sender as Button;
+            if (btn == null)
+            {
+                return;
+            }
+            if (this._clickTalkObjBtn != null && !this._clickTalkObjBtn.IsDisposed)
+            {
+                this._clickTalkObjBtn.BackColor = Color.Transparent;
+            }
+            btn.BackColor = Color.FromArgb(226, 226, 226);
+            this._clickTalkObjBtn = btn;
+            this._qBuilder.JID = btn.Name;
+            this._selectJid = btn.Name;
+            this._JID = btn.Name;
+
+            tblPersonMsg p2p = btn.Tag as tblPersonMsg;
+            tblMsgGroupPersonMsg group = btn.Tag as tblMsgGroupPersonMsg;
+            SystemMessageRecord sys = btn.Tag as SystemMessageRecord;
+            this._recordCount = p2p != null ? p2p.MsgCount : group != null ? group.MsgCount : sys != null ? sys.MsgCount : 0;
+            this.QueryTalkObjPage(0);
+        }
+
+        /// <summary>查询当前交谈对象的第 pageIndex 页消息</summary>
+        private void QueryTalkObjPage(int pageIndex)
+        {
+            this.SetPage(this._pageLimit, pageIndex);
+            this._qBuilder.PageIndex = pageIndex;
+            if (this._searchBw_JID.IsBusy)
+            {
+                this._searchBw_JID.CancelAsync();
+                return;
+            }
+            QueryBuilder builder = new QueryBuilder
+            {
+                MsgSource = this._qBuilder.MsgSource,
+                JID = this._qBuilder.JID,
+                CaptionText = this._qBuilder.CaptionText,
+                LinkManName = this._qBuilder.LinkManName,
+                StartTime = this._qBuilder.StartTime,
+                EndTime = this._qBuilder.EndTime,
+                PageIndex = pageIndex
+            };
+            this._searchBw_JID.RunWorkerAsync(builder);
+        }
+
+        private void searchBw_JID_DoWork(object sender, DoWorkEventArgs e)
+        {
+            try
+            {
+                QueryBuilder builder = e.Argument as QueryBuilder;
+                if (builder == null || string.IsNullOrEmpty(builder.JID))
+                {
+                    return;
+                }
+                QueryTalkObjCompleted result = new QueryTalkObjCompleted();
+                result.MsgSource = builder.MsgSource;
+                switch (builder.MsgSource)
+                {
+                    case "btnP2P":
+                        result.ObjList = SELTEVIK.IMPP.DAL.IMPPDAL.Instance.SearchP2PMsg(builder.JID, builder.CaptionText, builder.StartTime, builder.EndTime, this._pageLimit, builder.PageIndex);
+                        break;
+                    case "btnWorkGroup":
+                        result.ObjList = SELTEVIK.IMPP.DAL.IMPPDAL.Instance.SearchGroupMsg(builder.JID, builder.CaptionText, builder.StartTime, builder.EndTime, GroupType.WORK, this._pageLimit, builder.PageIndex);
+                        break;
+                    case "btnTempGroup":
+                        result.ObjList = SELTEVIK.IMPP.DAL.IMPPDAL.Instance.SearchGroupMsg(builder.JID, builder.CaptionText, builder.StartTime, builder.EndTime, GroupType.DISCUSS, this._pageLimit, builder.PageIndex);
+                        break;
+                    case "btnSys":
+                        result.ObjList = SELTEVIK.IMPP.DAL.IMPPDAL.Instance.SearchSysMsg(builder.JID, builder.StartTime, builder.EndTime, this._pageLimit, builder.PageIndex);
+                        break;
+                }
+                e.Result = result;
+            }
+            catch (Exception ex)
+            {
+                Loger.Error(ex);
+            }
+        }
+
+        /// <summary>一页消息查到后按时间先后显示（查询是新的在前）</summary>
+        private void _searchBw_JID_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            try
+            {
+                QueryTalkObjCompleted result = e.Cancelled ? null : e.Result as QueryTalkObjCompleted;
+                if (result == null || result.MsgSource != this._msgSourceStr)
+                {
+                    return;
+                }
+                List<tblPersonMsg> p2pList = result.ObjList as List<tblPersonMsg>;
+                List<tblMsgGroupPersonMsg> groupList = result.ObjList as List<tblMsgGroupPersonMsg>;
+                List<SystemMessageRecord> sysList = result.ObjList as List<SystemMessageRecord>;
+                if (p2pList != null) p2pList.Reverse();
+                if (groupList != null) groupList.Reverse();
+                if (sysList != null) sysList.Reverse();
+                this.rchEdit.Visible = true;
+                this.tlpFile.Visible = false;
+                Operation.LoadMessage(p2pList, groupList, sysList, this.rchEdit, this._qBuilder.JID ?? string.Empty, this.panelMsg, this._isShowAcctNo);
+            }
+            catch (Exception ex)
+            {
+                Loger.Error(ex);
+            }
+        }
+
+        private void myRoster_NickChanged(MyRoster p_roster)
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action(() => myRoster_NickChanged(p_roster)));
+                return;
+            }
+            foreach (Button btn in this._rosterButtonList)
+            {
+                if (btn.Name == p_roster.Jid.getBareJid())
+                {
+                    string showName = RosterRemarksManager.GetRosterRemarksByJid(p_roster.Jid.getBareJid(), p_roster.Nick);
+                    this.toolTipInfo.SetToolTip(btn, showName);
+                    btn.Text = (" " + RegValue.CutByteString(showName, 12, "...")).Replace("&", "&&");
+                }
+            }
+        }
+
+        #endregion
+
+        #region 文件
+
+        /// <summary>已接收（btnReceiveFile）或已发送（btnSendFile）的文件列表，第一页</summary>
+        private void btnFile_MouseDown(object sender, MouseEventArgs e)
+        {
+            Button btn = sender as Button;
+            if (btn == null)
+            {
+                return;
+            }
+            foreach (Control c in this.panelC.Controls)
+            {
+                c.BackColor = Color.Transparent;
+            }
+            btn.BackColor = Color.FromArgb(226, 226, 226);
+            this._oldFileObjName = btn.Name;
+            this._clickTalkObjBtn = btn;
+            this._recordCount = btn.Tag is int ? (int)btn.Tag : 0;
+            this.LoadFilePage(0);
+        }
+
+        private void LoadFilePage(int pageIndex)
+        {
+            this.SetPage(this._pageLimit, pageIndex);
+            List<SendFileRecord> sendList = null;
+            List<ReceiveFileRecord> receiveList = null;
+            if (this._oldFileObjName == "btnSendFile")
+            {
+                sendList = SELTEVIK.IMPP.DAL.IMPPDAL.Instance.SearchSendFileMessageList(this._qBuilder.CaptionText, this._qBuilder.LinkManName, this._qBuilder.StartTime, this._qBuilder.EndTime, null, this._pageLimit, pageIndex);
+            }
+            else
+            {
+                receiveList = SELTEVIK.IMPP.DAL.IMPPDAL.Instance.SearchReceiveFileMessageList(this._qBuilder.CaptionText, this._qBuilder.LinkManName, this._qBuilder.StartTime, this._qBuilder.EndTime, null, this._pageLimit, pageIndex);
+            }
+            Operation.FillDataToDataGridView(this.dgvFile, this.flpDataGrid, sendList, receiveList);
+            Operation.ShowFileInfo(this._oldFileObjName, this.dgvFile, this.rchFile, this._isShowAcctNo);
+        }
+
+        private void dgvFile_SelectionChanged(object sender, EventArgs e)
+        {
+            Operation.ShowFileInfo(this._oldFileObjName, this.dgvFile, this.rchFile, this._isShowAcctNo);
+        }
+
+        private void flpDataGrid_Resize(object sender, EventArgs e)
+        {
+            this.dgvFile.Width = this.flpDataGrid.ClientSize.Width;
+        }
+
+        /// <summary>删除选中的文件记录</summary>
+        private void btnDel_File_Click(object sender, EventArgs e)
+        {
+            if (this.dgvFile.CurrentRow == null)
+            {
+                return;
+            }
+            if (MessageBoxEx.Show("确定要删除选中的文件记录吗？", "信息提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+            {
+                return;
+            }
+            SendFileRecord send = this.dgvFile.CurrentRow.Tag as SendFileRecord;
+            ReceiveFileRecord receive = this.dgvFile.CurrentRow.Tag as ReceiveFileRecord;
+            if (send != null)
+            {
+                SELTEVIK.IMPP.DAL.IMPPDAL.Instance.DeleteSendMessage(send.SendMsgGuid);
+            }
+            else if (receive != null)
+            {
+                SELTEVIK.IMPP.DAL.IMPPDAL.Instance.DeleteReceiveMessage(receive.ReceiveMsgGuid);
+            }
+            this.SearchMsgSource();
+        }
+
+        #endregion
+
+        #region 分页
+
+        /// <summary>按当前对象的记录数显示"共 N 条"和"页/总页"，设置翻页按钮</summary>
+        private void SetPage(int pageLimit, int pageIndex)
+        {
+            this._pageCount = Math.Max(1, (this._recordCount + pageLimit - 1) / pageLimit);
+            this._pageIndex = Math.Min(Math.Max(0, pageIndex), this._pageCount - 1);
+            this.labRecordCount.Text = string.Format("共 {0} 条", this._recordCount);
+            this.labPage.Text = string.Format("{0}/{1}", this._pageIndex + 1, this._pageCount);
+            this.btnPageFirst.Enabled = this.btnPagePrevious.Enabled = this._pageIndex > 0;
+            this.btnPageNext.Enabled = this.btnPageFinally.Enabled = this._pageIndex < this._pageCount - 1;
+        }
+
+        /// <summary>翻页：|&lt; 最新一页，&lt; 较新，&gt; 较早，&gt;| 最早</summary>
+        private void btnPage_Click(object sender, EventArgs e)
+        {
+            int pageIndex = this._pageIndex;
+            if (sender == this.btnPageFirst) pageIndex = 0;
+            else if (sender == this.btnPagePrevious) pageIndex--;
+            else if (sender == this.btnPageNext) pageIndex++;
+            else if (sender == this.btnPageFinally) pageIndex = this._pageCount - 1;
+            pageIndex = Math.Min(Math.Max(0, pageIndex), this._pageCount - 1);
+            if (this._clickTalkObjBtn == null)
+            {
+                return;
+            }
+            if (this._msgSourceStr == "btnFile")
+            {
+                this.LoadFilePage(pageIndex);
+            }
+            else
+            {
+                this.QueryTalkObjPage(pageIndex);
+            }
+        }
+
+        #endregion
+
+        #region 搜索栏
+
+        private void btnSearch_Click(object sender, EventArgs e)
+        {
+            this.SearchMsgSource();
+        }
+
+        /// <summary>重置：清空搜索条件，显示范围回到全部</summary>
+        private void btnClear_Click(object sender, EventArgs e)
+        {
+            this.txtPerson_P2P.Text = this.txtCaption_P2P.Text = string.Empty;
+            this.txtCaption_Group.Text = string.Empty;
+            this.txtPerson_File.Text = this.txtCaption_File.Text = string.Empty;
+            if (this.coboxState.SelectedIndex != 0)
+            {
+                this.coboxState.SelectedIndex = 0;
+            }
+            else
+            {
+                this.SearchMsgSource();
+            }
+        }
+
+        private void btnRefresh_Click(object sender, EventArgs e)
+        {
+            this.SearchMsgSource();
+        }
+
+        private void txtBox_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (e.KeyChar == (char)Keys.Enter)
+            {
+                e.Handled = true;
+                this.SearchMsgSource();
+            }
+        }
+
+        /// <summary>删除选中交谈对象的（符合当前条件的）消息记录</summary>
+        private void btnDel_Click(object sender, EventArgs e)
+        {
+            if (this._clickTalkObjBtn == null || string.IsNullOrEmpty(this._qBuilder.JID))
+            {
+                return;
+            }
+            string name = this._clickTalkObjBtn.Text.Trim();
+            if (MessageBoxEx.Show(string.Format("确定要删除“{0}”的消息记录吗？", name), "信息提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+            {
+                return;
+            }
+            switch (this._msgSourceStr)
+            {
+                case "btnP2P":
+                    SELTEVIK.IMPP.DAL.IMPPDAL.Instance.DeleteP2PMsg(this._qBuilder.JID, this._qBuilder.CaptionText, this._qBuilder.StartTime, this._qBuilder.EndTime);
+                    break;
+                case "btnWorkGroup":
+                    SELTEVIK.IMPP.DAL.IMPPDAL.Instance.DeleteGroupMsg(this._qBuilder.JID, this._qBuilder.CaptionText, this._qBuilder.StartTime, this._qBuilder.EndTime, GroupType.WORK);
+                    break;
+                case "btnTempGroup":
+                    SELTEVIK.IMPP.DAL.IMPPDAL.Instance.DeleteGroupMsg(this._qBuilder.JID, this._qBuilder.CaptionText, this._qBuilder.StartTime, this._qBuilder.EndTime, GroupType.DISCUSS);
+                    break;
+                case "btnSys":
+                    SELTEVIK.IMPP.DAL.IMPPDAL.Instance.DeleteSysMsg(this._qBuilder.JID);
+                    break;
+            }
+            this.SearchMsgSource();
+        }
+
+        /// <summary>打开与选中交谈对象的会话窗口</summary>
+        private void btnTalk_Click(object sender, EventArgs e)
+        {
+            if (string.IsNullOrEmpty(this._qBuilder.JID))
+            {
+                return;
+            }
+            Chat chat = null;
+            switch (this._msgSourceStr)
+            {
+                case "btnP2P":
+                    chat = IMPPManager.Instance.P2PChatManager.GetChat(IMPPManager.Instance.Connection, this._qBuilder.JID);
+                    break;
+                case "btnWorkGroup":
+                    chat = IMPPManager.Instance.MucManager.GetChat(IMPPManager.Instance.Connection, this._qBuilder.JID, null, "RESERVED");
+                    break;
+                case "btnTempGroup":
+                    chat = IMPPManager.Instance.MucManager.GetChat(IMPPManager.Instance.Connection, this._qBuilder.JID, null, "INSTANT");
+                    break;
+            }
+            if (chat != null)
+            {
+                IMPP.Client.Framework.Utils.UtilsForm.ShowChatFrmLevel(chat);
+            }
+        }
+
+        /// <summary>显示范围：全部、最近7天、最近1个月、最近3个月、一段时间（用两个日期框）</summary>
+        private void coboxState_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            DateTime now = UtilsDateTime.GetOpenfireDateTime();
+            this.panelSelTime.Visible = this.coboxState.SelectedIndex == 4;
+            switch (this.coboxState.SelectedIndex)
+            {
+                case 1:
+                    this._qBuilder.StartTime = now.Date.AddDays(-7);
+                    this._qBuilder.EndTime = now;
+                    break;
+                case 2:
+                    this._qBuilder.StartTime = now.Date.AddMonths(-1);
+                    this._qBuilder.EndTime = now;
+                    break;
+                case 3:
+                    this._qBuilder.StartTime = now.Date.AddMonths(-3);
+                    this._qBuilder.EndTime = now;
+                    break;
+                case 4:
+                    this._qBuilder.StartTime = this.dtpStartTime.Value.Date;
+                    this._qBuilder.EndTime = this.dtpEndTime.Value.Date.AddDays(1).AddSeconds(-1);
+                    break;
+                default:
+                    this._qBuilder.StartTime = null;
+                    this._qBuilder.EndTime = null;
+                    break;
+            }
+            if (this._clickMsgSourceBtn != null)
+            {
+                this.SearchMsgSource();
+            }
+        }
+
+        private void coboxState_MeasureItem(object sender, MeasureItemEventArgs e)
+        {
+            e.ItemHeight = 24;
+        }
+
+        private void dtp_ValueChanged(object sender, EventArgs e)
+        {
+            if (this.coboxState.SelectedIndex == 4)
+            {
+                this.coboxState_SelectedIndexChanged(sender, e);
+            }
+        }
+
+        #endregion
+
+        #region 消息框
+
+        private void tsMenuItemCls_Click(object sender, EventArgs e)
+        {
+            Operation.ChartRichTboxCls(this.rchEdit);
+        }
+
+        private void rchEdit_MouseMove(object sender, MouseEventArgs e)
+        {
+            FrmUtils.RecvMouseMove(this.rchEdit, e);
+        }
+
+        /// <summary>出现竖直滚动条时消息框加宽 7 像素，滚动条消失时还原</summary>
+        private void SetScrollposition()
+        {
+            if (IsVerticalScrollBarVisible(this.rchEdit) && !this._isAddWidth)
+            {
+                this.rchEdit.Width = this.rchEdit.Width + 7;
+                this._isAddWidth = true;
+            }
+            else if (!IsVerticalScrollBarVisible(this.rchEdit) && this._isAddWidth)
+            {
+                this.rchEdit.Width = this.rchEdit.Width - 7;
+                this._isAddWidth = false;
+            }
+        }
+
+        /// <summary>交谈对象列表是否已滚动到底部（到底时加载下一页）</summary>
+        private bool IsScrolledToBottom()
+        {
+            VScrollProperties scroll = this.panelC.VerticalScroll;
+            return !scroll.Visible || scroll.Value + this.panelC.ClientSize.Height >= scroll.Maximum - 1;
+        }
+
         #endregion
     }
 }

@@ -225,7 +225,7 @@ namespace IMPP.Client.Business.MessageReadBurned.Classes
                         try
                         {
                             //构造图片文件名
-                            string jid = IMPPManager.Instance.Connection.Jid;
+                            string jid = IMPPManager.Instance.Connection.Jid.ToString();
                             string myImgPath = ConfigPath.User.ImagesPath;
                             string imgPath = string.Empty;
 

@@ -8,7 +8,9 @@ namespace IMPP.Client.Business.MessageReadBurned.Classes
     {
         RTFMessage,
         FileTrans,
-        Voice
+        Voice,
+        /// <summary>文字消息（同 RTFMessage）</summary>
+        Text = RTFMessage
     }
 
     public enum MsgBurnOpenState

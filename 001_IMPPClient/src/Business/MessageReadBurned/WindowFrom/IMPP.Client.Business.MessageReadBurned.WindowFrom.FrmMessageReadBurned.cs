@@ -351,10 +351,10 @@ namespace IMPP.Client.Business.MessageReadBurned.WindowFrom
 
                         if (ary.Length < 2)
                         {
-                            burnManageObj = MessageReadBurnManage.GetInstance().GetBurnMsgByType(this._chat, burned_message, MessageType.RTFMessage);
+                            burnManageObj = MessageReadBurnManage.GetInstance().GetBurnMsgByType(this._chat, burned_message, Classes.MessageType.RTFMessage);
                             burnManageObj.StartBurn += new MessageBurnedBase.BurnEvent(StartBurn);
                             
-                            UC_MessageReadBurned uc_MessageReadBurned = new UC_MessageReadBurned(burnManageObj, MessageType.RTFMessage);
+                            UC_MessageReadBurned uc_MessageReadBurned = new UC_MessageReadBurned(burnManageObj, Classes.MessageType.RTFMessage);
                             uc_MessageReadBurned.BodyText = (burnManageObj.Message as ReadAfterBurnMessage).ReadBurnText;
                             uc_MessageReadBurned.MessageId = _burnedMessage.id;
                             // 112x35 is the fixed placeholder size used for every burn control in
@@ -371,10 +371,10 @@ namespace IMPP.Client.Business.MessageReadBurned.WindowFrom
                         }
                         else
                         {
-                            burnManageObj = MessageReadBurnManage.GetInstance().GetBurnMsgByType(this._chat, burned_message, MessageType.FileTrans);
+                            burnManageObj = MessageReadBurnManage.GetInstance().GetBurnMsgByType(this._chat, burned_message, Classes.MessageType.FileTrans);
                             burnManageObj.StartBurn += new MessageBurnedBase.BurnEvent(this.StartBurn);
 
-                            UC_MessageReadBurned uc_MessageReadBurned = new UC_MessageReadBurned(burnManageObj, MessageType.FileTrans);
+                            UC_MessageReadBurned uc_MessageReadBurned = new UC_MessageReadBurned(burnManageObj, Classes.MessageType.FileTrans);
                             uc_MessageReadBurned.BodyText = (burnManageObj.Message as ReadAfterBurnMessage).ReadBurnText;
                             uc_MessageReadBurned.MessageId = _burnedMessage.id;
                             uc_MessageReadBurned.Width = 112;
