@@ -122,7 +122,7 @@ namespace IMPP.RaldeRia
                     }
                     // A GUID file name keeps repeated screenshots from overwriting each other.
                     string imgSavePath = capturpath + @"\" + Guid.NewGuid().ToString() + ".png";
-                    image.Save(imgSavePath);
+                    using (System.IO.Stream file = System.IO.File.Create(imgSavePath)) image.Save(file, System.Drawing.Imaging.ImageFormat.Png);
 
                     BackgroundWorker uploadImgWorker = new BackgroundWorker();
                     uploadImgWorker.DoWork += new DoWorkEventHandler(UploadImgWorker_DoWork);

@@ -161,7 +161,7 @@ namespace IMPP.RaldeRia.Utils
                     {
                         // TrimEnd keeps a drive root such as C:\ from getting a doubled separator.
                         // GUID names keep repeated saves from overwriting each other.
-                        img.Save(dlg.SelectedPath.TrimEnd('\\') + "\\" + Guid.NewGuid().ToString() + ".png");
+                        using (System.IO.Stream file = System.IO.File.Create(dlg.SelectedPath.TrimEnd('\\') + "\\" + Guid.NewGuid().ToString() + ".png")) img.Save(file, System.Drawing.Imaging.ImageFormat.Png);
                     }
                     MessageBoxEx.Show("截图保存成功。", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
@@ -363,7 +363,7 @@ namespace IMPP.RaldeRia.Utils
                 {
                     string filePath = pcPath + "\\" + Guid.NewGuid().ToString() + ".png";
                     filePathList.Add(filePath);
-                    img.Save(filePath);
+                    using (System.IO.Stream file = System.IO.File.Create(filePath)) img.Save(file, System.Drawing.Imaging.ImageFormat.Png);
                 }
 
                 if (_imgList.Count > 0)
