@@ -3,14 +3,16 @@
  * (015: frmMain, Utils.Native) calls: ShowWindow, FindWindowEx and SendMessage. Mapped in
  * IMPP.RaldeRia.exe.config with Mono's dllmap.
  *
- * Under Mono a form's handle is its X window. ShowWindow maps (or, for SW_HIDE, unmaps) the window
- * and its ancestors up to the root and raises the top one: the tip form that frmMain creates but
- * never shows appears without taking the focus. FindWindowEx walks the root's (or the parent's)
+ * ShowWindow is called on a form of the calling program itself (the tip form that frmMain creates
+ * but never shows): through Mono's embedding API it sets that control's Visible, as Windows'
+ * WM_SHOWWINDOW makes WinForms do, so Mono creates, lays out and paints it.
+ * Under Mono a window handle is its X window id: FindWindowEx walks the root's (or the parent's)
  * children after hwndChildAfter and answers the first whose title (_NET_WM_NAME, else WM_NAME)
  * equals lpszWindow (UTF-8; the class name is not compared). SendMessage is a plain stand-in: a
  * WM_COPYDATA block can't be handed to another process's message loop, so nothing is sent (0).
  * libX11 is opened at run time, so building needs gcc only (no -dev package).
  */
+#define _GNU_SOURCE
 #include <dlfcn.h>
 #include <stdint.h>
 #include <string.h>
@@ -24,9 +26,6 @@ typedef void Display;
 static Display *(*XOpenDisplay)(const char *);
 static Window (*XDefaultRootWindow)(Display *);
 static int (*XQueryTree)(Display *, Window, Window *, Window *, Window **, unsigned int *);
-static int (*XMapWindow)(Display *, Window);
-static int (*XUnmapWindow)(Display *, Window);
-static int (*XRaiseWindow)(Display *, Window);
 static int (*XFetchName)(Display *, Window, char **);
 static Atom (*XInternAtom)(Display *, const char *, int);
 static int (*XGetWindowProperty)(Display *, Window, Atom, long, long, int, Atom, Atom *, int *,
@@ -44,8 +43,7 @@ static int open_display(void)
     if (!lib)
         return 0;
 #define LOAD(name) *(void **)&name = dlsym(lib, #name)
-    LOAD(XOpenDisplay); LOAD(XDefaultRootWindow); LOAD(XQueryTree); LOAD(XMapWindow);
-    LOAD(XUnmapWindow); LOAD(XRaiseWindow); LOAD(XFetchName); LOAD(XInternAtom);
+    LOAD(XOpenDisplay); LOAD(XDefaultRootWindow); LOAD(XQueryTree); LOAD(XFetchName); LOAD(XInternAtom);
     LOAD(XGetWindowProperty); LOAD(XFree); LOAD(XFlush);
 #undef LOAD
     if (!XFlush)
@@ -54,36 +52,32 @@ static int open_display(void)
     return display != NULL;
 }
 
-static Window parent_of(Window w, Window *root)
-{
-    Window parent = 0, *children = NULL;
-    unsigned int count = 0;
-    if (!XQueryTree(display, w, root, &parent, &children, &count))
-        return 0;
-    if (children)
-        XFree(children);
-    return parent;
-}
+/* Mono's embedding API, exported by the running mono */
+typedef void *(*image_loaded_t)(const char *);
+typedef void *(*class_from_name_t)(void *, const char *, const char *);
+typedef void *(*method_from_name_t)(void *, const char *, int);
+typedef void *(*runtime_invoke_t)(void *, void *, void **, void **);
 
 int ShowWindow(void *hWnd, int nCmdShow)
 {
-    Window w = (Window)(uintptr_t)hWnd, root = 0, parent;
-    if (!open_display() || !w)
+    image_loaded_t image_loaded = (image_loaded_t)dlsym(RTLD_DEFAULT, "mono_image_loaded");
+    class_from_name_t class_from_name = (class_from_name_t)dlsym(RTLD_DEFAULT, "mono_class_from_name");
+    method_from_name_t method_from_name = (method_from_name_t)dlsym(RTLD_DEFAULT, "mono_class_get_method_from_name");
+    runtime_invoke_t invoke = (runtime_invoke_t)dlsym(RTLD_DEFAULT, "mono_runtime_invoke");
+    void *image, *control_class, *control, *args[1];
+    unsigned char visible = nCmdShow != SW_HIDE;
+    if (!image_loaded || !class_from_name || !method_from_name || !invoke)
         return 0;
-    for (;;)
-    {
-        parent = parent_of(w, &root);
-        if (nCmdShow != SW_HIDE)
-            XMapWindow(display, w);
-        if (!parent || parent == root)
-            break;
-        w = parent;
-    }
-    if (nCmdShow == SW_HIDE)
-        XUnmapWindow(display, w);
-    else
-        XRaiseWindow(display, w);
-    XFlush(display);
+    image = image_loaded("System.Windows.Forms");
+    control_class = image ? class_from_name(image, "System.Windows.Forms", "Control") : NULL;
+    if (!control_class)
+        return 0;
+    args[0] = &hWnd;
+    control = invoke(method_from_name(control_class, "FromHandle", 1), NULL, args, NULL);
+    if (!control)
+        return 0;
+    args[0] = &visible;
+    invoke(method_from_name(control_class, "set_Visible", 1), control, args, NULL);
     return 1;
 }
 
