@@ -1,0 +1,134 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using IMPP.RaldeRia;
+using IMPP.RaldeRia.ButtonManage;
+using Microsoft.Win32;
+using Xunit;
+
+namespace IMPP.Tests
+{
+    /// <summary>
+    /// 015 the desktop assistant: frmMain started with the argument the client's RaldeRiaManage builds, reading its
+    /// buttons from the stand-in server's assistant route (data.xml ballButton entries).
+    /// </summary>
+    [Collection("StubServer")]
+    public class Part015RaldeRiaTests
+    {
+        private readonly StubServerFixture _server;
+
+        public Part015RaldeRiaTests(StubServerFixture server)
+        {
+            _server = server;
+        }
+
+        private string AssistantUrl => _server.BaseUrl + "/ralderia";
+
+        /// <summary>The argument as RaldeRiaManage.FindIMPPRaldeRia builds it for alice (skin colour 0,184,160 as ToArgb).</summary>
+        private string Argument()
+        {
+            int port = _server.Server.HttpPort;
+            return "imppralderia:10001,alice,alice123,&token=t0&app_key=YOUR_APP_KEY&client_secret=s0&time=20240101000000&user_id=alice&org_id=10001&jid=alice&device=pc,"
+                + "IMPP,alice@im.local," + AssistantUrl + ",http://127.0.0.1:" + port + "/FS/resource/download?fileInfo['{0}']=filename&tonken=&show=0,"
+                + "127.0.0.1," + port + ",\\ralderia\\link\\10001\\Account\\alice\\Plugins," + Color.FromArgb(0, 184, 160).ToArgb();
+        }
+
+        private static void Close(frmMain main)
+        {
+            main.GetNotifyIcon().Visible = false;
+            main.Dispose();
+        }
+
+        [Fact]
+        public void Start_ReadsTheClientsArgument()
+        {
+            frmMain main = new frmMain(new[] { Argument() });
+            try
+            {
+                Assert.Equal("10001", main.OrgID);
+                Assert.Equal("alice", main.Account);
+                Assert.Equal("alice123", main.Riddle);
+                Assert.StartsWith("&token=t0&app_key=", main.AuthParam);
+                Assert.Equal("127.0.0.1", main.FileServerIP);
+                Assert.Equal(_server.Server.HttpPort.ToString(), main.FileServerPort);
+                Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\ralderia\\link\\10001\\Account\\alice\\Plugins", main.UserPluginsPath);
+                Assert.Equal(Color.FromArgb(0, 184, 160).ToArgb(), frmMain.SkinColor.ToArgb());
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void Start_ButtonsFromTheServerAreLaidOutInTheirRingAndTrayOrder()
+        {
+            // a disabled site button with sort 5: the ring's order puts sorts 5-8 before 1-4; the tray leaves it out
+            var site = new XElement("ballButton", new XAttribute("ruleId", "Site"), new XAttribute("title", "常用网站"), new XAttribute("rgb", "rgb(1, 2, 3)"),
+                new XAttribute("btnUrl", "none"), new XAttribute("navigationUrl", "http://127.0.0.1/site"), new XAttribute("notifyMenu", "1"), new XAttribute("notifySort", "0"),
+                new XAttribute("enabledType", "0"), new XAttribute("sort", "5"));
+            _server.Server.Data.BallButtons.Add(site);
+            frmMain main = null;
+            try
+            {
+                main = new frmMain(new[] { Argument() });
+                main.Show();
+                Application.DoEvents();
+
+                Assert.Equal(new[] { "Site", "OneKeyReport", "OneKeyScreenShot", "ScreenRecording", "BusinessConsulting" }, main.BtnList.Select(b => b.BtnID));
+                Assert.Same(Brushes.LightGray, main.BtnList[0].BtnColor);
+                Assert.Equal(Color.FromArgb(255, 153, 0).ToArgb(), ((SolidBrush)main.BtnList[1].BtnColor).Color.ToArgb());
+                Assert.Equal("一键提报", main.BtnList[1].BtnName);
+                Assert.Equal(new Size(20, 20), main.BtnList[1].BtnImg.Size);
+                Assert.Equal(AssistantUrl + "/pc/client/add?", main.OneKeyReportUrl);
+                Assert.Equal(new[] { "一键提报", "一键截图", "一键录屏", "业务咨询", "本次关闭智能小A", "永久关闭智能小A" },
+                    main.GetNotifyIcon().ContextMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text));
+            }
+            finally
+            {
+                _server.Server.Data.BallButtons.Remove(site);
+                if (main != null) Close(main);
+            }
+        }
+
+        [Fact]
+        public void OneKeyReport_OpensTheReportPageWithTheUsersJid()
+        {
+            frmMain main = new frmMain(new[] { Argument() });
+            try
+            {
+                ButtonInfo report = main.BtnList.First(b => b.BtnID == frmMain.OneKeyReport);
+                main.OneKeyReportClick(report.NavigationUrl, report.BtnName);
+
+                Assert.Equal(AssistantUrl + "/pc/client/add?jid=alice", main.frmOneKeyReport.Url);
+                Assert.Equal("一键提报", main.frmOneKeyReport.Text);
+                main.frmOneKeyReport.Close();
+                Assert.Null(main.frmOneKeyReport);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void CloseForever_IsKeptWhereTheClientReadsIt()
+        {
+            string before;
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey("ralderiaReport\\isCloseForever"))
+                before = key == null ? null : key.GetValue("isCloseForever") as string;
+            try
+            {
+                ButtonManage.SetRaldeRiaReportRegistry("true");
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey("ralderiaReport\\isCloseForever"))
+                    Assert.Equal("true", key.GetValue("isCloseForever"));
+            }
+            finally
+            {
+                ButtonManage.SetRaldeRiaReportRegistry(before ?? "false");
+            }
+        }
+    }
+}
