@@ -275,7 +275,9 @@ namespace IMPP.StubServer
 
         private XElement[] SysProperties()
         {
-            return Data.Properties.Select(p => Item("SysProperty", SysPro, "propertyName", p.Key, "propertyValue", p.Value)).ToArray();
+            // a value may name this server's own address: {host} and {httpPort}
+            return Data.Properties.Select(p => Item("SysProperty", SysPro, "propertyName", p.Key, "propertyValue",
+                p.Value.Replace("{host}", Data.Host).Replace("{httpPort}", _server.HttpPort.ToString(CultureInfo.InvariantCulture)))).ToArray();
         }
 
         private object QuerySubDepartment(SoapCall c)
