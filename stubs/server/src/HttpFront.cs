@@ -1,5 +1,5 @@
 // Stand-in for the client's HTTP servers on one port: the REST login and clock (/auth_sync_time, /login),
-// the gateway calls under /IMUserServer, /pweb and /ifim, the presence status poll, every SOAP service,
+// the gateway calls under /IMUserServer, /pweb and /ifim, the presence status poll, the AV room queries, every SOAP service,
 // the file server (/FS/resource/upload and /download) and the updater's patch downloads.
 using System;
 using System.Collections.Generic;
@@ -95,6 +95,7 @@ namespace IMPP.StubServer
             if (lower == "/fs/resource/upload" || lower.EndsWith("/fs/resource/upload")) { Upload(ctx, body); return; }
             if (lower == "/fs/resource/download" || lower.EndsWith("/fs/resource/download")) { Download(ctx); return; }
             if (lower.StartsWith("/plugins/presence/status")) { PresenceStatus(ctx); return; }
+            if (lower.StartsWith("/plugins/av/av")) { Text(ctx, 200, "application/json; charset=utf-8", _stub.Xmpp.Av.Query(HttpUtility.ParseQueryString(req.Url.Query))); return; }
             if (lower.StartsWith("/imuserserver/")) { UserServer(ctx, lower, path); return; }
             if (lower.StartsWith("/pweb/")) { Pweb(ctx, lower, bodyText); return; }
             if (lower.StartsWith("/ifim/")) { Ifim(ctx, lower, path, bodyText); return; }

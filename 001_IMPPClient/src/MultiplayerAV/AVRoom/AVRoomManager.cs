@@ -303,7 +303,7 @@ namespace IMPP.Client.MultiplayerAV.AVRoom
         }
 
         /// <summary>
-        /// 从状态服务器取本人所在（已加入或被邀请）的房间，登记在本端并返回
+        /// 从状态服务器取本人所在（已加入或被邀请）的房间，登记在本端并返回；本人忽略了邀请的房间带 IgnoreInviteMessage
         /// </summary>
         public List<MultiplayerAVRoom> GetAVRoomList(string ip, string port, string jid)
         {
@@ -379,6 +379,10 @@ namespace IMPP.Client.MultiplayerAV.AVRoom
             }
             room.CompereJID = Text(data, "host");
             room.Pattern = Text(data, "roomType") == "video" ? PatternEnum.Video : PatternEnum.Voice;
+            if (data.ContainsKey("ignoreInvite"))
+            {
+                room.IgnoreInviteMessage = true.Equals(data["ignoreInvite"]);
+            }
 
             ArrayList members = data.ContainsKey("members") ? data["members"] as ArrayList : null;
             if (members == null)
