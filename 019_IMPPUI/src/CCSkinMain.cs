@@ -98,7 +98,6 @@ namespace IMPP.UI
         private readonly CmSysButton miniButton = new CmSysButton { Name = "mini" };
         private CmSysButton pressedButton;
         private CmSysButton hoverButton;
-        private readonly ToolTip buttonToolTip = new ToolTip();
         private string shownToolTip;
         private Timer dragTimer;
         private Point dragCursorStart;
@@ -220,6 +219,9 @@ namespace IMPP.UI
 
         #region what the program keeps on its windows
 
+        /// <summary>The window's tooltip: the caption buttons' tips and those the window sets on its controls.</summary>
+        protected ToolTip toolTipInfo = new ToolTip();
+
         /// <summary>The main window keeps this window beside itself when it moves.</summary>
         public bool RegWindowMoveEvent { get; set; }
         /// <summary>The add-on that opened this window.</summary>
@@ -262,14 +264,20 @@ namespace IMPP.UI
 
         private void DragTimer_Tick(object sender, EventArgs e)
         {
-            if ((Control.MouseButtons & MouseButtons.Left) == 0 || dragForm == null || dragForm.IsDisposed)
+            if (dragForm == null || dragForm.IsDisposed)
             {
                 dragTimer.Stop();
                 dragForm = null;
                 return;
             }
+            // follows the cursor to where the button is released
             Point p = Control.MousePosition;
             dragForm.Location = new Point(dragFormStart.X + p.X - dragCursorStart.X, dragFormStart.Y + p.Y - dragCursorStart.Y);
+            if ((Control.MouseButtons & MouseButtons.Left) == 0)
+            {
+                dragTimer.Stop();
+                dragForm = null;
+            }
         }
 
         #region caption buttons
@@ -468,7 +476,7 @@ namespace IMPP.UI
                 if (tip != shownToolTip)
                 {
                     shownToolTip = tip;
-                    buttonToolTip.SetToolTip(this, tip);
+                    toolTipInfo.SetToolTip(this, tip);
                 }
             }
             Cursor = button == null ? ResizeCursor(HitResize(e.Location)) : Cursors.Default;
@@ -631,7 +639,7 @@ namespace IMPP.UI
             if (disposing)
             {
                 if (dragTimer != null) dragTimer.Dispose();
-                buttonToolTip.Dispose();
+                toolTipInfo.Dispose();
             }
             base.Dispose(disposing);
         }
