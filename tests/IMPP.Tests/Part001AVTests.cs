@@ -130,6 +130,13 @@ namespace IMPP.Tests
                 Assert.Equal("memberInfo", accepted.body.text);
                 Assert.Equal(bob.Me, accepted.MemberList.Single().JID);
                 Assert.Equal(7u, accepted.MemberList.Single().Channel);
+                // the caller's channels (passagewayInfo) reach the callee as the compere's member info
+                DeviceAndChannelMessage channels = New(alice, (i, f, t) => new DeviceAndChannelMessage(i, f, t, "chat", "passagewayInfo"));
+                channels.MemberList.Add(new MessageMemberInfo { JID = alice.Me, DeviceType = "audio", Device = true, Channel = 3, Rate = "" });
+                alice.Send(channels, roomID, chat);
+                DeviceAndChannelMessage compere = bob.Next<DeviceAndChannelMessage>();
+                Assert.Equal("memberInfo", compere.body.text);
+                Assert.Equal(alice.Me, compere.MemberList.Single().JID);
 
                 RemoveSelf(alice, roomID, chat, alice.Me);
                 Assert.Equal(roomID, alice.Next<CloseRoomMessage>().RoomID);

@@ -2,7 +2,8 @@
 // room queries (/plugins/av/av). It keeps the rooms under the IDs the clients give them (compere, members invited
 // and joined, each member's devices, bans, sign-in and order) and answers the client's room messages as 007's
 // AVRoomMessageFactory reads them: create, join, member exit, member changes (insert, invite, delete), refuse,
-// device and channel reports, speaking and video authority, camera and desk requests, pattern change. A one-to-one
+// device and channel reports (the compere's passagewayInfo reaches the others as memberInfo, as the callee's session
+// expects), speaking and video authority, camera and desk requests, pattern change. A one-to-one
 // room ends when one of its two members is removed; a multi-party room when its compere or its last member leaves.
 // The media itself is not served here.
 using System;
@@ -126,7 +127,8 @@ namespace IMPP.StubServer
                         if (!DeviceBodies.Contains(lower) || member == null) return;
                         foreach (var i in items.Where(i => Jid.Bare(Attr(i, "JID")) == me && Attr(i, "type") != null))
                             member.Devices[Attr(i, "type")] = new[] { Attr(i, "Status") ?? "", Attr(i, "passagewayInfo") ?? "0", Attr(i, "resolution") ?? "" };
-                        ToMembers(room, x, command, me, Copy(x));
+                        // the compere's channels (passagewayInfo) reach the others as its member info
+                        ToMembers(room, x, lower == "passagewayinfo" ? "memberInfo" : command, me, Copy(x));
                         return;
                 }
             }
