@@ -11,6 +11,10 @@
  * its window (FindWindow "TvnWindowsApplicationClass" or "VNCviewer") is sent WM_CLOSE; WaitForSingleObject waits for
  * that. Any other window message goes to the client's window through Mono's Windows Forms (XplatUI.PostMessage),
  * reached with the Mono embedding API of the running process.
+ *
+ * It also stands in for the user32 window functions that the call windows call (FrmAudioChatTips, FrmVideoChatTips,
+ * FrmMultiAVChatTips, FrmVideoChat, the multi-party panels): ShowWindow shows or hides the window through
+ * XplatUI.SetVisible; SetActiveWindow and SetWindowPos (bringing a window to the top) do nothing here.
  */
 #include <dlfcn.h>
 #include <pthread.h>
@@ -36,8 +40,8 @@ static pthread_cond_t changed = PTHREAD_COND_INITIALIZER;
 /* the window token FindWindow gives for a running stand-in process */
 #define WINDOW_OF(kind) ((intptr_t)(0x7e00 + (kind)))
 
-/* Posts a window message to a window of the client through Mono's Windows Forms. */
-static int post_message(intptr_t hwnd, int msg, intptr_t wParam, intptr_t lParam)
+/* Calls a static method of Mono's System.Windows.Forms.XplatUI (the argument values by pointer); 1 when it ran. */
+static int xplatui(const char *name, int count, void **args)
 {
     void *(*get_root_domain)(void) = dlsym(RTLD_DEFAULT, "mono_get_root_domain");
     void *(*thread_attach)(void *) = dlsym(RTLD_DEFAULT, "mono_thread_attach");
@@ -45,21 +49,24 @@ static int post_message(intptr_t hwnd, int msg, intptr_t wParam, intptr_t lParam
     void *(*class_from_name)(void *, const char *, const char *) = dlsym(RTLD_DEFAULT, "mono_class_from_name");
     void *(*method_from_name)(void *, const char *, int) = dlsym(RTLD_DEFAULT, "mono_class_get_method_from_name");
     void *(*runtime_invoke)(void *, void *, void **, void **) = dlsym(RTLD_DEFAULT, "mono_runtime_invoke");
-    void *image, *klass, *method, *exc = 0, *args[4];
+    void *image, *klass, *method, *exc = 0;
     if (!get_root_domain || !thread_attach || !image_loaded || !class_from_name || !method_from_name || !runtime_invoke)
         return 0;
     thread_attach(get_root_domain());
     image = image_loaded("System.Windows.Forms");
     klass = image ? class_from_name(image, "System.Windows.Forms", "XplatUI") : 0;
-    method = klass ? method_from_name(klass, "PostMessage", 4) : 0;
+    method = klass ? method_from_name(klass, name, count) : 0;
     if (!method)
         return 0;
-    args[0] = &hwnd;
-    args[1] = &msg;
-    args[2] = &wParam;
-    args[3] = &lParam;
     runtime_invoke(method, 0, args, &exc);
     return exc == 0;
+}
+
+/* Posts a window message to a window of the client (XplatUI.PostMessage). */
+static int post_message(intptr_t hwnd, int msg, intptr_t wParam, intptr_t lParam)
+{
+    void *args[4] = { &hwnd, &msg, &wParam, &lParam };
+    return xplatui("PostMessage", 4, args);
 }
 
 /* An ASCII copy of a UTF-16 string (the class names FindWindow is given are ASCII). */
@@ -184,3 +191,24 @@ static int send_message(intptr_t hwnd, int msg, uintptr_t wParam, uintptr_t lPar
 }
 
 int SendMessage(intptr_t hwnd, int msg, uint32_t wParam, uint32_t lParam) { return send_message(hwnd, msg, wParam, lParam); }
+
+/* ShowWindow: SW_HIDE (0) hides the window, any other command shows it; SW_SHOWNOACTIVATE (4) and SW_SHOWNA (8)
+ * without activating it. Answers whether the call could be made. Some callers pass the handle as a 32-bit int: under
+ * Mono a window handle is an X window id, which fits in 32 bits, so only those are read. */
+int ShowWindow(intptr_t hwnd, int nCmdShow)
+{
+    hwnd = (intptr_t)(uint32_t)hwnd;
+    {
+    uint8_t visible = nCmdShow != 0, activate = nCmdShow != 0 && nCmdShow != 4 && nCmdShow != 8;
+    void *args[3] = { &hwnd, &visible, &activate };
+    return xplatui("SetVisible", 3, args);
+    }
+}
+
+intptr_t SetActiveWindow(intptr_t hwnd) { (void)hwnd; return 0; }
+
+int SetWindowPos(intptr_t hwnd, intptr_t hwndInsertAfter, int x, int y, int cx, int cy, uint32_t flags)
+{
+    (void)hwnd; (void)hwndInsertAfter; (void)x; (void)y; (void)cx; (void)cy; (void)flags;
+    return 1;
+}
