@@ -197,12 +197,10 @@ int SendMessage(intptr_t hwnd, int msg, uint32_t wParam, uint32_t lParam) { retu
  * Mono a window handle is an X window id, which fits in 32 bits, so only those are read. */
 int ShowWindow(intptr_t hwnd, int nCmdShow)
 {
-    hwnd = (intptr_t)(uint32_t)hwnd;
-    {
+    intptr_t window = (intptr_t)(uint32_t)hwnd;
     uint8_t visible = nCmdShow != 0, activate = nCmdShow != 0 && nCmdShow != 4 && nCmdShow != 8;
-    void *args[3] = { &hwnd, &visible, &activate };
+    void *args[3] = { &window, &visible, &activate };
     return xplatui("SetVisible", 3, args);
-    }
 }
 
 intptr_t SetActiveWindow(intptr_t hwnd) { (void)hwnd; return 0; }
