@@ -66,7 +66,7 @@ namespace IMPP.StubServer
                 else if (Attr(roomItem, "mucJID") != null) room = _rooms.Values.FirstOrDefault(r => r.MucJid == Attr(roomItem, "mucJID"));
             }
 
-            if (lower == "create") { Create(me, x, roomItem, JidsOf(items)); return; }
+            if (lower == "create") { Create(from, x, roomItem, JidsOf(items)); return; }
             if (room == null)
             {
                 if (lower == "clientjoinroom") Send(me, x, command, roomId, Attr(roomItem, "mucJID"), Result("error:相关聊天室已解散！"));
@@ -134,8 +134,9 @@ namespace IMPP.StubServer
             }
         }
 
-        private void Create(string me, XElement request, XElement roomItem, List<string> invited)
+        private void Create(XmppSession from, XElement request, XElement roomItem, List<string> invited)
         {
+            var me = from.BareJid;
             var room = new AvRoom
             {
                 Id = Attr(roomItem, "roomJID"),
@@ -153,7 +154,7 @@ namespace IMPP.StubServer
                     Send(me, request, "room", room.Id, room.MucJid, Result("error:相关聊天室已存在，无法创建聊天室！"));
                     return;
                 }
-                room.Members.Add(new AvMember { Jid = me, Joined = true, Order = 1 });
+                room.Members.Add(new AvMember { Jid = me, Joined = true, Order = 1, Resource = from.FullJid });
                 foreach (var j in invited.Where(j => j != me)) room.Members.Add(new AvMember { Jid = j });
                 _rooms[room.Id] = room;
             }
