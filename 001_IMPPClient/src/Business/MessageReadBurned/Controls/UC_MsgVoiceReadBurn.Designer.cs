@@ -30,7 +30,7 @@ namespace IMPP.Client.Business.MessageReadBurned.Controls
         {
             this.skinPanel1 = new IMPP.UI.SkinControl.SkinPanel();
             this.lbl_Seconds = new IMPP.UI.SkinControl.SkinLabel();
-            this.picBox_Play = new IMPP.UI.SkinControl.GifBox();
+            this.picBox_Play = new RalreRio.GifBox();
             this.skinPanel1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -90,7 +90,7 @@ namespace IMPP.Client.Business.MessageReadBurned.Controls
 
         #endregion
 
-        private UI.SkinControl.GifBox picBox_Play;
+        private RalreRio.GifBox picBox_Play;
         private UI.SkinControl.SkinLabel lbl_Seconds;
         private UI.SkinControl.SkinPanel skinPanel1;
     }
