@@ -33,7 +33,7 @@ namespace IMPP.StubServer
         public SoapFaultException(string message) : base(message) { }
     }
 
-    public class SoapService
+    public partial class SoapService
     {
         private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
         private static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance";
@@ -113,6 +113,9 @@ namespace IMPP.StubServer
                 { "queryCityByParam", QueryCity },
                 // IEmailInfoService: no mail server here, the invitation is only logged; the answer names the invitees without a mailbox
                 { "sendClientDisByCn", SendClientDisByCn },
+                // IMessageWService: message roaming, from the server's own chat log and room history
+                { "msgRoaming4P2P", MsgRoaming4P2P },
+                { "msgRoaming4Group", MsgRoaming4Group },
             };
         }
 

@@ -35,6 +35,8 @@ namespace IMPP.StubServer
         private readonly Dictionary<string, List<XElement>> _offline = new Dictionary<string, List<XElement>>();
         private readonly Dictionary<string, Dictionary<string, XElement>> _private = new Dictionary<string, Dictionary<string, XElement>>();
         private readonly Dictionary<string, DateTime> _lastLogout = new Dictionary<string, DateTime>();
+        /// <summary>Every routed one-to-one message with a body (the message roaming service reads it).</summary>
+        public readonly List<XElement> ChatLog = new List<XElement>();
         private readonly DateTime _started = DateTime.UtcNow;
         // presence changes and the initial presence exchange happen one at a time
         private readonly object _presenceLock = new object();
@@ -387,6 +389,7 @@ namespace IMPP.StubServer
             var type = (string)x.Attribute("type") ?? "normal";
             if (IsServer(to)) return;
             var sendTime = StampSendTime(x);
+            if (type == "chat" && x.Elements().Any(e => e.Name.LocalName == "body")) lock (ChatLog) ChatLog.Add(new XElement(x));
             var delivered = Deliver(to, x);
             if (!delivered && Jid.Resource(to) != null)
             {
