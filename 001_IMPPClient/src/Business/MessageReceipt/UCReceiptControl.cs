@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using RalreRio;
 
 namespace IMPP.Client.Business.MessageReceipt
 {
@@ -161,14 +160,14 @@ namespace IMPP.Client.Business.MessageReceipt
         }
 
         /// <summary>链接在富文本框中的区域</summary>
-        private Rectangle GetLinkArea(ChatRichTextBox richTextBox, int pos)
+        private Rectangle GetLinkArea(RichTextBox richTextBox, int pos)
         {
             Point origin = richTextBox.GetPositionFromCharIndex(pos);
             return new Rectangle(origin.X + _linkLabel1.Left, origin.Y + _linkLabel1.Top, _linkLabel1.Width, _linkLabel1.Height);
         }
 
         /// <summary>鼠标在链接上时富文本框显示手形</summary>
-        public void OnCtrlMouseMove(ChatRichTextBox richTextBox, MouseEventArgs e, int pos)
+        public void OnCtrlMouseMove(RichTextBox richTextBox, MouseEventArgs e, int pos)
         {
             bool overLink = _linkLabel1.Visible && _linkLabel1.Enabled && GetLinkArea(richTextBox, pos).Contains(e.Location);
             Cursor cursor = overLink ? Cursors.Hand : Cursors.IBeam;
@@ -181,7 +180,7 @@ namespace IMPP.Client.Business.MessageReceipt
         /// <summary>
         /// 富文本框里点中了本控件：未回执时发送回执，群发送者查看详情。返回是否处理了点击。
         /// </summary>
-        public bool linkLabel1_LinkClicked(ChatRichTextBox richTextBox, MouseEventArgs e)
+        public bool linkLabel1_LinkClicked(RichTextBox richTextBox, MouseEventArgs e)
         {
             if (!_linkLabel1.Visible || !_linkLabel1.Enabled)
             {
