@@ -43,7 +43,7 @@ static class MakeResources
     }
 
     // A transparent size x size PNG picture (read back from PNG so that it serializes as one).
-    static Bitmap BlankPng(int size)
+    internal static Bitmap BlankPng(int size)
     {
         var ms = new MemoryStream();
         using (var blank = new Bitmap(size, size, PixelFormat.Format32bppArgb))
@@ -55,7 +55,7 @@ static class MakeResources
     }
 
     // A transparent size x size 32-bit icon (one DIB image with its AND mask).
-    static byte[] BlankIcon(int size)
+    internal static byte[] BlankIcon(int size)
     {
         int maskRow = ((size + 31) / 32) * 4;
         int imageSize = 40 + size * size * 4 + maskRow * size;
