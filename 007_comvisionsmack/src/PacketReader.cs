@@ -108,9 +108,13 @@ namespace com.vision.smack
             {
                 return false;
             }
+            // only the echo of one's own message (a room reflecting it, or one's own other session) repeats it:
+            // a contact's answer may carry the id of the request it answers
+            string from = p_message.from == null ? "" : new Jid(p_message.from).getBareJid();
+            bool echo = from.Contains("@conference.") || (_connection.Jid != null && from == _connection.Jid.getBareJid());
             lock (_repeatIds)
             {
-                return _repeatIds.Contains(p_message.id);
+                return echo && _repeatIds.Contains(p_message.id);
             }
         }
 

@@ -239,7 +239,7 @@ namespace IMPP.Tests
         }
 
         /// <summary>Job 4: a request to control the other's desktop reaches it and is refused with the request's ID.</summary>
-        [Fact(Skip = "fails: 007's XMPPConnection.send records every sent message ID and PacketReader then drops any incoming message with that ID, so the refusal (which carries the request's ID, as every remote-desktop reply does) never reaches the requester; for the smack helper")]
+        [Fact]
         public void RemoteControlRequest_IsRefusedWithItsID()
         {
             User alice = Login("alice", "alice123"), bob = Login("bob", "bob123");
