@@ -140,6 +140,13 @@ namespace IMPP.UI.SkinControl
             set { AlternatingRowsDefaultCellStyle.BackColor = value; }
         }
 
+        /// <summary>The lines between the cells.</summary>
+        public Color SkinGridColor
+        {
+            get { return GridColor; }
+            set { GridColor = value; }
+        }
+
         public Color DefaultCellBackColor
         {
             get { return DefaultCellStyle.BackColor; }

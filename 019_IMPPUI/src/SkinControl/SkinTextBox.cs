@@ -172,20 +172,67 @@ namespace IMPP.UI.SkinControl
         private const int WM_PAINT = 0x000F;
         private string waterText = string.Empty;
 
+        public SkinComboBox()
+        {
+            DrawMode = DrawMode.OwnerDrawFixed;
+            ArrowColor = Color.FromArgb(80, 80, 80);
+            BaseColor = Color.White;
+            ItemBorderColor = Color.FromArgb(51, 153, 255);
+            MouseColor = Color.FromArgb(204, 232, 255);
+            MouseGradientColor = Color.FromArgb(229, 243, 255);
+        }
+
         public string WaterText
         {
             get { return waterText; }
             set { waterText = value ?? string.Empty; Invalidate(); }
         }
 
+        /// <summary>The drop-down button's arrow.</summary>
+        public Color ArrowColor { get; set; }
+        /// <summary>The drop-down button's back.</summary>
+        public Color BaseColor { get; set; }
+        /// <summary>The border of the entry under the mouse in the list.</summary>
+        public Color ItemBorderColor { get; set; }
+        /// <summary>The entry under the mouse: a gradient from MouseColor to MouseGradientColor.</summary>
+        public Color MouseColor { get; set; }
+        public Color MouseGradientColor { get; set; }
+
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            if (e.Index < 0 || e.Bounds.Width <= 0 || e.Bounds.Height <= 0) return;
+            Rectangle rect = e.Bounds;
+            if ((e.State & DrawItemState.Selected) != 0)
+            {
+                using (var brush = new System.Drawing.Drawing2D.LinearGradientBrush(rect, MouseColor, MouseGradientColor, 90f))
+                    e.Graphics.FillRectangle(brush, rect);
+                using (var pen = new Pen(ItemBorderColor))
+                    e.Graphics.DrawRectangle(pen, rect.X, rect.Y, rect.Width - 1, rect.Height - 1);
+            }
+            else
+            {
+                using (var brush = new SolidBrush(BackColor))
+                    e.Graphics.FillRectangle(brush, rect);
+            }
+            TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), Font, rect, ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+        }
+
         protected override void WndProc(ref Message m)
         {
             base.WndProc(ref m);
-            if (m.Msg == WM_PAINT && Text.Length == 0 && waterText.Length > 0 && !Focused)
+            if (m.Msg != WM_PAINT) return;
+            using (Graphics g = CreateGraphics())
             {
-                using (Graphics g = CreateGraphics())
+                int w = SystemInformation.VerticalScrollBarWidth;
+                Rectangle button = new Rectangle(Width - w - 1, 1, w, Height - 2);
+                using (var back = new SolidBrush(BaseColor))
+                    g.FillRectangle(back, button);
+                int cx = button.X + button.Width / 2, cy = button.Y + button.Height / 2;
+                using (var arrow = new SolidBrush(ArrowColor))
+                    g.FillPolygon(arrow, new[] { new Point(cx - 4, cy - 2), new Point(cx + 4, cy - 2), new Point(cx, cy + 3) });
+                if (Text.Length == 0 && waterText.Length > 0 && !Focused)
                 {
-                    Rectangle rect = new Rectangle(3, 0, Width - SystemInformation.VerticalScrollBarWidth - 3, Height);
+                    Rectangle rect = new Rectangle(3, 0, Width - w - 3, Height);
                     TextRenderer.DrawText(g, waterText, Font, rect, Color.FromArgb(127, 127, 127), TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
                 }
             }
