@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
@@ -79,6 +81,11 @@ namespace IMPP.Tests
         [Fact]
         public void EveryProxyUrl_IsBuiltFromConnSel()
         {
+            lock (typeof(ServiceManager)) EveryProxyUrl();
+        }
+
+        private void EveryProxyUrl()
+        {
             string root = "http://127.0.0.1:" + _endpoint.Port;
             Assert.Equal("http", WinCommand.LinkType);
             Assert.Equal(root, WinCommand.WebServiceBaseUrl);
@@ -117,7 +124,7 @@ namespace IMPP.Tests
             ServiceManager.TokenTimeOut += handler;
             try
             {
-                Assert.ThrowsAny<Exception>(() => ServiceManager.webService.queryOrgIdMultiOrg());
+                lock (typeof(ServiceManager)) Assert.ThrowsAny<Exception>(() => ServiceManager.webService.queryOrgIdMultiOrg());
             }
             finally
             {
@@ -180,12 +187,108 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void RegValue_RejectsSpecialCharactersAndCutsByByteLength()
+        {
+            // the login window refuses an account with special characters; an e-mail style account passes
+            Assert.False(RegValue.RegStr("alice.w@im.local"));
+            Assert.True(RegValue.RegStr("alice'--"));
+            // a Chinese character counts two: 6 fits "ab中文", "ab中文字" is cut to it
+            Assert.Equal("ab中文", RegValue.CutByteString("ab中文", 6, "..."));
+            Assert.Equal("ab中文...", RegValue.CutByteString("ab中文字", 6, "..."));
+            // the recent list and the alert show an @-mention label as its plain text
+            Assert.Equal("hi @Bob and @Carol", RegValue.ReplaceAtStr("hi #label#@Bob\"0#/label# and #label#@Carol\"1#/label#"));
+        }
+
+        [Fact]
+        public void UtilsText_StyleBlockAndShortFileNames()
+        {
+            // the chat body as MessageScheduling sends it: the settings' font in the #font# block the receiver parses
+            Assert.Equal("hi#font#n=Arial;b=False;i=False;u=False;s=9;st=False;v=False;c=Red#/font#",
+                UtilsText.GetMessageStyleBodyText("hi", true, "Arial", 9f, "Red"));
+            Assert.Equal("hi", UtilsText.GetMessageStyleBodyText("hi", false, "", 0f, ""));
+            // a long name keeps its head, its last two characters and its extension; a short one stays whole
+            Assert.Equal("report.txt", UtilsText.CaptureFileName("report.txt", 12, true));
+            Assert.Equal("quarter...rt.xlsx", UtilsText.CaptureFileName("quarterly_sales_report.xlsx", 17, true));
+            Assert.Equal("report", UtilsText.CaptureFileName("report.txt", 12, false));
+        }
+
+        [Fact]
         public void Json_ParseToObjectReadsTheNoticeAndGivesNullForOtherText()
         {
             var notice = "{\"AppId\":\"app.systemmessage\",\"Title\":\"T\",\"Body\":{\"content\":\"hello\"}}".ParseToObject<PluginMessageExtend>();
             Assert.Equal("app.systemmessage", notice.AppId);
             Assert.Equal("hello", notice.Body.content);
             Assert.Null("Unauthorized".ParseToObject<PluginMessageExtend>());
+        }
+    }
+    /// <summary>002's user profiles and service tickets against the stand-in server.</summary>
+    [Collection("StubServer")]
+    public class Part002UserInfoTests
+    {
+        private readonly StubServerFixture _fixture;
+
+        public Part002UserInfoTests(StubServerFixture fixture)
+        {
+            _fixture = fixture;
+        }
+
+        /// <summary>Runs body while ServiceManager.webService is the stand-in's (live) or a dead address, then puts the old one back.</summary>
+        private void WithService(bool live, Action body)
+        {
+            lock (typeof(ServiceManager))
+            {
+                ElveRexService before = ServiceManager.webService;
+                ElveRexService ws = new ElveRexService();
+                ws.Url = (live ? _fixture.BaseUrl : "http://127.0.0.1:1") + "/ElveRexServerP2/service/ElveRexService";
+                ServiceManager.webService = ws;
+                try { body(); }
+                finally { ServiceManager.webService = before; }
+            }
+        }
+
+        [Fact]
+        public void UserInfoManager_FetchesAProfileOnceThenServesItFromTheCache()
+        {
+            UserInfo bob = null;
+            WithService(true, () => bob = UserInfoManager.getUserInfo("bob@im.local/pc", true));
+            Assert.Equal("Bob", bob.Name);
+            Assert.Equal("Development", bob.DeptName);
+            WithService(false, () =>
+            {
+                Assert.Same(bob, UserInfoManager.getUserInfo("bob@im.local", true));
+                Assert.Same(bob, UserInfoManager.GetUserInfoCache("bob@im.local"));
+                // isCache false always asks the service, which is gone
+                Assert.Null(UserInfoManager.getUserInfo("bob@im.local", false));
+            });
+        }
+
+        [Fact]
+        public void UserInfoManager_ListAsksOnlyForUncachedUsers()
+        {
+            WithService(true, () =>
+                Assert.Equal(new[] { "Carol", "Dave" }, UserInfoManager.GetUserInfoList("10001", new List<string> { "carol@im.local", "dave@im.local", "nobody@im.local" }).Select(u => u.Name).ToArray()));
+            WithService(false, () =>
+                Assert.Equal(new[] { "Dave", "Carol" }, UserInfoManager.GetUserInfoList(new List<string> { "dave@im.local", "carol@im.local" }).Select(u => u.Name).ToArray()));
+        }
+
+        [Fact]
+        public void GetTicket_GetsAServiceTicketForTheUser_AWrongPasswordThrows()
+        {
+            string before = IMPP.Common.Soap.Tickets.Ticket;
+            try
+            {
+                string tokenUrl = _fixture.BaseUrl + "/cas/v1/tickets";
+                IMPP.Common.Soap.GetTicket.SetUserInfo(new UserInfo { Id = "alice", PassWord = "alice123" });
+                IMPP.Common.Soap.GetTicket.GetSt(tokenUrl);
+                Assert.StartsWith("ST-", IMPP.Common.Soap.Tickets.Ticket);
+
+                IMPP.Common.Soap.GetTicket.SetUserInfo(new UserInfo { Id = "alice", PassWord = "wrong" });
+                Assert.ThrowsAny<Exception>(() => IMPP.Common.Soap.GetTicket.GetSt(tokenUrl));
+            }
+            finally
+            {
+                IMPP.Common.Soap.Tickets.Ticket = before;
+            }
         }
     }
 }

@@ -18,7 +18,7 @@ using System.Xml.Linq;
 
 namespace IMPP.StubServer
 {
-    public class HttpFront
+    public partial class HttpFront
     {
         // the client's own placeholder for the login DES key and IV (its DESEncryptor uses the first 8 characters)
         private const string DesKey = "<DES_KEY>";
@@ -92,6 +92,7 @@ namespace IMPP.StubServer
             }
             if (lower.EndsWith("/auth_sync_time")) { Json(ctx, 200, new Dictionary<string, object> { { "sync_time", NowMs().ToString(CultureInfo.InvariantCulture) } }); return; }
             if (lower == "/login") { Login(ctx, Form(req, bodyText)); return; }
+            if (lower.StartsWith("/cas/v1/tickets")) { CasTickets(ctx, path, Form(req, bodyText)); return; }
             if (lower == "/fs/resource/upload" || lower.EndsWith("/fs/resource/upload")) { Upload(ctx, body); return; }
             if (lower == "/fs/resource/download" || lower.EndsWith("/fs/resource/download")) { Download(ctx); return; }
             if (lower.StartsWith("/plugins/presence/status")) { PresenceStatus(ctx); return; }

@@ -1515,7 +1515,7 @@ namespace IMPP.Common {
         
         private string orgidField;
         
-        private System.Nullable<long> roomidField;
+        private System.Nullable<int> roomidField;
         
         
         private bool roomidSpecifiedField;
@@ -1634,7 +1634,7 @@ namespace IMPP.Common {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-        public System.Nullable<long> roomid {
+        public System.Nullable<int> roomid {
             get {
                 return this.roomidField;
             }
@@ -1684,7 +1684,7 @@ namespace IMPP.Common {
         
         private string orgidField;
         
-        private System.Nullable<long> roomidField;
+        private System.Nullable<int> roomidField;
         
         
         private bool roomidSpecifiedField;
@@ -1801,7 +1801,7 @@ namespace IMPP.Common {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-        public System.Nullable<long> roomid {
+        public System.Nullable<int> roomid {
             get {
                 return this.roomidField;
             }
@@ -1847,7 +1847,7 @@ namespace IMPP.Common {
         
         private string naturalnameField;
         
-        private System.Nullable<long> roomidField;
+        private System.Nullable<int> roomidField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
@@ -1895,7 +1895,7 @@ namespace IMPP.Common {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-        public System.Nullable<long> roomid {
+        public System.Nullable<int> roomid {
             get {
                 return this.roomidField;
             }
@@ -1959,7 +1959,7 @@ namespace IMPP.Common {
         
         private string expansionField;
         
-        private System.Nullable<long> idField;
+        private string idField;
         
         private string nameField;
         
@@ -1978,7 +1978,7 @@ namespace IMPP.Common {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-        public System.Nullable<long> id {
+        public string id {
             get {
                 return this.idField;
             }

@@ -35,13 +35,21 @@ namespace IMPP.Common.Json
         /// <summary>
         /// JSON对象：成员按名称取值，对象成员为DynamicJsonObject，数组为其元素的列表；不存在的成员取值为null
         /// </summary>
-        private sealed class DynamicJsonObject : DynamicObject
+        public sealed class DynamicJsonObject : DynamicObject
         {
             private readonly IDictionary<string, object> _dictionary;
 
             public DynamicJsonObject(IDictionary<string, object> dictionary)
             {
                 _dictionary = dictionary;
+            }
+
+            /// <summary>
+            /// JSON对象的全部成员（原始值）
+            /// </summary>
+            public IDictionary<string, object> GetDictionary()
+            {
+                return _dictionary;
             }
 
             public override bool TryGetMember(GetMemberBinder binder, out object result)
