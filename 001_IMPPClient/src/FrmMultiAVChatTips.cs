@@ -139,7 +139,7 @@ namespace IMPP.Client
 
             // When the cross-enterprise switch is off, a host who cannot be resolved counts as
             // being in another company, so the join is refused.
-            if (!BaseConfig.GetMultiAVEnterprisesSwitch())
+            if (!Config.BaseConfig.GetMultiAVEnterprisesSwitch())
             {
                 UserInfo compereInfo = UserInfoManager.getUserInfo(roomInfo.CompereJID, false);
                 if (compereInfo == null || IMPPManager.Instance.UserInfo.CompanyID != compereInfo.CompanyID)
@@ -374,7 +374,7 @@ namespace IMPP.Client
                 return;
             // Leaving a P2P call means hanging it up. The pending join is queued in
             // DelayedTimeAVRoom so it can run after the hang-up.
-            if (joinRoom != null && isClosed && joinRoom.ChatRoomType == Business.MultiAVManage.ChatRoomTypeEnum.AVP2P)
+            if (joinRoom != null && isClosed && joinRoom.ChatRoomType == ChatRoomTypeEnum.P2P)
             {
                 if (isClosed)
                 {

@@ -186,5 +186,350 @@ namespace IMPP.Tests
                 second.Connection.Close();
             }
         }
+
+        [Fact]
+        public void Login_AsksTheLastActivityAndTheServerTime()
+        {
+            IMPP.Helper.Utils.UtilsDateTime.OpenfireTimeSpan = TimeSpan.FromHours(5);
+            Smack alice = Login("alice", "alice123", "lastcheck");
+            try
+            {
+                Assert.NotNull(alice.Connection.LastActivityTime);
+                Assert.True(Math.Abs(IMPP.Helper.Utils.UtilsDateTime.OpenfireTimeSpan.TotalMinutes) < 1);
+            }
+            finally
+            {
+                alice.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void ClosingTheConnection_ShowsTheUserOfflineToContacts()
+        {
+            Smack dave = Login("dave", "dave123", "watch");
+            Smack alice = Login("alice", "alice123", "leaving");
+            try
+            {
+                dave.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                WaitFor(() => StatusCachePool.GetInstance().GetStatus("alice@im.local").ValidResource.Contains("leaving"));
+                alice.Connection.Close();
+                WaitFor(() => !StatusCachePool.GetInstance().GetStatus("alice@im.local").ValidResource.Contains("leaving"));
+            }
+            finally
+            {
+                dave.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void AddingAFriend_SubscribeAndTheAcceptGiveBothSidesTheContact()
+        {
+            Smack carol = Login("carol", "carol123", "add");
+            Smack dave = Login("dave", "dave123", "add");
+            try
+            {
+                carol.RosterManager.getRoster();
+                carol.RosterManager.UnSubscribe("dave@im.local");
+                Assert.DoesNotContain(carol.RosterManager.getRoster(), r => r.Jid.getBareJid() == "dave@im.local");
+
+                BlockingCollection<MyRoster> added = new BlockingCollection<MyRoster>();
+                carol.RosterManager.RosterAdded += r => added.Add(r);
+                BlockingCollection<Presence> asked = new BlockingCollection<Presence>();
+                dave.RosterManager.SubscribeRequest += p => asked.Add(p);
+                dave.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                carol.RosterManager.addContact(new Contact("dave@im.local", null, "Friends"), true);
+
+                MyRoster roster;
+                Assert.True(added.TryTake(out roster, 10000));
+                Assert.Equal("dave@im.local", roster.Jid.getBareJid());
+                Presence request;
+                Assert.True(asked.TryTake(out request, 10000));
+                Assert.Equal("carol@im.local", new Jid(request.from).getBareJid());
+
+                dave.RosterManager.AcceptSubscribe(request.from, null, null);
+                WaitFor(() => carol.RosterManager.getRoster().Any(r => r.Jid.getBareJid() == "dave@im.local" && r.Subscription == "both" && r.Groups.Contains("Friends")));
+            }
+            finally
+            {
+                carol.Connection.Close();
+                dave.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void ARemark_IsPushedBackAsTheContactsNick()
+        {
+            Smack alice = Login("alice", "alice123", "remark");
+            try
+            {
+                MyRoster bobEntry = alice.RosterManager.getRoster().Single(r => r.Jid.getBareJid() == "bob@im.local");
+                BlockingCollection<string> nicks = new BlockingCollection<string>();
+                bobEntry.NickChanged += r => nicks.Add(r.Nick);
+                alice.RosterManager.UpdateRosterRemarks(new Contact("bob@im.local", "Bobby", null), "Development");
+                string nick;
+                Assert.True(nicks.TryTake(out nick, 10000));
+                Assert.Equal("#anmerkung#Bobby", nick);
+                Assert.Equal("#anmerkung#Bobby", alice.RosterManager.getRoster().Single(r => r.Jid.getBareJid() == "bob@im.local").Nick);
+            }
+            finally
+            {
+                alice.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void AGroupJoinApplication_ReachesTheOwnerWithItsEventAndFields()
+        {
+            Smack carol = Login("carol", "carol123", "apply");
+            Smack alice = Login("alice", "alice123", "apply");
+            try
+            {
+                BlockingCollection<XmppMessage> got = new BlockingCollection<XmppMessage>();
+                alice.P2PChatManager.GetChat(alice.Connection, "carol@im.local").OnMessageProcessing += m => got.Add(m);
+                alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                ContactValidation request = new ContactValidation(Guid.NewGuid().ToString(), carol.Connection.Jid.ToString(), "alice@im.local", "chat")
+                {
+                    body = new XmppMessage.Body("Carol申请加入Project X"),
+                    ValidationEvent = ContactValidationEvent.REQUEST,
+                    Information = "let me in",
+                    Sessionid = "s-1",
+                    SenderName = "Carol",
+                    SendTime = "2026-01-02 03:04:05"
+                };
+                carol.Connection.send(request.toXML());
+                XmppMessage message;
+                Assert.True(got.TryTake(out message, 10000));
+                ContactValidation received = Assert.IsType<ContactValidation>(message);
+                Assert.Equal(ContactValidationEvent.REQUEST, received.ValidationEvent);
+                Assert.Equal("let me in", received.Information);
+                Assert.Equal("s-1", received.Sessionid);
+                Assert.Equal("Carol", received.SenderName);
+                Assert.Equal("2026-01-02 03:04:05", received.SendTime);
+                Assert.Equal("Carol申请加入Project X", received.body.text);
+            }
+            finally
+            {
+                carol.Connection.Close();
+                alice.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void AReadReceipt_ReachesTheSendersChatWithTheMessageId()
+        {
+            Smack alice = Login("alice", "alice123", "rcpt");
+            Smack bob = Login("bob", "bob123", "rcpt");
+            try
+            {
+                BlockingCollection<XmppMessage> got = new BlockingCollection<XmppMessage>();
+                alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local").OnMessageProcessing += m => got.Add(m);
+                alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                ReceiptMessage receipt = new ReceiptMessage(Guid.NewGuid().ToString(), "cmdsender", "alice@im.local", "chat", "m-42")
+                {
+                    body = new XmppMessage.Body("回执消息"),
+                    ReceiptType = ReceiptMessage.ReceiptTypes.Normal,
+                    ReceiptTime = "2026-01-02 03:04:05"
+                };
+                bob.Connection.send(receipt.toXML());
+                XmppMessage message;
+                Assert.True(got.TryTake(out message, 10000));
+                ReceiptMessage received = Assert.IsType<ReceiptMessage>(message);
+                Assert.Equal("m-42", received.MessageID);
+                Assert.Equal(ReceiptMessage.ReceiptTypes.ReadMessage, received.ReceiptType);
+                Assert.Equal("2026-01-02 03:04:05", received.ReceiptTime);
+            }
+            finally
+            {
+                alice.Connection.Close();
+                bob.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void ABurnAfterReadMessage_GoesToTheBurnHandlerNotTheChatWindow()
+        {
+            Smack alice = Login("alice", "alice123", "burn");
+            Smack bob = Login("bob", "bob123", "burn");
+            try
+            {
+                P2PChat bobChat = (P2PChat)bob.P2PChatManager.GetChat(bob.Connection, "alice@im.local");
+                BlockingCollection<XmppMessage> burned = new BlockingCollection<XmppMessage>();
+                BlockingCollection<XmppMessage> shown = new BlockingCollection<XmppMessage>();
+                bobChat.OnMsgReadBurnProcessing += m => burned.Add(m);
+                bobChat.OnMessageProcessing += m => shown.Add(m);
+                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                P2PChat aliceChat = (P2PChat)alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local");
+                ReadAfterBurnMessage sent = aliceChat.CreateReadAfterBurnMessage(null, "secret");
+                aliceChat.SendXmppMessage(sent);
+                XmppMessage message;
+                Assert.True(burned.TryTake(out message, 10000));
+                Assert.Equal(sent.id, message.id);
+                Assert.IsType<ReadAfterBurnMessage>(message);
+                Assert.False(shown.TryTake(out message, 500));
+            }
+            finally
+            {
+                alice.Connection.Close();
+                bob.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void ARecall_ArrivesAsACommandWithTheRecalledMessageId()
+        {
+            Smack alice = Login("alice", "alice123", "recall");
+            Smack bob = Login("bob", "bob123", "recall");
+            try
+            {
+                BlockingCollection<com.vision.smack.commandCenter.CommandMessage> commands = new BlockingCollection<com.vision.smack.commandCenter.CommandMessage>();
+                bob.CmdMsgManager.CommandArrived += c => commands.Add(c);
+                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                MessageFetchBackCommand recall = new MessageFetchBackCommand(Guid.NewGuid().ToString(), alice.Connection.Jid.ToString(), "bob@im.local", "chat")
+                {
+                    body = new XmppMessage.Body("{\"AppId\":\"cmdsender@imserver108\",\"Title\":\"\",\"Body\":{\"command\":\"MESSAGEBACK\",\"args\":{\"Messageid\":\"m-7\"},\"commandSender\":\"alice@im.local\"},\"IsPlugin\":\"false\",\"nodify\":\"false\"}")
+                };
+                alice.Connection.send(recall.toXML());
+                com.vision.smack.commandCenter.CommandMessage command;
+                Assert.True(commands.TryTake(out command, 10000));
+                Assert.Equal("cmdsender@imserver108", command.AppId);
+                Assert.Equal("MESSAGEBACK", (string)IMPP.Common.Json.Json.DynamicParse(command.body.text).Body.command);
+                Assert.Equal("alice@im.local", new Jid(command.from).getBareJid());
+            }
+            finally
+            {
+                alice.Connection.Close();
+                bob.Connection.Close();
+            }
+        }
+
+        private class InviteListener : IMucInviteListener
+        {
+            public readonly BlockingCollection<string[]> Invites = new BlockingCollection<string[]>();
+
+            public void proccessInvite(string p_chatroom_jid, string p_from_jid, string p_subject)
+            {
+                Invites.Add(new[] { p_chatroom_jid, p_from_jid, p_subject });
+            }
+        }
+
+        private string CreateGroup(string owner, string type, string name, params string[] members)
+        {
+            using (var web = new System.Net.WebClient())
+            {
+                web.Headers[System.Net.HttpRequestHeader.ContentType] = "application/json";
+                string json = "{\"type\":\"" + type + "\",\"name\":\"" + name + "\",\"members\":[" + string.Join(",", members.Select(m => "{\"id\":\"" + m + "\"}")) + "]}";
+                dynamic answer = IMPP.Common.Json.Json.DynamicParse(web.UploadString(_server.BaseUrl + "/ifim/group?user=" + owner, json));
+                return (string)answer.data.id;
+            }
+        }
+
+        [Fact]
+        public void AMemberAddedToAGroup_IsInvitedIntoItsRoom()
+        {
+            Smack bob = Login("bob", "bob123", "invited");
+            try
+            {
+                InviteListener listener = new InviteListener();
+                bob.MucManager.addMucInviteListener(listener);
+                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                string room = CreateGroup("alice", "discussion", "Lunch", "bob");
+                string[] invite;
+                Assert.True(listener.Invites.TryTake(out invite, 10000));
+                Assert.Equal(room, invite[0]);
+                Assert.Equal("alice@im.local", new Jid(invite[1]).getBareJid());
+            }
+            finally
+            {
+                bob.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void RenamingAGroup_ChangesItsNameForTheOtherMembers()
+        {
+            Smack alice = Login("alice", "alice123", "rename");
+            Smack bob = Login("bob", "bob123", "rename");
+            try
+            {
+                string roomJid = CreateGroup("alice", "reserved", "Project X", "bob");
+                ChatRoom bobRoom = bob.MucManager.GetGroup(bob.Connection, roomJid, "Project X", ChatRoom.CHATROOM_RESERVED);
+                BlockingCollection<string> names = new BlockingCollection<string>();
+                bob.MucManager.GroupNameChanged += (room, message) => names.Add(message.GroupName);
+                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                alice.MucManager.GetGroup(alice.Connection, roomJid, "Project X", ChatRoom.CHATROOM_RESERVED).join(alice.Connection.Jid.getChatRoomNick(), 0);
+                Assert.True(alice.MucManager.updateReservedChatRoom(roomJid + "/" + alice.Connection.Jid.getChatRoomNick(), "Project Y", "", 50));
+                string name;
+                Assert.True(names.TryTake(out name, 10000));
+                Assert.Equal("Project Y", name);
+                Assert.Equal("Project Y", bobRoom.Name);
+            }
+            finally
+            {
+                alice.Connection.Close();
+                bob.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void ASystemNotice_ArrivesAsTheSystemMessageCommand()
+        {
+            Smack carol = Login("carol", "carol123", "notice");
+            try
+            {
+                BlockingCollection<com.vision.smack.commandCenter.CommandMessage> commands = new BlockingCollection<com.vision.smack.commandCenter.CommandMessage>();
+                carol.CmdMsgManager.CommandArrived += c => commands.Add(c);
+                carol.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                using (var web = new System.Net.WebClient())
+                {
+                    web.DownloadString(_server.BaseUrl + "/stub/notice?to=carol&title=message&body=" + Uri.EscapeDataString("系统维护"));
+                }
+                com.vision.smack.commandCenter.CommandMessage command;
+                Assert.True(commands.TryTake(out command, 10000));
+                Assert.Equal("app.systemmessage", command.AppId);
+                Assert.Equal("message", command.Title);
+                Assert.Equal("系统维护", command.MessageBody);
+            }
+            finally
+            {
+                carol.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void ReadingAChat_TellsTheSenderUpToWhichMessageItWasRead()
+        {
+            Smack alice = Login("alice", "alice123", "readup");
+            Smack bob = Login("bob", "bob123", "readup");
+            try
+            {
+                P2PChat aliceChat = (P2PChat)alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local");
+                BlockingCollection<string> stamps = new BlockingCollection<string>();
+                BlockingCollection<string> readUpTo = new BlockingCollection<string>();
+                aliceChat.SendMsgReceipt += (id, stamp) => stamps.Add(stamp);
+                aliceChat.ContactMsgReaded += (stamp, type) => readUpTo.Add(stamp);
+                BlockingCollection<XmppMessage> bobGot = new BlockingCollection<XmppMessage>();
+                bob.P2PChatManager.GetChat(bob.Connection, "alice@im.local").OnMessageProcessing += m => bobGot.Add(m);
+                alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+
+                aliceChat.sendMessage(null, "did you read this?");
+                string sentStamp;
+                Assert.True(stamps.TryTake(out sentStamp, 10000));
+                XmppMessage got;
+                Assert.True(bobGot.TryTake(out got, 10000));
+                Assert.Equal(sentStamp, got.MsgVersion);
+
+                bob.Connection.send(new com.vision.smack.MessageCount.P2PMsgReadReceipt(Guid.NewGuid().ToString(), bob.Connection.Jid.ToString(), "alice@im.local", got.MsgVersion).toXML());
+                string read;
+                Assert.True(readUpTo.TryTake(out read, 10000));
+                Assert.Equal(sentStamp, read);
+            }
+            finally
+            {
+                alice.Connection.Close();
+                bob.Connection.Close();
+            }
+        }
     }
 }
