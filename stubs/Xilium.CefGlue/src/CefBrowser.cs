@@ -1,14 +1,17 @@
 // Stand-in for Xilium.CefGlue's browser, frame, host and client classes. A browser's page is a
-// plain label inside the parent control; messages for the renderer go to a render subprocess
+// plain label inside the parent control, whose inline scripts run in the render process; messages for
+// the renderer go to a render subprocess
 // (CefSettings.BrowserSubprocessPath, run with --type=renderer) and its answers come back to the
 // client's OnProcessMessageReceived.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xilium.CefGlue.Platform.Windows;
 
@@ -88,25 +91,49 @@ namespace Xilium.CefGlue
             get { return _v8Context ?? (_v8Context = new CefV8Context()); }
         }
 
-        /// <summary>Loads the page: a file or an http(s) address, whose status the load handler receives.</summary>
+        /// <summary>
+        /// Loads the page: a file or an http(s) address, whose status the load handler receives. The page's
+        /// inline scripts run in the render process first, in this frame's script context.
+        /// </summary>
         public void LoadUrl(string url)
         {
             Url = url;
             _browser.ShowPage(url);
-            int status = StatusOf(url);
+            string page;
+            int status = Load(url, out page);
+            string scripts = ScriptsOf(page);
+            if (scripts.Length > 0) _browser.RunPageScripts(scripts);
             var handler = _browser.Client == null ? null : _browser.Client.LoadHandler;
             if (handler != null) handler.LoadEnd(_browser, this, status);
         }
 
-        private static int StatusOf(string url)
+        /// <summary>The text of the page's script elements that have no src, in page order.</summary>
+        internal static string ScriptsOf(string page)
         {
+            if (string.IsNullOrEmpty(page)) return "";
+            var scripts = Regex.Matches(page, @"<script(?![^>]*\bsrc\s*=)[^>]*>(.*?)</script\s*>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            return string.Join(";\n", scripts.Cast<Match>().Select(m => m.Groups[1].Value).Where(s => s.Trim().Length > 0));
+        }
+
+        private static int Load(string url, out string page)
+        {
+            page = null;
             Uri uri;
             if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || uri.IsFile)
-                return File.Exists(uri != null ? uri.LocalPath : url) ? 200 : 404;
+            {
+                string path = uri != null ? uri.LocalPath : url;
+                if (!File.Exists(path)) return 404;
+                page = File.ReadAllText(path);
+                return 200;
+            }
             try
             {
                 using (var response = (HttpWebResponse)WebRequest.Create(uri).GetResponse())
+                using (var reader = new StreamReader(response.GetResponseStream()))
+                {
+                    page = reader.ReadToEnd();
                     return (int)response.StatusCode;
+                }
             }
             catch (WebException ex)
             {
@@ -173,6 +200,16 @@ namespace Xilium.CefGlue
         }
 
         internal CefClient Client { get; private set; }
+
+        /// <summary>The engine's own message that carries a loaded page's scripts to the render process.</summary>
+        internal const string PageScriptsMessage = "cef-page-scripts";
+
+        internal void RunPageScripts(string scripts)
+        {
+            var message = CefProcessMessage.Create(PageScriptsMessage);
+            message.Arguments.SetString(0, scripts);
+            SendProcessMessage(CefProcessId.Renderer, message);
+        }
 
         public CefFrame GetMainFrame()
         {

@@ -1,7 +1,8 @@
 // Stand-in for Xilium.CefGlue's runtime, app and handler classes. A browser process keeps the
 // settings given to Initialize; a render subprocess (started with --type=renderer) reads process
-// messages from its standard input, one line each, hands them to the app's render process handler,
-// and writes the messages it sends back to its standard output.
+// messages from its standard input, one line each, hands them to the app's render process handler
+// (a loaded page's scripts it runs itself, in the frame's script context), and writes the messages it
+// sends back to its standard output.
 using System;
 using System.IO;
 using System.Linq;
@@ -87,8 +88,12 @@ namespace Xilium.CefGlue
             string line;
             while ((line = Console.In.ReadLine()) != null)
             {
-                if (line.Length > 0 && handler != null)
-                    handler.Receive(browser, CefProcessId.Browser, CefProcessMessage.FromLine(line));
+                if (line.Length == 0) continue;
+                var message = CefProcessMessage.FromLine(line);
+                if (message.Name == CefBrowser.PageScriptsMessage)
+                    browser.GetMainFrame().V8Context.RunPageScripts(message.Arguments.GetString(0));
+                else if (handler != null)
+                    handler.Receive(browser, CefProcessId.Browser, message);
             }
             return 0;
         }

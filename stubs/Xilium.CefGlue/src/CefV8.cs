@@ -12,6 +12,18 @@ namespace Xilium.CefGlue
 
         public bool Enter() { return true; }
 
+        /// <summary>Runs a loaded page's scripts; an error in them stops only the page's own script, as in a browser.</summary>
+        internal void RunPageScripts(string scripts)
+        {
+            try
+            {
+                Engine.Execute(scripts);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
         public CefV8Value GetGlobal()
         {
             return new CefV8Value(this, null, null);

@@ -98,6 +98,7 @@ namespace IMPP.StubServer
             if (lower.StartsWith("/imuserserver/")) { UserServer(ctx, lower, path); return; }
             if (lower.StartsWith("/pweb/")) { Pweb(ctx, lower, bodyText); return; }
             if (lower.StartsWith("/ifim/")) { Ifim(ctx, lower, path, bodyText); return; }
+            if (lower.StartsWith("/appstore/")) { _stub.Apps.Serve(ctx, path); return; }
             Text(ctx, 404, "text/plain", "not found");
         }
 
@@ -595,6 +596,8 @@ namespace IMPP.StubServer
             {
                 var patch = m.Success ? Path.Combine(Data.PatchFolder, Path.GetFileName(m.Groups[1].Value)) : null;
                 if (patch != null && File.Exists(patch)) { SendPatch(ctx, Path.GetFileName(patch)); return; }
+                var package = m.Success ? _stub.Apps.Package(m.Groups[1].Value) : null;
+                if (package != null) { Bytes(ctx, 200, "application/octet-stream", package); return; }
                 ctx.Response.Headers["FS_ERROR"] = "404";
                 Text(ctx, 404, "text/plain", "");
                 return;

@@ -19,6 +19,7 @@ namespace IMPP.StubServer
         public XmppServer Xmpp { get; private set; }
         public SoapService Soap { get; private set; }
         public HttpFront Http { get; private set; }
+        public AppStore Apps { get; private set; }
         public int HttpPort { get; private set; }
         public int XmppPort { get; private set; }
         public bool Verbose { get; set; }
@@ -29,6 +30,7 @@ namespace IMPP.StubServer
             Data = StubData.Load(dataFile);
             Xmpp = new XmppServer(this);
             Soap = new SoapService(this);
+            Apps = new AppStore(this, dataFile);
             Http = new HttpFront(this);
             XmppPort = Xmpp.Start(xmppPort);
             HttpPort = httpPort == 0 ? FreePort() : httpPort;
