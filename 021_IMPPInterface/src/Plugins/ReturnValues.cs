@@ -71,5 +71,7 @@ namespace IMPP.Interface.Plugins
     public class ShowSelectUserFormReturnValue : PluginInterfaceReturnValue
     {
         public List<UserInfo> UserList { get; set; }
+
+        public List<Department> DepartmentList { get; set; }
     }
 }

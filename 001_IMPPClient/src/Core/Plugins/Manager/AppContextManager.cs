@@ -4,6 +4,7 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using IMPP.Client.Framework;
+using IMPP.Common;
 using IMPP.Client.Forms;
 using IMPP.UI;
 using IMPP.Interface.FileDownload;
