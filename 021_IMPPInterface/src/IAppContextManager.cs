@@ -14,8 +14,8 @@ namespace IMPP.Interface
 
         ShowPluginFormReturnValue StartPlugin(ShowPluginFormArgs e);
 
-        /// <summary>Opens the chat window of a user or a work group.</summary>
-        void ShowChatFrom(string jid, UtilsEnum.ChatType chatType);
+        /// <summary>Opens the chat window of a user (by default) or a work group.</summary>
+        void ShowChatFrom(string jid, UtilsEnum.ChatType chatType = UtilsEnum.ChatType.Chat);
 
         void SendTxtMessageByJid(string jid, UtilsEnum.ChatType chatType, string content);
     }
