@@ -3,7 +3,7 @@
 // (a zip built from the app's folder, its plugin.xml marked with the version asked for) and their pages under
 // /appstore/<app>/. An app whose licence limit is not 0 is one nobody paid for: the store lists it with that
 // limit and refuses to subscribe it. /appstore/<app>/notify?to=<user>&title=&body= is the app's server sending
-// its user a plug-in message.
+// its user a plug-in message. /plugin-workbench/ is the workbench: the user's subscribed apps on one page.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -293,6 +293,33 @@ namespace IMPP.StubServer
             if (_server.Xmpp.Deliver(to, message)) return true;
             _server.Xmpp.StoreOffline(Jid.Bare(to), message);
             return false;
+        }
+
+        /// <summary>
+        /// The workbench (plugin-workbench): common/pc/isActivity answers that the user's workbench is on and where its
+        /// page is; pc/index.html is the page, listing the apps the user subscribed. Its refreshPlugin() is what the
+        /// client calls when a to-do plug-in reports a change.
+        /// </summary>
+        public void ServeWorkbench(HttpListenerContext ctx, string lower)
+        {
+            var cn = ctx.Request.QueryString["cn"] ?? "";
+            if (lower.EndsWith("/common/pc/isactivity"))
+            {
+                var url = string.Format(CultureInfo.InvariantCulture, "http://{0}:{1}/plugin-workbench/pc/index.html?cn={2}", Data.Host, _server.HttpPort, Uri.EscapeDataString(cn));
+                var answer = new Dictionary<string, object> { { "state", "1" }, { "message", "" },
+                    { "data", new Dictionary<string, object> { { "state", true }, { "type", "url" }, { "url", url } } } };
+                Send(ctx, 200, "application/json; charset=utf-8", new JavaScriptSerializer().Serialize(answer));
+                return;
+            }
+            if (!lower.EndsWith("/pc/index.html")) { Send(ctx, 404, "text/plain", "not found"); return; }
+            var names = Apps.Where(a => IsSubscribed(cn, a.Mark)).Select(a => a.Name).ToList();
+            var json = new JavaScriptSerializer().Serialize(names);
+            var page = "<!DOCTYPE html><html><head><meta charset=\"utf-8\" /><title>工作台</title><script>\n"
+                + "var apps = " + json + ";\nvar refreshed = [];\n"
+                + "function refreshPlugin(param) { refreshed.push(decodeURI(param)); return '已刷新：' + refreshed.join('；'); }\n"
+                + "function commonWork() { return '常用应用 ' + apps.length + ' 个：' + apps.join('、'); }\n"
+                + "</script></head><body><h3>工作台</h3><ul>" + string.Concat(names.Select(n => "<li>" + System.Security.SecurityElement.Escape(n) + "</li>")) + "</ul></body></html>";
+            Send(ctx, 200, "text/html; charset=utf-8", page);
         }
 
         private static void Send(HttpListenerContext ctx, int status, string type, string text)

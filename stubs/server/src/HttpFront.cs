@@ -99,6 +99,7 @@ namespace IMPP.StubServer
             if (lower.StartsWith("/pweb/")) { Pweb(ctx, lower, bodyText); return; }
             if (lower.StartsWith("/ifim/")) { Ifim(ctx, lower, path, bodyText); return; }
             if (lower.StartsWith("/appstore/")) { _stub.Apps.Serve(ctx, path); return; }
+            if (lower.StartsWith("/plugin-workbench/")) { _stub.Apps.ServeWorkbench(ctx, lower); return; }
             if (lower.StartsWith("/plugin-problem/") || lower.StartsWith("/allchannelservice/")) { CustomerService(ctx, lower, Form(req, bodyText)); return; }
             if (lower.StartsWith("/ralderia/")) { Assistant(ctx, lower); return; }
             Text(ctx, 404, "text/plain", "not found");
