@@ -98,6 +98,7 @@ namespace IMPP.StubServer
             if (lower.StartsWith("/imuserserver/")) { UserServer(ctx, lower, path); return; }
             if (lower.StartsWith("/pweb/")) { Pweb(ctx, lower, bodyText); return; }
             if (lower.StartsWith("/ifim/")) { Ifim(ctx, lower, path, bodyText); return; }
+            if (lower.EndsWith("/user/loginbypc.action")) { WebConsole(ctx, Form(req, bodyText)); return; }
             if (lower.StartsWith("/plugin-problem/") || lower.StartsWith("/allchannelservice/")) { CustomerService(ctx, lower, Form(req, bodyText)); return; }
             Text(ctx, 404, "text/plain", "not found");
         }
