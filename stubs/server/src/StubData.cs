@@ -46,6 +46,8 @@ namespace IMPP.StubServer
         public List<XElement> Weather = new List<XElement>();
         /// <summary>the customer service: consultation groups, their questions and agents</summary>
         public XElement Service = new XElement("service");
+        /// <summary>the desktop assistant's floating-ball buttons</summary>
+        public List<XElement> BallButtons = new List<XElement>();
 
         public string ConferenceDomain { get { return "conference." + Domain; } }
 
@@ -72,6 +74,7 @@ namespace IMPP.StubServer
             d.Groups.AddRange(doc.Root.Elements("group"));
             d.Weather.AddRange(doc.Root.Elements("weather"));
             d.Service = doc.Root.Element("service") ?? d.Service;
+            d.BallButtons.AddRange(doc.Root.Elements("ballButton"));
             foreach (var p in doc.Root.Elements("patch"))
                 d.Patches.Add(new StubPatch { Version = (string)p.Attribute("version"), Patch = (string)p.Attribute("patch"), File = (string)p.Attribute("file"), Description = (string)p.Attribute("description") });
             return d;
