@@ -2643,7 +2643,7 @@ namespace IMPP.Client.Forms
 			slab_MemeberCount = new IMPP.UI.SkinControl.SkinLabel();
 			skinPanel3 = new IMPP.UI.SkinControl.SkinPanel();
 			skinToolStrip2 = new IMPP.UI.SkinControl.SkinToolStrip();
-			ucChatSendFileMenu = new IMPP.Client.Forms.UC_ChatSendFileMenu();
+			ucChatSendFileMenu = new IMPP.Client.UC_ChatSendFileMenu();
 			ucMultiAVMenu = new IMPP.Client.Business.MultiAVManage.UCMultiAVMenu();
 			toolBtnDisscSet = new System.Windows.Forms.ToolStripButton();
 			btn_ExitDisscuss = new System.Windows.Forms.ToolStripButton();

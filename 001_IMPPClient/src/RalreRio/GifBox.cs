@@ -68,7 +68,10 @@ namespace RalreRio
             }
         }
 
-        /// <summary>Reads a picture file into memory (the file is not held open); null when it is no picture.</summary>
+        /// <summary>
+        /// Reads a picture file into memory (the file is not held open); null when it is no picture.
+        /// The memory stream stays with the picture, since an animated GIF reads its frames from it.
+        /// </summary>
         public static Image LoadImage(string fileName)
         {
             try

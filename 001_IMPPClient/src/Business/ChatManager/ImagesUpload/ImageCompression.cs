@@ -1,24 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
 using System.IO;
-using System.Linq;
 using com.vision.smack.packet;
+using IMPP.Helper.Utils;
 using Utilities.Lib.Base.NLog;
 
 namespace IMPP.Client.Business.ChatManager.ImagesUpload
 {
     /// <summary>
-    /// Makes big pictures smaller before they are sent: a picture file over 1 MB, or with a side
-    /// over 1920 pixels, is sent as a JPEG copy at most 1920 pixels on its longer side. Animated GIFs
-    /// are sent as they are.
+    /// Makes big pictures smaller before they are sent: a picture file over 1 MB is sent as a JPEG
+    /// copy. Animated GIFs are sent as they are.
     /// </summary>
     public static class ImageCompression
     {
         private const long MaxFileLength = 1024 * 1024;
-        private const int MaxSide = 1920;
         private const long JpegQuality = 80L;
 
         /// <summary>
@@ -50,39 +46,19 @@ namespace IMPP.Client.Business.ChatManager.ImagesUpload
             try
             {
                 FileInfo file = new FileInfo(fileName);
-                if (!file.Exists)
+                if (!file.Exists || file.Length <= MaxFileLength)
                 {
                     return null;
                 }
-                using (Image image = Image.FromStream(new MemoryStream(File.ReadAllBytes(fileName))))
+                using (Image image = UtilsFile.GetBytesImage(fileName))
                 {
-                    bool animated = ImageAnimator.CanAnimate(image);
-                    int side = Math.Max(image.Width, image.Height);
-                    if (animated || (file.Length <= MaxFileLength && side <= MaxSide))
+                    if (image == null || ImageAnimator.CanAnimate(image))
                     {
                         return null;
                     }
-                    double scale = side > MaxSide ? (double)MaxSide / side : 1d;
-                    int width = Math.Max(1, (int)(image.Width * scale));
-                    int height = Math.Max(1, (int)(image.Height * scale));
-                    string copy = Path.Combine(file.DirectoryName, Path.GetFileNameWithoutExtension(fileName) + "_c.jpg");
-                    using (Bitmap bitmap = new Bitmap(width, height))
-                    {
-                        using (Graphics g = Graphics.FromImage(bitmap))
-                        {
-                            g.Clear(Color.White);
-                            g.InterpolationMode = InterpolationMode.HighQualityBicubic;
-                            g.DrawImage(image, 0, 0, width, height);
-                        }
-                        ImageCodecInfo jpeg = ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid);
-                        using (EncoderParameters parameters = new EncoderParameters(1))
-                        {
-                            parameters.Param[0] = new EncoderParameter(Encoder.Quality, JpegQuality);
-                            bitmap.Save(copy, jpeg, parameters);
-                        }
-                    }
-                    return copy;
                 }
+                string copy = Path.Combine(file.DirectoryName, Path.GetFileNameWithoutExtension(fileName) + "_c.jpg");
+                return UtilsFile.CompressedImage(fileName, copy, JpegQuality) ? copy : null;
             }
             catch (Exception ex)
             {

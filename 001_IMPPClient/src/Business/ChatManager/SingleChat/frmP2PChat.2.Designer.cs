@@ -15,7 +15,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
             this.toolMenuUp = new IMPP.UI.SkinControl.SkinToolStrip();
             this.toolBtnAudio = new System.Windows.Forms.ToolStripButton();
             this.toolBtnVideo = new System.Windows.Forms.ToolStripButton();
-            this.ucChatSendFileMenu = new IMPP.Client.Business.ChatManager.LocalFuncMenu.UC_ChatSendFileMenu();
+            this.ucChatSendFileMenu = new IMPP.Client.UC_ChatSendFileMenu();
             this.toolRemoteControl = new IMPP.Client.vnc.ui.VncToolStripSplitButton();
             this.toolBtnInvite = new System.Windows.Forms.ToolStripButton();
             this.toolBtnAddRoster = new System.Windows.Forms.ToolStripButton();
