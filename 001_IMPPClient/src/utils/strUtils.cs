@@ -1,26 +1,29 @@
-using System.IO;
-using System.Linq;
-
 namespace IMPP.Client.utils
 {
-    /// <summary>String checks for names the client sends.</summary>
+    /// <summary>
+    /// 字符串校验
+    /// </summary>
     public static class strUtils
     {
         /// <summary>
-        /// Characters a sent file or folder name may not hold: those no file name may hold, and ';'
-        /// and '#', which separate the parts of a file message's body.
+        /// 文件服务器地址中不能出现的字符（文件名会拼进上传、下载的地址）
         /// </summary>
-        private static readonly char[] IllegalChars = Path.GetInvalidFileNameChars().Concat(new[] { '\\', '/', ':', '*', '?', '"', '<', '>', '|', ';', '#' }).Distinct().ToArray();
+        private const string IllegalChars = "#%&+;'=";
 
-        /// <summary>True when the name holds an illegal character; the message then says which ones are not allowed.</summary>
+        /// <summary>
+        /// 校验文件名是否含有非法字符
+        /// </summary>
+        /// <param name="name">不带扩展名的文件名</param>
+        /// <param name="errMsg">含有非法字符时的提示</param>
+        /// <returns>含有非法字符时为 true</returns>
         public static bool VerifyIllegalChar(string name, out string errMsg)
         {
             errMsg = null;
-            if (string.IsNullOrEmpty(name) || name.IndexOfAny(IllegalChars) < 0)
+            if (string.IsNullOrEmpty(name) || name.IndexOfAny(IllegalChars.ToCharArray()) < 0)
             {
                 return false;
             }
-            errMsg = "文件名“" + name + "”中含有非法字符，不能包含下列字符：\\ / : * ? \" < > | ; #";
+            errMsg = "文件名中不能包含以下字符：" + IllegalChars;
             return true;
         }
     }

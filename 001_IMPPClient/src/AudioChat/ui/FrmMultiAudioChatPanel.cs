@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
+using MemberInfo = IMPP.Client.MultiplayerAV.AVRoom.MemberInfo;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -186,7 +187,7 @@ namespace IMPP.Client.AudioChat.ui
                     DelayedTimeProcessing.Instance.DelayedTimeAVRoom = new DelayedTimeAVRoom(newRoom.RoomID, newRoom.ChatRoomJID, new List<string>(), newRoom.Pattern, newRoom.ChatRoomType, OperationTypeEnum.Join);
                     // A one-to-one call is hung up through the P2P helper, and a group call is
                     // left through SetMultiAVStatus.
-                    if (curRoom.ChatRoomType == ChatRoomType.P2P)
+                    if (curRoom.ChatRoomType == ChatRoomTypeEnum.P2P)
                     {
                         //取消个人音视频通话
                         VideoChat.VideoChatUtil.HangedUpP2PChatByRoom(curRoom.RoomID, curRoom.Pattern);
@@ -245,7 +246,7 @@ namespace IMPP.Client.AudioChat.ui
                 }
             }
             string account = IMPPManager.Instance.UserInfo.Jid;
-            List<ChatListSubItem> listsubItem = ucChatRoomMember2.GetSubItemsByOnlyGuid(account);
+            ChatListSubItem[] listsubItem = ucChatRoomMember2.GetSubItemsByOnlyGuid(account);
             // After leaving, the user's own entries stay in the list but show the exception audio
             // status.
             foreach (ChatListSubItem item in listsubItem)

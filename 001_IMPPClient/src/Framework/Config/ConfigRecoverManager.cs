@@ -1,105 +1,80 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Xml.Serialization;
 using IMPP.Helper.Config;
-using IMPP.Helper.Utils;
-using Utilities.Lib.Base.NLog;
+using System.Collections.Generic;
 
 namespace IMPP.Client.Framework.Config
 {
     /// <summary>
-    /// The user's window settings kept between sessions, each an XML file in the user's folder: the
-    /// chat windows to open again, the size of each chat window, the discussion groups the user
-    /// keeps, and the main window's place.
+    /// 窗口还原配置：聊天窗口位置、聊天窗口大小、讨论组、主窗口
     /// </summary>
-    public static class ConfigRecoverManager
+    public class ConfigRecoverManager : ConfigBase
     {
-        /// <summary>The chat windows to open again at the next start; null when none are kept.</summary>
+        /// <summary>
+        /// 读取聊天窗口还原列表
+        /// </summary>
         public static List<ConfigRecover> GetRecoverList()
         {
-            return Read<List<ConfigRecover>>(ConfigPath.User.ChatRecoverPath);
+            return ReadLocalConfigList<List<ConfigRecover>>(ConfigPath.User.ChatRecoverPath);
         }
 
+        /// <summary>
+        /// 保存聊天窗口还原列表
+        /// </summary>
         public static bool SaveRecoverList(List<ConfigRecover> list)
         {
-            return Write(ConfigPath.User.ChatRecoverPath, list);
+            return SaveLocalConfig(ConfigPath.User.ChatRecoverPath, list);
         }
 
-        /// <summary>The saved chat window sizes; null when none are kept.</summary>
+        /// <summary>
+        /// 读取聊天窗口大小列表
+        /// </summary>
         public static List<ConfigChatSizeModel> GetChatSizeList()
         {
-            return Read<List<ConfigChatSizeModel>>(ConfigPath.User.ChatSizePath);
+            return ReadLocalConfigList<List<ConfigChatSizeModel>>(ConfigPath.User.ChatSizePath);
         }
 
+        /// <summary>
+        /// 保存聊天窗口大小列表
+        /// </summary>
         public static bool SaveChatSizeList(List<ConfigChatSizeModel> list)
         {
-            return Write(ConfigPath.User.ChatSizePath, list);
+            return SaveLocalConfig(ConfigPath.User.ChatSizePath, list);
         }
 
-        /// <summary>The discussion groups the user keeps in the list; null when none are kept.</summary>
+        /// <summary>
+        /// 读取讨论组配置
+        /// </summary>
         public static List<ConfigDiscussModel> GetDiscussConfigure()
         {
-            return Read<List<ConfigDiscussModel>>(ConfigPath.User.DiscussConfigurePath);
+            return ReadLocalConfigList<List<ConfigDiscussModel>>(ConfigPath.User.DiscussConfigurePath);
         }
 
+        /// <summary>
+        /// 保存讨论组配置
+        /// </summary>
         public static bool SaveDiscussConfigure(List<ConfigDiscussModel> list)
         {
-            return Write(ConfigPath.User.DiscussConfigurePath, list);
+            return SaveLocalConfig(ConfigPath.User.DiscussConfigurePath, list);
         }
 
-        /// <summary>The main window's saved place and size; null when none is kept.</summary>
+        /// <summary>
+        /// 读取主窗口还原配置，没有保存过时为空
+        /// </summary>
         public static ConfigFrmMainRecover GetFrmMainRecover()
         {
-            return Read<ConfigFrmMainRecover>(ConfigPath.User.FrmMainRecoverPath);
+            List<ConfigFrmMainRecover> list = ReadLocalConfigList<List<ConfigFrmMainRecover>>(ConfigPath.User.FrmMainRecoverPath);
+            return list != null && list.Count > 0 ? list[0] : null;
         }
 
-        public static bool SaveFrmMainRecover(ConfigFrmMainRecover recover)
+        /// <summary>
+        /// 保存主窗口还原配置
+        /// </summary>
+        public static bool SaveFrmMainRecover(ConfigFrmMainRecover frmMainRecover)
         {
-            return Write(ConfigPath.User.FrmMainRecoverPath, recover);
-        }
-
-        /// <summary>Reads a settings file; a file that can't be read is deleted and counts as none.</summary>
-        private static T Read<T>(string path) where T : class
-        {
-            if (string.IsNullOrEmpty(path) || !File.Exists(path))
-            {
-                return null;
-            }
-            try
-            {
-                using (Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
-                {
-                    return new XmlSerializer(typeof(T)).Deserialize(stream) as T;
-                }
-            }
-            catch (Exception ex)
-            {
-                Loger.Error(ex);
-                UtilsFile.DeleteFile(path);
-                return null;
-            }
-        }
-
-        private static bool Write<T>(string path, T value)
-        {
-            if (string.IsNullOrEmpty(path))
+            if (frmMainRecover == null)
             {
                 return false;
             }
-            try
-            {
-                using (Stream stream = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.Read))
-                {
-                    new XmlSerializer(typeof(T)).Serialize(stream, value);
-                }
-                return true;
-            }
-            catch (Exception ex)
-            {
-                Loger.Error(ex);
-                return false;
-            }
+            return SaveLocalConfig(ConfigPath.User.FrmMainRecoverPath, new List<ConfigFrmMainRecover> { frmMainRecover });
         }
     }
 }
