@@ -16,6 +16,7 @@ using IMPP.UI;
 using IMPP.UI.SkinClass;
 using IMPP.UI.SkinControl;
 using System;
+using IMPP.Client.Business.RosterManager;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text;

@@ -84,7 +84,7 @@ namespace IMPP.Client.ControlExtensions
 
         public static void DisplayChatTitle(this ChatRichTextBox textBox, string jid, XmppMessage message)
         {
-            bool showAcctNo = BaseConfig.IsShowUserTrait();
+            bool showAcctNo = Config.BaseConfig.IsShowUserTrait();
         }
 
         public static void AddUserTitle(this ChatRichTextBox textBox, bool isShowAcctNo, string Nick, Jid sendJid, Jid receiveJid, string TimeStr, string MessageID, bool MsgRecaptionState, string MsgType, string interOut, string stamp)

@@ -52,7 +52,7 @@ using XMPPConnection = com.vision.smack.XMPPConnection;
 using Config = IMPP.Helper.Config;
 using SkinTabPage = IMPP.UI.SkinControl.SkinTabPage;
 using SkinTabControl = IMPP.UI.SkinControl.SkinTabControl;
-using frmChatBase = IMPP.Client.Business.ChatManager.BaseControl.frmChatBase;
+using frmChatBase = IMPP.Client.Forms.frmChatBase;
 using WinPlayer = IMPP.Client.Controls.Audio.WinPlayer;
 using com.vision.smack;
 using com.vision.smack.muc;
@@ -2634,7 +2634,7 @@ namespace IMPP.Client.Forms
 			ucMoreUnreadLink = new IMPP.Client.Business.UnreadMsgDisplay.UCMoreUnreaded();
 			pProBar = new IMPP.Client.Controls.Audio.PaintProcessBar();
 			skinPanel1 = new IMPP.UI.SkinControl.SkinPanel();
-			ucChatSendMessageBox1 = new IMPP.Client.Forms.UCChatSendMessageBox();
+			ucChatSendMessageBox1 = new IMPP.Client.UCChatSendMessageBox();
 			skinTabControl1 = new IMPP.UI.SkinControl.SkinTabControl();
 			tabPage1 = new IMPP.UI.SkinControl.SkinTabPage();
 			ucChatRoomMembers = new IMPP.Client.Business.MultiAVManage.UCMultiAVChatRoomMember();

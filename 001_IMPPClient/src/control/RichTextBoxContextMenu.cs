@@ -312,7 +312,7 @@ namespace IMPP.Client.control
 					// The quote always goes at the start of the send box, and the caret is moved
 					// to the end afterwards so typing continues after any existing text.
 					sendRichTextBox.SelectionStart = 0;
-					sendRichTextBox.MessageReplyControl = new UCMessageReply($"“{msgInfo.SndPerson}：{msgTextByGuid.Trim()}", replyMessage, guid, isChatRecord: false);
+					sendRichTextBox.MessageReplyControl = new UCMessageReply($"“{msgInfo.SndPerson}：{msgTextByGuid.Trim()}", replyMessage, guid, showDetail: false);
 					sendRichTextBox.InsertControl(sendRichTextBox.MessageReplyControl, sendRichTextBox.SelectionStart);
 					if (flag)
 					{
@@ -335,7 +335,7 @@ namespace IMPP.Client.control
 			{
 				// A trailing backslash is forced so the path opens as a folder, with exactly one
 				// separator even if the name already ended with one.
-				UtilsFile.OpenFolder(_fileName.TrimEnd('\\') + "\\", isFileEnable: true);
+				UtilsFile.OpenFolder(_fileName.TrimEnd('\\') + "\\", isSelect: true);
 			}
 			else
 			{
@@ -345,7 +345,7 @@ namespace IMPP.Client.control
 
 		private void tmiOpenFolder_Click(object sender, EventArgs e)
 		{
-			UtilsFile.OpenFolderSelectFile(_fileName, isFileEnable: true);
+			UtilsFile.OpenFolderSelectFile(_fileName, isSelect: true);
 		}
 
 		private void tmiSaveAs_Click(object sender, EventArgs e)

@@ -45,11 +45,11 @@ namespace IMPP.Client.Business.ChatManager.BaseControl
         /// </summary>
         public void DownLoadFile(string _orgFileName, long _fileSize, string _ftp_filepath, string _nick, XmppMessage p_message, bool isShareDownload, bool isSaveAs, string saveFilePath, bool isAddReceiveRichTextBox, bool isAutoDownload = false, bool isRoam = false)
         {
-            IMPP.Client.Controls.UC_FileReceive _pnlRecv = new IMPP.Client.Controls.UC_FileReceive(_chatRoom, _orgFileName, _fileSize, _ftp_filepath, _nick, p_message);
-            _pnlRecv.FileReceiveStartEvent += new IMPP.Client.Controls.UC_FileReceive.FileReceiveStartHandler(_pnlRecv_FileReceiveStartEvent);
-            _pnlRecv.FileReceiveCompleted += new IMPP.Client.Controls.UC_FileReceive.FileReceiveCompletedHandler(_pnlRecv_FileReceiveCompleted);
-            _pnlRecv.FileReceiveCancel += new IMPP.Client.Controls.UC_FileReceive.FileReceiveCancelHandler(_pnlRecv_FileReceiveCancel);
-            _pnlRecv.FileReceiveError += new IMPP.Client.Controls.UC_FileReceive.FileReceiveErrorHandler(_pnlRecv_FileReceiveError);
+            IMPP.Client.UC_FileReceive _pnlRecv = new IMPP.Client.UC_FileReceive(_chatRoom, _orgFileName, _fileSize, _ftp_filepath, _nick, p_message);
+            _pnlRecv.FileReceiveStartEvent += new IMPP.Client.UC_FileReceive.FileReceiveStartHandler(_pnlRecv_FileReceiveStartEvent);
+            _pnlRecv.FileReceiveCompleted += new IMPP.Client.UC_FileReceive.FileReceiveCompletedHandler(_pnlRecv_FileReceiveCompleted);
+            _pnlRecv.FileReceiveCancel += new IMPP.Client.UC_FileReceive.FileReceiveCancelHandler(_pnlRecv_FileReceiveCancel);
+            _pnlRecv.FileReceiveError += new IMPP.Client.UC_FileReceive.FileReceiveErrorHandler(_pnlRecv_FileReceiveError);
             _pnlRecv.AutoSize = false;
             _pnlRecv.IsRoam = isRoam;
             _pnlRecv.IsAddReceiveRichTextBox = isAddReceiveRichTextBox;

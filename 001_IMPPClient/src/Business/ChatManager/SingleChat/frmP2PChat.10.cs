@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using Utilities.Lib.Base.NLog;
-using IMPP.Client.Business.Chat;
 using com.vision.smack;
 using System.Drawing;
 using System.Text.RegularExpressions;
@@ -28,9 +27,7 @@ using Microsoft.CSharp.RuntimeBinder;
 using IMPP;
 using IMPP.Client;
 using IMPP.Client.utils;
-using Fetch = IMPP.Core.IMService.Services.OfflineChat.Fetch;
 using System.Linq;
-using static IMPP.Client.Exclusion.Common.EnumData;
 
 namespace IMPP.Client.Business.ChatManager.SingleChat
 {
@@ -82,7 +79,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
         {
             bool flag = true;
             var otherUserInfo = getOtherUserInfo();
-            if (!BaseConfig.GetMultiAVEnterprisesSwitch())
+            if (!Config.BaseConfig.GetMultiAVEnterprisesSwitch())
             {
                 // With the switch off, missing info on the other user counts as a different
                 // company, so the call is refused. With the switch on, the result is always true.
@@ -293,12 +290,12 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
         {
             try
             {
-                if (BaseConfig != null)
+                if (Config.BaseConfig != null)
                 {
                     //这是客户编号
-                    var customerCn = BaseConfig.CustomerCN();
+                    var customerCn = Config.BaseConfig.CustomerCN();
                     //这是客服后缀
-                    var customerSuffix = BaseConfig.CustomerServiceSuffix();
+                    var customerSuffix = Config.BaseConfig.CustomerServiceSuffix();
                     //收到客服消息
                     if (!string.IsNullOrEmpty(customerSuffix) && _chat.OtherJid.Name.EndsWith(customerSuffix) && !string.IsNullOrEmpty(customerCn))
                     {

@@ -10,7 +10,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
             this.skinToolTip1 = new IMPP.UI.SkinToolTip(this.components);
             this.skinTabControl1 = new  IMPP.UI.SkinControl.SkinTabControl();
             this.tabPage1 = new IMPP.UI.SkinControl.SkinTabPage();
-            this.ucUserInformation1 = new IMPP.Client.Business.ChatManager.UCUserInformation();
+            this.ucUserInformation1 = new IMPP.Client.UCUserInformation();
             this.skinPanel1 = new IMPP.UI.SkinControl.SkinPanel();
             this.toolMenuUp = new IMPP.UI.SkinControl.SkinToolStrip();
             this.toolBtnAudio = new System.Windows.Forms.ToolStripButton();
@@ -26,7 +26,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
             this.timerpanelMessageBurnShow = new System.Windows.Forms.Timer(this.components);
             this.skinTip = new IMPP.UI.SkinControl.SkinLabel();
             this.toolTipInfo = new System.Windows.Forms.ToolTip(this.components);
-            this.ucChatSendMessageBox1 = new IMPP.Client.Business.ChatManager.UCChatSendMessageBox();
+            this.ucChatSendMessageBox1 = new IMPP.Client.UCChatSendMessageBox();
             this.splitContainerIn = new System.Windows.Forms.SplitContainer();
             this.skinPanel4 = new IMPP.UI.SkinControl.SkinPanel();
             this.panelMessageBurn = new System.Windows.Forms.Panel();

@@ -242,7 +242,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
 
 						// The group picker adds the contact later. The list on the left is
 						// refreshed through OnAddRoster.
-						this.OnAddRoster += new EventHandler(frmP2PChat_OnAddRoster);	//刷新左边的联系人列表
+						OnAddRoster += new EventHandler(frmP2PChat_OnAddRoster);	//刷新左边的联系人列表
 						IMPPManager.Instance.AddInGroup = new AddInGroup(0, otherUserInfo.Jid, "我的联系人");
 						IMPPManager.Instance.AddInGroup.Show();	//弹出分组选择对话框
 					}
@@ -648,7 +648,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
 				}
                 else if (t == "移动红包")
                 {
-                    IMPP.Client.Business.Help.FrmAboutQuickMark help = new IMPP.Client.Business.Help.FrmAboutQuickMark();
+                    IMPP.Client.FrmAboutQuickMark help = new IMPP.Client.FrmAboutQuickMark();
                     help.ShowDialog(this);
                 }
 				else

@@ -17,7 +17,6 @@ using IMPP.Model;
 using IMPP.Model.ChatRecord;
 using System;
 using System.Collections.Generic;
-using IMServices = IMPP.Client.ServiceAccess.Services;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Linq;

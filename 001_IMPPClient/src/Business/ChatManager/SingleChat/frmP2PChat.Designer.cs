@@ -6,7 +6,6 @@ using IMPP.Client.Forms;
 using IMPP.Common;
 using IMPP.Model;
 using IMPP.Util;
-using FmMessageInfo = SELTEVIK.Data.FmMessage;
 
 
 namespace IMPP.Client.Business.ChatManager.SingleChat

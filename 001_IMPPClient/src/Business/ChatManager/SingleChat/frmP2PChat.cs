@@ -33,7 +33,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Timer = System.Windows.Forms.Timer;
-using Bars = IMPP.UI.UCProcessBar;
 using com.vision.smack.packet;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -248,7 +247,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
                
                 SkinTabPage tabPage4 = new SkinTabPage(frm.Text);
                 tabPage4.TabPageClose = true;
-                ((Control)tabPage4).BackColor = IMPP.Helper.IMPPManager.SessionColor;
+                ((Control)tabPage4).BackColor = IMPP.Client.IMPPManager.SessionColor;
                 ((Control)tabPage4).Padding = new Padding(0, 0, 0, 0);
                 ((Control)tabPage4).Controls.Add((Control)frm);
                 ((TabControl)skinTabControl1).TabPages.Add(tabPage4);
@@ -1026,7 +1025,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
 
             if (otherUserInfo != null)
             {
-                com.vision.smack.MyRoster roster = IMPP.Helper.IMPPManager.Instance.RosterManager.GetRosterByJid(otherUserInfo.Jid);
+                com.vision.smack.MyRoster roster = IMPP.Client.IMPPManager.Instance.RosterManager.GetRosterByJid(otherUserInfo.Jid);
                 // Without a roster entry there is no NickChanged handler to remove.
                 if (roster == null)
                     return;

@@ -83,7 +83,7 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
                             }
                             else
                             {
-                                bool isMultiMenuShow = BaseConfig.IsShowMultiAV();
+                                bool isMultiMenuShow = Config.BaseConfig.IsShowMultiAV();
                                 ucMultiAudioMenu.Visible = isMultiMenuShow;
                                 ucMultiVideoMenu.Visible = isMultiMenuShow;
                             }

@@ -31,7 +31,6 @@ using IMPP.UI;
 using IMPP.Helper;
 
 using SkinControl = IMPP.UI.SkinControl;
-using UIClasses = IMPP.UI.Classes;
 
 using IMPP.Client.AudioChat;
 using IMPP.Client.Business.ChatManager;

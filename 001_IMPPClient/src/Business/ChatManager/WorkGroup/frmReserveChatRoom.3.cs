@@ -184,7 +184,7 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
             _chatRoom.OnMessageProcessing -= new Chat.OnMessageProcessingHandler(ProccessChatMessage);
             _chatRoom.SendMsgReceipt -= _chatRoom_SendMsgReceipt;
             _chatRoom.ContactMsgReaded -= _chatRoom_ContactMsgReaded;
-            ucChatSendMessageBox1.OnSendMessageClick -= new IMPP.Client.Business.ChatManager.UCChatSendMessageBox.SendMessageClickHandler(ucChatSendMessageBox1_OnSendMessageClick);
+            ucChatSendMessageBox1.OnSendMessageClick -= new IMPP.Client.UCChatSendMessageBox.SendMessageClickHandler(ucChatSendMessageBox1_OnSendMessageClick);
             ucChatSendMessageBox1.OnCloseClick -= new UCChatSendMessageBox.CloseClickHandler(ucChatSendMessageBox1_OnCloseClick);
             ucChatSendMessageBox1.OnSendFiles -= new UCChatSendMessageBox.SendFilesHandler(ucChatSendMessageBox1_OnSendOfflineFiles);
             ucChatSendMessageBox1.OnChatRecordClick -= new UCChatSendMessageBox.ChatRecordClickHandler(ucChatSendMessageBox1_OnChatRecordClick);
@@ -220,7 +220,7 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
                 if (videoRoom != null)
                 {
                     // Every pattern except VIDEO is reported as a voice call.
-                    string tips = Enums.AvRoomType.VIDEO != videoRoom.Pattern ? "工作组正在进行语音通话，无法解散。" : "工作组正在进行视频通话，无法解散。";
+                    string tips = PatternEnum.Video != videoRoom.Pattern ? "工作组正在进行语音通话，无法解散。" : "工作组正在进行视频通话，无法解散。";
                     MessageBoxEx.Show(tips, "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }

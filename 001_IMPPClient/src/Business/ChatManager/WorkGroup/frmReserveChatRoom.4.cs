@@ -5,6 +5,7 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
     using IMPP.Client.Business.ChatManager.BaseControl;
     using IMPP.Client.Business.MultiAVManage.Classes;
     using IMPP.Client.Business.WorkGroupManage.Classes;
+    using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
     using IMPP.Client.Forms;
     using IMPP.Client.Framework.Utils;
     using IMPP.Client.utils;

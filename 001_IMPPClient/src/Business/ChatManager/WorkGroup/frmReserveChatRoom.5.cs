@@ -1,4 +1,5 @@
 using System;
+using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
 using Microsoft.CSharp.RuntimeBinder;
 using IMPP.Client;
 using IMPP.Client.Business;

@@ -1,4 +1,5 @@
 using System;
+using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text;

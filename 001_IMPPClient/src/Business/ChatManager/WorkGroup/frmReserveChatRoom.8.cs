@@ -18,7 +18,6 @@ using Color = System.Drawing.Color;
 using Control = System.Windows.Forms.Control;
 using Control1 = System.Windows.Controls.Control;
 using Cursors = System.Windows.Forms.Cursors;
-using DataObject = System.Windows.DataObject;
 using Timer = System.Timers.Timer;
 using IMPP.Client.MultiplayerAV.AVRoom;
 using IMPP.Client.AudioChat.ui;

@@ -1,4 +1,5 @@
 using System;
+using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
 using System.Windows.Forms;
 
 using com.vision.smack.muc;

@@ -17,6 +17,7 @@ using IMPP.Service;
 using IMPP.UI.SkinClass;
 using IMPP.UI.SkinControl;
 using System;
+using IMPP.Client.Business.RosterManager;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
