@@ -1717,7 +1717,7 @@ namespace IMPP.Client.Forms
                 var index = e.LinkText.Trim().LastIndexOf("#");
                 if (index !=-1)
                 {
-                    var linkJid = e.LinkText.Trim().Substring(index + 1);
+                    var linkJid = e.LinkText.Trim().Substring(index + 1).Replace(" text", "");
                     if (IMPPManager.Instance.UserInfo.Jid == linkJid)
                     {
                         // The profile window is a single shared instance on IMPPManager. It is
