@@ -262,7 +262,7 @@ namespace RalreRio
             HookMouse(control);
             control.Visible = !_controlsHidden;
             Controls.Add(control);
-            LayoutObjects();
+            RequestLayout();
         }
 
         /// <summary>Removes an embedded control with its character; returns its position, or -1 when it is not in the box.</summary>
@@ -585,6 +585,11 @@ namespace RalreRio
             int removed = old.Length - suffix - start;
             int inserted = text.Length - suffix - start;
 
+            // The kept format follows its place through changes elsewhere; a change over it drops it.
+            if (_formatPosition >= 0 && _formatPosition != start)
+            {
+                _formatPosition = _formatPosition >= start + removed ? _formatPosition + inserted - removed : -1;
+            }
             foreach (EmbeddedObject obj in _objects.Where(o => o.Position >= start && o.Position < start + removed).ToList())
             {
                 DropObject(obj);
@@ -598,10 +603,12 @@ namespace RalreRio
             else if (inserted > 0)
             {
                 ApplyInsertionFormat(start, inserted);
-            }
-            if (_formatPosition > start)
-            {
-                _formatPosition = -1;
+                // Text put in right after a placeholder takes the placeholder's format in the base
+                // box, which then measures the placeholder in the text's font: it is sized again.
+                foreach (EmbeddedObject obj in _objects.Where(o => o.Position == start - 1 || o.Position == start + inserted).ToList())
+                {
+                    SizePlaceholder(obj);
+                }
             }
             RequestLayout();
         }
@@ -684,9 +691,14 @@ namespace RalreRio
 
         #region Layout and scrolling
 
+        /// <summary>Lays the embedded controls out once the current batch of changes is done.</summary>
         private void RequestLayout()
         {
-            if (_layoutPending || !IsHandleCreated)
+            if (_layoutPending)
+            {
+                return;
+            }
+            if (!IsHandleCreated)
             {
                 LayoutObjects();
                 return;

@@ -7,6 +7,7 @@ using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Framework.Utils;
 using com.vision.smack.muc;
 using IMPP.Client.Framework.Config;
+using IMPP.Interface;
 
 namespace IMPP.Client.Business.ChatManager
 {
@@ -130,7 +131,7 @@ namespace IMPP.Client.Business.ChatManager
 
             if (_rcBtn.Contains(xx, yy))
             {
-                AppContextManager.ShowPluginForm("plugins.foura");
+                AbsPlugin.AppContextManager.ShowPluginForm("plugins.foura");
             }
         }  
         public void MouseMove(ChatRichTextBox richTextBox, MouseEventArgs e, int pos)
