@@ -52,7 +52,7 @@ using XMPPConnection = com.vision.smack.XMPPConnection;
 using Config = IMPP.Helper.Config;
 using SkinTabPage = IMPP.UI.SkinControl.SkinTabPage;
 using SkinTabControl = IMPP.UI.SkinControl.SkinTabControl;
-using frmChatBase = IMPP.Client.Business.ChatManager.BaseControl.frmChatBase;
+using frmChatBase = IMPP.Client.Forms.frmChatBase;
 using WinPlayer = IMPP.Client.Controls.Audio.WinPlayer;
 using com.vision.smack;
 using com.vision.smack.muc;
@@ -1717,7 +1717,7 @@ namespace IMPP.Client.Forms
                 var index = e.LinkText.Trim().LastIndexOf("#");
                 if (index !=-1)
                 {
-                    var linkJid = e.LinkText.Trim().Substring(index + 1);
+                    var linkJid = e.LinkText.Trim().Substring(index + 1).Replace(" text", "");
                     if (IMPPManager.Instance.UserInfo.Jid == linkJid)
                     {
                         // The profile window is a single shared instance on IMPPManager. It is
@@ -2634,7 +2634,7 @@ namespace IMPP.Client.Forms
 			ucMoreUnreadLink = new IMPP.Client.Business.UnreadMsgDisplay.UCMoreUnreaded();
 			pProBar = new IMPP.Client.Controls.Audio.PaintProcessBar();
 			skinPanel1 = new IMPP.UI.SkinControl.SkinPanel();
-			ucChatSendMessageBox1 = new IMPP.Client.Forms.UCChatSendMessageBox();
+			ucChatSendMessageBox1 = new IMPP.Client.UCChatSendMessageBox();
 			skinTabControl1 = new IMPP.UI.SkinControl.SkinTabControl();
 			tabPage1 = new IMPP.UI.SkinControl.SkinTabPage();
 			ucChatRoomMembers = new IMPP.Client.Business.MultiAVManage.UCMultiAVChatRoomMember();
@@ -2643,7 +2643,7 @@ namespace IMPP.Client.Forms
 			slab_MemeberCount = new IMPP.UI.SkinControl.SkinLabel();
 			skinPanel3 = new IMPP.UI.SkinControl.SkinPanel();
 			skinToolStrip2 = new IMPP.UI.SkinControl.SkinToolStrip();
-			ucChatSendFileMenu = new IMPP.Client.Forms.UC_ChatSendFileMenu();
+			ucChatSendFileMenu = new IMPP.Client.UC_ChatSendFileMenu();
 			ucMultiAVMenu = new IMPP.Client.Business.MultiAVManage.UCMultiAVMenu();
 			toolBtnDisscSet = new System.Windows.Forms.ToolStripButton();
 			btn_ExitDisscuss = new System.Windows.Forms.ToolStripButton();
