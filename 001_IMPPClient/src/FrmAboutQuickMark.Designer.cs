@@ -1,4 +1,4 @@
-namespace IMPP.Client
+namespace IMPP.Client.Business.Help
 {
     partial class FrmAboutQuickMark
     {

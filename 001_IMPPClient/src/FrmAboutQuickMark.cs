@@ -9,7 +9,7 @@ using IMPP.ServiceBase.ModelBase.FileServiceBase;
 using IMPP.Client.Business.Help;
 using IMPP.Client.Business.ResourceManage;
 
-namespace IMPP.Client
+namespace IMPP.Client.Business.Help
 {
     public partial class FrmAboutQuickMark : CCSkinMain
     {

@@ -9,6 +9,7 @@ using IMPP.Common;
 using IMPP.Client.Business.RosterContacts;
 using IMPP.Helper;
 using com.vision.smack.status;
+using com.vision.smack;
 
 namespace IMPP.Client
 {

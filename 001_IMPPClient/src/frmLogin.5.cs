@@ -36,12 +36,12 @@ namespace IMPP.Client
             orgId = string.Empty;
             try
             {
-                IMPP.Client.Protocol.Entity.Server gateWayServer = IMPP.Client.Configuration.Config.ServerInfo.GateWayServer;
+                Server gateWayServer = Config.ServerInfo.GateWayServer;
                 string gateWayUrl = gateWayServer.Protocol + "://" + gateWayServer.IP + ":" + gateWayServer.Port;
-                bool IsIphone = IMPP.Client.Configuration.Config.BaseConfig.QrcodeScanQrServer();
+                bool IsIphone = Config.BaseConfig.QrcodeScanQrServer();
                 // The gateway and the dedicated login server use different check paths; a trailing
                 // backslash is trimmed so the path suffix joins cleanly.
-                string serverUrl = (IsIphone == true ?  gateWayUrl : IMPP.Client.Configuration.Config.BaseConfig.QuickMarkLoginServerUrl()).TrimEnd('\\') + (IsIphone == true ? _quickMarkCheckLoginStatusRalderia : _quickMarkCheckLoginStatus);
+                string serverUrl = (IsIphone == true ?  gateWayUrl : Config.BaseConfig.QuickMarkLoginServerUrl()).TrimEnd('\\') + (IsIphone == true ? _quickMarkCheckLoginStatusRalderia : _quickMarkCheckLoginStatus);
                 string parameter = string.Format("?callback=rtxcallback&qid={0}", _qID);
                 // Waits up to 60 seconds (60 * 1000 ms) for the server, which blocks the calling
                 // thread that long.

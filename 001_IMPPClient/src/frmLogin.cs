@@ -22,7 +22,6 @@ using IMPP.Common;
 using IMPP.Client.Business.QuickMarkLogin;
 using IMPP.Model;
 using System.Text.RegularExpressions;
-using IMPP.Client.Common;
 
 
 namespace IMPP.Client

@@ -950,8 +950,8 @@ namespace IMPP.Client
                 serverInfo.IP,
                 serverInfo.Port,
                                 trait,
-                                SafetyProtection.DESEncryptor.Encode(riddle, desKey, riv),
-                                SafetyProtection.DESEncryptor.Encode(loginType, desKey, riv),
+                                Business.SafetyProtection.DESEncryptor.Encode(riddle, desKey, riv),
+                                Business.SafetyProtection.DESEncryptor.Encode(loginType, desKey, riv),
                                 riv);
 
             string os = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"http\shell\open\command\").GetValue("").ToString();

@@ -3,7 +3,6 @@ using IMPP.Model;
 using IMPP.Common;
 using com.vision.smack;
 using IMPP.Service;
-using HandlerSpace = com.vision.smack.filter.listener;
 using IMPP.Util;
 using IMPP.ServiceBase;
 

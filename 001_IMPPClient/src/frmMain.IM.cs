@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using IMPP.Client.Business.ChatManager.BaseControl;
-using IMPP.Client.Common;
 using IMPP.Client.Core.Plugins.Manager;
 using IMPP.Client.Forms;
 using IMPP.Common;
@@ -159,7 +158,7 @@ namespace IMPP.Client
                 {
                     // Destroyed rooms and rooms whose invites are ignored get neither a tip nor a
                     // waiting chat room.
-                    if (room.ChatRoomType == EMChatRoomType.Destroy)
+                    if (room.ChatRoomType == ChatRoomTypeEnum.Destroy)
                         continue;
                     if (room.IgnoreInviteMessage)
                         continue;
@@ -191,7 +190,7 @@ namespace IMPP.Client
                             // Video falls back to audio.
                             return chatroom.Invoke(new System.Action(() =>
                             {
-                                if (room.Pattern == VoiceVideoPattern.Video)
+                                if (room.Pattern == PatternEnum.Video)
                                 {
                                     chatroom.VideoWaitForJoin();
                                 }

@@ -25,6 +25,7 @@ using System.Diagnostics;
 using IMPP.Client.Business.ChatManager;
 using IMPP.Client.Business.OnlineState.Classes;
 using IMPP.Client.Business.Logon;
+using NLog = Utilities.Lib.Base.NLog;
 
 namespace IMPP.Client
 {

@@ -29,6 +29,7 @@ using IMPP.Client.Business.MsgReadBurnManage.Classes;
 using Utilities.Lib.Base;
 
 using ClientBusi = IMPP.Client.Business;
+using NLog = Utilities.Lib.Base.NLog;
 
 namespace IMPP.Client.control
 {

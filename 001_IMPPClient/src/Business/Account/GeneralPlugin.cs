@@ -41,7 +41,7 @@ namespace IMPP.Client.Business.Account
                 // This literal must equal GeneralFormManager.AccountID.
                 if (!string.IsNullOrEmpty(PluginID) && PluginID != "general.account")
                 {
-                    PluginManager.GetInstance().RemoveGeneralPluginInfo(PluginID);
+                    Core.Plugins.Manager.PluginManager.GetInstance().RemoveGeneralPluginInfo(PluginID);
                 }
             }
         }

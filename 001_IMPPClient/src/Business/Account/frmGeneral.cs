@@ -120,17 +120,17 @@ namespace IMPP.Client.Business.Account
             else if (chefProcessMessage.Name == "ShowChatFrom")
             {
                 string jid = chefProcessMessage.Arguments.GetString(0);
-                AppContextManager.ShowChatFrom(jid);
+                IMPP.Interface.AbsPlugin.AppContextManager.ShowChatFrom(jid, IMPP.Helper.Utils.UtilsEnum.ChatType.Chat);
             }
             else if (chefProcessMessage.Name == "ShowChatRoomFrom")
             {
                 string jid = chefProcessMessage.Arguments.GetString(0);
-                AppContextManager.ShowChatFrom(jid, IMPP.Helper.Utils.UtilsEnum.ChatType.IMPPChatRoom);
+                IMPP.Interface.AbsPlugin.AppContextManager.ShowChatFrom(jid, IMPP.Helper.Utils.UtilsEnum.ChatType.IMPPChatRoom);
             }
             else if (chefProcessMessage.Name == "ShowChatDiscussFrom")
             {
                 string jid = chefProcessMessage.Arguments.GetString(0);
-                AppContextManager.ShowChatFrom(jid, IMPP.Helper.Utils.UtilsEnum.ChatType.IMPPDiscuss);
+                IMPP.Interface.AbsPlugin.AppContextManager.ShowChatFrom(jid, IMPP.Helper.Utils.UtilsEnum.ChatType.IMPPDiscuss);
             }
             else if (chefProcessMessage.Name == "getTokenParams")
             {
@@ -150,7 +150,7 @@ namespace IMPP.Client.Business.Account
                 {
                     // Only the NoPlugin return code is reported; any other code is treated as
                     // success and ignored.
-                    if (((PluginInterfaceReturnValue)AppContextManager.StartPlugin(shwoPluginName)).ReturnCode ==
+                    if (((PluginInterfaceReturnValue)IMPP.Interface.AbsPlugin.AppContextManager.StartPlugin(shwoPluginName)).ReturnCode ==
                         ReturnValue.ShowPluginForm.NoPlugin)
                     {
                         IMPP.UI.MessageBoxEx.Show(this.ParentForm, "尚未安装相应的插件，请安装插件后重试！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
