@@ -95,7 +95,10 @@ namespace IMPP.StubServer
             if (lower == "/fs/resource/upload" || lower.EndsWith("/fs/resource/upload")) { Upload(ctx, body); return; }
             if (lower == "/fs/resource/download" || lower.EndsWith("/fs/resource/download")) { Download(ctx); return; }
             if (lower.StartsWith("/plugins/presence/status")) { PresenceStatus(ctx); return; }
+            if (lower.EndsWith("/userinfo/pass/update")) { PasswordUpdate(ctx, Form(req, bodyText)); return; }
             if (lower.StartsWith("/imuserserver/")) { UserServer(ctx, lower, path); return; }
+            if (lower.StartsWith("/auth/scanqrcodeauth/rest/qrcode/")) { QrCodeLogin(ctx, lower); return; }
+            if (lower == "/auth/riddle/recover") { RiddleRecover(ctx); return; }
             if (lower.StartsWith("/pweb/")) { Pweb(ctx, lower, bodyText); return; }
             if (lower.StartsWith("/ifim/")) { Ifim(ctx, lower, path, bodyText); return; }
             if (lower.StartsWith("/plugin-problem/") || lower.StartsWith("/allchannelservice/")) { CustomerService(ctx, lower, Form(req, bodyText)); return; }

@@ -33,7 +33,7 @@ namespace IMPP.StubServer
         public SoapFaultException(string message) : base(message) { }
     }
 
-    public class SoapService
+    public partial class SoapService
     {
         private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
         private static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance";
@@ -76,7 +76,7 @@ namespace IMPP.StubServer
                 { "deleteGroupNotice", DeleteGroupNotice },
                 { "senFilterList", c => Data.SensitiveWords.Select(w => Item("SenFilter", SenFilterEntity, "sensitiveWord", w)).ToArray() },
                 { "updateExpansionAttr", UpdateExpansionAttr },
-                { "signEmployee", c => Data.FindUser(c.Arg("cn")) != null ? "true" : "false" },
+                { "signEmployee", SignEmployee },
                 { "checkVersionByAuthorize", CheckVersion },
                 // the licence stand-in always refuses
                 { "validateAuthorityLicense", c => "false" },
