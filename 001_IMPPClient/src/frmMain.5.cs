@@ -281,6 +281,30 @@ namespace IMPP.Client
 
         #endregion
 
+        #region 热键
+
+        /// <summary>
+        /// 主窗体创建后按系统设置注册截图、提取消息和锁定三个热键（Ctrl+Alt+键），热键消息送到主窗体
+        /// </summary>
+        private void frmMain_Load(object sender, EventArgs e)
+        {
+            try
+            {
+                ConfigSystemModel settings = ConfigSystemManager.GetSettingsInstance;
+                HotKeyManager.keyIDs = new System.Collections.Hashtable();
+                HotKeyManager.hotKeyManager = new HotKeyManager();
+                HotKeyManager.hotKeyManager.RegisterHotkey(string.IsNullOrEmpty(settings.ScreenShotHotKey) ? "P" : settings.ScreenShotHotKey, "Screen", this.Handle);
+                HotKeyManager.hotKeyManager.RegisterHotkey(string.IsNullOrEmpty(settings.MegShotHotKey) ? "D" : settings.MegShotHotKey, "Meg", this.Handle);
+                HotKeyManager.hotKeyManager.RegisterHotkey(string.IsNullOrEmpty(settings.LockShotHotKey) ? "K" : settings.LockShotHotKey, "Lock", this.Handle);
+            }
+            catch (Exception ex)
+            {
+                Loger.Error("frmMain_Load-RegisterHotkey", ex);
+            }
+        }
+
+        #endregion
+
         #region 窗体布局
 
         /// <summary>

@@ -589,6 +589,7 @@ namespace IMPP.Client
             this.ShowInTaskbar = true;
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.SysBottomClick += new IMPP.UI.CCSkinMain.SysBottomEventHandler(this.frmMain_SysBottomClick);
+            this.Load += new System.EventHandler(this.frmMain_Load);
             this.LocationChanged += new System.EventHandler(this.frmMain_LocationChanged);
             this.SizeChanged += new System.EventHandler(this.frmMain_SizeChanged);
             this.pnlLeft.ResumeLayout(false);

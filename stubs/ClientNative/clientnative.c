@@ -1,0 +1,164 @@
+/*
+ * Stands in for the Windows functions that the client's start-up shell (001: log-in window, main window, user status,
+ * tray notification, hot keys) calls: user32's SetWindowLong, GetWindowLong and FindWindowEx (Business/Logon/Native.cs:
+ * the main window's flag and the search for another client window), GetLastInputInfo (UserStatusManager: idle time for
+ * automatic away), RegisterHotKey and UnregisterHotKey (utils/HotkeyHelper.cs), DestroyIcon (control/MessageNotify.cs),
+ * SetForegroundWindow (Business/Logon/MvpLogin.cs), and kernel32's GlobalAddAtom and GlobalDeleteAtom (hot key ids).
+ * Mapped function by function with Mono's dllmap (dllentry) in the client's config.
+ *
+ * GetLastInputInfo reports the time of the last keyboard or mouse input on the X display, from the MIT screen-saver
+ * extension (libXss, opened at run time: building needs gcc only), as a tick count on the clock of Mono's
+ * Environment.TickCount (CLOCK_MONOTONIC in milliseconds). Window longs are kept per window handle in this process.
+ * The rest are plain: a window of another process can't be sent WM_COPYDATA here, so FindWindowEx finds none; hot
+ * keys are accepted but no key is grabbed; an icon handle made by Icon.FromHandle needs no freeing; an atom is a
+ * number taken from a counter.
+ */
+#define _GNU_SOURCE
+#include <dlfcn.h>
+#include <pthread.h>
+#include <stdint.h>
+#include <stdlib.h>
+#include <time.h>
+
+typedef struct { uint32_t cbSize; uint32_t dwTime; } LASTINPUTINFO;
+
+typedef struct
+{
+    unsigned long window;
+    int state, kind;
+    unsigned long til_or_since, idle, eventMask;
+} XScreenSaverInfo;
+
+static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
+
+/* ---------------- window longs ---------------- */
+
+#define MAX_LONGS 256
+static struct { intptr_t hwnd; int index; int value; } longs[MAX_LONGS];
+static int long_count;
+
+intptr_t SetWindowLong(intptr_t hwnd, int index, int value)
+{
+    int old = 0;
+    int i;
+    pthread_mutex_lock(&lock);
+    for (i = 0; i < long_count; i++)
+        if (longs[i].hwnd == hwnd && longs[i].index == index)
+            break;
+    if (i < long_count)
+        old = longs[i].value;
+    else if (long_count < MAX_LONGS)
+        i = long_count++;
+    else
+        i = -1;
+    if (i >= 0)
+    {
+        longs[i].hwnd = hwnd;
+        longs[i].index = index;
+        longs[i].value = value;
+    }
+    pthread_mutex_unlock(&lock);
+    return old;
+}
+
+int GetWindowLong(intptr_t hwnd, int index)
+{
+    int value = 0, i;
+    pthread_mutex_lock(&lock);
+    for (i = 0; i < long_count; i++)
+        if (longs[i].hwnd == hwnd && longs[i].index == index)
+            value = longs[i].value;
+    pthread_mutex_unlock(&lock);
+    return value;
+}
+
+intptr_t FindWindowEx(intptr_t parent, intptr_t after, const void *className, const void *windowName)
+{
+    (void)parent; (void)after; (void)className; (void)windowName;
+    return 0;
+}
+
+/* ---------------- idle time ---------------- */
+
+static void *display;
+static void *(*XOpenDisplay)(const char *);
+static unsigned long (*XDefaultRootWindow)(void *);
+static XScreenSaverInfo *(*XScreenSaverAllocInfo)(void);
+static int (*XScreenSaverQueryInfo)(void *, unsigned long, XScreenSaverInfo *);
+static int (*XFree)(void *);
+
+static int open_screensaver(void)
+{
+    void *x11, *xss;
+    if (display)
+        return 1;
+    x11 = dlopen("libX11.so.6", RTLD_NOW | RTLD_GLOBAL);
+    xss = dlopen("libXss.so.1", RTLD_NOW);
+    if (!x11 || !xss)
+        return 0;
+    XOpenDisplay = dlsym(x11, "XOpenDisplay");
+    XDefaultRootWindow = dlsym(x11, "XDefaultRootWindow");
+    XFree = dlsym(x11, "XFree");
+    XScreenSaverAllocInfo = dlsym(xss, "XScreenSaverAllocInfo");
+    XScreenSaverQueryInfo = dlsym(xss, "XScreenSaverQueryInfo");
+    if (!XOpenDisplay || !XDefaultRootWindow || !XFree || !XScreenSaverAllocInfo || !XScreenSaverQueryInfo)
+        return 0;
+    display = XOpenDisplay(getenv("DISPLAY"));
+    return display != 0;
+}
+
+int GetLastInputInfo(LASTINPUTINFO *info)
+{
+    struct timespec now;
+    XScreenSaverInfo *ss;
+    int ok = 0;
+    if (!info || info->cbSize != sizeof(LASTINPUTINFO))
+        return 0;
+    pthread_mutex_lock(&lock);
+    if (open_screensaver() && (ss = XScreenSaverAllocInfo()) != 0)
+    {
+        if (XScreenSaverQueryInfo(display, XDefaultRootWindow(display), ss))
+        {
+            clock_gettime(CLOCK_MONOTONIC, &now);
+            info->dwTime = (uint32_t)((uint64_t)now.tv_sec * 1000 + now.tv_nsec / 1000000 - ss->idle);
+            ok = 1;
+        }
+        XFree(ss);
+    }
+    pthread_mutex_unlock(&lock);
+    return ok;
+}
+
+/* ---------------- hot keys, icons, foreground ---------------- */
+
+int RegisterHotKey(intptr_t hwnd, uint32_t id, uint32_t modifiers, uint32_t vk)
+{
+    (void)hwnd; (void)id; (void)modifiers; (void)vk;
+    return 1;
+}
+
+int UnregisterHotKey(intptr_t hwnd, uint32_t id)
+{
+    (void)hwnd; (void)id;
+    return 1;
+}
+
+int DestroyIcon(intptr_t icon) { (void)icon; return 1; }
+
+int SetForegroundWindow(intptr_t hwnd) { (void)hwnd; return 1; }
+
+/* ---------------- atoms ---------------- */
+
+static uint32_t next_atom = 0xC000;
+
+uint32_t GlobalAddAtom(const void *name)
+{
+    uint32_t atom;
+    (void)name;
+    pthread_mutex_lock(&lock);
+    atom = next_atom++;
+    pthread_mutex_unlock(&lock);
+    return atom;
+}
+
+uint32_t GlobalDeleteAtom(uint32_t atom) { (void)atom; return 0; }
