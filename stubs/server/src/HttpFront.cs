@@ -185,7 +185,8 @@ namespace IMPP.StubServer
             var plain = DecryptDes(form["password"] ?? "");
             if (form["org_id"] != Data.OrgId || user == null || plain == null || !plain.StartsWith(time, StringComparison.Ordinal) || plain.Substring(time.Length) != user.Password)
             {
-                Json(ctx, 401, Obj("error", "invalid_grant", "error_description", "Bad credentials", "httpStatus", 401));
+                // refused with no body: the client words it itself (UnifiedAuthenticationCenter)
+                Text(ctx, 401, "text/plain", "");
                 return;
             }
             var token = _stub.IssueToken(user.Id);
