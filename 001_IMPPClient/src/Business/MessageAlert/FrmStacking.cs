@@ -57,6 +57,11 @@ namespace IMPP.Client.Business.MessageAlert
             {
                 _frmNotify = new FrmNotify();
             }
+            // 消息从连接线程到达时要切回界面线程，窗口未显示过也要有句柄
+            if (this.Handle == IntPtr.Zero)
+            {
+                this.CreateHandle();
+            }
 
             MessageCenter center = IMPPManager.Instance.GetMessageCenter();
             center.OnMessageArrived += new MessageArrivedHandler(Center_OnMessageArrived);
