@@ -139,7 +139,8 @@ namespace IMPP.Client
             // already stored, and when the last chat happened.
             SmarkManagerInstance.Connection.MessageExistCheck = (s) => { return IMPPDAL.Instance.IsExistMessage(s); };
             SmarkManagerInstance.Connection.GetLastChatDateTime = () => { return IMPPDAL.Instance.GetLastChatDateTime(); };
-            Connection.IsSafeMode = Config.BaseConfig.IsSafeMode();
+            // On the first start no base config is loaded yet (login.xml is missing), so safe mode is off until it is.
+            Connection.IsSafeMode = Config.BaseConfig != null && Config.BaseConfig.IsSafeMode();
         }
 
         /// <summary>
