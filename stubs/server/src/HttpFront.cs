@@ -96,6 +96,7 @@ namespace IMPP.StubServer
             if (lower == "/fs/resource/upload" || lower.EndsWith("/fs/resource/upload")) { Upload(ctx, body); return; }
             if (lower == "/fs/resource/download" || lower.EndsWith("/fs/resource/download")) { Download(ctx); return; }
             if (lower.StartsWith("/plugins/presence/status")) { PresenceStatus(ctx); return; }
+            if (lower.EndsWith("/userinfo/pass/update")) { PasswordUpdate(ctx, Form(req, bodyText)); return; }
             if (lower.StartsWith("/plugins/av/av")) { Text(ctx, 200, "application/json; charset=utf-8", _stub.Xmpp.Av.Query(HttpUtility.ParseQueryString(req.Url.Query))); return; }
             if (lower == "/stub/notice")
             {
@@ -106,6 +107,8 @@ namespace IMPP.StubServer
                 return;
             }
             if (lower.StartsWith("/imuserserver/")) { UserServer(ctx, lower, path); return; }
+            if (lower.StartsWith("/auth/scanqrcodeauth/rest/qrcode/")) { QrCodeLogin(ctx, lower); return; }
+            if (lower == "/auth/riddle/recover") { RiddleRecover(ctx); return; }
             if (lower.StartsWith("/pweb/")) { Pweb(ctx, lower, bodyText); return; }
             if (lower.StartsWith("/ifim/")) { Ifim(ctx, lower, path, bodyText); return; }
             if (lower.StartsWith("/appstore/")) { _stub.Apps.Serve(ctx, path); return; }
@@ -186,7 +189,8 @@ namespace IMPP.StubServer
             var plain = DecryptDes(form["password"] ?? "");
             if (form["org_id"] != Data.OrgId || user == null || plain == null || !plain.StartsWith(time, StringComparison.Ordinal) || plain.Substring(time.Length) != user.Password)
             {
-                Json(ctx, 401, Obj("error", "invalid_grant", "error_description", "Bad credentials", "httpStatus", 401));
+                // refused with no body: the client words it itself (UnifiedAuthenticationCenter)
+                Text(ctx, 401, "text/plain", "");
                 return;
             }
             var token = _stub.IssueToken(user.Id);

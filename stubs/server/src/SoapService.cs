@@ -76,7 +76,7 @@ namespace IMPP.StubServer
                 { "deleteGroupNotice", DeleteGroupNotice },
                 { "senFilterList", c => Data.SensitiveWords.Select(w => Item("SenFilter", SenFilterEntity, "sensitiveWord", w)).ToArray() },
                 { "updateExpansionAttr", UpdateExpansionAttr },
-                { "signEmployee", c => Data.FindUser(c.Arg("cn")) != null ? "true" : "false" },
+                { "signEmployee", SignEmployee },
                 { "checkVersionByAuthorize", CheckVersion },
                 // the licence stand-in always refuses
                 { "validateAuthorityLicense", c => "false" },
