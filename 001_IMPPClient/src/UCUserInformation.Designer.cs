@@ -1,4 +1,4 @@
-namespace IMPP.Client
+namespace IMPP.Client.Business.ChatManager
 {
     partial class UCUserInformation
     {

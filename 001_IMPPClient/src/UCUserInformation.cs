@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using IMPP.Model;
 using System.Drawing;
 
-namespace IMPP.Client
+namespace IMPP.Client.Business.ChatManager
 {
     public partial class UCUserInformation : UserControl
     {

@@ -11,6 +11,7 @@ using System.Linq;
 using System.Timers;
 using System.Windows.Forms;
 using IMPP.Common;
+using IMPP.UI;
 using Utilities.Lib.Base.NLog;
 
 namespace IMPP.Client.Controls

@@ -24,6 +24,8 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using IMPP.Client.Business.RosterRemarks;
 using IMPP.Client.Business.RosterContacts;
+using IMPP.Client.Business.RosterManager;
+using IMPP.Client.Business.MultiAVManage;
 using Utilities.Lib.Base.NLog;
 
 namespace IMPP.Client.control

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using com.vision.smack;
 
 using IMPP.Client.Business;
+using IMPP.Client.Business.RosterContacts;
 using IMPP.Client.control.ContextMenu;
 using IMPP.Client.Framework.Utils;
 

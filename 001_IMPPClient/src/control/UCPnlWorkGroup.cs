@@ -7,6 +7,7 @@ using IMPP.Client.Business.WorkGroupManage;
 using IMPP.UI;
 using IMPP.UI.SkinControl;
 using IMPP.Client.Business.WorkGroupManage.Classes;
+using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
 using System.IO;
 using IMPP.Client.utils;
 using System.Drawing;
@@ -160,7 +161,7 @@ namespace IMPP.Client.control
                 return;
             }
             //检查是否到达创建上限
-            if (limitResult == CheckLimit.数量达到上限)
+            if (limitResult == CheckLimit.已到上限)
             {
                 MessageBoxEx.Show("您创建的工作组已经到达上限，无法创建新的工作组！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
@@ -251,7 +252,7 @@ namespace IMPP.Client.control
                 return;
             }
             //检查是否到达创建上限
-            if (limitResult == CheckLimit.数量达到上限)
+            if (limitResult == CheckLimit.已到上限)
             {
                 MessageBoxEx.Show("您创建的工作组已经到达上限，无法创建新的工作组！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;

@@ -12,6 +12,7 @@ using IMPP.Common;
 using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate.Operate;
 using IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.WindowForm;
 using Utilities.Lib.Base.NLog;
+using NLog = Utilities.Lib.Base.NLog;
 using IMPP.Client.control;
 using IMPP.UI;
 using IMPP.UI.SkinControl;
@@ -617,7 +618,7 @@ namespace IMPP.Client.control
                             List<string> customerlist = UtilsForm.GetChatUserJids(discussroomjid);
                             GroupHandle hd = new GroupHandle();
                             
-                            IMPP.Client.Business.WorkGroupManage.WorkGroupOperate.Entity.DefaultReturnValue result = hd.DiscussGroupUpgrade(discussroomjid.getBareJid(), customerlist);
+                            IMPP.Client.Business.WorkGroupManage.WorkGroupOperate.DefaultReturnValue result = hd.DiscussGroupUpgrade(discussroomjid.getBareJid(), customerlist);
                             if (result != null && result.state == "1")
                             {
                                 ChatRoom room = IMPPManager.Instance.MucManager.GetChat(IMPPManager.Instance.Connection, discussroomjid.getBareJid(), recent.PersonName, "INSTANT") as ChatRoom;

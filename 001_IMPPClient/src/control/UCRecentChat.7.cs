@@ -480,7 +480,7 @@ namespace IMPP.Client.control
                 {
                     s = "[";
                 }
-				if (theSame.Pattern == MultiplayerMode.Video)
+				if (theSame.Pattern == PatternEnum.Video)
 				{
 					s += "视频通话]";
 				}

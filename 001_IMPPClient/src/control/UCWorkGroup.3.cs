@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Utilities.Lib.Base;
+using NLog = Utilities.Lib.Base.NLog;
 using com.vision.smack;
 using com.vision.smack.muc;
 using com.vision.smack.packet;

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using com.vision.smack;
 using com.vision.smack.muc;
 using IMPP.Client.Business.WorkGroupManage.Classes;
+using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
 using IMPP.Client.utils;
 using IMPP.Common;
 using java.util;

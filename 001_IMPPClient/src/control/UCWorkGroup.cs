@@ -10,6 +10,7 @@ using IMPP.Client.Framework.Config;
 using IMPP.Client.Framework.Utils;
 using IMPP.Client.Business.CustomEffigy;
 using IMPP.Client.Business.SystemMessage;
+using IMPP.Client.Business.RosterManager;
 using IMPP.Common;
 using SELTEVIK.IMPP.DAL;
 using IMPP.UI.SkinControl;
@@ -185,7 +186,7 @@ namespace IMPP.Client.control
                 {
                     if ("INSTANT" == room.Type)
                     {
-                        if (ChatRoomAffiliation.Owner == myAffiliation)
+                        if (ChatRoomAffiliation.owner == myAffiliation)
                         {
                             discussChatListItem.SubItems.Remove(chatListSubItem);
                         }
@@ -196,7 +197,7 @@ namespace IMPP.Client.control
                     }
                     else
                     {
-                        if (ChatRoomAffiliation.Owner == myAffiliation)
+                        if (ChatRoomAffiliation.owner == myAffiliation)
                         {
                             myCreateChatListItem.SubItems.Remove(chatListSubItem);
                         }
@@ -402,7 +403,7 @@ namespace IMPP.Client.control
                 //添加会话组织
                 if ("RESERVED" == chatRoom.Type)
                 {
-                    if (WorkGroupManage.GetUserInTheWrokGroupAffiliation(chatRoom, IMPPManager.Instance.Connection.Jid.getBareJid()) == ChatRoomAffiliation.Owner)
+                    if (WorkGroupManage.GetUserInTheWrokGroupAffiliation(chatRoom, IMPPManager.Instance.Connection.Jid.getBareJid()) == ChatRoomAffiliation.owner)
                     {
                         AddSubItem(myCreateChatListItem, chatRoom);
                     }
@@ -413,7 +414,7 @@ namespace IMPP.Client.control
                 }
                 else
                 {
-                    if (WorkGroupManage.GetUserInTheWrokGroupAffiliation(chatRoom, IMPPManager.Instance.Connection.Jid.getBareJid()) == ChatRoomAffiliation.Owner)
+                    if (WorkGroupManage.GetUserInTheWrokGroupAffiliation(chatRoom, IMPPManager.Instance.Connection.Jid.getBareJid()) == ChatRoomAffiliation.owner)
                     {
                         AddSubItem(discussChatListItem, chatRoom);
                     }
@@ -566,7 +567,7 @@ namespace IMPP.Client.control
                 }
                 if ("INSTANT" == chatRoom.Type)
                 {
-                    if (ChatRoomAffiliation.Owner == myAffiliation)
+                    if (ChatRoomAffiliation.owner == myAffiliation)
                     {
                         discussChatListItem.SubItems.Remove(chatListSubItem);
                     }
@@ -577,7 +578,7 @@ namespace IMPP.Client.control
                 }
                 else
                 {
-                    if (ChatRoomAffiliation.Owner == myAffiliation)
+                    if (ChatRoomAffiliation.owner == myAffiliation)
                     {
                         myCreateChatListItem.SubItems.Remove(chatListSubItem);
                     }
@@ -621,7 +622,7 @@ namespace IMPP.Client.control
                 }
                 if ("INSTANT" == chatRoom.Type)
                 {
-                    if (ChatRoomAffiliation.Owner == myAffiliation)
+                    if (ChatRoomAffiliation.owner == myAffiliation)
                     {
                         discussChatListItem.SubItems.Remove(chatListSubItem);
                     }
@@ -632,7 +633,7 @@ namespace IMPP.Client.control
                 }
                 else
                 {
-                    if (ChatRoomAffiliation.Owner == myAffiliation)
+                    if (ChatRoomAffiliation.owner == myAffiliation)
                     {
                         myCreateChatListItem.SubItems.Remove(chatListSubItem);
                     }
@@ -668,7 +669,7 @@ namespace IMPP.Client.control
                 // If the removed user is still an occupant of any child group, the parent room
                 // stays in the list and only a virtual leave is done. Otherwise the room is
                 // removed outright.
-                foreach (var childGroup in pChatRoom.Groups.Values)
+                foreach (ChildGroup childGroup in pChatRoom.Groups.Values)
                 {
                     var chatroom = (ChatRoom)((ChatManager)IMPPManager.Instance.MucManager).GetChat(childGroup.Jid);
                     //这里不能用toUserNameBare,如果工作组内有与发人员相同的用户名则会引用到其它组中去

@@ -8,7 +8,6 @@ using IMPP.Cef4CSharp.EventArgs;
 using IMPP.Cef4CSharp.Win;
 using IMPP.Client.Business.ChatManager;
 using IMPP.Client.Business.ResourceManage;
-using IMPP.Client.Config.help;
 using IMPP.Client.Core.Plugins.Manager;
 using IMPP.Client.utils;
 using IMPP.Common;

@@ -4,6 +4,7 @@ using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Business.RosterContacts;
 using IMPP.Client.Business.VirtualGroup;
 using IMPP.Client.Business.WorkGroupManage.Classes;
+using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
 using IMPP.Client.Common;
 using IMPP.Client.Core;
 using IMPP.Client.Core.FileTransferEngine;
@@ -1121,7 +1122,7 @@ namespace IMPP.Client.Business.RosterContacts
             {
                 // Each chosen group is resolved as a RESERVED room; entries it cannot resolve
                 // (null) are left out of the result.
-                ChatRoom chatRoom = (ChatRoom)((ChatManager)IMPPManager.Instance.MucManager).GetGroup(IMPPManager.Instance.Connection, group.RosterJid.getBareJid(), null, "RESERVED");
+                ChatRoom chatRoom = (ChatRoom)((com.vision.smack.ChatManager)IMPPManager.Instance.MucManager).GetGroup(IMPPManager.Instance.Connection, group.RosterJid.getBareJid(), null, "RESERVED");
                 // Groups are deduped by reference to the JID object, not by its value.
                 if (chatRoom != null && !SelectedGroupList.Exists(p => ReferenceEquals(p.ChatRoomJid, chatRoom.ChatRoomJid)))
                 {

@@ -26,9 +26,9 @@ namespace IMPP.Client.Business.RosterContacts
 
         public bool State;
 
-        private FileTransferEngine.FileSendState _sendState;
+        private Core.FileTransferEngine.FileSendState _sendState;
 
-        public FileTransferEngine.FileSendState SendState
+        public Core.FileTransferEngine.FileSendState SendState
         {
             get { return _sendState; }
             set { _sendState = value; }

@@ -1186,7 +1186,7 @@ namespace IMPP.Client.Business.RosterContacts
         /// </summary>
         private void LoadMyContacts()
         {
-            RosterManager rosterManager = IMPPManager.Instance.RosterManager;
+            com.vision.smack.RosterManager rosterManager = IMPPManager.Instance.RosterManager;
             // Built from a copy of RosterList, so later roster changes don't alter this list.
             _myRosterList = rosterManager.RosterList.ToArray().Cast<MyRoster>().ToList();
             try

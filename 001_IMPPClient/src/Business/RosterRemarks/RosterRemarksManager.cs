@@ -24,7 +24,7 @@ namespace IMPP.Client.Business.RosterRemarks
         private static string _rosterRemarksText = null;//联系人备注名
         public static string GetRosterRemarksByJid(string jid, string userName = "")//获得联系人备注
         {
-            UserInfo _rosterUserInfo = Business.UserInfo.UserInfoManager.getUserInfo(jid, true);
+            UserInfo _rosterUserInfo = UserInfoManager.getUserInfo(jid, true);
             if (_rosterUserInfo == null)
             {
                 if (!string.IsNullOrWhiteSpace(userName))
@@ -40,7 +40,7 @@ namespace IMPP.Client.Business.RosterRemarks
             {
                 lock (thisLock)
                 {
-                    if (_rosterUserInfo != null && _rosterUserInfo.Jid == IMPP.Common.IMPPManager.Instance.UserInfo.Jid)
+                    if (_rosterUserInfo != null && _rosterUserInfo.Jid == IMPPManager.Instance.UserInfo.Jid)
                     {
                         _rosterRemarksText = _rosterUserInfo.Name;
                         return _rosterRemarksText;
@@ -102,7 +102,7 @@ namespace IMPP.Client.Business.RosterRemarks
             }
             return remarks;
         }
-        public static string GetSubStringRosterRemarks(string jid, string rosterRemarks)
+        public static string GetSubStringRosterRemarks(string jid, string rosterRemarks = "")
         {
             StringBuilder stringBuilder = new StringBuilder();
             stringBuilder.AppendLine("---------------------------------------------------------------------------------------------------------------------");

@@ -1,6 +1,7 @@
 using com.vision.smack;
 using com.vision.smack.muc;
 using IMPP.Client.Business.WorkGroupManage.Classes;
+using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
 using IMPP.Common;
 using IMPP.Common.Json;
 using IMPP.UI;

@@ -7,10 +7,12 @@ using System.Drawing;
 using System.Threading;
 using System.Data;
 using IMPP.Client.Business.RosterContacts;
+using IMPP.Client.Business.RosterManager;
 using IMPP.Client.Business.MultiAVManage.Classes;
 using IMPP.Client.Business.WorkGroupManage;
 using IMPP.Client.Business.VirtualGroup;
 using IMPP.Client.Business.WorkGroupManage.Classes;
+using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.utils;
 using com.vision.smack;
@@ -1018,7 +1020,7 @@ namespace IMPP.Client.Business.VirtualGroup
                     MessageBoxEx.Show("获取对方工作组上限失败，无法移交！", "提示");
                     return false;
                 }
-                if (limit == CheckLimit.达到上限)
+                if (limit == CheckLimit.已到上限)
                 {
                     MessageBoxEx.Show("对方拥有的工作组已经到达上限，无法移交！", "提示");
                     return false;

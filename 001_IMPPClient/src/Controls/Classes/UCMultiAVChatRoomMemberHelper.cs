@@ -6,6 +6,7 @@ using IMPP.Client.MultiplayerAV.AVRoom;
 using IMPP.Client.Business;
 using System.Threading;
 using System.Windows.Forms;
+using System.Windows.Forms.VisualStyles;
 using Utilities.Lib.Base.NLog;
 
 

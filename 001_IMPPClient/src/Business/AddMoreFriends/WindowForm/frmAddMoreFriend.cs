@@ -176,7 +176,7 @@ namespace IMPP.Client.Business.AddMoreFriends.WindowForm
         {
             try
             {
-                RosterManager rosterManager = IMPPManager.Instance.RosterManager;
+                com.vision.smack.RosterManager rosterManager = IMPPManager.Instance.RosterManager;
                 List<UserInfo> rosteridslIST = IMPPManager.Instance.RosterUserInfoList;
 
                 if (frm != null && !frm.IsDisposed)

@@ -2,6 +2,7 @@ using com.vision.smack;
 using IMPP.Client.Business.ServerLog;
 using IMPP.Client.Business.WorkGroupManage;
 using IMPP.Client.Business.WorkGroupManage.Classes;
+using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
 using IMPP.Client.Forms;
 using IMPP.Client.Framework.Utils;
 using IMPP.Client.MultiplayerAV.AVRoom;
@@ -70,7 +71,7 @@ namespace IMPP.Client.control.ContextMenu.ChatRoomItem
                 if (mpavRoom != null)
                 {
                     string mes = "工作组正在进行语音通话，无法解散。";
-                    if (mpavRoom.Pattern == VideoPattern.video)
+                    if (mpavRoom.Pattern == PatternEnum.Video)
                     {
                         mes = "工作组正在进行视频通话，无法解散。";
                     }
@@ -106,7 +107,7 @@ namespace IMPP.Client.control.ContextMenu.ChatRoomItem
                     else
                     {
                         //讨论组
-                        WorkGroupOperate.Operate.GroupHandle operateGroup = new WorkGroupOperate.Operate.GroupHandle();
+                        Business.WorkGroupManage.WorkGroupOperate.Operate.GroupHandle operateGroup = new Business.WorkGroupManage.WorkGroupOperate.Operate.GroupHandle();
                         operateGroup.ExitGroup(mChatRoom.ChatRoomJid.getBareJid());
                     }
                     // The background exit runs only for work groups, after the synchronous leave

@@ -63,7 +63,7 @@ namespace IMPP.Client.control.ContextMenu.ChatRoomItem
                 GroupHandle proce = new GroupHandle();
                 // The local room is only updated when the server reports state "1"; a null result
                 // or any other state leaves the member in the room with no message.
-                DefaultReturnValue resMsg = proce.ExitGroup(this.mChatRoom.ChatRoomJid.getBareJid());
+                IMPP.Client.Business.WorkGroupManage.WorkGroupOperate.DefaultReturnValue resMsg = proce.ExitGroup(this.mChatRoom.ChatRoomJid.getBareJid());
                 if (resMsg != null && resMsg.state == "1")
                 {
                     if ((this.mChatRoom) != null)

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using IMPP.Client.Business.WorkGroupManage;
 using System.Threading;
 using IMPP.Client.Business.MultiAVManage.Classes;
+using IMPP.Client.Business.RosterManager;
 
 namespace IMPP.Client.control.ContextMenu.UserItem {
 	/// <summary>
