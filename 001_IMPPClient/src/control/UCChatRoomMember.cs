@@ -937,7 +937,7 @@ namespace IMPP.Client.control
             _addCount++;
             if (MemberAdded != null)
             {
-                EventMemberArgs args = new EventMemberArgs();
+                UCMultiAVChatRoomMember.EventMemberArgs args = new UCMultiAVChatRoomMember.EventMemberArgs();
                 args.Jid = userInfo.Jid;
                 args.Name = RosterRemarksManager.GetRosterRemarksByJid(userInfo.Jid, "");
                 this.MemberAdded(this, args);

@@ -13,6 +13,7 @@ using IMPP.UI.SkinControl;
 using IMPP.Client.Core.Plugins.Manager;
 using IMPP.Client.Business.ResourceManage;
 using IMPP.Client.Core;
+using IMPP.Interface;
 
 namespace IMPP.Client.control
 {
@@ -174,7 +175,7 @@ namespace IMPP.Client.control
                 rosterCount = 0;
             }
             #endregion
-            FrmSelectContacts frmSelectContact = new FrmSelectContacts(maxCount: 100 - rosterCount, isCommonContacts: false, isMeContacts: true, isNodepartCustomerService: false, isTeamwork: false, title: null, operateText: null, isGroupChat: false, currentGroupJid: null, inviteGroup: true, isOneToOne: false, isLoadMyInfo: false, isLoadDutyInfo: false, isLoadOnlineContact: true, isStaffOrCustomer: true, bookModel: null);
+            FrmSelectContacts frmSelectContact = new FrmSelectContacts(selectMaxNum: 100 - rosterCount, isRosterContacts: false, isOrganization: true, isShowGroup: false, isShowMyDevice: false);
             if (frmSelectContact.ShowDialog() == DialogResult.OK)
             {
                 List<UserInfo> userInfoList = frmSelectContact.SelectUserInfoList;

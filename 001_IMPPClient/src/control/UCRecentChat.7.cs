@@ -14,7 +14,6 @@ using IMPP.Client.Business.RosterRemarks;
 using IMPP.Client.Business.ShowTip.WinForm;
 using IMPP.Client.Business.UnreadMsgDisplay;
 using IMPP.Client.Business.UserAuthority;
-using IMPP.Client.Common;
 using IMPP.Client.MultiplayerAV;
 using IMPP.Client.MultiplayerAV.AVRoom;
 using IMPP.Common;

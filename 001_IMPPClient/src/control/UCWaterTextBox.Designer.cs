@@ -29,7 +29,7 @@ namespace IMPP.Client.control
         private void InitializeComponent()
         {
             pnlMain = new System.Windows.Forms.Panel();
-            txtBox = new WaterTextBox();
+            txtBox = new IMPP.UI.SkinControl.SkinWaterTextBox();
             pnlBorder = new System.Windows.Forms.Panel();
             pnlRight = new System.Windows.Forms.Panel();
             pnlLeft = new System.Windows.Forms.Panel();
@@ -133,7 +133,7 @@ namespace IMPP.Client.control
         #endregion
 
         private System.Windows.Forms.Panel pnlMain;
-        private WaterTextBox txtBox;
+        private IMPP.UI.SkinControl.SkinWaterTextBox txtBox;
         private System.Windows.Forms.Panel pnlBorder;
         private System.Windows.Forms.Panel pnlTop;
         private System.Windows.Forms.Panel pnlBottom;

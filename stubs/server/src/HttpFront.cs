@@ -524,7 +524,7 @@ namespace IMPP.StubServer
             var q = HttpUtility.ParseQueryString(ctx.Request.Url.Query);
             var p = _stub.Xmpp.CurrentPresence(q["jid"] ?? "");
             XElement answer;
-            if (p == null) answer = new XElement("presence", new XAttribute("type", "unavailable"), new XElement("status", "离线"));
+            if (p == null) answer = new XElement("presence", new XAttribute("type", "unavailable"), new XElement("status", "Unavailable"));
             else
             {
                 answer = new XElement("presence");

@@ -5,7 +5,6 @@ using IMPP.Client.Business.RosterContacts;
 using IMPP.Client.Business.VirtualGroup;
 using IMPP.Client.Business.WorkGroupManage.Classes;
 using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
-using IMPP.Client.Common;
 using IMPP.Client.Core;
 using IMPP.Client.Core.FileTransferEngine;
 using IMPP.Common;
