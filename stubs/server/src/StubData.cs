@@ -92,6 +92,8 @@ namespace IMPP.StubServer
                     Sex = (string)u.Attribute("sex") ?? "0", Duty = (string)u.Attribute("duty") ?? "", Tel = (string)u.Attribute("tel") ?? "",
                     Mobile = (string)u.Attribute("mobile") ?? "", Email = (string)u.Attribute("email") ?? "", DeptId = dept.Id, DeptName = dept.Name
                 };
+                // a user's expansion attributes (e.g. ExistFirendByPhoneNumber 1: adding him as a contact needs his consent)
+                foreach (var x in u.Elements("expansion")) user.Expansion[(string)x.Attribute("property")] = (string)x.Attribute("value") ?? "";
                 dept.Users.Add(user);
                 Users[user.Id] = user;
             }
