@@ -109,7 +109,35 @@ namespace IMPP.StubServer
             if (lower.StartsWith("/ifim/")) { Ifim(ctx, lower, path, bodyText); return; }
             if (lower.StartsWith("/plugin-problem/") || lower.StartsWith("/allchannelservice/")) { CustomerService(ctx, lower, Form(req, bodyText)); return; }
             if (lower.StartsWith("/ralderia/")) { Assistant(ctx, lower); return; }
+            if (lower.StartsWith("/contacts/")) { BusinessContacts(ctx); return; }
             Text(ctx, 404, "text/plain", "not found");
+        }
+
+        // ---------------- business contacts (the page the client's frmContacts shows) ----------------
+
+        /// <summary>The organisation's address book: each department with its people, their duty and phones.</summary>
+        private void BusinessContacts(HttpListenerContext ctx)
+        {
+            var html = new StringBuilder("<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>企业通讯录</title></head><body>");
+            html.Append("<h1>").Append(HttpUtility.HtmlEncode(Data.OrgName)).Append("</h1>");
+            Action<StubDept, int> dept = null;
+            dept = (d, level) =>
+            {
+                html.Append("<h").Append(Math.Min(level + 2, 6)).Append(">").Append(HttpUtility.HtmlEncode(d.Name)).Append("</h").Append(Math.Min(level + 2, 6)).Append(">");
+                if (d.Users.Count > 0)
+                {
+                    html.Append("<table><tr><th>姓名</th><th>职务</th><th>电话</th><th>手机</th></tr>");
+                    foreach (var u in d.Users)
+                        html.Append("<tr><td>").Append(HttpUtility.HtmlEncode(u.Name)).Append("</td><td>").Append(HttpUtility.HtmlEncode(u.Duty))
+                            .Append("</td><td>").Append(HttpUtility.HtmlEncode(u.Tel)).Append("</td><td>").Append(HttpUtility.HtmlEncode(u.Mobile)).Append("</td></tr>");
+                    html.Append("</table>");
+                }
+                foreach (var c in d.Children) dept(c, level + 1);
+            };
+            if (Data.Root != null)
+                foreach (var c in Data.Root.Children) dept(c, 0);
+            html.Append("</body></html>");
+            Text(ctx, 200, "text/html; charset=utf-8", html.ToString());
         }
 
         // ---------------- helpers ----------------
