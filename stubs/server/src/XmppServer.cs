@@ -343,7 +343,8 @@ namespace IMPP.StubServer
                 a = i;
                 if (type == "subscribe") { if (i.Subscription != "to" && i.Subscription != "both") i.Ask = "subscribe"; }
                 else if (type == "subscribed") i.Subscription = Add(i.Subscription, "from");
-                else if (type == "unsubscribe") { i.Subscription = Remove(i.Subscription, "to"); i.Ask = null; }
+                // the asker's item carries ask="unsubscribe", which the client reads as the contact removed
+                else if (type == "unsubscribe") { i.Subscription = Remove(i.Subscription, "to"); i.Ask = "unsubscribe"; }
                 else if (type == "unsubscribed") i.Subscription = Remove(i.Subscription, "from");
             }
             lock (theirs)
@@ -386,6 +387,7 @@ namespace IMPP.StubServer
             var to = (string)x.Attribute("to");
             var type = (string)x.Attribute("type") ?? "normal";
             if (IsServer(to)) return;
+            ContactValidation(from, x, to);
             var sendTime = StampSendTime(x);
             var delivered = Deliver(to, x);
             if (!delivered && Jid.Resource(to) != null)
@@ -403,6 +405,60 @@ namespace IMPP.StubServer
                 return;
             }
             SendReceipt(from, x, sendTime);
+        }
+
+        /// <summary>the group each passing contact request (by its session id) asks the contact to be put in</summary>
+        private readonly Dictionary<string, string> _contactRequests = new Dictionary<string, string>();
+
+        /// <summary>
+        /// A contact validation (the maker's friend request, a validation element in a chat message): the server keeps
+        /// each request's session; when the asked user agrees in that session, each has the other in the roster
+        /// ("both"): the asker in the group of his request, the agreeing user in the group of his answer.
+        /// </summary>
+        private void ContactValidation(XmppSession from, XElement x, string to)
+        {
+            var v = x.Elements().FirstOrDefault(e => e.Name.LocalName == "validation");
+            if (v == null || to == null) return;
+            Func<string, string> field = n => (string)v.Elements().FirstOrDefault(e => e.Name.LocalName == n);
+            var ev = (field("event") ?? "").ToLowerInvariant();
+            var session = field("sessionid");
+            if (string.IsNullOrEmpty(session)) return;
+            var asker = Jid.Bare(to);
+            string askerGroup;
+            lock (_contactRequests)
+            {
+                if (ev == "request") { _contactRequests[session] = field("groupname"); return; }
+                if (ev != "agree" || !_contactRequests.TryGetValue(session, out askerGroup)) return;
+                _contactRequests.Remove(session);
+            }
+            if (Data.FindUser(asker) == null) return;
+            LinkContact(asker, from.BareJid, askerGroup);
+            LinkContact(from.BareJid, asker, field("groupname"));
+            foreach (var pair in new[] { new[] { asker, from.BareJid }, new[] { from.BareJid, asker } })
+                foreach (var s in SessionsOf(pair[0]).Where(s => s.Available && s.Presence != null))
+                    Deliver(pair[1], Stamp(new XElement(s.Presence), s.FullJid, pair[1]));
+        }
+
+        private void LinkContact(string owner, string contact, string group)
+        {
+            var roster = RosterOf(owner);
+            RosterItem item;
+            lock (roster)
+            {
+                if (!roster.TryGetValue(contact, out item)) roster[contact] = item = new RosterItem { Jid = contact };
+                item.Subscription = "both";
+                item.Ask = null;
+                if (item.Name == null) item.Name = NameOf(contact);
+                if (!string.IsNullOrEmpty(group)) item.Groups = new List<string> { group };
+                else if (item.Groups.Count == 0) item.Groups.Add("我的联系人");
+            }
+            PushRoster(owner, item);
+        }
+
+        private string NameOf(string jid)
+        {
+            var u = Data.FindUser(jid);
+            return u == null ? Jid.Node(jid) : u.Name;
         }
 
         /// <summary>
