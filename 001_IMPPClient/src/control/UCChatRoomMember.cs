@@ -24,6 +24,8 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using IMPP.Client.Business.RosterRemarks;
 using IMPP.Client.Business.RosterContacts;
+using IMPP.Client.Business.RosterManager;
+using IMPP.Client.Business.MultiAVManage;
 using Utilities.Lib.Base.NLog;
 
 namespace IMPP.Client.control
@@ -935,7 +937,7 @@ namespace IMPP.Client.control
             _addCount++;
             if (MemberAdded != null)
             {
-                EventMemberArgs args = new EventMemberArgs();
+                UCMultiAVChatRoomMember.EventMemberArgs args = new UCMultiAVChatRoomMember.EventMemberArgs();
                 args.Jid = userInfo.Jid;
                 args.Name = RosterRemarksManager.GetRosterRemarksByJid(userInfo.Jid, "");
                 this.MemberAdded(this, args);
