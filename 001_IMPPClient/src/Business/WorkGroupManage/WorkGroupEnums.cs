@@ -26,7 +26,8 @@ namespace IMPP.Client.Business.WorkGroupManage
         TWODIMENPIC,
         AUTOMATICRECEIVEDOCUMENTINFO,
         STOPDOCUMENTINFO,
-        PERSONNELCHANGES
+        PERSONNELCHANGES,
+        INTERCONN
     }
 
     /// <summary>

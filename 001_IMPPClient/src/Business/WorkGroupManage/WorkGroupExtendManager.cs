@@ -496,6 +496,9 @@ namespace IMPP.Client.Business.WorkGroupManage
                             case ExtendType.TWODIMENPIC:
                                 extendInfo.TwoDimenPic = dto.mucexpansion[i].expansion;
                                 break;
+                            case ExtendType.INTERCONN:
+                                extendInfo.Extends[dto.mucexpansion[i].type] = dto.mucexpansion[i].expansion;
+                                break;
                             default:
                                 break;
                         }
