@@ -11,6 +11,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
+using IMPP.Common;
 
 namespace IMPP.Client
 {

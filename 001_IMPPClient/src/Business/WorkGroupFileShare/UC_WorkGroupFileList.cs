@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using com.vision.smack.muc;
 using IMPP.Client.Business.ChatManager.WorkGroup;
 using Utilities.Lib.Base.NLog;
+using IMPP.Common;
 
 namespace IMPP.Client.Business.WorkGroupFileShare
 {

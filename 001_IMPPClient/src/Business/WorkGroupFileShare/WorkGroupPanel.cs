@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using IMPP.Common;
 
 namespace IMPP.Client.Business.WorkGroupFileShare
 {

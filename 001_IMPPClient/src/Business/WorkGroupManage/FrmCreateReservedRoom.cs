@@ -368,7 +368,7 @@ namespace IMPP.Client.Business.WorkGroupManage
             {
                 string filePath = fileid;
                 //保存头像
-                MUCWService.updateMUCImgInfo(_chatRoom.ChatRoomJid.getBareJid(), filePath);
+                ServiceManager.MUCWService.updateMUCImgInfo(_chatRoom.ChatRoomJid.getBareJid(), filePath);
 
                 //通知服务端更新扩展信息
                 _chatRoom = WorkGroupExtendManager.GetInstance().LoadWorkGroupExtendInfo(_chatRoom);
@@ -595,7 +595,7 @@ namespace IMPP.Client.Business.WorkGroupManage
             GroupInformation.description = _txtRoomDesc;
             try
             {
-                MUCWService.updateMUCInfo(GroupInformation);
+                ServiceManager.MUCWService.updateMUCInfo(GroupInformation);
             }
             catch (Exception ex)
             {
@@ -698,7 +698,7 @@ namespace IMPP.Client.Business.WorkGroupManage
             try
             {
                 //调用web服务接口，查询单个群信息
-                var gpInfo = MUCWService.queryMucInforByJID(getChatRoomJid(chatRoom));
+                var gpInfo = ServiceManager.MUCWService.queryMucInforByJID(getChatRoomJid(chatRoom));
                 // GroupInformation is assigned only on success. On any exception it keeps its
                 // earlier value, which is null on a new form.
                 GroupInformation = WorkGroupExtendManager.GetInstance().ConvertOldType(gpInfo);

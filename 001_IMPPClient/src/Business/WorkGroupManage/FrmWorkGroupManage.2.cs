@@ -15,6 +15,8 @@ using IMPP.Common;
 using IMPP.Common.Json;
 using IMPP.Client.control;
 using IMPP.Client.utils;
+using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
+using IMPP.Client.Business.RosterManager;
 
 #endregion
 

@@ -14,6 +14,7 @@ using IMPP.UI;
 using IMPP.Client.Business.CustomEffigy;
 using Utilities.Lib.Base.NLog;
 using IMPP.Common.Soap;
+using IMPP.Client.Business.RosterManager;
 
 namespace IMPP.Client.Business.WorkGroupManage
 {

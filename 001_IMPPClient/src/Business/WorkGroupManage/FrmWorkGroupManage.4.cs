@@ -10,6 +10,8 @@ using IMPP.Client.utils;
 using IMPP.Common;
 using IMPP.UI;
 using Utilities.Lib.Base.NLog;
+using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
+using IMPP.Client.Business.RosterManager;
 
 namespace IMPP.Client.Business.WorkGroupManage
 {

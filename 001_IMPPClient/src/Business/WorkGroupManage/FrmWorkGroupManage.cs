@@ -25,6 +25,8 @@ using com.vision.smack;
 using com.vision.smack.muc;
 using com.vision.smack.packet;
 using com.vision.smack.util;
+using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
+using IMPP.Client.Business.RosterManager;
 
 #endregion
 

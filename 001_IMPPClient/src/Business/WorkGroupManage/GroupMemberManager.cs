@@ -15,6 +15,7 @@ using com.vision.smack;
 using com.vision.smack.packet;
 using com.vision.smack.disco;
 using System.Threading;
+using IMPP.Client.Business.RosterManager;
 
 namespace IMPP.Client.Business.WorkGroupManage
 {

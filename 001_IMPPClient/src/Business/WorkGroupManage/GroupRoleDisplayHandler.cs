@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using com.vision.smack.muc;
 using IMPP.Client.control;
+using IMPP.Common;
 
 namespace IMPP.Client.Business.WorkGroupManage
 {

@@ -141,8 +141,8 @@ namespace IMPP.Client.Business.WorkGroupManage
             // 32-hex-character name ending in ".png", so repeated uploads never collide locally.
             _fileName = Guid.NewGuid().ToString("N") + fileInfo.Extension;
             string localDomain = FileTransferManager.GetDomain(_chatRoom, "localhost");
-            string httpServerID = IMPP.Helper.Config.Config.ServerInfo.HTTPFileServer.IP;
-            string httpServerPort = IMPP.Helper.Config.Config.ServerInfo.HTTPFileServer.Port;
+            string httpServerID = Config.ServerInfo.HTTPFileServer.IP;
+            string httpServerPort = Config.ServerInfo.HTTPFileServer.Port;
             FileUploadPara fileUploadPara = new FileUploadPara(
                 httpServerID,
                 Convert.ToUInt16(httpServerPort), 

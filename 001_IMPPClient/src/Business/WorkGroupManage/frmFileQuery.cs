@@ -95,7 +95,7 @@ namespace IMPP.Client.Business.WorkGroupManage
             catch (Exception ex)
             {
                 backSearchWorker.CancelAsync();
-                NLog.Loger.Error("frmFileQuery:backSearchWorker_DoWork", ex);
+                Utilities.Lib.Base.NLog.Loger.Error("frmFileQuery:backSearchWorker_DoWork", ex);
             }
         }
 
@@ -159,7 +159,7 @@ namespace IMPP.Client.Business.WorkGroupManage
             }
             catch (Exception ex)
             {
-                NLog.Loger.Error("frmFileQuery:inputTimer_Elapsed", ex);
+                Utilities.Lib.Base.NLog.Loger.Error("frmFileQuery:inputTimer_Elapsed", ex);
             }
         }
 

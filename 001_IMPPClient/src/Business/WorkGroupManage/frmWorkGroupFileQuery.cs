@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using IMPP.Common;
 
 namespace IMPP.Client.Business.WorkGroupManage
 {

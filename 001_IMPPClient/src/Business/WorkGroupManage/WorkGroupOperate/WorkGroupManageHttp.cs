@@ -5,6 +5,7 @@ using System.Text;
 using Utilities.Lib.Base.NLog;
 using IMPP.Common.Json;
 using IMPP.Common;
+using IMPP.Client.Business.WorkGroupManage.Classes;
 
 namespace IMPP.Client.Business.WorkGroupManage.WorkGroupOperate
 {

@@ -427,7 +427,7 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
                     // the cached MUC info.
                     if (childroom == null)
                     {
-                        var mucInfo = MemoryCacheHelper.GetMucInfo(listitem.GroupJID);
+                        var mucInfo = MemoryCacheHelper.GetMucInfo(listitem.GroupJID, true);
                         if (mucInfo != null)
                         {
                             room.Name = mucInfo.naturalname;

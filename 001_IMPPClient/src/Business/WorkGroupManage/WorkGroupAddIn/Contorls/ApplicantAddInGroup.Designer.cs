@@ -264,6 +264,7 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
             this.lblbtnElide.Size = new System.Drawing.Size(45, 31);
             this.lblbtnElide.TabIndex = 100;
             this.lblbtnElide.Text = "忽略";
+            this.lblbtnElide.Click += new System.EventHandler(this.lblbtnElide_Click);
             this.lblbtnElide.MouseEnter += new System.EventHandler(this.lblbtnElide_MouseEnter);
             this.lblbtnElide.MouseLeave += new System.EventHandler(this.lblbtnElide_MouseLeave);
             // 
@@ -292,6 +293,7 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
             this.btnRefuse.Text = "拒绝";
             this.btnRefuse.UseCompatibleTextRendering = true;
             this.btnRefuse.UseVisualStyleBackColor = false;
+            this.btnRefuse.Click += new System.EventHandler(this.btnRefuse_Click);
             // 
             // btnAgree
             // 
@@ -318,6 +320,7 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
             this.btnAgree.Text = "同意";
             this.btnAgree.UseCompatibleTextRendering = true;
             this.btnAgree.UseVisualStyleBackColor = false;
+            this.btnAgree.Click += new System.EventHandler(this.btnAgree_Click);
             // 
             // skinLabel7
             // 

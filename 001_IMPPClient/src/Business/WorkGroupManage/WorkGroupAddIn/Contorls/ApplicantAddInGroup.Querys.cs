@@ -14,6 +14,7 @@ using IMPP.Client.Business.WorkGroupManage.Classes;
 using com.vision.smack;
 using com.vision.smack.muc;
 using IMPP.Client.Business.WorkGroupManage;
+using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
 
 namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
 {
@@ -31,7 +32,7 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
                 string parameters = string.Format("groupJid={0}", groupjid);
                 HttpItem item = ServiceManager.GetHttpItem(url, "POST", parameters);
                 HttpResult result = new HttpHelper().GetHtml(item);
-                var json = JSON.DynamicParse(result.Html);
+                dynamic json = JSON.DynamicParse(result.Html);
                 // The call only counts as successful when data.result is "success". Anything else,
                 // including unparsable HTML, is logged with the raw response.
                 if (json != null && json.data != null && json.data.result == "success")
@@ -63,7 +64,7 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
                                     HttpItem childHttpItem = ServiceManager.GetHttpItem(childurl, "POST", childparameter);
                                     HttpHelper childHelper = new HttpHelper();
                                     HttpResult childResult = childHelper.GetHtml(childHttpItem);
-                                    var childJson = JSON.DynamicParse(childResult.Html);
+                                    dynamic childJson = JSON.DynamicParse(childResult.Html);
                                     if (childJson != null && childJson.data != null && childJson.data.result == "success")
                                     {
                                         var childsresponse = childJson.data;

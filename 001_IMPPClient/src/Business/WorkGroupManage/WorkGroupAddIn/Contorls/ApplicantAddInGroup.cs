@@ -20,6 +20,8 @@ using Utilities.Lib.Base.NLog;
 using SELTEVIK.IMPP.DAL;
 
 using com.vision.smack.muc;
+using IMPP.Client.Business.WorkGroupManage.WorkGroupOperate;
+using IMPP.Client.Framework.Utils;
 
 namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
 {
@@ -56,9 +58,37 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
         private Panel panel3;
         private Panel panel4;
 
-        public delegate void RecentlyMessageClickHandler(bool b, bool isAgree);
+        /// <summary>
+        /// 名称标签显示的最大字节数，超出部分以“...”结尾（全称放在提示里）
+        /// </summary>
+        private const int _subStringNumber = 16;
+
+        private string _rosterRemarksText = string.Empty; //申请人、邀请人的全称（备注名）
+        private string _chatRoomText = string.Empty;      //工作组全称
+        private string _groupName = string.Empty;         //联系人验证消息中的分组名
+        private string fromJid;                           //消息发送者（不含资源）
+        private string _childGroupJid = string.Empty;     //申请加入工作组的子群
+        private string _childGroupName = string.Empty;
+
+        /// <summary>
+        /// 点击后回报：IsClick 为点击，HasGroup 为该工作组在本客户端是否还存在（false 时提示已解散）
+        /// </summary>
+        public delegate void RecentlyMessageClickHandler(bool IsClick, bool HasGroup);
 
         public event RecentlyMessageClickHandler RecentlyMessageClick;
+
+        public ApplicantAddInGroup()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// 联系人验证消息（"sPersonApplicant"）的条目，内容由 SetMessagePerson、ReadLocalDate 填写
+        /// </summary>
+        public ApplicantAddInGroup(string applicantType)
+            : this()
+        {
+        }
 
         /// <summary>
         /// 同意操作
@@ -76,7 +106,7 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
             // HandleSysMsg returns true when this notice already has a stored decision, which it
             // writes into action. The panel then only shows that decision instead of sending
             // anything again.
-            if (IMPPDAL.Instance.HandleSysMsg(this.Tag.ToString(), ref action))
+            if (IMPPDAL.Instance.HandleSysMsg(this.Tag.ToString(), out action))
             {
                 // Any stored action other than AskforAgree counts as a refusal, so the label is
                 // switched to the refused text.
@@ -356,6 +386,152 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
                 BackgroundWorker queryParentGoups = new BackgroundWorker();//查询父群列表，将此群设置为父群
                 queryParentGoups.DoWork += QueryParentGoups_DoWork;
                 queryParentGoups.RunWorkerAsync(lblApplicantGroup.Tag.ToString());
+            }
+        }
+
+        /// <summary>
+        /// 拒绝操作
+        /// </summary>
+        private void btnRefuse_Click(object sender, EventArgs e)
+        {
+            BtnVisisble();
+            lblchange.Visible = true;
+            lblchange.Text = "已拒绝";
+
+            String action;
+            // Another administrator may have decided already: only that decision is shown.
+            if (IMPPDAL.Instance.HandleSysMsg(this.Tag.ToString(), out action))
+            {
+                if (action.ToUpper() == GroupAuthType.AskforAgree.ToString().ToUpper())
+                {
+                    lblchange.Text = "已同意";
+                }
+                return;
+            }
+
+            if (lblApplicantmessage.Tag == null)//拒绝申请
+            {
+                if (String.IsNullOrEmpty(_childGroupJid))
+                {
+                    GroupAuthManager.GetInstance().SendRefuse(this.Tag.ToString(), lblApplicantPerson.Tag.ToString(),
+                        _chatRoomText, lblApplicantGroup.Tag.ToString());
+                }
+                else
+                {
+                    GroupAuthManager.GetInstance().SendGroupRefuse(this.Tag.ToString(), lblApplicantPerson.Tag.ToString(),
+                        lblApplicantGroup.Text, lblApplicantGroup.Tag.ToString(), _childGroupJid, _childGroupName);
+                }
+                GroupAuthManager.GetInstance().SendAdministratorsNotify(this.Tag.ToString(), lblApplicantGroup.Tag.ToString(), GroupAuthType.AskforRefuse);
+                IMPPDAL.Instance.UpdateSysMsg(new WorkGroupAuth(this.Tag.ToString(), GroupAuthType.AskforRefuse.ToString()));
+            }
+            else//拒绝邀请
+            {
+                GroupAuthManager.GetInstance().SendRefuseToJoin(this.Tag.ToString(), lblApplicantPerson.Tag.ToString(),
+                    _chatRoomText, lblApplicantGroup.Tag.ToString());
+                IMPPDAL.Instance.UpdateSysMsg(new WorkGroupAuth(this.Tag.ToString(), GroupAuthType.InviteRefuse.ToString()));
+            }
+        }
+
+        /// <summary>
+        /// 忽略操作：不回复对方，只记下已忽略
+        /// </summary>
+        private void lblbtnElide_Click(object sender, EventArgs e)
+        {
+            BtnVisisble();
+            lblchange.Visible = true;
+            lblchange.Text = "已忽略";
+            var type = lblApplicantmessage.Tag == null ? GroupAuthType.AskForElide : GroupAuthType.InviteElide;
+            IMPPDAL.Instance.UpdateSysMsg(new WorkGroupAuth(this.Tag.ToString(), type.ToString()));
+        }
+
+        private void lblbtnElide_MouseEnter(object sender, EventArgs e)
+        {
+            this.Cursor = Cursors.Hand;
+        }
+
+        private void lblbtnElide_MouseLeave(object sender, EventArgs e)
+        {
+            this.Cursor = Cursors.Default;
+        }
+
+        /// <summary>
+        /// 点击申请人：显示其名片
+        /// </summary>
+        private void lblApplicantPerson_Click(object sender, EventArgs e)
+        {
+            if (lblApplicantPerson.Tag == null)
+                return;
+            UserInfo userInfo = UserInfoManager.getUserInfo(lblApplicantPerson.Tag.ToString(), true);
+            if (userInfo != null)
+            {
+                new frmUserInfoShow(userInfo, Cursor.Position).Show();
+            }
+        }
+
+        private void lblApplicantPerson_MouseEnter(object sender, EventArgs e)
+        {
+            this.Cursor = Cursors.Hand;
+        }
+
+        private void lblApplicantPerson_MouseLeave(object sender, EventArgs e)
+        {
+            this.Cursor = Cursors.Default;
+        }
+
+        /// <summary>
+        /// 点击工作组：打开工作组窗口；本客户端已没有该工作组时回报（提示已解散）
+        /// </summary>
+        private void lblApplicantGroup_Click(object sender, EventArgs e)
+        {
+            if (lblApplicantGroup.Tag == null)
+                return;
+            var chatRoom = IMPPManager.Instance.MucManager.GetChat(lblApplicantGroup.Tag.ToString()) as com.vision.smack.muc.ChatRoom;
+            if (chatRoom != null)
+            {
+                UtilsForm.ShowChatFrmLevel(chatRoom, false);
+            }
+            else if (RecentlyMessageClick != null)
+            {
+                RecentlyMessageClick(true, false);
+            }
+        }
+
+        private void lblApplicantGroup_MouseEnter(object sender, EventArgs e)
+        {
+            this.Cursor = Cursors.Hand;
+        }
+
+        private void lblApplicantGroup_MouseLeave(object sender, EventArgs e)
+        {
+            this.Cursor = Cursors.Default;
+        }
+
+        /// <summary>
+        /// 查询工作组名称（本地没有该工作组时）
+        /// </summary>
+        private void QueryGroupInfoWorker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            try
+            {
+                MucInforDTO mucInfo = ServiceManager.MUCWService.queryMucInforByJID((string)e.Argument);
+                e.Result = mucInfo == null ? null : mucInfo.naturalname;
+            }
+            catch (Exception ex)
+            {
+                Loger.Error("QueryGroupInfoWorker_DoWork", ex);
+            }
+        }
+
+        private void QueryGroupInfoWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            string name = e.Result as string;
+            if (string.IsNullOrEmpty(name) || IsDisposed)
+                return;
+            _chatRoomText = name;
+            lblApplicantGroup.Text = RegValue.CutByteString(_chatRoomText, _subStringNumber, "...");
+            if (lblApplicantGroup.Text.Contains("..."))
+            {
+                this.toolTip1.SetToolTip(lblApplicantGroup, _chatRoomText);
             }
         }
     }
