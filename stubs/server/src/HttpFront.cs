@@ -500,10 +500,12 @@ namespace IMPP.StubServer
             var groups = user == null ? new List<object>() : muc.RoomsOf(Data.JidOf(user))
                 .Select(r => new { r.Jid, Parents = ParentGroups(r.Jid) }).Where(g => g.Parents.Count > 0)
                 .Select(g => (object)Obj("groupJid", g.Jid, "parentGroups", g.Parents)).ToList();
-            Json(ctx, 200, Obj("code", "200", "data", Obj("result", "success",
+            var answer = Obj("result", "success",
                 "childs", childs.Select(c => Obj("groupjid", c.Key, "groupname", c.Value)).ToList(),
                 "members", members.Select(m => Obj("jid", m.Key, "name", NameOf(m.Key), "affiliation", m.Value == "owner" ? 10 : m.Value == "admin" ? 20 : 30)).ToList(),
-                "groupList", parents, "parentGroupJids", parents.Select(p => p["groupjid"]).ToList(), "groups", groups)));
+                "groupList", parents, "parentGroupJids", parents.Select(p => p["groupjid"]).ToList(), "groups", groups);
+            foreach (var kv in SpeechRights(op, form)) answer[kv.Key] = kv.Value;
+            Json(ctx, 200, Obj("code", "200", "data", answer));
         }
 
         private List<Dictionary<string, object>> ParentGroups(string groupJid)

@@ -74,6 +74,8 @@ namespace IMPP.StubServer
                 { "queryFunListByUser", c => new XElement[0] },
                 { "queryGroupNotice", QueryGroupNotice },
                 { "deleteGroupNotice", DeleteGroupNotice },
+                { "updateGroupNotice", c => SaveGroupNotice(c, false) },
+                { "updateGroupNoticeAndSendMSG", c => SaveGroupNotice(c, true) },
                 { "senFilterList", c => Data.SensitiveWords.Select(w => Item("SenFilter", SenFilterEntity, "sensitiveWord", w)).ToArray() },
                 { "updateExpansionAttr", UpdateExpansionAttr },
                 { "signEmployee", c => Data.FindUser(c.Arg("cn")) != null ? "true" : "false" },
@@ -100,6 +102,7 @@ namespace IMPP.StubServer
                 { "saveUploadFileInfo", SaveUploadFileInfo },
                 { "queryMucShareFileList", QueryMucShareFileList },
                 { "queryMucShareFileTotalAndQuota", QueryShareQuota },
+                { "searchMucShareFileListByName", SearchMucShareFileList },
                 { "fetchBackMucShareFile", c => RemoveShared(c.Arg("fileId"), c.Arg("mucJid")) },
                 { "fetchBackP2PFile", c => RemoveShared(c.Arg("fileId"), null) },
                 { "deleteFile1", c => RemoveShared(c.Arg("fileId"), null) },
@@ -229,6 +232,20 @@ namespace IMPP.StubServer
             string by = c.Arg("by");
             if (!string.IsNullOrEmpty(by))
                 files = c.Arg("order") == "desc" ? files.OrderByDescending(f => f.ContainsKey(by) ? f[by] : "") : files.OrderBy(f => f.ContainsKey(by) ? f[by] : "");
+            int first, max;
+            int.TryParse(c.Arg("firstResult"), out first);
+            if (!int.TryParse(c.Arg("maxResults"), out max) || max <= 0) max = int.MaxValue;
+            XNamespace ns = FileDto;
+            return files.Skip(first).Take(max).Select(f => new XElement(ns + "FileInfoDTO", f.Select(kv => new XElement(ns + kv.Key, kv.Value)))).ToArray();
+        }
+
+        /// <summary>searchMucShareFileListByName(mucJid, name, order, firstResult, maxResults): the shared files whose name holds the text, newest first for "desc".</summary>
+        private object SearchMucShareFileList(SoapCall c)
+        {
+            var text = c.Arg("name") ?? "";
+            IEnumerable<Dictionary<string, string>> files = SharedOf(c.Arg("mucJid") ?? "")
+                .Where(f => f.ContainsKey("name") && f["name"].IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0);
+            files = c.Arg("order") == "desc" ? files.OrderByDescending(f => f.ContainsKey("sendertime") ? f["sendertime"] : "") : files.OrderBy(f => f.ContainsKey("sendertime") ? f["sendertime"] : "");
             int first, max;
             int.TryParse(c.Arg("firstResult"), out first);
             if (!int.TryParse(c.Arg("maxResults"), out max) || max <= 0) max = int.MaxValue;
@@ -379,7 +396,44 @@ namespace IMPP.StubServer
         {
             var room = Xmpp.Muc.Find(c.Arg("groupJID"));
             if (room == null) return "false";
-            lock (room) return room.Notices.RemoveAll(n => n.Guid == c.Arg("noticeGuid")) > 0 ? "true" : "false";
+            lock (room) return room.Notices.RemoveAll(n => n.Guid == c.Arg("noticeGuid")) > 0 ? "success" : "false";
+        }
+
+        /// <summary>
+        /// updateGroupNotice(noticeGuid, groupID, groupName, content, addPerson) and updateGroupNoticeAndSendMSG(..., name, title, appID):
+        /// adds the notice or replaces the one with that guid; the second also sends the room's occupants the notice as a
+        /// group message from the author ({"AppId":"group_notice","Title":..,"Body":..}), kept in the room's history.
+        /// </summary>
+        private object SaveGroupNotice(SoapCall c, bool send)
+        {
+            var room = Xmpp.Muc.Find(c.Arg("groupID"));
+            if (room == null) return "false";
+            var guid = c.Arg("noticeGuid") ?? Guid.NewGuid().ToString();
+            var author = Data.FindUser(c.Arg("addPerson"));
+            var person = author == null ? c.Arg("addPerson") ?? "" : Data.JidOf(author).ToLowerInvariant();
+            var title = c.Arg("title") ?? "";
+            var content = c.Arg("content") ?? "";
+            List<MucOccupant> occupants;
+            lock (room)
+            {
+                room.Notices.RemoveAll(n => n.Guid == guid);
+                room.Notices.Insert(0, new MucNotice { Guid = guid, Title = title, Content = content, Person = person, Time = DateTime.Now });
+                occupants = room.Occupants.Values.ToList();
+            }
+            if (!send) return "success";
+            var json = new System.Web.Script.Serialization.JavaScriptSerializer();
+            XNamespace client = "jabber:client";
+            var msg = new XElement(client + "message", new XAttribute("id", XmppServer.NewId()), new XAttribute("from", room.Jid + "/" + person),
+                new XAttribute("type", "groupchat"), new XElement(client + "body", "{\"AppId\":\"group_notice\",\"Title\":" + json.Serialize(title) + ",\"Body\":" + json.Serialize(content) + "}"));
+            Xmpp.StampSendTime(msg);
+            lock (room) room.History.Add(new KeyValuePair<DateTime, XElement>(DateTime.UtcNow, new XElement(msg)));
+            foreach (var o in occupants)
+            {
+                var copy = new XElement(msg);
+                copy.SetAttributeValue("to", o.FullJid);
+                Xmpp.Deliver(o.FullJid, copy);
+            }
+            return "success";
         }
 
         /// <summary>Update check: the patches of the data file whose file exists and whose version is newer.</summary>
@@ -474,12 +528,13 @@ namespace IMPP.StubServer
             f.TryGetValue("name", out name);
             var room = Xmpp.Muc.Find(name);
             if (room == null) return "false";
+            string newName;
             lock (room)
             {
                 string v;
-                if (f.TryGetValue("naturalname", out v) && v != "") room.Name = v;
                 if (f.TryGetValue("description", out v)) room.Description = v;
             }
+            if (f.TryGetValue("naturalname", out newName) && newName != "") Xmpp.Muc.Rename(room, newName);
             return "true";
         }
 
