@@ -9,7 +9,7 @@ using com.vision.smack.util;
 using com.vision.smack.packet;
 using com.vision.smack.filter;
 using SELTEVIK.IMPP.DAL;
-using IMPP.Client.control.MessageCenter;
+using static IMPP.Client.control.MessageCenter;
 using IMPP.Client.utils;
 using IMPP.Common.Json;
 using IMPP.Client.Core.Plugins.Deployer;
@@ -134,7 +134,7 @@ namespace IMPP.Client.Core.Plugins.MessageCenter
                 json = json.Replace("\n", "\\n");
 
                 //解决兼容性问题
-                jMessage = JSON.parse<JsonMessage>(json, isUseNew: true);
+                jMessage = JSON.parse<JsonMessage>(json, ignoreException: true);
                 // A null result falls back to the extended format, where Body is an object and is
                 // turned back into a string.
                 if (jMessage == null)
