@@ -104,6 +104,8 @@ namespace IMPP.StubServer
                 Json(ctx, to == null ? 404 : 200, Obj("state", to == null ? "0" : "1"));
                 return;
             }
+            if (lower == "/stub/supermessage") { SendSuperMessage(ctx); return; }
+            if (lower.StartsWith(SuperMessageCallBackPath)) { SuperMessageCallBack(ctx, path); return; }
             if (lower.StartsWith("/imuserserver/")) { UserServer(ctx, lower, path); return; }
             if (lower.StartsWith("/pweb/")) { Pweb(ctx, lower, bodyText); return; }
             if (lower.StartsWith("/ifim/")) { Ifim(ctx, lower, path, bodyText); return; }
