@@ -353,9 +353,10 @@ namespace RalreRio
 
         private EmbeddedObject ObjectAt(Point point)
         {
+            // Laid out, a control stands at its character's position.
             foreach (EmbeddedObject obj in _objects)
             {
-                if (GetPositionFromCharIndex(obj.Position) == point)
+                if (_layoutPending ? GetPositionFromCharIndex(obj.Position) == point : obj.Control.Location == point)
                 {
                     return obj;
                 }
