@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 
@@ -7,7 +8,7 @@ namespace IMPP.Client
     /// <summary>
     /// The window queries the client makes of the desktop: which window is active, a window's title,
     /// and asking for attention. They answer from the program's own forms, so they hold for any
-    /// window system the program runs on.
+    /// window system the program runs on; showing a window goes to user32.
     /// </summary>
     public static class Utils
     {
@@ -37,6 +38,10 @@ namespace IMPP.Client
             text.Append(title.Length < maxCount ? title : title.Substring(0, maxCount - 1));
             return text.Length;
         }
+
+        /// <summary>Shows or hides a window (user32; under Mono the client's config maps it to a stand-in).</summary>
+        [DllImport("user32.dll")]
+        public static extern bool ShowWindow(IntPtr hWnd, int nCmdShow);
 
         /// <summary>
         /// Asks for attention to a window that got a message. Answers whether the window was the

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using com.vision.smack.packet;
+using IMPP.Common;
 using com.vision.smack.muc.packet;
 using com.vision.smack;
 using com.vision.smack.muc;
@@ -29,7 +30,7 @@ using SELTEVIK.IMPP.DAL;
 using System.ComponentModel;
 using IMPP.Client.Business.ChatManager.WorkGroup.Classes;
 using IMPP.Client.Business.ChatManager.WorkGroup.Controls;
-using IMPP.Client.control.MessageCenter;
+using static IMPP.Client.control.MessageCenter;
 using System.Text;
 using IMPP.Client.utils;
 

@@ -10,7 +10,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
             this.skinToolTip1 = new IMPP.UI.SkinToolTip(this.components);
             this.skinTabControl1 = new  IMPP.UI.SkinControl.SkinTabControl();
             this.tabPage1 = new IMPP.UI.SkinControl.SkinTabPage();
-            this.ucUserInformation1 = new IMPP.Client.UCUserInformation();
+            this.ucUserInformation1 = new IMPP.Client.Business.ChatManager.UCUserInformation();
             this.skinPanel1 = new IMPP.UI.SkinControl.SkinPanel();
             this.toolMenuUp = new IMPP.UI.SkinControl.SkinToolStrip();
             this.toolBtnAudio = new System.Windows.Forms.ToolStripButton();

@@ -648,7 +648,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
 				}
                 else if (t == "移动红包")
                 {
-                    IMPP.Client.FrmAboutQuickMark help = new IMPP.Client.FrmAboutQuickMark();
+                    IMPP.Client.Business.Help.FrmAboutQuickMark help = new IMPP.Client.Business.Help.FrmAboutQuickMark();
                     help.ShowDialog(this);
                 }
 				else

@@ -3,7 +3,7 @@ using com.vision.smack.packet;
 using com.vision.smack.packet.TCPManage;
 using com.vision.smack.VirtualGroup;
 using IMPP.Client.Business.MessageReceipt;
-using IMPP.Client.control.MessageCenter;
+using static IMPP.Client.control.MessageCenter;
 using IMPP.Client.ControlExtensions;
 using IMPP.Client.Controls;
 using IMPP.Client.Controls.Audio;
