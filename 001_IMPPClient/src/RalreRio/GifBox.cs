@@ -30,6 +30,9 @@ namespace RalreRio
             Cursor = Cursors.Arrow;
         }
 
+        /// <summary>Colour of a one-pixel frame around the picture; none while transparent.</summary>
+        public Color BorderColor { get; set; } = Color.Transparent;
+
         /// <summary>The file the picture was read from; null for a pasted picture.</summary>
         public string FileName { get; set; }
 
@@ -165,6 +168,13 @@ namespace RalreRio
                 ImageAnimator.UpdateFrames(_image);
             }
             e.Graphics.DrawImage(_image, ClientRectangle);
+            if (BorderColor.A != 0)
+            {
+                using (Pen pen = new Pen(BorderColor))
+                {
+                    e.Graphics.DrawRectangle(pen, 0, 0, Width - 1, Height - 1);
+                }
+            }
             if (_uploader != null && _uploader.State != ImageUploadState.Completed)
             {
                 using (Brush cover = new SolidBrush(Color.FromArgb(120, Color.Gray)))
