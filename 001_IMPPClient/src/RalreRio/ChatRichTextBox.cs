@@ -57,8 +57,6 @@ namespace RalreRio
         private bool _controlsHidden;
         private bool _atTop = true;
         private EmbeddedObject _pressedObject;
-        private RtfColor _textColor = RtfColor.Black;
-        private RtfColor _higlightColor = RtfColor.White;
         private bool _maySetSplitterCenter;
 
         public ChatRichTextBox()
@@ -85,18 +83,10 @@ namespace RalreRio
         public UCMessageReply MessageReplyControl { get; set; }
 
         /// <summary>Colour of record text the box writes without a #font# block (history pages).</summary>
-        public RtfColor TextColor
-        {
-            get { return _textColor; }
-            set { _textColor = value; }
-        }
+        public RtfColor TextColor { get; set; } = RtfColor.Black;
 
         /// <summary>Background of record text the box writes without a #font# block (history pages).</summary>
-        public RtfColor HiglightColor
-        {
-            get { return _higlightColor; }
-            set { _higlightColor = value; }
-        }
+        public RtfColor HiglightColor { get; set; } = RtfColor.White;
 
         /// <summary>Read-only for the user while keeping the back colour the box was given.</summary>
         public bool IsReadOnly
@@ -237,17 +227,12 @@ namespace RalreRio
             {
                 Select(position, 0);
                 base.SelectedText = ObjectChar.ToString();
+                // Read now if the base box raised no TextChanged for it.
+                SyncText();
             }
             finally
             {
                 _inserting = null;
-            }
-            if (!_objects.Contains(obj))
-            {
-                // The change was not seen through TextChanged (the base box raised none).
-                SyncText();
-                ShiftFrom(position, 1);
-                AddObject(obj);
             }
 
             SizePlaceholder(obj);
