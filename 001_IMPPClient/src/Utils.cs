@@ -51,5 +51,16 @@ namespace IMPP.Client
         {
             return hWnd != IntPtr.Zero && hWnd == GetActiveWindow();
         }
+
+        /// <summary>
+        /// A work-group message the user sent from another device: a room message's resource is the sender's own jid,
+        /// whose resource names the device ("imp_pc_..." for this client, see CommMethod.GetVersion).
+        /// </summary>
+        public static bool IsMobileGroupMessage(string from)
+        {
+            string member = new com.vision.smack.Jid(from).Resource;
+            string device = string.IsNullOrEmpty(member) ? null : new com.vision.smack.Jid(member).Resource;
+            return !string.IsNullOrEmpty(device) && !device.StartsWith("imp_pc", StringComparison.OrdinalIgnoreCase);
+        }
     }
 }
