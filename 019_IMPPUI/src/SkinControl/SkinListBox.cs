@@ -37,9 +37,11 @@ namespace IMPP.UI.SkinControl
         public event ListBoxItemEventHandler MouseLeaveBoxItem;
 
         private int hoverIndex = -1;
+        private readonly SkinListBoxItemCollection items;
 
         public SkinListBox()
         {
+            items = new SkinListBoxItemCollection(base.Items);
             DrawMode = DrawMode.OwnerDrawFixed;
             ItemHeight = 24;
             RowBackColor1 = Color.White;
@@ -48,6 +50,12 @@ namespace IMPP.UI.SkinControl
             MouseColor = Color.FromArgb(221, 240, 255);
             BorderColor = Color.FromArgb(173, 173, 173);
             ImageVisble = true;
+        }
+
+        /// <summary>The entries; an entry is read back as the SkinListBoxItem it was added as.</summary>
+        public new SkinListBoxItemCollection Items
+        {
+            get { return items; }
         }
 
         public Image Back { get; set; }
@@ -74,7 +82,7 @@ namespace IMPP.UI.SkinControl
             if (selected) back = ItemBlendMode ? Blend(back, SelectedColor) : SelectedColor;
             else if (e.Index == hoverIndex) back = MouseColor;
             using (SolidBrush b = new SolidBrush(back)) g.FillRectangle(b, e.Bounds);
-            object item = Items[e.Index];
+            object item = base.Items[e.Index];
             int x = e.Bounds.X + 4;
             if (ImagePoint && ImageVisble)
             {
@@ -112,9 +120,55 @@ namespace IMPP.UI.SkinControl
         {
             int old = hoverIndex;
             hoverIndex = index;
-            if (old >= 0 && old < Items.Count && MouseLeaveBoxItem != null) MouseLeaveBoxItem(this, new ListBoxItemEventArgs(Items[old] as SkinListBoxItem));
-            if (index >= 0 && index < Items.Count && MouseEnterBoxItem != null) MouseEnterBoxItem(this, new ListBoxItemEventArgs(Items[index] as SkinListBoxItem));
+            if (old >= 0 && old < Items.Count && MouseLeaveBoxItem != null) MouseLeaveBoxItem(this, new ListBoxItemEventArgs(Items[old]));
+            if (index >= 0 && index < Items.Count && MouseEnterBoxItem != null) MouseEnterBoxItem(this, new ListBoxItemEventArgs(Items[index]));
             Invalidate();
+        }
+    }
+
+    /// <summary>A SkinListBox's entries: the list box's own, each read back as its SkinListBoxItem.</summary>
+    public class SkinListBoxItemCollection : System.Collections.IEnumerable
+    {
+        private readonly ListBox.ObjectCollection inner;
+
+        internal SkinListBoxItemCollection(ListBox.ObjectCollection inner)
+        {
+            this.inner = inner;
+        }
+
+        public int Count
+        {
+            get { return inner.Count; }
+        }
+
+        public SkinListBoxItem this[int index]
+        {
+            get { return inner[index] as SkinListBoxItem; }
+        }
+
+        public int Add(object item)
+        {
+            return inner.Add(item);
+        }
+
+        public void AddRange(object[] items)
+        {
+            inner.AddRange(items);
+        }
+
+        public void Clear()
+        {
+            inner.Clear();
+        }
+
+        public void Remove(object item)
+        {
+            inner.Remove(item);
+        }
+
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            return inner.GetEnumerator();
         }
     }
 
