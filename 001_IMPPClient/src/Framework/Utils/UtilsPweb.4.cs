@@ -1,6 +1,7 @@
 using com.vision.smack;
 using com.vision.smack.util;
 using IMPP.Client.Framework;
+using IMPP.Common;
 using IMPP.Common.Json;
 using IMPP.Helper.Utils;
 using IMPP.Service;

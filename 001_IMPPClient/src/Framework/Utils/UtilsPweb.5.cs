@@ -1,3 +1,4 @@
+using IMPP.Common;
 using IMPP.Common.Json;
 using IMPP.Helper.Utils;
 using IMPP.Interface;
