@@ -19,7 +19,6 @@ using IMPP.Client.Framework.Utils;
 using IMPP.Client.Business.MessageRoam.WindowForm;
 using IMPP.Client.Business.MessageReadBurned.WindowFrom;
 using IMPP.Client.Business.MsgReadBurnManage.Classes;
-using IMPP.Client.control.MessageCenter;
 
 using IMPP.Helper.Config;
 using IMPP.Helper.Utils;

@@ -862,7 +862,7 @@ namespace IMPP.Client
                 case 2:
                     if (!DepartmentFlag)
                     {
-                        ucDepartment1.loadTree();
+                        ucDepartment1.LoadTree(true);
                         DepartmentFlag = true;
                     }
                     codeID = "101104002";//点击组织机构

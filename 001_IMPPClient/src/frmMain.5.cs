@@ -179,7 +179,11 @@ namespace IMPP.Client
                 // 组织架构已加载过时按新的单位列表重新加载
                 if (DepartmentFlag)
                 {
-                    this.Invoke(new Action(() => { ucDepartment1.loadTree(); }));
+                    this.Invoke(new Action(() =>
+                    {
+                        ucDepartment1.Nodes.Clear();
+                        ucDepartment1.LoadTree(true);
+                    }));
                 }
             }
             catch (Exception ex)

@@ -8,7 +8,7 @@ using com.vision.smack.muc;
 using com.vision.smack.packet;
 using IMPP.Client.Business.CustomEffigy;
 using IMPP.Client.Business.SystemMessage;
-using IMPP.Client.control.MessageCenter;
+using IMPP.Client.control;
 using IMPP.Client.Core.Plugins.Manager;
 using IMPP.Client.Framework.Utils;
 using IMPP.Common;
@@ -64,9 +64,9 @@ namespace IMPP.Client.Business.MessageAlert
             }
 
             MessageCenter center = IMPPManager.Instance.GetMessageCenter();
-            center.OnMessageArrived += new MessageArrivedHandler(Center_OnMessageArrived);
-            center.OnMsgReadBurnArrive += new MsgReadBurnArrivedHandler(Center_OnMsgReadBurnArrive);
-            center.OnMessageConsumed += new MessageConsumedHandler(Center_OnMessageConsumed);
+            center.OnMessageArrived += new MessageCenter.MessageArrivedHandler(Center_OnMessageArrived);
+            center.OnMsgReadBurnArrive += new MessageCenter.MsgReadBurnArrivedHandler(Center_OnMsgReadBurnArrive);
+            center.OnMessageConsumed += new MessageCenter.MessageConsumedHandler(Center_OnMessageConsumed);
             center.OnGroupAuthorityNotify += new GroupAuthorityNotifyHandler(Center_OnGroupAuthorityNotify);
             GroupAuthManager.GetInstance().OnGroupAuthorityConsumed += new GroupAuthorityNotifyHandler(GroupAuthManager_OnGroupAuthorityConsumed);
             PluginManager.GetInstance().PluginMessageNotify += new PluginMessageEventHandler(PluginManager_PluginMessageNotify);
