@@ -49,7 +49,7 @@ namespace IMPP.Client
                     WeatherManageClass.GetInstance().GetWeather(strTemp);
                 }
                 //默认城市天气变化
-                WeatherManageClass.GetInstance().DefautWeatherChanged += new DefautWeatherChangedHandle(WeatherManageClass_DefautWeatherChanged);
+                WeatherManageClass.GetInstance().DefautWeatherChanged += new WeatherManageClass.DefautWeatherChangedHandle(WeatherManageClass_DefautWeatherChanged);
                 //执行一次委托
                 WeatherManageClass_DefautWeatherChanged();
             }
