@@ -239,7 +239,10 @@ namespace IMPP.StubServer
             return files.Skip(first).Take(max).Select(f => new XElement(ns + "FileInfoDTO", f.Select(kv => new XElement(ns + kv.Key, kv.Value)))).ToArray();
         }
 
-        /// <summary>searchMucShareFileListByName(mucJid, name, order, firstResult, maxResults): the shared files whose name holds the text, newest first for "desc".</summary>
+        /// <summary>
+        /// searchMucShareFileListByName(mucJid, name, order, firstResult, maxResults): the shared files whose name holds the text,
+        /// newest first for "desc"; maxResults is the row after the last one (the client asks for rows start to start + 20).
+        /// </summary>
         private object SearchMucShareFileList(SoapCall c)
         {
             var text = c.Arg("name") ?? "";
@@ -248,9 +251,9 @@ namespace IMPP.StubServer
             files = c.Arg("order") == "desc" ? files.OrderByDescending(f => f.ContainsKey("sendertime") ? f["sendertime"] : "") : files.OrderBy(f => f.ContainsKey("sendertime") ? f["sendertime"] : "");
             int first, max;
             int.TryParse(c.Arg("firstResult"), out first);
-            if (!int.TryParse(c.Arg("maxResults"), out max) || max <= 0) max = int.MaxValue;
+            if (!int.TryParse(c.Arg("maxResults"), out max) || max <= first) max = int.MaxValue;
             XNamespace ns = FileDto;
-            return files.Skip(first).Take(max).Select(f => new XElement(ns + "FileInfoDTO", f.Select(kv => new XElement(ns + kv.Key, kv.Value)))).ToArray();
+            return files.Skip(first).Take(max == int.MaxValue ? max : max - first).Select(f => new XElement(ns + "FileInfoDTO", f.Select(kv => new XElement(ns + kv.Key, kv.Value)))).ToArray();
         }
 
         private object QueryShareQuota(SoapCall c)
