@@ -92,9 +92,11 @@ namespace IMPP.StubServer
             }
             if (lower.EndsWith("/auth_sync_time")) { Json(ctx, 200, new Dictionary<string, object> { { "sync_time", NowMs().ToString(CultureInfo.InvariantCulture) } }); return; }
             if (lower == "/login") { Login(ctx, Form(req, bodyText)); return; }
+            if (lower.StartsWith("/cas/v1/tickets")) { CasTickets(ctx, path, Form(req, bodyText)); return; }
             if (lower == "/fs/resource/upload" || lower.EndsWith("/fs/resource/upload")) { Upload(ctx, body); return; }
             if (lower == "/fs/resource/download" || lower.EndsWith("/fs/resource/download")) { Download(ctx); return; }
             if (lower.StartsWith("/plugins/presence/status")) { PresenceStatus(ctx); return; }
+            if (lower.EndsWith("/userinfo/pass/update")) { PasswordUpdate(ctx, Form(req, bodyText)); return; }
             if (lower.StartsWith("/plugins/av/av")) { Text(ctx, 200, "application/json; charset=utf-8", _stub.Xmpp.Av.Query(HttpUtility.ParseQueryString(req.Url.Query))); return; }
             if (lower == "/stub/notice")
             {
@@ -105,11 +107,44 @@ namespace IMPP.StubServer
                 return;
             }
             if (lower.StartsWith("/imuserserver/")) { UserServer(ctx, lower, path); return; }
+            if (lower.StartsWith("/auth/scanqrcodeauth/rest/qrcode/")) { QrCodeLogin(ctx, lower); return; }
+            if (lower == "/auth/riddle/recover") { RiddleRecover(ctx); return; }
             if (lower.StartsWith("/pweb/")) { Pweb(ctx, lower, bodyText); return; }
             if (lower.StartsWith("/ifim/")) { Ifim(ctx, lower, path, bodyText); return; }
+            if (lower.StartsWith("/appstore/")) { _stub.Apps.Serve(ctx, path); return; }
+            if (lower.StartsWith("/plugin-workbench/")) { _stub.Apps.ServeWorkbench(ctx, lower); return; }
+            if (lower.EndsWith("/user/loginbypc.action")) { WebConsole(ctx, Form(req, bodyText)); return; }
             if (lower.StartsWith("/plugin-problem/") || lower.StartsWith("/allchannelservice/")) { CustomerService(ctx, lower, Form(req, bodyText)); return; }
             if (lower.StartsWith("/ralderia/")) { Assistant(ctx, lower); return; }
+            if (lower.StartsWith("/contacts/")) { BusinessContacts(ctx); return; }
             Text(ctx, 404, "text/plain", "not found");
+        }
+
+        // ---------------- business contacts (the page the client's frmContacts shows) ----------------
+
+        /// <summary>The organisation's address book: each department with its people, their duty and phones.</summary>
+        private void BusinessContacts(HttpListenerContext ctx)
+        {
+            var html = new StringBuilder("<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>企业通讯录</title></head><body>");
+            html.Append("<h1>").Append(HttpUtility.HtmlEncode(Data.OrgName)).Append("</h1>");
+            Action<StubDept, int> dept = null;
+            dept = (d, level) =>
+            {
+                html.Append("<h").Append(Math.Min(level + 2, 6)).Append(">").Append(HttpUtility.HtmlEncode(d.Name)).Append("</h").Append(Math.Min(level + 2, 6)).Append(">");
+                if (d.Users.Count > 0)
+                {
+                    html.Append("<table><tr><th>姓名</th><th>职务</th><th>电话</th><th>手机</th></tr>");
+                    foreach (var u in d.Users)
+                        html.Append("<tr><td>").Append(HttpUtility.HtmlEncode(u.Name)).Append("</td><td>").Append(HttpUtility.HtmlEncode(u.Duty))
+                            .Append("</td><td>").Append(HttpUtility.HtmlEncode(u.Tel)).Append("</td><td>").Append(HttpUtility.HtmlEncode(u.Mobile)).Append("</td></tr>");
+                    html.Append("</table>");
+                }
+                foreach (var c in d.Children) dept(c, level + 1);
+            };
+            if (Data.Root != null)
+                foreach (var c in Data.Root.Children) dept(c, 0);
+            html.Append("</body></html>");
+            Text(ctx, 200, "text/html; charset=utf-8", html.ToString());
         }
 
         // ---------------- helpers ----------------
@@ -182,7 +217,8 @@ namespace IMPP.StubServer
             var plain = DecryptDes(form["password"] ?? "");
             if (form["org_id"] != Data.OrgId || user == null || plain == null || !plain.StartsWith(time, StringComparison.Ordinal) || plain.Substring(time.Length) != user.Password)
             {
-                Json(ctx, 401, Obj("error", "invalid_grant", "error_description", "Bad credentials", "httpStatus", 401));
+                // refused with no body: the client words it itself (UnifiedAuthenticationCenter)
+                Text(ctx, 401, "text/plain", "");
                 return;
             }
             var token = _stub.IssueToken(user.Id);
@@ -526,7 +562,7 @@ namespace IMPP.StubServer
             var q = HttpUtility.ParseQueryString(ctx.Request.Url.Query);
             var p = _stub.Xmpp.CurrentPresence(q["jid"] ?? "");
             XElement answer;
-            if (p == null) answer = new XElement("presence", new XAttribute("type", "unavailable"), new XElement("status", "离线"));
+            if (p == null) answer = new XElement("presence", new XAttribute("type", "unavailable"), new XElement("status", "Unavailable"));
             else
             {
                 answer = new XElement("presence");
@@ -608,6 +644,8 @@ namespace IMPP.StubServer
             {
                 var patch = m.Success ? Path.Combine(Data.PatchFolder, Path.GetFileName(m.Groups[1].Value)) : null;
                 if (patch != null && File.Exists(patch)) { SendPatch(ctx, Path.GetFileName(patch)); return; }
+                var package = m.Success ? _stub.Apps.Package(m.Groups[1].Value) : null;
+                if (package != null) { Bytes(ctx, 200, "application/octet-stream", package); return; }
                 ctx.Response.Headers["FS_ERROR"] = "404";
                 Text(ctx, 404, "text/plain", "");
                 return;

@@ -33,7 +33,7 @@ namespace IMPP.StubServer
         public SoapFaultException(string message) : base(message) { }
     }
 
-    public class SoapService
+    public partial class SoapService
     {
         private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
         private static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance";
@@ -78,7 +78,7 @@ namespace IMPP.StubServer
                 { "updateGroupNoticeAndSendMSG", c => SaveGroupNotice(c, true) },
                 { "senFilterList", c => Data.SensitiveWords.Select(w => Item("SenFilter", SenFilterEntity, "sensitiveWord", w)).ToArray() },
                 { "updateExpansionAttr", UpdateExpansionAttr },
-                { "signEmployee", c => Data.FindUser(c.Arg("cn")) != null ? "true" : "false" },
+                { "signEmployee", SignEmployee },
                 { "checkVersionByAuthorize", CheckVersion },
                 // the licence stand-in always refuses
                 { "validateAuthorityLicense", c => "false" },
@@ -89,15 +89,15 @@ namespace IMPP.StubServer
                 { "updateMemberOptByMUCJID", UpdateMemberOpt },
                 { "updateMUCInfo", UpdateMucInfo },
                 { "updateMUCImgInfo", UpdateMucImg },
-                // IAppWService: the app store has nothing the user paid for
-                { "getNeedInStallApps2", c => new XElement[0] },
-                { "getAppStoreListByRes", c => new XElement[0] },
-                { "getAppType", c => new XElement[0] },
-                { "getAppPatchList2", c => new XElement[0] },
-                { "getAppSequenceList", c => new XElement[0] },
-                { "updateAppSequence", c => "true" },
-                { "subscribeApp", c => { throw new SoapFaultException("应用未付费"); } },
-                { "unSubscribedApp", c => "true" },
+                // IAppWService: the app store of the data file; an app nobody paid for can't be subscribed
+                { "getNeedInStallApps2", c => _server.Apps.NeedInstallApps(c) },
+                { "getAppStoreListByRes", c => _server.Apps.StoreList(c) },
+                { "getAppType", c => _server.Apps.Types(c) },
+                { "getAppPatchList2", c => _server.Apps.PatchList(c) },
+                { "getAppSequenceList", c => _server.Apps.Sequence(c) },
+                { "updateAppSequence", c => _server.Apps.UpdateSequence(c) },
+                { "subscribeApp", c => _server.Apps.Subscribe(c) },
+                { "unSubscribedApp", c => _server.Apps.Unsubscribe(c) },
                 // IFileWebService: the work groups' shared files
                 { "saveUploadFileInfo", SaveUploadFileInfo },
                 { "queryMucShareFileList", QueryMucShareFileList },
@@ -116,6 +116,9 @@ namespace IMPP.StubServer
                 { "queryCityByParam", QueryCity },
                 // IEmailInfoService: no mail server here, the invitation is only logged; the answer names the invitees without a mailbox
                 { "sendClientDisByCn", SendClientDisByCn },
+                // IMessageWService: message roaming, from the server's own chat log and room history
+                { "msgRoaming4P2P", MsgRoaming4P2P },
+                { "msgRoaming4Group", MsgRoaming4Group },
             };
         }
 

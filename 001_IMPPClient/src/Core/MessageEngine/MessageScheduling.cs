@@ -13,7 +13,7 @@ using com.vision.smack.muc;
 using com.vision.smack.muc.packet;
 using com.vision.smack.packet;
 using System.Text.RegularExpressions;
-using IMPP.Client.control.MessageCenter;
+using static IMPP.Client.control.MessageCenter;
 
 namespace IMPP.Client.Core.MessageEngine
 {
@@ -89,6 +89,7 @@ namespace IMPP.Client.Core.MessageEngine
                 // read.
                 MessageManager.MessageParsing(chat, xmppMessage, true);
             }
+            IMPPManager.Instance.GetMessageCenter().MessageSended(chat, xmppMessage);
             return xmppMessage;
         }
 
