@@ -1,6 +1,5 @@
 using IMPP.Client.Business.SystemMessage;
 using IMPP.Client.Business.WorkGroupManage.Classes;
-using IMPP.Client.Common;
 using IMPP.Client.MultiplayerAV.AVRoom;
 using IMPP.Client.utils;
 using IMPP.Common;
