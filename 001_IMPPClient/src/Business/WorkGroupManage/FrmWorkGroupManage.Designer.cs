@@ -154,7 +154,7 @@ namespace IMPP.Client.Business.WorkGroupManage
             this.skinWtbGroupName.Location = new System.Drawing.Point(220, 20);
             this.skinWtbGroupName.MaxLength = 15;
             this.skinWtbGroupName.Name = "skinWtbGroupName";
-            this.skinWtbGroupName.Size = new System.Drawing.Size(310, 26);
+            this.skinWtbGroupName.Size = new System.Drawing.Size(300, 26);
             this.skinWtbGroupName.TabIndex = 0;
             // 
             // skinLabel2
@@ -175,7 +175,7 @@ namespace IMPP.Client.Business.WorkGroupManage
             this.skinWtbGroupNum.MaxLength = 20;
             this.skinWtbGroupNum.ReadOnly = true;
             this.skinWtbGroupNum.Name = "skinWtbGroupNum";
-            this.skinWtbGroupNum.Size = new System.Drawing.Size(310, 26);
+            this.skinWtbGroupNum.Size = new System.Drawing.Size(300, 26);
             this.skinWtbGroupNum.TabIndex = 1;
             // 
             // skinLabel3
@@ -196,7 +196,7 @@ namespace IMPP.Client.Business.WorkGroupManage
             this.skinWtbOwner.MaxLength = 50;
             this.skinWtbOwner.ReadOnly = true;
             this.skinWtbOwner.Name = "skinWtbOwner";
-            this.skinWtbOwner.Size = new System.Drawing.Size(310, 26);
+            this.skinWtbOwner.Size = new System.Drawing.Size(300, 26);
             this.skinWtbOwner.TabIndex = 2;
             // 
             // skinLabel5
@@ -217,7 +217,7 @@ namespace IMPP.Client.Business.WorkGroupManage
             this.skinWtbCreateTime.MaxLength = 20;
             this.skinWtbCreateTime.ReadOnly = true;
             this.skinWtbCreateTime.Name = "skinWtbCreateTime";
-            this.skinWtbCreateTime.Size = new System.Drawing.Size(310, 26);
+            this.skinWtbCreateTime.Size = new System.Drawing.Size(300, 26);
             this.skinWtbCreateTime.TabIndex = 3;
             // 
             // skinLabel4
@@ -238,7 +238,7 @@ namespace IMPP.Client.Business.WorkGroupManage
             this.skinWtbGroupDescription.MaxLength = 100;
             this.skinWtbGroupDescription.Multiline = true;
             this.skinWtbGroupDescription.Name = "skinWtbGroupDescription";
-            this.skinWtbGroupDescription.Size = new System.Drawing.Size(310, 74);
+            this.skinWtbGroupDescription.Size = new System.Drawing.Size(300, 74);
             this.skinWtbGroupDescription.TabIndex = 4;
             // 
             // skinLabel9
@@ -406,7 +406,7 @@ namespace IMPP.Client.Business.WorkGroupManage
             this.dgvGroupInfo.RowHeadersVisible = false;
             this.dgvGroupInfo.ScrollBars = System.Windows.Forms.ScrollBars.None;
             this.dgvGroupInfo.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.dgvGroupInfo.Size = new System.Drawing.Size(537, 266);
+            this.dgvGroupInfo.Size = new System.Drawing.Size(520, 264);
             this.dgvGroupInfo.RowTemplate.Height = 30;
             this.dgvGroupInfo.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.Column7,
@@ -455,7 +455,7 @@ namespace IMPP.Client.Business.WorkGroupManage
             this.Column11.Name = "Column11";
             this.Column11.ReadOnly = true;
             this.Column11.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-            this.Column11.Width = 264;
+            this.Column11.Width = 247;
             this.skinFlPnlQuery.Controls.Add(this.dgvGroupInfo);
             this.skinPnlQuery.Controls.Add(this.skinFlPnlQuery);
             // 
