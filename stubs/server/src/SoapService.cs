@@ -52,6 +52,8 @@ namespace IMPP.StubServer
 
         private readonly StubServer _server;
         private readonly List<Dictionary<string, string>> _shared = new List<Dictionary<string, string>>();
+        /// <summary>room JID → the extension entries (JOININFO, INTERCONN, ...) that updateMUCInfo was given, by type</summary>
+        private readonly Dictionary<string, Dictionary<string, string>> _expansion = new Dictionary<string, Dictionary<string, string>>();
         private readonly Dictionary<string, Func<SoapCall, object>> _ops;
 
         public SoapService(StubServer server)
@@ -480,6 +482,12 @@ namespace IMPP.StubServer
                 if (!string.IsNullOrEmpty(r.Image))
                     expansion.Add(Item("OfMucRoomExpansion", GroupEntity, "expansion", r.Image, "id", r.RoomId.ToString(CultureInfo.InvariantCulture), "name", r.Node, "type", "IMAGE"));
                 expansion.Add(Item("OfMucRoomExpansion", GroupEntity, "expansion", r.MaxUsers.ToString(CultureInfo.InvariantCulture), "id", r.RoomId.ToString(CultureInfo.InvariantCulture), "name", r.Node, "type", "MEMBERLIMIT"));
+                lock (_expansion)
+                {
+                    Dictionary<string, string> kept;
+                    if (_expansion.TryGetValue(r.Jid, out kept))
+                        expansion.AddRange(kept.Select(kv => Item("OfMucRoomExpansion", GroupEntity, "expansion", kv.Value, "id", r.RoomId.ToString(CultureInfo.InvariantCulture), "name", r.Node, "type", kv.Key)));
+                }
                 var holder = new XElement("holder", new XElement(ns + "administrator", admins));
                 holder.Add(Fields(ns, "chatAble", "true",
                     "creationdate", r.Created.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), "description", r.Description,
@@ -541,6 +549,20 @@ namespace IMPP.StubServer
                 if (f.TryGetValue("description", out v)) room.Description = v;
             }
             if (f.TryGetValue("naturalname", out newName) && newName != "") Xmpp.Muc.Rename(room, newName);
+            // the room's other settings (join method, ...) come as extension entries; the picture and member limit have their own fields
+            var entries = muc.Elements().Where(x => x.Name.LocalName == "mucexpansion").SelectMany(x => x.Elements())
+                .Select(x => x.Elements().ToDictionary(y => y.Name.LocalName, y => y.Value)).Where(x => x.ContainsKey("type"));
+            lock (_expansion)
+                foreach (var e in entries)
+                {
+                    string value;
+                    e.TryGetValue("expansion", out value);
+                    if (e["type"] == "IMAGE") { if (!string.IsNullOrEmpty(value)) lock (room) room.Image = value; continue; }
+                    if (e["type"] == "MEMBERLIMIT") continue;
+                    Dictionary<string, string> kept;
+                    if (!_expansion.TryGetValue(room.Jid, out kept)) _expansion[room.Jid] = kept = new Dictionary<string, string>();
+                    kept[e["type"]] = value ?? "";
+                }
             return "true";
         }
 
