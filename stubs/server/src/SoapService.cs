@@ -197,6 +197,12 @@ namespace IMPP.StubServer
             return e;
         }
 
+        /// <summary>An item of a DTO's array field: named in the DTO's namespace, its fields in the item type's own.</summary>
+        private static XElement ArrayItem(string typeName, XNamespace arrayNs, XNamespace fieldNs, params string[] fields)
+        {
+            return new XElement(arrayNs + typeName, Fields(fieldNs, fields));
+        }
+
         /// <summary>name/value pairs as elements in one namespace; a null value is sent as xsi:nil.</summary>
         private static IEnumerable<XElement> Fields(XNamespace ns, params string[] fields)
         {
@@ -480,13 +486,13 @@ namespace IMPP.StubServer
                     .Select(m => Item("MucAdminDTO", MucModel, "adminJid", m.Key, "adminType", m.Value));
                 var expansion = new List<XElement>();
                 if (!string.IsNullOrEmpty(r.Image))
-                    expansion.Add(Item("OfMucRoomExpansion", GroupEntity, "expansion", r.Image, "id", r.RoomId.ToString(CultureInfo.InvariantCulture), "name", r.Node, "type", "IMAGE"));
-                expansion.Add(Item("OfMucRoomExpansion", GroupEntity, "expansion", r.MaxUsers.ToString(CultureInfo.InvariantCulture), "id", r.RoomId.ToString(CultureInfo.InvariantCulture), "name", r.Node, "type", "MEMBERLIMIT"));
+                    expansion.Add(ArrayItem("OfMucRoomExpansion", MucModel, GroupEntity, "expansion", r.Image, "id", r.RoomId.ToString(CultureInfo.InvariantCulture), "name", r.Node, "type", "IMAGE"));
+                expansion.Add(ArrayItem("OfMucRoomExpansion", MucModel, GroupEntity, "expansion", r.MaxUsers.ToString(CultureInfo.InvariantCulture), "id", r.RoomId.ToString(CultureInfo.InvariantCulture), "name", r.Node, "type", "MEMBERLIMIT"));
                 lock (_expansion)
                 {
                     Dictionary<string, string> kept;
                     if (_expansion.TryGetValue(r.Jid, out kept))
-                        expansion.AddRange(kept.Select(kv => Item("OfMucRoomExpansion", GroupEntity, "expansion", kv.Value, "id", r.RoomId.ToString(CultureInfo.InvariantCulture), "name", r.Node, "type", kv.Key)));
+                        expansion.AddRange(kept.Select(kv => ArrayItem("OfMucRoomExpansion", MucModel, GroupEntity, "expansion", kv.Value, "id", r.RoomId.ToString(CultureInfo.InvariantCulture), "name", r.Node, "type", kv.Key)));
                 }
                 var holder = new XElement("holder", new XElement(ns + "administrator", admins));
                 holder.Add(Fields(ns, "chatAble", "true",
@@ -498,39 +504,43 @@ namespace IMPP.StubServer
             }
         }
 
+        /// <summary>queryMemberOptByMUCJID(mucJID, memberJID): the member's own settings in the room (OfMemberExpansion type/expansion).</summary>
         private object QueryMemberOpt(SoapCall c)
         {
             var room = Xmpp.Muc.Find(c.Arg("mucJID"));
             if (room == null) return new XElement[0];
-            var member = c.Arg("memberJID");
+            var member = Jid.Bare(c.Arg("memberJID") ?? "");
             lock (room)
-                return room.MemberOptions.Where(kv => string.IsNullOrEmpty(member) || Jid.Bare(kv.Key) == Jid.Bare(member))
-                    .SelectMany(kv => kv.Value.Select(o => Item("OfMemberExpansion", GroupEntity, "expansionAttr", o.Value,
-                        "memberJID", kv.Key, "mucJID", room.Jid, "property", o.Key))).ToArray();
+            {
+                Dictionary<string, string> opts;
+                if (!room.MemberOptions.TryGetValue(member, out opts)) return new XElement[0];
+                return opts.Select(o => Item("OfMemberExpansion", GroupEntity, "expansion", o.Value, "type", o.Key)).ToArray();
+            }
         }
 
-        /// <summary>updateMemberOptByMUCJID(med): stores each entry of med's list under its room and member.</summary>
+        /// <summary>updateMemberOptByMUCJID(med): med names the room (name) and the member (cn); each entry of its meList (type, expansion) is kept.</summary>
         private object UpdateMemberOpt(SoapCall c)
         {
             XElement med;
             if (!c.Args.TryGetValue("med", out med)) return "false";
-            bool any = false;
-            foreach (var e in med.Descendants().Where(x => x.Elements().Any(y => y.Name.LocalName == "mucJID")))
+            Func<string, string> field = n => med.Elements().Where(x => x.Name.LocalName == n).Select(x => x.Value).FirstOrDefault();
+            var room = Xmpp.Muc.Find(field("name"));
+            var member = field("cn");
+            if (room == null || string.IsNullOrEmpty(member)) return "false";
+            var entries = med.Elements().Where(x => x.Name.LocalName == "meList").SelectMany(x => x.Elements())
+                .Select(x => x.Elements().ToDictionary(y => y.Name.LocalName, y => y.Value)).Where(x => x.ContainsKey("type"));
+            lock (room)
             {
-                var f = e.Elements().ToDictionary(x => x.Name.LocalName, x => x.Value);
-                var room = Xmpp.Muc.Find(f["mucJID"]);
-                string member, prop, val;
-                if (room == null || !f.TryGetValue("memberJID", out member) || !f.TryGetValue("property", out prop)) continue;
-                f.TryGetValue("expansionAttr", out val);
-                lock (room)
+                Dictionary<string, string> opts;
+                if (!room.MemberOptions.TryGetValue(Jid.Bare(member), out opts)) room.MemberOptions[Jid.Bare(member)] = opts = new Dictionary<string, string>();
+                foreach (var e in entries)
                 {
-                    Dictionary<string, string> opts;
-                    if (!room.MemberOptions.TryGetValue(Jid.Bare(member), out opts)) room.MemberOptions[Jid.Bare(member)] = opts = new Dictionary<string, string>();
-                    opts[prop] = val ?? "";
+                    string value;
+                    e.TryGetValue("expansion", out value);
+                    opts[e["type"]] = value ?? "";
                 }
-                any = true;
             }
-            return any ? "true" : "false";
+            return "true";
         }
 
         private object UpdateMucInfo(SoapCall c)
