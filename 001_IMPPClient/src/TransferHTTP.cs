@@ -1,5 +1,6 @@
 using SELTEVIK.IMPP.DAL;
 using IMPP.Common;
+using Soap = IMPP.Common.Soap;
 using IMPP.Helper.Utils;
 using IMPP.Interface;
 using IMPP.Model;

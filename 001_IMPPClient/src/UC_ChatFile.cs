@@ -19,6 +19,7 @@ namespace IMPP.Client
     using IMPP.Helper.Utils;
     using IMPP.Interface;
     using IMPP.Model;
+    using ChatRecord = IMPP.Model.ChatRecord;
     using IMPP.UI;
     using System;
     using System.Collections;

@@ -8,6 +8,7 @@ using IMPP.Client.Framework.Utils;
 using IMPP.Client.utils;
 using IMPP.Common;
 using IMPP.Model;
+using ChatRecord = IMPP.Model.ChatRecord;
 using IMPP.UI.SkinControl;
 using com.vision.smack.packet;
 

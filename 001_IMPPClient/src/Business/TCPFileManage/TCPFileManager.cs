@@ -962,7 +962,7 @@ namespace IMPP.Client.Business.TCPFileManage
                     xmppMsg.from = SenderJid + "/" + IMPPManager.Instance.Connection.Resource;
                     xmppMsg.to = IMPPManager.Instance.Connection.Jid.getBareJid();
 
-                    MessageEngine.MessageManager.SaveTcpRecvFileCompeletedMsg(chat, xmppMsg, true);
+                    Core.MessageEngine.MessageManager.SaveTcpRecvFileCompeletedMsg(chat, xmppMsg, true);
                 }
             }
             catch (Exception ex)

@@ -52,14 +52,14 @@ namespace IMPP.Client.Core.FileTransferEngine
                         SendFileRecord sendFileRecord = IMPPDAL.Instance.SearchSendFile(msgId);
                         if (sendFileRecord != null)
                         {
-                            fileSize = sendFileRecord.FileSize;
+                            fileSize = (long)sendFileRecord.FileSize;
                         }
                         break;
                     case FileTransferMethod.Receive:
                         ReceiveFileRecord receiveFileRecord = IMPPDAL.Instance.SearchReceiveFile(msgId);
                         if (receiveFileRecord != null)
                         {
-                            fileSize = receiveFileRecord.FileSize;
+                            fileSize = (long)receiveFileRecord.FileSize;
                         }
                         break;
                 }

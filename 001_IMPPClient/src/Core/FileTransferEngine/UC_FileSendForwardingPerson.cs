@@ -83,8 +83,8 @@ namespace IMPP.Client.Core.FileTransferEngine
 
         private RosterContactsArgs _fileForwardingArgs;
         private Image _closeImage;
-        private Image _successImage = ResourceManage.ResManager<Image>.Resource("file_transfer_forwarding_success_16");
-        private Image _failedImage = ResourceManage.ResManager<Image>.Resource("file_transfer_forwarding_failed_16");
+        private Image _successImage = Business.ResourceManage.ResManager<Image>.Resource("file_transfer_forwarding_success_16");
+        private Image _failedImage = Business.ResourceManage.ResManager<Image>.Resource("file_transfer_forwarding_failed_16");
 
         private Image _promptImage;
         private Image _headImage;
@@ -238,7 +238,7 @@ namespace IMPP.Client.Core.FileTransferEngine
                 }
                 // Only Close and PromptAndClose load this image. Its being non-null is what
                 // enables the hover highlight and the close icon.
-                _closeImage = ResourceManage.ResManager<Image>.Resource("file_transfer_forwarding_close");
+                _closeImage = Business.ResourceManage.ResManager<Image>.Resource("file_transfer_forwarding_close");
             }
 
             // The control shrinks or grows to fit its content, and the off-screen bitmap takes the

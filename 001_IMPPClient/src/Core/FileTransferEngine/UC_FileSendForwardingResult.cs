@@ -18,8 +18,8 @@ namespace IMPP.Client.Core.FileTransferEngine
         /// 结果提示图片
         /// </summary>
         private Image _showPromptImage;
-        private Image _successImage = ResourceManage.ResManager<Image>.Resource("file_transfer_forwarding_success");
-        private Image _failedImage = ResourceManage.ResManager<Image>.Resource("file_transfer_forwarding_failed");
+        private Image _successImage = Business.ResourceManage.ResManager<Image>.Resource("file_transfer_forwarding_success");
+        private Image _failedImage = Business.ResourceManage.ResManager<Image>.Resource("file_transfer_forwarding_failed");
         private string _showTitle = "文件转发";
         private string _promptMessage = "您还可以点击刚转发的联系人，发起聊天：";
 
