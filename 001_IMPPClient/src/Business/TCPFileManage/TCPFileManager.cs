@@ -616,6 +616,53 @@ namespace IMPP.Client.Business.TCPFileManage
             });
         }
 
+        /// <summary>
+        /// 处理收到的tcp文件控制消息（不是聊天消息）：通知消息回复本地监听IP和端口，回复消息记下接收端的IP和端口，
+        /// 转离线文件、取消发送消息交给对应的接收方。返回是否是这几种消息。
+        /// </summary>
+        /// <param name="message"></param>
+        /// <returns></returns>
+        public static bool ProcessTcpMessage(XmppMessage message)
+        {
+            try
+            {
+                if (message is TCPNotifyMessage)
+                {
+                    SendTcpResponseMsg(new Jid(message.from).getBareJid(), message.id);
+                }
+                else if (message is TCPResponseMsg)
+                {
+                    TCPResponseMsg response = (TCPResponseMsg)message;
+                    AddRecvIPAdress(new Jid(message.from).getBareJid(), response.IP, response.Port, response.MsgGuid);
+                }
+                else if (message is TCPOnlineToOfflineMsg)
+                {
+                    TCPOnlineToOfflineMsg notify = (TCPOnlineToOfflineMsg)message;
+                    TcpReceiverInfo recvInfo = GetRecvInfoByGuid(notify.MsgGuid);
+                    if (recvInfo != null)
+                    {
+                        if (notify.Status == TCPOnlineToOfflineMsg.OnlineToOffline)
+                        {
+                            recvInfo.PublishRecvToOfflineFileEvent();
+                        }
+                        else
+                        {
+                            recvInfo.PublishRecvCancelSendFileEvent();
+                        }
+                    }
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            catch (Exception ex)
+            {
+                Loger.Error("TCPFileManager-ProcessTcpMessage", ex);
+            }
+            return true;
+        }
+
         #endregion
 
         #region 接收者
