@@ -789,9 +789,13 @@ namespace IMPP.Client.Business.TCPFileManage
                     Thread.Sleep(100);
                 }
 
-                // The native receive thread is started with the size and path from
-                // FileInfoCallBack before Accept is signalled, so it is in place when data starts
-                // to flow.
+                // The file goes where the user chose (save as); otherwise to the path worked out
+                // in FileInfoCallBack. The native receive thread is started before Accept is
+                // signalled, so it is in place when data starts to flow.
+                if (!string.IsNullOrWhiteSpace(savePath))
+                {
+                    this._fileFullPath = savePath;
+                }
                 TCPFileManager.StartRecvFileThread(_tcpInstance, _socketHandle, FileSize, this._fileFullPath, recvFilePercent);
                 
                 TCPFileManager.Accept(_tcpInstance, _socketHandle);
