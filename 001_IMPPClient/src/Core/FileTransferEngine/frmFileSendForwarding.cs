@@ -71,7 +71,7 @@ namespace IMPP.Client.Core.FileTransferEngine
             // initialisation is not lost.
             uC_RosterContacts1.Init(true, true, true, false, null, true);
 
-            _fileRelayRestriction = Config.BaseConfig.ClientFileRelayRestriction();
+            _fileRelayRestriction = Config.BaseConfig.FileRelayRestriction();
 
             lblUserCount.Text = "转发给以下联系人(0)";
 
