@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using IMPP.Client.Business.ResourceManage;
-using IMPP.Client.Common;
 using IMPP.UI;
 using IMPP.Common;
 
