@@ -84,6 +84,47 @@ namespace SELTEVIK.IMPP.DAL
             return Query<tblPersonMsg>(sbQuery.ToString(), paras);
         }
 
+        /// <summary>
+        /// 与一个交谈对象的消息记录查询(分页)，条件同 SearchP2PListByPage
+        /// </summary>
+        public List<tblPersonMsg> SearchP2PMsg(string objPersonJid, string captionText, DateTime? startTime, DateTime? endTime, int pageLimit, int pageIndex)
+        {
+            NDbParameterCollection paras = new NDbParameterCollection();
+            string sql = "select * from tblPersonMsg where ObjPersonId=@ObjPersonId" + P2PMsgCondition(paras, objPersonJid, captionText, startTime, endTime)
+                + " order by ActionTime desc LIMIT @PageLimit OFFSET @Offset";
+            paras.Add("@PageLimit", pageLimit);
+            paras.Add("@Offset", pageLimit * pageIndex);
+            return Query<tblPersonMsg>(sql, paras);
+        }
+
+        /// <summary>
+        /// 删除与一个交谈对象符合条件的消息记录
+        /// </summary>
+        public void DeleteP2PMsg(string objPersonJid, string captionText, DateTime? startTime, DateTime? endTime)
+        {
+            NDbParameterCollection paras = new NDbParameterCollection();
+            string sql = "delete from tblPersonMsg where ObjPersonId=@ObjPersonId" + P2PMsgCondition(paras, objPersonJid, captionText, startTime, endTime);
+            _dbAccess.Delete(sql, null, paras);
+        }
+
+        private static string P2PMsgCondition(NDbParameterCollection paras, string objPersonJid, string captionText, DateTime? startTime, DateTime? endTime)
+        {
+            paras.Add("@ObjPersonId", objPersonJid);
+            String condition = String.Empty;
+            if (captionText != null && captionText.Length > 0)
+            {
+                condition += " AND MsgContent LIKE @MsgContent escape '/'";
+                paras.Add("@MsgContent", String.Format("%{0}%", UtilsText.SqliteEscape(captionText)));
+            }
+            if (startTime.HasValue && endTime.HasValue)
+            {
+                condition += " AND ActionTime BETWEEN @StartTime AND @EndTime";
+                paras.Add("@StartTime", startTime);
+                paras.Add("@EndTime", endTime);
+            }
+            return condition;
+        }
+
         #endregion
 
         #region 消息已读状态

@@ -121,6 +121,24 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void OneContactsMessages_ArePagedSearchedAndDeleted()
+        {
+            IMPPDAL dal = Open(NewDbPath());
+            SaveP2P(dal, "carol@example.test", "Carol", Me, "Alice", "see you", new DateTime(2026, 1, 2), "m2");
+            SaveP2P(dal, Me, "Alice", "carol@example.test", "Carol", "bye", new DateTime(2026, 1, 3), "m3");
+            SaveP2P(dal, "bob@example.test", "Bob", Me, "Alice", "bye bob", new DateTime(2026, 1, 4), "m4");
+            WaitFor(() => dal.GetPersonMsg("carol@example.test", 0, 10).Count == 2 && dal.GetPersonMsg("bob@example.test", 0, 10).Count == 1);
+
+            Assert.Equal("m3", Assert.Single(dal.SearchP2PMsg("carol@example.test", "", null, null, 1, 0)).Id);
+            Assert.Equal("m2", Assert.Single(dal.SearchP2PMsg("carol@example.test", "", null, null, 1, 1)).Id);
+            Assert.Equal("m3", Assert.Single(dal.SearchP2PMsg("carol@example.test", "bye", null, null, 10, 0)).Id);
+
+            dal.DeleteP2PMsg("carol@example.test", "bye", null, null);
+            Assert.Equal("m2", Assert.Single(dal.SearchP2PMsg("carol@example.test", "", null, null, 10, 0)).Id);
+            Assert.Single(dal.SearchP2PMsg("bob@example.test", "", null, null, 10, 0));
+        }
+
+        [Fact]
         public void ReadRecallAndReceipts_UpdateTheStoredMessage()
         {
             IMPPDAL dal = Open(NewDbPath());
