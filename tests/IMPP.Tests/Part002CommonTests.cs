@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
@@ -237,12 +238,22 @@ namespace IMPP.Tests
         {
             lock (typeof(ServiceManager))
             {
-                ElveRexService before = ServiceManager.webService;
-                ElveRexService ws = new ElveRexService();
-                ws.Url = (live ? _fixture.BaseUrl : "http://127.0.0.1:1") + "/ElveRexServerP2/service/ElveRexService";
-                ServiceManager.webService = ws;
-                try { body(); }
-                finally { ServiceManager.webService = before; }
+                // the field, not the property: the property makes a proxy from ConnSel.xml, which this collection has not
+                // written; the proxy is made for the address under test, as the log-in window's connection test does
+                FieldInfo field = typeof(ServiceManager).GetField("_webService", BindingFlags.NonPublic | BindingFlags.Static);
+                object before = field.GetValue(null);
+                string tested = ServiceManager.connTest;
+                ServiceManager.connTest = "127.0.0.1:" + (live ? _fixture.Server.HttpPort : 1);
+                try
+                {
+                    ServiceManager.webService = new ElveRexService();
+                    body();
+                }
+                finally
+                {
+                    ServiceManager.connTest = tested;
+                    field.SetValue(null, before);
+                }
             }
         }
 
