@@ -353,7 +353,7 @@ namespace IMPP.Client.Business.WorkGroupFileShare
                     lbtnDownload.Tag = filePath;
                     lbtnSaveAs.Tag = filePath;
 
-                    var key = ConfigPropertyManager.GetRemoteServerDomain(_chatRoom);
+                    var key = ConfigPropertyManager.GetRemoteServerDomain(_chatRoom, ServerPropertyName.REMOTE.ToString());
                     // Records this download for the message and user, keyed by the chat room's
                     // remote server domain.
                     WorkGroupFileShareManager.GetInstance().saveDownloadFileInfo(_message.id, _myUserInfo.Jid, key);

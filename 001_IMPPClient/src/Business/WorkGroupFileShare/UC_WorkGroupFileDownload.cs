@@ -59,7 +59,7 @@ namespace IMPP.Client.Business.WorkGroupFileShare
                 return;
             }
             this._myUserInfo = IMPPManager.Instance.UserInfo;
-            domain = IMPP.Client.Framework.Config.ConfigPropertyManager.GetRemoteServerDomain(_chatRoom);
+            domain = IMPP.Client.Framework.Config.ConfigPropertyManager.GetRemoteServerDomain(_chatRoom, ServerPropertyName.REMOTE.ToString());
             // File info is loaded on the UI thread.
             if (this.InvokeRequired)
             {
