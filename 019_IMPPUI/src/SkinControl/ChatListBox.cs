@@ -191,6 +191,8 @@ namespace IMPP.UI.SkinControl
         public Color SubItemSelectColor { get; set; }
         /// <summary>The colour of the bar marking the selected entry.</summary>
         public Color SubItemSelectGraphicsColor { get; set; }
+        /// <summary>Whether the selected sub-item gets its bar in SubItemSelectGraphicsColor.</summary>
+        public bool SubItemSelectIsShowGraphics { get; set; } = true;
         public Color ArrowColor { get; set; }
         public Color VipFontColor { get; set; }
         public Color ScrollSliderDefaultColor { get; set; }
@@ -665,7 +667,7 @@ namespace IMPP.UI.SkinControl
             Rectangle r = sub.Bounds;
             Color back = sub == selectSubItem ? SubItemSelectColor : sub == mouseOnSubItem ? SubItemMouseOnColor : SubItemColor;
             using (SolidBrush b = new SolidBrush(back)) g.FillRectangle(b, r);
-            if (sub == selectSubItem && SubItemSelectGraphicsColor != Color.Empty && SubItemSelectGraphicsColor.A > 0)
+            if (sub == selectSubItem && SubItemSelectIsShowGraphics && SubItemSelectGraphicsColor != Color.Empty && SubItemSelectGraphicsColor.A > 0)
             {
                 using (SolidBrush b = new SolidBrush(SubItemSelectGraphicsColor)) g.FillRectangle(b, r.X, r.Y, 3, r.Height);
             }

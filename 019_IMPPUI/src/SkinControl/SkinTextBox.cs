@@ -70,7 +70,7 @@ namespace IMPP.UI.SkinControl
     /// <summary>A text box inside a skinned frame with an optional icon at its right, which may act as a button.</summary>
     public class SkinTextBox : UserControl
     {
-        private readonly TextBox baseText = new TextBox();
+        private readonly SkinWaterTextBox baseText = new SkinWaterTextBox();
         private Image icon;
         private Rectangle iconRect;
 
@@ -86,8 +86,8 @@ namespace IMPP.UI.SkinControl
             Padding = new Padding(5);
         }
 
-        /// <summary>The inner text box.</summary>
-        public TextBox SkinTxt
+        /// <summary>The inner text box (with its grey hint while empty).</summary>
+        public SkinWaterTextBox SkinTxt
         {
             get { return baseText; }
         }
