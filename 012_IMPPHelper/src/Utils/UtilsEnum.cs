@@ -29,6 +29,7 @@ namespace IMPP.Helper.Utils
 			Friend = Chat,
 			// the assistant's default when the page names no type ("ChatRoom" and "ChatDiscuss" are the others)
 			Work = Chat,
+			个人会话 = Chat,
 
 			ReservedChatRoom = ChatRoom,
 			chatroom = ChatRoom,
@@ -38,13 +39,15 @@ namespace IMPP.Helper.Utils
 			Room = ChatRoom,
 			RoomChat = ChatRoom,
 			IMPPChatRoom = ChatRoom,
+			工作组会话 = ChatRoom,
 
 			RegularChatRoom = ChatDiscuss,
 			DISCUSSION = ChatDiscuss,
 			Discuss = ChatDiscuss,
 			IMPPDiscuss = ChatDiscuss,
 			TempChat = ChatDiscuss,
-			TempGroupChat = ChatDiscuss
+			TempGroupChat = ChatDiscuss,
+			讨论组会话 = ChatDiscuss
 		}
 	}
 }
