@@ -20,10 +20,11 @@ using com.vision.smack.muc;
 using com.vision.smack;
 using SELTEVIK.IMPP.DAL;
 using IMPP.Cef4CSharp;
-using ChatType = IMPP.Helper.Utils.UtilsEnum.ChatType;
 
 namespace IMPP.Client.Business.WorkGroupFileShare
 {
+    // inside the namespace, so that it is found before IMPP.Client.ChatType
+    using ChatType = IMPP.Helper.Utils.UtilsEnum.ChatType;
     public partial class UC_WorkGroupFile : UserControl
     {
         public delegate void FileReceiveCompletedHandler(UC_WorkGroupFile workGroupFile, UC_FileReceive fileReceiveControl);
