@@ -17,6 +17,8 @@ namespace IMPP.Client.MultiplayerAV.AVRoom
         P2P,
         Reserve,
         Temp,
+        /// <summary>the room's chat room is gone (the room list names it so)</summary>
+        Destroy,
         Single = P2P
     }
 
