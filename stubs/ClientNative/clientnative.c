@@ -3,7 +3,8 @@
  * tray notification, hot keys) calls: user32's SetWindowLong, GetWindowLong and FindWindowEx (Business/Logon/Native.cs:
  * the main window's flag and the search for another client window), GetLastInputInfo (UserStatusManager: idle time for
  * automatic away), RegisterHotKey and UnregisterHotKey (utils/HotkeyHelper.cs), DestroyIcon (control/MessageNotify.cs),
- * SetForegroundWindow (Business/Logon/MvpLogin.cs), and kernel32's GlobalAddAtom and GlobalDeleteAtom (hot key ids).
+ * SetForegroundWindow (Business/Logon/MvpLogin.cs), kernel32's GlobalAddAtom and GlobalDeleteAtom (hot key ids), and
+ * gdi32's GetDeviceCaps (Core/Plugins/Manager/UCAppPanel.cs: the screen's logical DPI, the standard 96 here).
  * Mapped function by function with Mono's dllmap (dllentry) in the client's config.
  *
  * GetLastInputInfo reports the time of the last keyboard or mouse input on the X display, from the MIT screen-saver
@@ -162,3 +163,10 @@ uint32_t GlobalAddAtom(const void *name)
 }
 
 uint32_t GlobalDeleteAtom(uint32_t atom) { (void)atom; return 0; }
+
+/* gdi32: the app panel asks only for the screen's logical pixels per inch (LOGPIXELSX); other indexes are not asked. */
+int GetDeviceCaps(intptr_t hdc, int index)
+{
+    (void)hdc;
+    return index == 88 ? 96 : 0;
+}

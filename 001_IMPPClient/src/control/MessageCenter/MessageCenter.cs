@@ -1,4 +1,5 @@
 using System;
+using IMPP.Client.Business.TCPFileManage;
 using System.Collections.Generic;
 using System.Linq;
 using com.vision.smack;
@@ -99,6 +100,11 @@ namespace IMPP.Client.control
         {
             try
             {
+                // the direct (TCP) file transfer's own control messages are not chat messages
+                if (TCPFileManager.ProcessTcpMessage(message))
+                {
+                    return;
+                }
                 if (message is ReceiptMessage)
                 {
                     ReceiptProcessor.GetInstance().ProcessReceipt(chat, (ReceiptMessage)message);
