@@ -6,7 +6,6 @@ using IMPP.Client.Forms;
 using System.Web;
 using System.Windows.Controls;
 using System.Windows;
-using System.Windows.Interop;
 using IMPP.Common;
 using System.IO.Compression;
 using System.Runtime.InteropServices;
