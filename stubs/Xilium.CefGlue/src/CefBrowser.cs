@@ -12,6 +12,7 @@ using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using Xilium.CefGlue.Platform.Windows;
 
@@ -92,13 +93,19 @@ namespace Xilium.CefGlue
         }
 
         /// <summary>
-        /// Loads the page: a file or an http(s) address, whose status the load handler receives. The page's
-        /// inline scripts run in the render process first, in this frame's script context.
+        /// Loads the page, as the engine does, on a thread of its own: a file or an http(s) address, whose status the
+        /// load handler receives. The page's inline scripts run in the render process first, in this frame's
+        /// script context.
         /// </summary>
         public void LoadUrl(string url)
         {
             Url = url;
             _browser.ShowPage(url);
+            ThreadPool.QueueUserWorkItem(_ => Load(url));
+        }
+
+        private void Load(string url)
+        {
             string page;
             int status = Load(url, out page);
             string scripts = ScriptsOf(page);

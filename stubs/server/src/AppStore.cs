@@ -3,7 +3,8 @@
 // (a zip built from the app's folder, its plugin.xml marked with the version asked for) and their pages under
 // /appstore/<app>/. An app whose licence limit is not 0 is one nobody paid for: the store lists it with that
 // limit and refuses to subscribe it. /appstore/<app>/notify?to=<user>&title=&body= is the app's server sending
-// its user a plug-in message. /plugin-workbench/ is the workbench: the user's subscribed apps on one page.
+// its user a plug-in message; /appstore/<app>/publish?version= is the store publishing a newer version of the app.
+// /plugin-workbench/ is the workbench: the user's subscribed apps on one page.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -258,12 +259,28 @@ namespace IMPP.StubServer
             return zip.ToArray();
         }
 
-        /// <summary>/appstore/&lt;app&gt;/notify sends the user a plug-in message; /appstore/&lt;app&gt;/&lt;file&gt; is the app's page.</summary>
+        /// <summary>
+        /// /appstore/&lt;app&gt;/publish adds a newer version; /appstore/&lt;app&gt;/notify sends the user a plug-in message;
+        /// /appstore/&lt;app&gt;/&lt;file&gt; is the app's page.
+        /// </summary>
         public void Serve(HttpListenerContext ctx, string path)
         {
             var parts = path.Trim('/').Split(new[] { '/' }, 3);
             var app = parts.Length == 3 ? Find(parts[1]) : null;
             if (app == null) { Send(ctx, 404, "text/plain", "no such app"); return; }
+            if (parts[2] == "publish")
+            {
+                int version;
+                if (!int.TryParse(ctx.Request.QueryString["version"], out version) || version <= int.Parse(app.Version, CultureInfo.InvariantCulture))
+                {
+                    Send(ctx, 400, "text/plain", "version must be newer than " + app.Version);
+                    return;
+                }
+                app.Patches = app.Patches.Concat(new[] { version }).Distinct().OrderBy(v => v).ToList();
+                _server.Log("app store: " + app.Mark + " " + version + " published");
+                Send(ctx, 200, "text/plain", "published");
+                return;
+            }
             if (parts[2] == "notify")
             {
                 var q = ctx.Request.QueryString;
