@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using IMPP.Client.Core.Plugins.Deployer;
+using IMPP.Client.Core.Plugins.Manager;
+using IMPP.Client.Core.Plugins.MessageCenter;
+using IMPP.Common;
+using IMPP.Interface;
+using IMPP.UI;
+using Xunit;
+
+namespace IMPP.Tests
+{
+    /// <summary>
+    /// Area A6 of the client (plug-ins and the app store): the order of the app panel's list, the newer versions a
+    /// deployed app is updated to (against the stand-in store), and the routing of a plug-in message to its plug-in.
+    /// </summary>
+    [Collection("StubServer")]
+    public class Part001PluginTests : IDisposable
+    {
+        private readonly StubServerFixture _server;
+        private readonly List<string> _added = new List<string>();
+
+        public Part001PluginTests(StubServerFixture server)
+        {
+            _server = server;
+            // the proxy takes its address from ConnSel.xml, which the test host has not: the tested address stands in
+            ServiceManager.connTest = "127.0.0.1:" + server.Server.HttpPort;
+            try
+            {
+                ServiceManager.AppWService = new IAppWService();
+            }
+            finally
+            {
+                ServiceManager.connTest = null;
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (var id in _added) PluginManager.GetInstance().RemoveGeneralPluginInfo(id);
+            ServiceManager.AppWService = null;
+        }
+
+        private class RecordingPlugin : AbsPlugin
+        {
+            public readonly List<string> Messages = new List<string>();
+
+            public override PluginReturnValue fnInit(UserInfo pLocalUserInfo) { return new PluginReturnValue(PluginReturnValue.ReturnValue.OK, "OK"); }
+            public override void fnDestroy() { }
+            public override CCSkinMain DoUserAction(string pSelfCmd, UserInfo pUserInfoSelected) { return null; }
+            public override CCSkinMain DoGroupAction(string pSelfCmd, UserInfo[] pUserInfoListSelected) { return null; }
+            public override CCSkinMain DoMainToolBarAction(string pSelfCmd) { return null; }
+            public override CCSkinMain DoNotifyAction(string pSelfCmd, PluginMessage pPluginMessage) { return null; }
+            public override CCSkinMain LoadTodoFrm(string pSelfCmd) { return null; }
+            public override CCSkinMain DoFileAction(string pSelfCmd, string[] pFilePaths) { return null; }
+            public override CCSkinMain DoMessageAction(string pSelfCmd, string pMessage) { return null; }
+            public override CCSkinMain DoFileAndMessageAction(string pSelfCmd, string pMessage, string[] pFilePaths) { return null; }
+            public override void MessageArrived(string pMessage) { lock (Messages) Messages.Add(pMessage); }
+        }
+
+        private RecordingPlugin Add(string id, int order)
+        {
+            var plugin = new RecordingPlugin { PluginID = id };
+            PluginManager.GetInstance().AddGeneralPluginInfo(new IMPlugin { PluginID = id, Order = order, MainPluginObject = plugin }, new AppInfoDTO { appMark = id });
+            _added.Add(id);
+            return plugin;
+        }
+
+        [Fact]
+        public void AppPanelList_IsInOrder_AndHoldsOnlyTheAppsTheStorePublishes()
+        {
+            var manager = PluginManager.GetInstance();
+            if (manager.PluginGroupInfo == null) manager.PluginGroupInfo = new List<AppInfoDTO>();
+            Add("plugins.part001.b", 2);
+            Add("plugins.part001.a", 1);
+            Add("plugins.part001.gone", 0);
+            // the store names an app in another case; one app is no longer published
+            manager.PluginGroupInfo.Single(a => a.appMark == "plugins.part001.b").appMark = "PLUGINS.Part001.B";
+            manager.PluginGroupInfo.RemoveAll(a => a.appMark == "plugins.part001.gone");
+
+            var ids = manager.GetPluginList().Select(p => p.PluginID).Where(id => id.StartsWith("plugins.part001.")).ToList();
+            Assert.Equal(new[] { "plugins.part001.a", "plugins.part001.b" }, ids);
+        }
+
+        [Fact]
+        public void PatchList_HoldsTheVersionsNewerThanTheDeployedOne()
+        {
+            IMPP.Client.IMPPManager.Instance.UpdateUserInfo(new UserInfo { Id = "alice", Jid = "alice@im.local" });
+            using (var web = new WebClient())
+                Assert.Equal("published", web.DownloadString(_server.BaseUrl + "/appstore/plugins.notes/publish?version=6003"));
+            var service = new PluginService();
+
+            var patches = service.RequestPluginPatchList("plugins.notes", 6001);
+            Assert.Equal(new[] { 6003 }, patches.Select(p => p.Version));
+            Assert.Equal("plugins.notes", patches[0].PluginID);
+            Assert.Equal("plugins.notes_6003.zip", patches[0].DownloadPatch);
+            Assert.Empty(service.RequestPluginPatchList("plugins.notes", 6003));
+        }
+
+        [Fact]
+        public void PluginMessage_ReachesThePluginOfItsId_AndIsDroppedForAnAppNotLoaded()
+        {
+            var notes = Add("plugins.part001.notes", 0);
+            var other = Add("plugins.part001.other", 1);
+
+            MessageDispatcher.Dispatcher("PLUGINS.part001.NOTES", "会议改到下午3点");
+            MessageDispatcher.Dispatcher("plugins.part001.missing", "无人接收");
+
+            Assert.Equal(new[] { "会议改到下午3点" }, notes.Messages);
+            Assert.Empty(other.Messages);
+        }
+    }
+}
