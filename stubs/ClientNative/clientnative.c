@@ -3,7 +3,8 @@
  * tray notification, hot keys) calls: user32's SetWindowLong, GetWindowLong and FindWindowEx (Business/Logon/Native.cs:
  * the main window's flag and the search for another client window), GetLastInputInfo (UserStatusManager: idle time for
  * automatic away), RegisterHotKey and UnregisterHotKey (utils/HotkeyHelper.cs), DestroyIcon (control/MessageNotify.cs),
- * SetForegroundWindow (Business/Logon/MvpLogin.cs), and kernel32's GlobalAddAtom and GlobalDeleteAtom (hot key ids).
+ * SetForegroundWindow (Business/Logon/MvpLogin.cs), kernel32's GlobalAddAtom and GlobalDeleteAtom (hot key ids), and
+ * gdi32's GetDeviceCaps (the main window's app panel reads the screen's logical DPI).
  * Mapped function by function with Mono's dllmap (dllentry) in the client's config.
  *
  * GetLastInputInfo reports the time of the last keyboard or mouse input on the X display, from the MIT screen-saver
@@ -11,7 +12,7 @@
  * Environment.TickCount (CLOCK_MONOTONIC in milliseconds). Window longs are kept per window handle in this process.
  * The rest are plain: a window of another process can't be sent WM_COPYDATA here, so FindWindowEx finds none; hot
  * keys are accepted but no key is grabbed; an icon handle made by Icon.FromHandle needs no freeing; an atom is a
- * number taken from a counter.
+ * number taken from a counter; the screen is reported at the standard 96 DPI.
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
@@ -162,3 +163,14 @@ uint32_t GlobalAddAtom(const void *name)
 }
 
 uint32_t GlobalDeleteAtom(uint32_t atom) { (void)atom; return 0; }
+
+/* ---------------- device caps ---------------- */
+
+#define LOGPIXELSX 88
+#define LOGPIXELSY 90
+
+int GetDeviceCaps(intptr_t hdc, int index)
+{
+    (void)hdc;
+    return index == LOGPIXELSX || index == LOGPIXELSY ? 96 : 0;
+}
