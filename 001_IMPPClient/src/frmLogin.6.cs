@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Threading;
 using System.Windows.Forms;
 using IMPP.Client.Business.QuickMarkLogin;
@@ -13,10 +14,13 @@ namespace IMPP.Client
         #region 扫码登录
 
         /// <summary>
-        /// 门户配置了扫码登录服务（网关或独立的扫码服务器）时，显示“帐号登录 | 扫码登录”切换
+        /// 扫码登录：取二维码的后台线程挂上处理；门户配置了扫码登录服务（网关或独立的扫码服务器）时，
+        /// 显示“帐号登录 | 扫码登录”切换
         /// </summary>
         private void QuickMarkLogin()
         {
+            _getQuickMarkWorker.DoWork += new DoWorkEventHandler(GetQuickMarkWorker_DoWork);
+            _getQuickMarkWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(GetQuickMarkWorker_RunWorkerCompleted);
             bool enabled = Config.BaseConfig != null
                 && (Config.BaseConfig.QrcodeScanQrServer() || !string.IsNullOrWhiteSpace(Config.BaseConfig.QuickMarkLoginServerUrl()));
             Action show = () =>

@@ -358,6 +358,14 @@ namespace IMPP.Client
             mStopAnthor();
         }
 
+        /// <summary>
+        /// 主窗体关闭后关闭（隐藏着的）登录窗体，程序随之退出；重新登录时新进程已经启动
+        /// </summary>
+        private void frmMain_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            _frmLogin.Close();
+        }
+
         protected override void OnActivated(EventArgs e)
         {
             base.OnActivated(e);

@@ -590,6 +590,7 @@ namespace IMPP.Client
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.SysBottomClick += new IMPP.UI.CCSkinMain.SysBottomEventHandler(this.frmMain_SysBottomClick);
             this.Load += new System.EventHandler(this.frmMain_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmMain_FormClosed);
             this.LocationChanged += new System.EventHandler(this.frmMain_LocationChanged);
             this.SizeChanged += new System.EventHandler(this.frmMain_SizeChanged);
             this.pnlLeft.ResumeLayout(false);

@@ -336,7 +336,7 @@ namespace IMPP.StubServer
             var holder = new XElement("holder", Fields(ns, "chatAble", "true", "companyId", Data.OrgId, "deptname", u.DeptName,
                 "domain", Data.Domain, "duty", u.Duty, "edittime", Now()));
             holder.Add(new XElement(ns + "ee", u.Expansion.Select(kv => Item("EmployeeExpansionDTO", Model, "cn", u.Id, "expansionAttr", kv.Value, "property", kv.Key))));
-            holder.Add(Fields(ns, "email", u.Email, "email2", "", "email3", "", "enable", "1", "fax", "", "idcard", "",
+            holder.Add(Fields(ns, "email", u.Email, "email2", "", "email3", "", "enable", u.Enable, "fax", "", "idcard", "",
                 "jid", Data.JidOf(u), "ldeptId", u.DeptId, "mobile", u.Mobile, "mobile2", "", "name", u.Name, "namepy", u.Name.ToLowerInvariant(),
                 "sex", u.Sex == "0" ? "男" : "女", "tel", u.Tel, "tel2", ""));
             return holder;

@@ -18,6 +18,8 @@ namespace IMPP.StubServer
     public class StubUser
     {
         public string Id, Name, Password, Sex, Duty, Tel, Mobile, Email, DeptId, DeptName;
+        /// <summary>the account's enable attribute: "2" may change its own password from the client's menu</summary>
+        public string Enable = "1";
         public Dictionary<string, string> Expansion = new Dictionary<string, string>();
     }
 
@@ -90,7 +92,8 @@ namespace IMPP.StubServer
                 {
                     Id = (string)u.Attribute("id"), Name = (string)u.Attribute("name"), Password = (string)u.Attribute("password"),
                     Sex = (string)u.Attribute("sex") ?? "0", Duty = (string)u.Attribute("duty") ?? "", Tel = (string)u.Attribute("tel") ?? "",
-                    Mobile = (string)u.Attribute("mobile") ?? "", Email = (string)u.Attribute("email") ?? "", DeptId = dept.Id, DeptName = dept.Name
+                    Mobile = (string)u.Attribute("mobile") ?? "", Email = (string)u.Attribute("email") ?? "", DeptId = dept.Id, DeptName = dept.Name,
+                    Enable = (string)u.Attribute("enable") ?? "1"
                 };
                 // a user's expansion attributes (e.g. ExistFirendByPhoneNumber 1: adding him as a contact needs his consent)
                 foreach (var x in u.Elements("expansion")) user.Expansion[(string)x.Attribute("property")] = (string)x.Attribute("value") ?? "";
