@@ -4,7 +4,8 @@
  * the main window's flag and the search for another client window), GetLastInputInfo (UserStatusManager: idle time for
  * automatic away), RegisterHotKey and UnregisterHotKey (utils/HotkeyHelper.cs), DestroyIcon (control/MessageNotify.cs),
  * SetForegroundWindow (Business/Logon/MvpLogin.cs), kernel32's GlobalAddAtom and GlobalDeleteAtom (hot key ids), and
- * gdi32's GetDeviceCaps (Core/Plugins/Manager/UCAppPanel.cs: the screen's logical DPI, the standard 96 here).
+ * gdi32's GetDeviceCaps (Core/Plugins/Manager/UCAppPanel.cs: the screen's logical DPI, the standard 96 here), and
+ * user32's ShowWindow of the message pop-up (Business/MessageAlert/FrmNotify.cs).
  * Mapped function by function with Mono's dllmap (dllentry) in the client's config.
  *
  * GetLastInputInfo reports the time of the last keyboard or mouse input on the X display, from the MIT screen-saver
@@ -169,4 +170,48 @@ int GetDeviceCaps(intptr_t hdc, int index)
 {
     (void)hdc;
     return index == 88 ? 96 : 0;
+}
+
+/* ---------------- showing a window ---------------- */
+
+/*
+ * user32 ShowWindow of the message pop-up (Business/MessageAlert/FrmNotify.cs, called on the window's own thread):
+ * SW_HIDE (0) hides the window, any other command shows it, through the window's own Control.Visible in Mono's
+ * Windows Forms, so the form knows it is shown and hides again by itself. The call comes from a P/Invoke, where the
+ * thread runs outside the runtime: it re-enters the runtime for the call. The handle may come as a 32-bit int (an X
+ * window id fits). Answers whether the window was visible before.
+ */
+int ShowWindow(intptr_t hwnd, int nCmdShow)
+{
+    void *(*enter)(void **) = dlsym(RTLD_DEFAULT, "mono_threads_enter_gc_unsafe_region");
+    void (*leave)(void *, void **) = dlsym(RTLD_DEFAULT, "mono_threads_exit_gc_unsafe_region");
+    void *(*image_loaded)(const char *) = dlsym(RTLD_DEFAULT, "mono_image_loaded");
+    void *(*class_from_name)(void *, const char *, const char *) = dlsym(RTLD_DEFAULT, "mono_class_from_name");
+    void *(*method_from_name)(void *, const char *, int) = dlsym(RTLD_DEFAULT, "mono_class_get_method_from_name");
+    void *(*runtime_invoke)(void *, void *, void **, void **) = dlsym(RTLD_DEFAULT, "mono_runtime_invoke");
+    void *(*unbox)(void *) = dlsym(RTLD_DEFAULT, "mono_object_unbox");
+    void *stackdata, *cookie, *image, *klass, *from_handle, *get_visible, *set_visible, *control, *was, *exc = 0;
+    intptr_t window = (intptr_t)(uint32_t)hwnd;
+    uint8_t visible = (short)nCmdShow != 0;
+    int result = 0;
+    void *args[1];
+    if (!enter || !leave || !image_loaded || !class_from_name || !method_from_name || !runtime_invoke || !unbox)
+        return 0;
+    cookie = enter(&stackdata);
+    image = image_loaded("System.Windows.Forms");
+    klass = image ? class_from_name(image, "System.Windows.Forms", "Control") : 0;
+    from_handle = klass ? method_from_name(klass, "FromHandle", 1) : 0;
+    get_visible = klass ? method_from_name(klass, "get_Visible", 0) : 0;
+    set_visible = klass ? method_from_name(klass, "set_Visible", 1) : 0;
+    args[0] = &window;
+    control = from_handle && get_visible && set_visible ? runtime_invoke(from_handle, 0, args, &exc) : 0;
+    if (control && !exc)
+    {
+        was = runtime_invoke(get_visible, control, 0, &exc);
+        result = was && !exc && *(uint8_t *)unbox(was);
+        args[0] = &visible;
+        runtime_invoke(set_visible, control, args, &exc);
+    }
+    leave(cookie, &stackdata);
+    return result;
 }

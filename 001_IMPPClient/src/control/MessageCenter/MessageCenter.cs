@@ -7,7 +7,6 @@ using com.vision.smack.muc;
 using com.vision.smack.muc.packet;
 using com.vision.smack.packet;
 using IMPP.Client.Business.MessageAlert;
-using IMPP.Client.Business.MessageFetchBack;
 using IMPP.Client.Business.MessageReadBurned.WindowFrom;
 using IMPP.Client.Business.MessageReceipt;
 using IMPP.Client.Business.MsgReadBurnManage.Classes;
@@ -61,16 +60,10 @@ namespace IMPP.Client.control
         /// <summary>有未读消息的会话，最后一个是最近收到消息的</summary>
         private readonly List<Chat> _chatList = new List<Chat>();
 
-        /// <summary>
-        /// 登录时创建：接管单聊和群的会话，并启动消息服务的命令处理器（撤回命令；
-        /// 系统通知经 SysCmdProcessor 交给 GroupMessageManager 弹出并记入系统消息）。
-        /// </summary>
         public MessageCenter()
         {
             HookManager(IMPPManager.Instance.P2PChatManager);
             HookManager(IMPPManager.Instance.MucManager);
-            FetchBackProcessor.GetInstance();
-            GroupMessageManager.GetInstance();
         }
 
         private void HookManager(ChatManager manager)
