@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using IMPP.Interface;
 using IMPP.Interface.FileDownload;
 using System.Diagnostics;
 using Xilium.CefGlue;
 using IMPP.Client.control;
-using IMPP.UI;
 
 namespace IMPP.Client.Core.Plugins.FileDownload
 {
@@ -212,116 +210,5 @@ namespace IMPP.Client.Core.Plugins.FileDownload
             }
         }
     }
-    }
-
-    /// <summary>
-    /// 新建下载对话框：显示网页建议的文件名，由用户选定保存位置；确定后 DownloadArgs 为这次下载的参数。
-    /// </summary>
-    public class FrmFileDownloadNew : CCSkinMain
-    {
-        private readonly TextBox _txtFileName = new TextBox();
-        private readonly TextBox _txtFolder = new TextBox();
-
-        public FileDownloadArgs DownloadArgs { get; private set; }
-
-        public FrmFileDownloadNew(string suggestedName)
-        {
-            Text = "新建下载任务";
-            Size = new Size(420, 190);
-            StartPosition = FormStartPosition.CenterScreen;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            CanResize = false;
-
-            var lblName = new Label { Text = "文件名：", Location = new Point(15, 45), AutoSize = true };
-            _txtFileName.Text = suggestedName;
-            _txtFileName.SetBounds(80, 42, 315, 21);
-            var lblFolder = new Label { Text = "下载到：", Location = new Point(15, 80), AutoSize = true };
-            _txtFolder.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-            _txtFolder.SetBounds(80, 77, 250, 21);
-            var btnBrowse = new Button { Text = "浏览", Bounds = new Rectangle(335, 76, 60, 23) };
-            btnBrowse.Click += btnBrowse_Click;
-            var btnOK = new Button { Text = "下载", Bounds = new Rectangle(245, 120, 70, 26) };
-            btnOK.Click += btnOK_Click;
-            var btnCancel = new Button { Text = "取消", Bounds = new Rectangle(325, 120, 70, 26), DialogResult = DialogResult.Cancel };
-            Controls.AddRange(new Control[] { lblName, _txtFileName, lblFolder, _txtFolder, btnBrowse, btnOK, btnCancel });
-            CancelButton = btnCancel;
-        }
-
-        private void btnBrowse_Click(object sender, EventArgs e)
-        {
-            using (var dlg = new FolderBrowserDialog { SelectedPath = _txtFolder.Text })
-            {
-                if (dlg.ShowDialog(this) == DialogResult.OK)
-                {
-                    _txtFolder.Text = dlg.SelectedPath;
-                }
-            }
-        }
-
-        private void btnOK_Click(object sender, EventArgs e)
-        {
-            string fileName = _txtFileName.Text.Trim();
-            if (fileName.Length == 0 || !System.IO.Directory.Exists(_txtFolder.Text))
-            {
-                MessageBoxEx.Show("请填写文件名并选择已存在的下载位置。", "提示");
-                return;
-            }
-            DownloadArgs = new FileDownloadArgs
-            {
-                FileGuid = Guid.NewGuid(),
-                FileName = fileName,
-                LocalPath = System.IO.Path.Combine(_txtFolder.Text, fileName),
-                FileDownloadState = DownloadState.None
-            };
-            DialogResult = DialogResult.OK;
-        }
-    }
-
-    /// <summary>
-    /// 删除下载任务的确认框：未完成的任务提示将取消下载（断网时提示下载已出错），完成的任务可勾选同时删除
-    /// 本地文件（IsDeleteFile）。
-    /// </summary>
-    public class FrmFileMessagexBox : CCSkinMain
-    {
-        private readonly CheckBox _chkDeleteFile = new CheckBox();
-
-        public bool IsDeleteFile
-        {
-            get { return _chkDeleteFile.Checked; }
-        }
-
-        public FrmFileMessagexBox(DownloadState state)
-        {
-            Text = "提示";
-            Size = new Size(340, 170);
-            StartPosition = FormStartPosition.CenterScreen;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            CanResize = false;
-
-            string message;
-            switch (state)
-            {
-                case DownloadState.Completed:
-                    message = "确定要删除该下载任务吗？";
-                    break;
-                case DownloadState.DownloadError:
-                    message = "下载已出错，确定要删除该下载任务吗？";
-                    break;
-                default:
-                    message = "文件正在下载，删除将取消下载，确定要删除吗？";
-                    break;
-            }
-            var lblMessage = new Label { Text = message, Bounds = new Rectangle(20, 45, 300, 20) };
-            _chkDeleteFile.Text = "同时删除本地文件";
-            _chkDeleteFile.Bounds = new Rectangle(20, 72, 200, 20);
-            _chkDeleteFile.Checked = state != DownloadState.Completed;
-            var btnOK = new Button { Text = "确定", Bounds = new Rectangle(165, 100, 70, 26), DialogResult = DialogResult.OK };
-            var btnCancel = new Button { Text = "取消", Bounds = new Rectangle(245, 100, 70, 26), DialogResult = DialogResult.Cancel };
-            Controls.AddRange(new Control[] { lblMessage, _chkDeleteFile, btnOK, btnCancel });
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
-        }
     }
 }
