@@ -28,7 +28,7 @@ namespace Xilium.CefGlue
     public sealed class CefBeforeDownloadCallback : IDisposable
     {
         /// <summary>The path the download goes to, once the client has given it.</summary>
-        public string DownloadPath { get; private set; }
+        internal string DownloadPath { get; private set; }
 
         public void Continue(string downloadPath, bool showDialog)
         {
@@ -42,8 +42,8 @@ namespace Xilium.CefGlue
 
     public sealed class CefDownloadItemCallback : IDisposable
     {
-        public bool IsPaused { get; private set; }
-        public bool IsCanceled { get; private set; }
+        internal bool IsPaused { get; private set; }
+        internal bool IsCanceled { get; private set; }
 
         public void Pause() { IsPaused = true; }
 
