@@ -86,9 +86,10 @@ namespace IMPP.Common
                         request.Headers.Add(key, item.Header[key]);
                     }
                 }
-                if (request.Method == "POST" && item.Postdata != null)
+                if (request.Method == "POST")
                 {
-                    byte[] buffer = encoding.GetBytes(item.Postdata);
+                    // a POST without data still says its length (0): a server may refuse one that doesn't
+                    byte[] buffer = encoding.GetBytes(item.Postdata ?? string.Empty);
                     request.ContentLength = buffer.Length;
                     using (Stream stream = request.GetRequestStream())
                     {
