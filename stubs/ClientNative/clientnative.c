@@ -1,8 +1,9 @@
 /*
  * Stands in for the Windows functions that the client's start-up shell (001: log-in window, main window, user status,
  * tray notification, hot keys) calls: user32's SetWindowLong, GetWindowLong and FindWindowEx (Business/Logon/Native.cs:
- * the main window's flag and the search for another client window), GetLastInputInfo (UserStatusManager: idle time for
- * automatic away), RegisterHotKey and UnregisterHotKey (utils/HotkeyHelper.cs), DestroyIcon (control/MessageNotify.cs),
+ * the main window's flag and the search for another client window or the desktop assistant's), SendMessage and
+ * GetWindowThreadProcessId (Business/RaldeRiaAssistant/RaldeRiaManage.cs), GetLastInputInfo (UserStatusManager: idle
+ * time for automatic away), RegisterHotKey and UnregisterHotKey (utils/HotkeyHelper.cs), DestroyIcon (control/MessageNotify.cs),
  * SetForegroundWindow (Business/Logon/MvpLogin.cs), kernel32's GlobalAddAtom and GlobalDeleteAtom (hot key ids), and
  * gdi32's GetDeviceCaps (Core/Plugins/Manager/UCAppPanel.cs: the screen's logical DPI, the standard 96 here), and
  * user32's ShowWindow of the message pop-up (Business/MessageAlert/FrmNotify.cs).
@@ -11,16 +12,27 @@
  * GetLastInputInfo reports the time of the last keyboard or mouse input on the X display, from the MIT screen-saver
  * extension (libXss, opened at run time: building needs gcc only), as a tick count on the clock of Mono's
  * Environment.TickCount (CLOCK_MONOTONIC in milliseconds). Window longs are kept per window handle in this process.
- * The rest are plain: a window of another process can't be sent WM_COPYDATA here, so FindWindowEx finds none; hot
- * keys are accepted but no key is grabbed; an icon handle made by Icon.FromHandle needs no freeing; an atom is a
- * number taken from a counter.
+ * FindWindowEx, GetWindowThreadProcessId and SendMessage of WM_COPYDATA (the client and the desktop assistant finding
+ * and messaging each other) are those of interprocess.c, built into this library; any other SendMessage goes on to the
+ * VNC stand-in (libvncstandin.so beside this library), to which user32's SendMessage was mapped before.
+ * The rest are plain: hot keys are accepted but no key is grabbed; an icon handle made by Icon.FromHandle needs no
+ * freeing; an atom is a number taken from a counter.
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <pthread.h>
 #include <stdint.h>
+#include <stdio.h>
 #include <stdlib.h>
+#include <string.h>
 #include <time.h>
+
+#define WM_COPYDATA 0x004A
+
+/* interprocess.c */
+void *interprocess_find_window(void *hwndParent, void *hwndChildAfter, const char *lpszWindow);
+int interprocess_window_pid(intptr_t hwnd);
+intptr_t interprocess_send_copydata(intptr_t hwnd, intptr_t wParam, const void *cds);
 
 typedef struct { uint32_t cbSize; uint32_t dwTime; } LASTINPUTINFO;
 
@@ -74,10 +86,37 @@ int GetWindowLong(intptr_t hwnd, int index)
     return value;
 }
 
-intptr_t FindWindowEx(intptr_t parent, intptr_t after, const void *className, const void *windowName)
+/* ---------------- the windows of other programs (interprocess.c) ---------------- */
+
+void *FindWindowEx(void *parent, void *after, const char *className, const char *windowName)
 {
-    (void)parent; (void)after; (void)className; (void)windowName;
-    return 0;
+    (void)className;
+    return interprocess_find_window(parent, after, windowName);
+}
+
+uint32_t GetWindowThreadProcessId(intptr_t hwnd, uint32_t *processId)
+{
+    int pid = interprocess_window_pid(hwnd);
+    if (processId)
+        *processId = pid;
+    return pid; /* a program's window thread is its main thread, whose id is the process id */
+}
+
+/* WM_COPYDATA goes to interprocess.c; any other message to the VNC stand-in beside this library, as before */
+intptr_t SendMessage(intptr_t hwnd, int msg, intptr_t wParam, intptr_t lParam)
+{
+    static intptr_t (*vnc_send)(intptr_t, int, intptr_t, intptr_t);
+    Dl_info self;
+    char path[4096], *slash;
+    if (msg == WM_COPYDATA)
+        return interprocess_send_copydata(hwnd, wParam, (const void *)lParam);
+    if (!vnc_send && dladdr((void *)SendMessage, &self) && self.dli_fname &&
+        snprintf(path, sizeof path, "%s", self.dli_fname) < (int)sizeof path && (slash = strrchr(path, '/')) != 0)
+    {
+        snprintf(slash + 1, sizeof path - (slash + 1 - path), "libvncstandin.so");
+        *(void **)&vnc_send = dlsym(dlopen(path, RTLD_NOW), "SendMessage");
+    }
+    return vnc_send ? vnc_send(hwnd, msg, wParam, lParam) : 0;
 }
 
 /* ---------------- idle time ---------------- */
