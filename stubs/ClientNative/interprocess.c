@@ -10,11 +10,11 @@
  * first whose title (_NET_WM_NAME, else WM_NAME) equals the one asked, the handle its program knows it by (Mono's
  * client window, the one child of the titled frame). The owner of a window is asked of the X server (its X-Resource
  * extension, through libxcb). WM_COPYDATA goes as Windows hands it on: the block is copied into the receiving program,
- * which gets the message on the window's own thread (Control.Invoke of Mono's NativeWindow.WndProc, reached with the Mono
- * embedding API),
- * and the sender waits for the answer. Each program listens on an abstract Unix socket named after its process id for
- * that; while a sender waits, a message its receiver sends back to it comes over the same connection and is handled
- * on the waiting thread, as Windows does with a message sent back during SendMessage. X and xcb are opened at run
+ * which gets the message on the window's own thread (Control.Invoke of Mono's NativeWindow.WndProc, reached with the
+ * Mono embedding API), and the sender waits for the answer. Each program listens on an abstract Unix socket named
+ * after its process id for that; while a sender waits, a message its receiver sends back to it comes over the same
+ * connection and is handled on the waiting thread, as Windows does with a message sent back during SendMessage (two
+ * programs that each start sending to the other at the same moment wait for each other). X and xcb are opened at run
  * time, so building needs gcc only.
  */
 #define _GNU_SOURCE
@@ -372,33 +372,35 @@ HIDDEN intptr_t interprocess_send_copydata(intptr_t hwnd, intptr_t wParam, const
     return result;
 }
 
-/* each program's listener: one connection at a time, each bringing one block for one of its windows */
+/*
+ * each program's listener: one connection at a time, each bringing one block for one of its windows. From its first
+ * connection on, the thread stays known to Mono, in a GC-safe region except while it hands a block on (deliver).
+ */
 static void *listen_for_copydata(void *unused)
 {
     void *(*root_domain)(void) = dlsym(RTLD_DEFAULT, "mono_get_root_domain");
     void *(*thread_attach)(void *) = dlsym(RTLD_DEFAULT, "mono_thread_attach");
-    void (*thread_detach)(void *) = dlsym(RTLD_DEFAULT, "mono_thread_detach");
+    void *(*enter_gc_safe)(void **) = dlsym(RTLD_DEFAULT, "mono_threads_enter_gc_safe_region");
     struct sockaddr_un address;
     socklen_t length;
     struct ucred peer;
     socklen_t peer_length;
     packet p;
     int server = socket(AF_UNIX, SOCK_STREAM | SOCK_CLOEXEC, 0), fd;
-    void *thread;
+    void *stackdata, *attached = NULL;
     (void)unused;
     socket_name(&address, &length, getpid());
     if (server < 0 || bind(server, (struct sockaddr *)&address, length) != 0 || listen(server, 4) != 0 ||
-        !root_domain || !thread_attach || !thread_detach)
+        !root_domain || !thread_attach || !enter_gc_safe)
         return NULL;
     while ((fd = accept4(server, NULL, NULL, SOCK_CLOEXEC)) >= 0)
     {
+        if (!attached && (attached = thread_attach(root_domain())) != NULL)
+            enter_gc_safe(&stackdata);
         peer_length = sizeof peer;
-        if (getsockopt(fd, SOL_SOCKET, SO_PEERCRED, &peer, &peer_length) == 0 && transfer(fd, &p, sizeof p, 0) &&
-            p.kind == 1 && (thread = thread_attach(root_domain())) != NULL)
-        {
+        if (attached && getsockopt(fd, SOL_SOCKET, SO_PEERCRED, &peer, &peer_length) == 0 &&
+            transfer(fd, &p, sizeof p, 0) && p.kind == 1)
             serve(fd, peer.pid, &p);
-            thread_detach(thread);
-        }
         close(fd);
     }
     return NULL;
