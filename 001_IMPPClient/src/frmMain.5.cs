@@ -212,7 +212,7 @@ namespace IMPP.Client
             }
             ConfigFrmMainRecover recover = ConfigRecoverManager.GetFrmMainRecover();
             Rectangle workArea = Screen.GetWorkingArea(this);
-            if (recover != null && workArea.Contains(new Rectangle(recover.location, new Size(leftWidth, 100))))
+            if (recover != null && workArea.Contains(new Rectangle(recover.location, new Size(this.Width, 100))))
             {
                 this.Location = recover.location;
             }
@@ -304,6 +304,47 @@ namespace IMPP.Client
             catch (Exception ex)
             {
                 Loger.Error("frmMain_Load-RegisterHotkey", ex);
+            }
+            try
+            {
+                IMPPManager.Instance.GetMessageCenter().OnRecentlyMessageArrived += MessageCenter_AutoReply;
+            }
+            catch (Exception ex)
+            {
+                Loger.Error("frmMain_Load-AutoReply", ex);
+            }
+        }
+
+        /// <summary>
+        /// 单聊收到联系人的新消息：当前状态设了自动回复（StatusAnswer 为 1）时回复状态的回复内容。
+        /// 离线消息、回执和别人的自动回复不回，两端都设了自动回复也不会来回答复。
+        /// </summary>
+        private void MessageCenter_AutoReply(com.vision.smack.Chat pChat, com.vision.smack.packet.XmppMessage pMessage)
+        {
+            try
+            {
+                if (!(pChat is com.vision.smack.P2PChat) || pMessage == null || pMessage is com.vision.smack.packet.ReceiptMessage)
+                {
+                    return;
+                }
+                if (pMessage.IsOffLineMessage || pMessage.IsOffline || pMessage.IsRoaming)
+                {
+                    return;
+                }
+                if (!string.Equals(pMessage.type, com.vision.smack.packet.XmppMessage.TYPE_CHAT, StringComparison.OrdinalIgnoreCase))
+                {
+                    return;
+                }
+                string text = pMessage.body == null ? null : pMessage.body.text;
+                if (string.IsNullOrEmpty(text) || text.StartsWith("[自动回复]"))
+                {
+                    return;
+                }
+                Business.OnlineState.Classes.StatusManage.GetInstance().SendMessage(pChat, pMessage);
+            }
+            catch (Exception ex)
+            {
+                Loger.Error("frmMain.MessageCenter_AutoReply", ex);
             }
         }
 

@@ -109,6 +109,10 @@ static int open_screensaver(void)
     return display != 0;
 }
 
+#define LAST_INPUT_JITTER 50u
+static uint32_t last_input;
+static int last_input_known;
+
 int GetLastInputInfo(LASTINPUTINFO *info)
 {
     struct timespec now;
@@ -121,8 +125,17 @@ int GetLastInputInfo(LASTINPUTINFO *info)
     {
         if (XScreenSaverQueryInfo(display, XDefaultRootWindow(display), ss))
         {
+            uint32_t last;
             clock_gettime(CLOCK_MONOTONIC, &now);
-            info->dwTime = (uint32_t)((uint64_t)now.tv_sec * 1000 + now.tv_nsec / 1000000 - ss->idle);
+            last = (uint32_t)((uint64_t)now.tv_sec * 1000 + now.tv_nsec / 1000000 - ss->idle);
+            /* The X server's idle time and this clock are read at different moments, so the same last input comes out a
+               millisecond or two apart from call to call; the caller takes any later time for new input (and would undo
+               an automatic away). A time within LAST_INPUT_JITTER of the one reported before is that one. */
+            if (last_input_known && (uint32_t)(last - last_input) + LAST_INPUT_JITTER <= 2 * LAST_INPUT_JITTER)
+                last = last_input;
+            last_input = last;
+            last_input_known = 1;
+            info->dwTime = last;
             ok = 1;
         }
         XFree(ss);
