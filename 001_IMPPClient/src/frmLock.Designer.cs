@@ -80,7 +80,7 @@ namespace IMPP.Client
             this.txtPwd.ImeMode = System.Windows.Forms.ImeMode.Hangul;
             this.txtPwd.Location = new System.Drawing.Point(73, 103);
             this.txtPwd.MaxLength = 20;
-            this.txtPwd.Multiline = true;
+            this.txtPwd.Multiline = false;
             this.txtPwd.Name = "txtPwd";
             this.txtPwd.PasswordChar = '*';
             this.txtPwd.ShortcutsEnabled = false;

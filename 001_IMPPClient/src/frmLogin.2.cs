@@ -672,6 +672,13 @@ namespace IMPP.Client
                         {
                             skinState.Tag = ItemImonline.Tag;
                             skinState.Text = ItemImonline.Text;
+                            // /debug asks for the server-settings link; a first run needs it most
+                            // (the rest of the bottom links wait for the server's settings).
+                            if (MvpLogin.IsShowServeBtn)
+                            {
+                                linkServerSettings.Visible = true;
+                                lblBottomLine1.Visible = true;
+                            }
                         };
                         if (this.InvokeRequired)
                         {
@@ -842,15 +849,17 @@ namespace IMPP.Client
 
         private bool SynchronizeInitLocalConfig()
         {
-            // The bottom links are laid out left to right from (7, 354). When the server-settings
-            // link is shown, the start moves to x = 82.
-            int xPoint = 7;
-            int yPoint = 354;
+            // The bottom links are laid out left to right from the server-settings link's place
+            // ((7, 354) as designed). When that link is shown, the start moves past its separator
+            // (x = 82 as designed). The places are read from the controls, which the form's font
+            // scaling has already moved; design-time numbers would put the links off the line.
+            int xPoint = linkServerSettings.Left;
+            int yPoint = linkServerSettings.Top;
             if (MvpLogin.IsShowServeBtn)
             {
                 linkServerSettings.Visible = true;
                 lblBottomLine1.Visible = true;
-                xPoint = 82;
+                xPoint = GetXPoint(lblBottomLine1.Left, lblBottomLine1.Width);
             }
             else
             {

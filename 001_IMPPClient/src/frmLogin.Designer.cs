@@ -312,7 +312,7 @@ namespace IMPP.Client
             this.txtRiddle.ImeMode = System.Windows.Forms.ImeMode.Hangul;
             this.txtRiddle.Location = new System.Drawing.Point(73, 153);
             this.txtRiddle.MaxLength = 30;
-            this.txtRiddle.Multiline = true;
+            this.txtRiddle.Multiline = false;
             this.txtRiddle.Name = "txtRiddle";
             this.txtRiddle.PasswordChar = '*';
             this.txtRiddle.ShortcutsEnabled = false;

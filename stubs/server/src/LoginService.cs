@@ -117,7 +117,7 @@ namespace IMPP.StubServer
             Json(ctx, 200, Obj("code", "400", "msg", "原密码错误"));
         }
 
-        /// <summary>The page the log-in window's "找回密码" link opens (base property RiddleRecoverUrl).</summary>
+        /// <summary>The page the log-in window's "找回密码" link opens (base property PWD_RECOVER_URL).</summary>
         private void RiddleRecover(HttpListenerContext ctx)
         {
             Text(ctx, 200, "text/html; charset=utf-8", "<html><head><meta charset=\"utf-8\"><title>找回密码</title></head><body><h3>找回密码</h3><p>请联系管理员重置密码。</p></body></html>");

@@ -406,7 +406,7 @@ namespace IMPP.Client.Business.UserRegistration
             this.skinTxtboxPassword.ImeMode = System.Windows.Forms.ImeMode.Hangul;
             this.skinTxtboxPassword.Location = new System.Drawing.Point(95, 109);
             this.skinTxtboxPassword.MaxLength = 15;
-            this.skinTxtboxPassword.Multiline = true;
+            this.skinTxtboxPassword.Multiline = false;
             this.skinTxtboxPassword.Name = "skinTxtboxPassword";
             this.skinTxtboxPassword.Size = new System.Drawing.Size(273, 25);
             this.skinTxtboxPassword.TabIndex = 3;

@@ -213,6 +213,9 @@ namespace IMPP.Client.Business.UserRegistration
                 _frmLogin = (frmLogin)frm;
             }
             InitializeComponent();
+            // The picture code is drawn once here: the checks compare against CodeImg.CodeStr,
+            // which has no value until a code has been made.
+            CodeImg.NewCode();
             this.BtnRegistered.BackColor = this.BackColor;
             // Matches RbtnMan, which is checked in the designer, so Sex is "man" even if no radio
             // button is ever clicked.
