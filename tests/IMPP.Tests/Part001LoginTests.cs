@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using IMPP.Client.Business.Authentication;
 using IMPP.Common;
 using IMPP.Common.Authentication;
@@ -9,7 +10,9 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// The client's log-in (001, UnifiedAuthenticationCenter: the gateway's /login and clock) against the stand-in server.
+    /// The client's log-in (001, UnifiedAuthenticationCenter: the gateway's /login and clock) and the self-registration
+    /// the log-in window's 用户注册 link opens (ElveRexService.signEmployee, as Business/UserRegistration calls it)
+    /// against the stand-in server.
     /// </summary>
     [Collection("StubServer")]
     public class Part001LoginTests
@@ -64,6 +67,37 @@ namespace IMPP.Tests
 
             Assert.NotEqual(HttpStatusCode.OK, result.StatusCode);
             Assert.Equal("连接远程服务器失败，请检查网络连接或重试", result.error_description);
+        }
+
+        [Fact]
+        public void Register_NewPhoneLogsInAndCantRegisterTwice()
+        {
+            lock (typeof(ServiceManager))
+            {
+                // the field, not the property (the property makes a proxy from ConnSel.xml); the proxy is made for
+                // the fixture's address, as the log-in window's connection test does
+                FieldInfo field = typeof(ServiceManager).GetField("_webService", BindingFlags.NonPublic | BindingFlags.Static);
+                object before = field.GetValue(null);
+                string tested = ServiceManager.connTest;
+                ServiceManager.connTest = "127.0.0.1:" + _server.Server.HttpPort;
+                try
+                {
+                    ServiceManager.webService = new ElveRexService();
+                    string phone = "1390000" + (DateTime.Now.Ticks % 10000).ToString("0000");
+
+                    Assert.Equal("success", ServiceManager.webService.signEmployee(phone, "Erin", "woman", "erin1234"));
+                    Assert.Equal("error1", ServiceManager.webService.signEmployee(phone, "Erin", "woman", "erin1234"));
+
+                    AuthenticationResult result = Authenticate(_server.BaseUrl, phone, "erin1234");
+                    Assert.Equal(HttpStatusCode.OK, result.StatusCode);
+                    Assert.Equal(phone, result.userId);
+                }
+                finally
+                {
+                    ServiceManager.connTest = tested;
+                    field.SetValue(null, before);
+                }
+            }
         }
     }
 }
