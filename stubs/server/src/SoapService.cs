@@ -333,7 +333,7 @@ namespace IMPP.StubServer
         private XElement UserFields(StubUser u)
         {
             XNamespace ns = Model;
-            var holder = new XElement("holder", Fields(ns, "chatAble", "true", "companyId", Data.OrgId, "deptname", u.DeptName,
+            var holder = new XElement("holder", Fields(ns, "chatAble", "1", "companyId", Data.OrgId, "deptname", u.DeptName,
                 "domain", Data.Domain, "duty", u.Duty, "edittime", Now()));
             holder.Add(new XElement(ns + "ee", u.Expansion.Select(kv => Item("EmployeeExpansionDTO", Model, "cn", u.Id, "expansionAttr", kv.Value, "property", kv.Key))));
             holder.Add(Fields(ns, "email", u.Email, "email2", "", "email3", "", "enable", "1", "fax", "", "idcard", "",
