@@ -26,6 +26,8 @@ namespace IMPP.Client.Controls
         public FrmFuzzyQuery()
         {
             InitializeComponent();
+            // The results' group, shared with the result list as UC_Search shares it.
+            IMPPManager.Instance.chatItem = new ChatListItem();
             _buttonState = ButtonState.Search;
             // System.Timers.Timer raises Elapsed on a thread-pool thread, so the handler has to
             // marshal back to the UI thread through Invoke.

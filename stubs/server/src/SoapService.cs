@@ -316,7 +316,10 @@ namespace IMPP.StubServer
         {
             StubDept dept;
             if (!Data.Depts.TryGetValue(c.Arg("deptId") ?? "", out dept)) return new XElement[0];
-            return dept.Children.Select(d => Item("DepartmentDTO", Model, "companyId", Data.OrgId,
+            // a department's answer lists the department itself first (the client leaves it out by its id and, seeing an
+            // answer, opens the branch, also for a department without sub-departments); the organisation's lists its top ones
+            var list = dept == Data.Root ? dept.Children : new[] { dept }.Concat(dept.Children);
+            return list.Select(d => Item("DepartmentDTO", Model, "companyId", Data.OrgId,
                 "countUser", CountUsers(d).ToString(CultureInfo.InvariantCulture), "deptDisplay", d.Name, "deptId", d.Id)).ToArray();
         }
 

@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using com.vision.smack;
+using com.vision.smack.packet;
+using IMPP.Client;
+using IMPP.Client.Business.MessageCount;
+using IMPP.Client.control;
+using IMPP.Client.Framework.Utils;
+using IMPP.Common;
+using IMPP.Common.Authentication;
+using SELTEVIK.IMPP.DAL;
+using Xunit;
+
+namespace IMPP.Tests
+{
+    /// <summary>
+    /// Area A3 of the client (contacts, people search, the recent list): 001's UCRoster, UCRecentChat and
+    /// MessageCountManager, with the client's own IMPPManager logged in as alice against the stand-in server
+    /// (its colleagues are her contacts, grouped by department), and 007 for the other person.
+    /// </summary>
+    [Collection("StubServer")]
+    public class Part001ContactsTests
+    {
+        private readonly StubServerFixture _server;
+
+        public Part001ContactsTests(StubServerFixture server)
+        {
+            _server = server;
+        }
+
+        private class Smack : SmarkManager
+        {
+        }
+
+        private static readonly object AliceLock = new object();
+        private static bool _aliceLoggedIn;
+
+        /// <summary>
+        /// The client's managers logged in as alice, as frmLogin leaves them: the services, the user, the message store and
+        /// the settings. Once for the test run, as the client does once (the message center keeps the managers it took over).
+        /// </summary>
+        private IMPPManager LoginAlice()
+        {
+            IMPPManager m = IMPPManager.Instance;
+            lock (AliceLock)
+            {
+                if (_aliceLoggedIn)
+                {
+                    return m;
+                }
+                _aliceLoggedIn = true;
+            }
+            m.Init();
+            m.Connection.UpdateToken = () => new AuthenticationResult { access_token = "alice123", userId = "alice" };
+            m.Connection.OnRaiseUpdateToken();
+            Assert.True(m.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
+            Assert.Equal("认证成功", m.Connection.LoginVerify("a3", "在线", false));
+            lock (typeof(ServiceManager))
+            {
+                // the proxy is made for the stand-in's address ("test connection" setting)
+                string before = ServiceManager.connTest;
+                ServiceManager.connTest = "127.0.0.1:" + _server.Server.HttpPort;
+                try { ServiceManager.webService = new ElveRexService(); }
+                finally { ServiceManager.connTest = before; }
+            }
+            ServiceManager.InitUnifiedAuthentication("alice123", "alice", "10001");
+            m.UpdateUserInfo(UserInfoManager.getUserInfo("alice@im.local", false));
+            // the user's message store, in a folder of its own
+            string dir = Path.Combine(Path.GetTempPath(), "Part001Contacts", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            IMPPDAL.Init(Path.Combine(dir, "MsgLib.db"), "alice", "im.local");
+            IMPP.Client.Config.BaseConfig = new BaseConfig(new Dictionary<string, string>());
+            IMPP.Client.Config.ServerInfo = new ServerInfo
+            {
+                GateWayServer = new Server { IP = "127.0.0.1", Port = _server.Server.HttpPort.ToString(), Protocol = "http" }
+            };
+            return m;
+        }
+
+        private Smack Login(string user, string token)
+        {
+            Smack smack = new Smack();
+            smack.Init();
+            smack.Connection.UpdateToken = () => new AuthenticationResult { access_token = token, userId = user };
+            smack.Connection.OnRaiseUpdateToken();
+            Assert.True(smack.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
+            Assert.Equal("认证成功", smack.Connection.LoginVerify("a3", "在线", false));
+            return smack;
+        }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < end)
+            {
+                Thread.Sleep(50);
+            }
+            Assert.True(condition());
+        }
+
+        /// <summary>Job 2: the contacts tab lists the roster in its groups, "我的联系人" first, with everyone's profile.</summary>
+        [Fact]
+        public void Contacts_ListTheRosterInItsGroups_MyContactsFirst()
+        {
+            IMPPManager alice = LoginAlice();
+            UCRoster roster = new UCRoster();
+            roster.InitRoster();
+
+            Assert.Equal(new[] { "我的联系人", "Development", "Sales", "Sales East" }, roster.Items.Select(i => i.Text).ToArray());
+            Assert.Equal(roster.Items.Select(i => i.Text).ToArray(), roster.TempList.ToArray());
+            Assert.Equal("bob@im.local", roster.GetChatListItemByText("Development").SubItems.Single().OnlyGuid);
+            Assert.Equal("Dave", ((UserInfo)roster.GetChatListItemByText("Sales East").SubItems.Single().Tag).Name);
+            Assert.Equal(new[] { "bob@im.local", "carol@im.local", "dave@im.local" }, alice.RosterUserInfoList.Select(u => u.Jid).OrderBy(j => j).ToArray());
+        }
+
+        /// <summary>Job 3: the people search finds a person by part of the name; a text that matches nobody finds no one.</summary>
+        [Fact]
+        public void Search_FindsByPartOfTheName_AndNothingForAnUnknownName()
+        {
+            LoginAlice();
+            bool finished = false;
+            UserInfoDTO_[] found = UtilsPweb.GetUserInfoListBySearch("10001", "bo", 1, ref finished);
+            Assert.Equal(new[] { "Bob" }, found.Select(u => u.name).ToArray());
+            Assert.True(finished);
+            Assert.Empty(UtilsPweb.GetUserInfoListBySearch("10001", "zz", 1, ref finished));
+        }
+
+        /// <summary>Job 5: a chat's unread messages are counted until they are read (here by removing the recent entry).</summary>
+        [Fact]
+        public void Unread_CountsEachArrivedMessage_UntilTheChatIsRead()
+        {
+            IMPPManager alice = LoginAlice();
+            Smack bob = Login("bob", "bob123");
+            try
+            {
+                var center = alice.GetMessageCenter();
+                alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                P2PChat toAlice = (P2PChat)bob.P2PChatManager.GetChat(bob.Connection, "alice@im.local");
+                toAlice.sendMessage(null, "one");
+                toAlice.sendMessage(null, "two");
+                WaitFor(() => center.GetChatMessageCount() == 2);
+                Chat chat = center.GetChatList().Single();
+                Assert.Equal("bob@im.local", chat.OtherJid.getBareJid());
+
+                MessageCountManager.UpdateUnreadMsgStatus(chat, false);
+                Assert.Equal(0, center.GetChatMessageCount());
+                Assert.Empty(center.GetChatList());
+            }
+            finally
+            {
+                bob.Connection.Close();
+            }
+        }
+
+        /// <summary>Job 5: a conversation has one recent entry, whoever sent its newest message, keyed by the other person.</summary>
+        [Fact]
+        public void Recent_BothDirectionsOfAChatShareOneEntry()
+        {
+            IMPPManager alice = LoginAlice();
+            UCRecentChat recent = new UCRecentChat();
+            P2PChat chat = (P2PChat)alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local");
+            XmppMessage sent = new XmppMessage("m1", "alice@im.local/a3", "bob@im.local", "chat") { body = new XmppMessage.Body("to bob"), Time = "2026-01-02 10:00:00" };
+            XmppMessage received = new XmppMessage("m2", "bob@im.local/pc", "alice@im.local", "chat") { body = new XmppMessage.Body("to alice"), Time = "2026-01-02 10:01:00" };
+
+            var mine = recent.fnConvertRecent(chat, sent, "alice@im.local");
+            var theirs = recent.fnConvertRecent(chat, received, "alice@im.local");
+            Assert.Equal("bob@im.local", mine.PersonId);
+            Assert.Equal("bob@im.local", theirs.PersonId);
+            Assert.Equal("Bob", theirs.PersonName);
+            Assert.Equal("PERSON", theirs.FType);
+            Assert.Equal("to alice", theirs.LastMsg);
+            Assert.True(theirs.MessageTime > mine.MessageTime);
+        }
+    }
+}
