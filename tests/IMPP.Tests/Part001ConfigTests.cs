@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.Linq;
+using IMPP.Client;
+using IMPP.Client.Business.WeatherManage.Classes;
+using IMPP.Common;
+using IMPP.Helper.Config;
+using Xunit;
+using ClientUpdateServer = IMPP.Client.Business.Update.UpdateServer;
+
+namespace IMPP.Tests
+{
+    /// <summary>
+    /// Area A9 of the client: the user's settings file (ConfigSystemManager, cspn.xml), the update check
+    /// (UpdateServer against checkVersionByAuthorize) and the weather of the user's cities (WeatherManageClass
+    /// against IWeatherWService), through the client's own classes and the stand-in server.
+    /// </summary>
+    [Collection("StubServer")]
+    public class Part001ConfigTests
+    {
+        private readonly StubServerFixture _server;
+
+        public Part001ConfigTests(StubServerFixture server)
+        {
+            _server = server;
+        }
+
+        /// <summary>A proxy made while the client's "test connection" address names the stand-in.</summary>
+        private T Proxy<T>(Func<T> create)
+        {
+            lock (typeof(ServiceManager))
+            {
+                string before = ServiceManager.connTest;
+                ServiceManager.connTest = "127.0.0.1:" + _server.Server.HttpPort;
+                try { return create(); }
+                finally { ServiceManager.connTest = before; }
+            }
+        }
+
+        [Fact]
+        public void Settings_SavedInCspnXml_AreReadBackWithTheirTypes()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "Part001Config", Guid.NewGuid().ToString("N")) + "\\";
+            Directory.CreateDirectory(dir);
+            ConfigPath.User.Init(dir);
+
+            var model = new ConfigSystemModel
+            {
+                SendMsgKeyPress = "CtrlEnter", Font = "宋体", Size = 12.5f, FontStyle = "Bold", Color = "Red",
+                SendFilePath = dir + "Files\\", SendFileSize = 20, SendFileConf = false, AutoStatus = "0", AutoStatusTime = 15,
+                IsWinAutoRun = true, IsExitPromptBox = false, ScreenShotHotKey = "Q", MegShotHotKey = "W", LockShotHotKey = "L",
+                PersonPath = dir + "a.wav", PersonEnable = false, AllEnable = true, MicVolume = 70, SpeakerVolume = 30, CameraDevice = 1
+            };
+            // true: the cache is read back from the file just written, as a restarted client reads it
+            ConfigSystemManager.SaveSettings(model, true);
+
+            Assert.True(File.Exists(dir + "cspn.xml"));
+            ConfigSystemModel read = ConfigSystemManager.GetSettingsInstance;
+            Assert.NotSame(model, read);
+            Assert.Equal(("CtrlEnter", "宋体", 12.5f, "Bold"), (read.SendMsgKeyPress, read.Font, read.Size, read.FontStyle));
+            Assert.Equal((20, false, "0", 15L), (read.SendFileSize, read.SendFileConf, read.AutoStatus, read.AutoStatusTime));
+            Assert.Equal((true, false, "Q", "W", "L"), (read.IsWinAutoRun, read.IsExitPromptBox, read.ScreenShotHotKey, read.MegShotHotKey, read.LockShotHotKey));
+            Assert.Equal((dir + "a.wav", false, true), (read.PersonPath, read.PersonEnable, read.AllEnable));
+            Assert.Equal((70, 30, 1), (read.MicVolume, read.SpeakerVolume, read.CameraDevice));
+        }
+
+        [Fact]
+        public void UpdateCheck_OffersTheHighestNewerPatch_AndNoneWhenUpToDate()
+        {
+            string versionFile = ConfigPath.RootApplicationPath + "version.dat";
+            string[] patches = { "part016_990.zip", "part016_992.zip" };
+            foreach (string p in patches) File.WriteAllBytes(Path.Combine(_server.PatchFolder, p), new byte[0]);
+            ServiceManager.webService = Proxy(() => new ElveRexService());
+            try
+            {
+                // 9.9.0 and 9.9.2 are newer than 9.8: the check names the higher one
+                File.WriteAllText(versionFile, "9.8");
+                Assert.True(ClientUpdateServer.HasNewVersion());
+                Assert.Equal("9.9.2", ClientUpdateServer.LastServerVersion);
+
+                File.WriteAllText(versionFile, "9.9.2");
+                Assert.False(ClientUpdateServer.HasNewVersion());
+            }
+            finally
+            {
+                ServiceManager.webService = null;
+                File.Delete(versionFile);
+                foreach (string p in patches) File.Delete(Path.Combine(_server.PatchFolder, p));
+            }
+        }
+
+        [Fact]
+        public void Weather_OfTheUsersCities_IsParsedFromTheService()
+        {
+            // the weather plug-in's address is made from the ConnSel.xml root, not the "test connection" one
+            ServiceManager.WeatherWService = new IWeatherWService { Url = _server.BaseUrl + "/plugin-weather/service/IWeatherWService" };
+            try
+            {
+                WeatherManageClass weather = WeatherManageClass.GetInstance();
+                weather.GetWeather("北京,上海");
+
+                CityWeather[] cities = weather.attributeCityWether;
+                Assert.Equal(new[] { "北京", "上海" }, cities.Select(c => c.citycn).ToArray());
+                Assert.Equal(("晴", "26℃", "北风3级"), (cities[0].weather, cities[0].temperature, cities[0].wind));
+                Assert.Equal("中雨,阴,多云", cities[1].future_weather);
+
+                // the saved form "cities*index of the current location" gives the cities and the index
+                Assert.Equal("北京,上海", weather.StrCityManage("北京,上海*1"));
+                Assert.Equal("1", weather.concern);
+            }
+            finally
+            {
+                ServiceManager.WeatherWService = null;
+            }
+        }
+    }
+}
