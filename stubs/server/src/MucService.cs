@@ -428,6 +428,13 @@ namespace IMPP.StubServer
         {
             var type = (string)x.Attribute("type");
             if (room == null) { _xmpp.Bounce(from, x, "item-not-found"); return; }
+            // the client sends its member grants and revocations (muc#admin) to the room under its own nick: the room's
+            if (nick != null && x.Elements().Any(e => e.Name.NamespaceName == AdminNs))
+            {
+                MucOccupant self;
+                lock (room) self = room.Occupants.Values.FirstOrDefault(v => v.FullJid == from.FullJid);
+                if (self != null && self.Nick == nick) nick = null;
+            }
             if (nick != null)
             {
                 // to an occupant
@@ -488,6 +495,10 @@ namespace IMPP.StubServer
                         }
                         else if (jid != null && aff != null)
                         {
+                            // a member granted anew gets the room's invitation, as one the gateway adds
+                            bool granted;
+                            lock (room) granted = aff == "member" && !room.Members.ContainsKey(Jid.Bare(jid));
+                            if (granted) { AddMember(room, jid); continue; }
                             lock (room)
                             {
                                 room.Members[Jid.Bare(jid)] = aff;
