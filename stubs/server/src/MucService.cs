@@ -137,6 +137,15 @@ namespace IMPP.StubServer
                 new XElement(XName.Get("x", UserNs), new XElement(XName.Get("invite", UserNs), new XAttribute("from", room.Owner ?? room.Jid),
                     new XElement(XName.Get("reason", UserNs), room.Name))));
             if (!_xmpp.Deliver(bare, invite) && Data.FindUser(bare) != null) _xmpp.StoreOffline(bare, invite);
+            MembershipChanged(room, bare, "member", null);
+        }
+
+        /// <summary>The occupants learn of a member who is not in the room: an unavailable presence with its affiliation (and status code).</summary>
+        private void MembershipChanged(MucRoom room, string bare, string affiliation, string code)
+        {
+            var x = new XElement(XName.Get("x", UserNs), new XElement(XName.Get("item", UserNs), new XAttribute("jid", bare), new XAttribute("affiliation", affiliation), new XAttribute("role", "none")));
+            if (code != null) x.Add(new XElement(XName.Get("status", UserNs), new XAttribute("code", code)));
+            Broadcast(room, new XElement("presence", new XAttribute("type", "unavailable"), new XAttribute("from", room.Jid + "/" + bare), x), null);
         }
 
         /// <summary>A new room name: kept, and sent to the members online as the group-name-changed message (ralderia type 4012).</summary>
@@ -167,6 +176,7 @@ namespace IMPP.StubServer
                 gone = room.Occupants.Values.Where(o => Jid.Bare(o.FullJid) == bare).ToList();
                 foreach (var o in gone) room.Occupants.Remove(o.Nick);
             }
+            if (gone.Count == 0) MembershipChanged(room, bare, "none", code);
             foreach (var o in gone)
             {
                 var x = new XElement(XName.Get("x", UserNs), new XElement(XName.Get("item", UserNs), new XAttribute("jid", o.FullJid), new XAttribute("affiliation", "none"), new XAttribute("role", "none")),
