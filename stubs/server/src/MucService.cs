@@ -137,14 +137,13 @@ namespace IMPP.StubServer
                 new XElement(XName.Get("x", UserNs), new XElement(XName.Get("invite", UserNs), new XAttribute("from", room.Owner ?? room.Jid),
                     new XElement(XName.Get("reason", UserNs), room.Name))));
             if (!_xmpp.Deliver(bare, invite) && Data.FindUser(bare) != null) _xmpp.StoreOffline(bare, invite);
-            MembershipChanged(room, bare, "member", null);
         }
 
-        /// <summary>The occupants learn of a member who is not in the room: an unavailable presence with its affiliation (and status code).</summary>
-        private void MembershipChanged(MucRoom room, string bare, string affiliation, string code)
+        /// <summary>The occupants learn that a member who is not in the room was removed: its unavailable presence with affiliation none and the status code.</summary>
+        private void MembershipRevoked(MucRoom room, string bare, string code)
         {
-            var x = new XElement(XName.Get("x", UserNs), new XElement(XName.Get("item", UserNs), new XAttribute("jid", bare), new XAttribute("affiliation", affiliation), new XAttribute("role", "none")));
-            if (code != null) x.Add(new XElement(XName.Get("status", UserNs), new XAttribute("code", code)));
+            var x = new XElement(XName.Get("x", UserNs), new XElement(XName.Get("item", UserNs), new XAttribute("jid", bare), new XAttribute("affiliation", "none"), new XAttribute("role", "none")),
+                new XElement(XName.Get("status", UserNs), new XAttribute("code", code)));
             Broadcast(room, new XElement("presence", new XAttribute("type", "unavailable"), new XAttribute("from", room.Jid + "/" + bare), x), null);
         }
 
@@ -176,7 +175,7 @@ namespace IMPP.StubServer
                 gone = room.Occupants.Values.Where(o => Jid.Bare(o.FullJid) == bare).ToList();
                 foreach (var o in gone) room.Occupants.Remove(o.Nick);
             }
-            if (gone.Count == 0) MembershipChanged(room, bare, "none", code);
+            if (gone.Count == 0) MembershipRevoked(room, bare, code);
             foreach (var o in gone)
             {
                 var x = new XElement(XName.Get("x", UserNs), new XElement(XName.Get("item", UserNs), new XAttribute("jid", o.FullJid), new XAttribute("affiliation", "none"), new XAttribute("role", "none")),
