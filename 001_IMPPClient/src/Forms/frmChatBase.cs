@@ -1712,7 +1712,7 @@ namespace IMPP.Client.Forms
                     ShowMoreLlinkInner(showMsg);
                 }
 
-                BaseRtbRecvMessage.Select(BaseRtbRecvMessage.TextLength, 0);
+                Invoke(new Action(() => BaseRtbRecvMessage.Select(BaseRtbRecvMessage.TextLength, 0)));
 
                 callback();
             }
