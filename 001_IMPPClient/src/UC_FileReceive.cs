@@ -127,7 +127,7 @@ namespace IMPP.Client
         /// <summary>
         /// 是否添加接收文件文字到聊天记录富文本框中
         /// </summary>
-        public bool IsAddReceiveRichTextBox { get; set; }
+        public bool IsAddReceiveRichTextBox { get; set; } = true;
 
         public UC_FileReceive(com.vision.smack.Chat chat, string showFileName, long fileSize, string remoteFileName, string senderNick, com.vision.smack.packet.XmppMessage message)
         {

@@ -4,7 +4,8 @@
  * the main window's flag and the search for another client window), GetLastInputInfo (UserStatusManager: idle time for
  * automatic away), RegisterHotKey and UnregisterHotKey (utils/HotkeyHelper.cs), DestroyIcon (control/MessageNotify.cs),
  * SetForegroundWindow (Business/Logon/MvpLogin.cs), kernel32's GlobalAddAtom and GlobalDeleteAtom (hot key ids), and
- * gdi32's GetDeviceCaps (Core/Plugins/Manager/UCAppPanel.cs: the screen's logical DPI, the standard 96 here).
+ * gdi32's GetDeviceCaps (Core/Plugins/Manager/UCAppPanel.cs: the screen's logical DPI, the standard 96 here), and
+ * shell32's SHGetFileInfo (utils/SystemIcon.cs: a file type's icon, a plain page here).
  * Mapped function by function with Mono's dllmap (dllentry) in the client's config.
  *
  * GetLastInputInfo reports the time of the last keyboard or mouse input on the X display, from the MIT screen-saver
@@ -169,4 +170,36 @@ int GetDeviceCaps(intptr_t hdc, int index)
 {
     (void)hdc;
     return index == 88 ? 96 : 0;
+}
+
+/* shell32: the file-type icon of a chat's file (utils/SystemIcon.cs: SHGFI_ICON, small or large). Under Mono an icon
+   handle is a GDI+ bitmap (libgdiplus, already loaded by System.Drawing), so the icon is a plain page drawn into a new
+   bitmap of the asked size: white, with a grey border. Only hIcon of the SHFILEINFO is filled. */
+int SHGetFileInfo(const void *path, uint32_t attributes, void *info, uint32_t size, uint32_t flags)
+{
+    static int (*create)(int, int, int, int, void *, void **);
+    static int (*set_pixel)(void *, int, int, uint32_t);
+    void *gdip, *bitmap = 0;
+    int side = (flags & 0x1) ? 16 : 32, x, y;
+    (void)path; (void)attributes;
+    if (!info || size < sizeof(void *) || !(flags & 0x100))
+        return 0;
+    if (!create)
+    {
+        gdip = dlopen("libgdiplus.so.0", RTLD_NOW);
+        if (!gdip)
+            gdip = dlopen("libgdiplus.so", RTLD_NOW);
+        if (!gdip)
+            return 0;
+        set_pixel = dlsym(gdip, "GdipBitmapSetPixel");
+        create = dlsym(gdip, "GdipCreateBitmapFromScan0");
+    }
+    if (!create || !set_pixel || create(side, side, 0, 0x26200A /* 32bpp ARGB */, 0, &bitmap) != 0)
+        return 0;
+    for (y = side / 8; y < side; y++)
+        for (x = side / 8; x < side - side / 8; x++)
+            set_pixel(bitmap, x, y, (x == side / 8 || y == side / 8 || x == side - side / 8 - 1 || y == side - 1)
+                ? 0xFF808080u : 0xFFFFFFFFu);
+    *(void **)info = bitmap;
+    return 1;
 }
