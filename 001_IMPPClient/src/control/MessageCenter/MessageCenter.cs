@@ -3,15 +3,18 @@ using IMPP.Client.Business.TCPFileManage;
 using System.Collections.Generic;
 using System.Linq;
 using com.vision.smack;
+using com.vision.smack.MessageCount;
 using com.vision.smack.muc;
 using com.vision.smack.muc.packet;
 using com.vision.smack.packet;
 using IMPP.Client.Business.MessageAlert;
+using IMPP.Client.Business.MessageReadBurned.Classes;
 using IMPP.Client.Business.MessageReadBurned.WindowFrom;
 using IMPP.Client.Business.MessageReceipt;
 using IMPP.Client.Business.MsgReadBurnManage.Classes;
 using IMPP.Client.Business.SystemMessage;
 using IMPP.Client.Core.MessageEngine;
+using SELTEVIK.IMPP.DAL;
 using Utilities.Lib.Base.NLog;
 
 namespace IMPP.Client.control
@@ -93,9 +96,15 @@ namespace IMPP.Client.control
         {
             try
             {
-                // the direct (TCP) file transfer's own control messages are not chat messages
-                if (TCPFileManager.ProcessTcpMessage(message))
+                // the direct (TCP) file transfer's own control messages are not chat messages, nor is a contact's
+                // read receipt (the chat has told its window through ContactMsgReaded)
+                if (message is MessageReadReceipt || TCPFileManager.ProcessTcpMessage(message))
                 {
+                    return;
+                }
+                if (message is BurnedReceiptMessage)
+                {
+                    BurnedReceiptArrived(chat, (BurnedReceiptMessage)message);
                     return;
                 }
                 if (message is ReceiptMessage)
@@ -186,6 +195,30 @@ namespace IMPP.Client.control
             catch (Exception ex)
             {
                 Loger.Error("MessageCenter.MsgReadBurnArrived", ex);
+            }
+        }
+
+        /// <summary>
+        /// 对方已读（开始焚毁）自己发出的阅后即焚消息：自己这边的也焚毁（阅后即焚窗口里的消息控件和本地记录）
+        /// </summary>
+        private static void BurnedReceiptArrived(Chat chat, BurnedReceiptMessage receipt)
+        {
+            P2PChat p2pChat = chat as P2PChat;
+            MessageBurnedBase burn = null;
+            if (p2pChat != null)
+            {
+                lock (p2pChat.ReadBurnManageList)
+                {
+                    burn = p2pChat.ReadBurnManageList.OfType<MessageBurnedBase>().FirstOrDefault(b => b.Message != null && b.Message.id == receipt.MessageID);
+                }
+            }
+            if (burn != null)
+            {
+                MessageBurnedBase.BurnRead(burn, burn.MsgType);
+            }
+            else
+            {
+                IMPPDAL.Instance.DelMsgReadBurn(receipt.MessageID);
             }
         }
 
