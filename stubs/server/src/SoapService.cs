@@ -73,7 +73,7 @@ namespace IMPP.StubServer
                 { "queryUserByDeptId", c => UsersOfDept(c.Arg("deptId")) },
                 { "queryUserInfo", c => { var u = Data.FindUser(c.Arg("userId")); return u == null ? null : UserFields(u); } },
                 { "allUserByIds", AllUserByIds },
-                { "queryFunListByUser", c => new XElement[0] },
+                { "queryFunListByUser", c => Data.Functions.Select(f => Item("TbPclientfunDTO", MucModel, "funid", f.Key, "value", f.Value)).ToArray() },
                 { "queryGroupNotice", QueryGroupNotice },
                 { "deleteGroupNotice", DeleteGroupNotice },
                 { "updateGroupNotice", c => SaveGroupNotice(c, false) },
@@ -339,7 +339,7 @@ namespace IMPP.StubServer
             var holder = new XElement("holder", Fields(ns, "chatAble", "1", "companyId", Data.OrgId, "deptname", u.DeptName,
                 "domain", Data.Domain, "duty", u.Duty, "edittime", Now()));
             holder.Add(new XElement(ns + "ee", u.Expansion.Select(kv => Item("EmployeeExpansionDTO", Model, "cn", u.Id, "expansionAttr", kv.Value, "property", kv.Key))));
-            holder.Add(Fields(ns, "email", u.Email, "email2", "", "email3", "", "enable", "1", "fax", "", "idcard", "",
+            holder.Add(Fields(ns, "email", u.Email, "email2", "", "email3", "", "enable", u.Enable, "fax", "", "idcard", "",
                 "jid", Data.JidOf(u), "ldeptId", u.DeptId, "mobile", u.Mobile, "mobile2", "", "name", u.Name, "namepy", u.Name.ToLowerInvariant(),
                 "sex", u.Sex == "0" ? "男" : "女", "tel", u.Tel, "tel2", ""));
             return holder;
