@@ -68,10 +68,10 @@ namespace IMPP.Tests
                 bob.RosterManager.UnSubscribe("carol@im.local");
                 Assert.DoesNotContain(bob.RosterManager.getRoster(), r => r.Jid.getBareJid() == "carol@im.local");
 
-                // alice's presence reaches bob's status cache
+                // alice's presence reaches bob's status cache, as the show code the client draws its icons by
                 bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
                 alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "dnd", "请勿打扰", null));
-                WaitFor(() => StatusCachePool.GetInstance().GetStatus("alice@im.local").Status == "请勿打扰");
+                WaitFor(() => StatusCachePool.GetInstance().GetStatus("alice@im.local").Status == "dnd");
 
                 // one-to-one message, parsed by PacketUtils into the XmppMessage the chat window gets; the sender gets the server receipt
                 BlockingCollection<XmppMessage> aliceGot = new BlockingCollection<XmppMessage>();

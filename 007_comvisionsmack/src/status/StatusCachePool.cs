@@ -21,7 +21,7 @@ namespace com.vision.smack.status
         {
             Jid = p_jid;
             Show = "away";
-            Status = (string)Presence.GetShowTable()["away"];
+            Status = Show;
             MyDeviceStatus = Status;
         }
 
@@ -32,7 +32,7 @@ namespace com.vision.smack.status
 
         public string Show { get; private set; }
 
-        /// <summary>状态文字：在线、离开、请勿打扰、离线</summary>
+        /// <summary>状态：chat（在线）、xa（离开）、dnd（请勿打扰）、away（离线），客户端按此取头像</summary>
         public string Status { get; private set; }
 
         /// <summary>自己在其它设备（其它资源）上的状态。</summary>
@@ -86,41 +86,26 @@ namespace com.vision.smack.status
 
         private void Refresh(string myResource)
         {
-            string show, status;
-            Describe(_lastResource == null ? null : _resources[_lastResource], out show, out status);
-            Show = show;
-            Status = status;
+            Show = Describe(_lastResource == null ? null : _resources[_lastResource]);
+            Status = Show;
             string other = _resources.Keys.LastOrDefault(r => r != myResource);
-            string otherShow, otherStatus;
-            Describe(other == null ? null : _resources[other], out otherShow, out otherStatus);
-            MyDeviceStatus = otherStatus;
+            MyDeviceStatus = Describe(other == null ? null : _resources[other]);
         }
 
         /// <summary>
-        /// 与 RosterManager 的规则相同：无 show 无 status 为“离开”；只有 show 时按 show 取文字。
+        /// 与 RosterManager 的规则相同：无资源为离线（away）；无 show 无 status 为离开（xa）；否则按 show。
         /// </summary>
-        private static void Describe(Presence p, out string show, out string status)
+        private static string Describe(Presence p)
         {
             if (p == null)
             {
-                show = "away";
-                status = (string)Presence.GetShowTable()["away"];
+                return "away";
             }
-            else if (p.show == null && p.status == null)
+            if (p.show == null && p.status == null)
             {
-                show = "xa";
-                status = (string)Presence.GetShowTable()["xa"];
+                return "xa";
             }
-            else if (p.status == null)
-            {
-                show = p.show;
-                status = (string)Presence.GetShowTable()[p.show];
-            }
-            else
-            {
-                show = p.show;
-                status = p.status;
-            }
+            return p.show;
         }
 
         private void OnStatusChanged()
