@@ -169,7 +169,7 @@ namespace IMPP.Client.control
             return true;
         }
 
-        /// <summary>单聊收到阅后即焚消息：存库并计数；与该联系人的阅后即焚窗口未打开时排队并提醒</summary>
+        /// <summary>单聊收到阅后即焚消息：存库并计数；与该联系人的阅后即焚窗口未打开时排队（会话记为最近收到未读的）并提醒</summary>
         public void MsgReadBurnArrived(Chat chat, XmppMessage message)
         {
             try
@@ -186,6 +186,11 @@ namespace IMPP.Client.control
                     return;
                 }
                 chat.MessageQueeue.Add(message);
+                lock (_chatList)
+                {
+                    _chatList.Remove(chat);
+                    _chatList.Add(chat);
+                }
                 MsgReadBurnArrivedHandler handler = OnMsgReadBurnArrive;
                 if (handler != null)
                 {
