@@ -316,7 +316,10 @@ namespace IMPP.StubServer
         {
             StubDept dept;
             if (!Data.Depts.TryGetValue(c.Arg("deptId") ?? "", out dept)) return new XElement[0];
-            return dept.Children.Select(d => Item("DepartmentDTO", Model, "companyId", Data.OrgId,
+            // a department's answer lists the department itself first (the client leaves it out by its id and, seeing an
+            // answer, opens the branch, also for a department without sub-departments); the organisation's lists its top ones
+            var list = dept == Data.Root ? dept.Children : new[] { dept }.Concat(dept.Children);
+            return list.Select(d => Item("DepartmentDTO", Model, "companyId", Data.OrgId,
                 "countUser", CountUsers(d).ToString(CultureInfo.InvariantCulture), "deptDisplay", d.Name, "deptId", d.Id)).ToArray();
         }
 
@@ -333,10 +336,10 @@ namespace IMPP.StubServer
         private XElement UserFields(StubUser u)
         {
             XNamespace ns = Model;
-            var holder = new XElement("holder", Fields(ns, "chatAble", "true", "companyId", Data.OrgId, "deptname", u.DeptName,
+            var holder = new XElement("holder", Fields(ns, "chatAble", "1", "companyId", Data.OrgId, "deptname", u.DeptName,
                 "domain", Data.Domain, "duty", u.Duty, "edittime", Now()));
             holder.Add(new XElement(ns + "ee", u.Expansion.Select(kv => Item("EmployeeExpansionDTO", Model, "cn", u.Id, "expansionAttr", kv.Value, "property", kv.Key))));
-            holder.Add(Fields(ns, "email", u.Email, "email2", "", "email3", "", "enable", "1", "fax", "", "idcard", "",
+            holder.Add(Fields(ns, "email", u.Email, "email2", "", "email3", "", "enable", u.Enable, "fax", "", "idcard", "",
                 "jid", Data.JidOf(u), "ldeptId", u.DeptId, "mobile", u.Mobile, "mobile2", "", "name", u.Name, "namepy", u.Name.ToLowerInvariant(),
                 "sex", u.Sex == "0" ? "男" : "女", "tel", u.Tel, "tel2", ""));
             return holder;
