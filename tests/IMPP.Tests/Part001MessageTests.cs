@@ -1,20 +1,38 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using com.vision.smack;
+using com.vision.smack.commandCenter;
+using com.vision.smack.packet;
+using IMPP.Client;
+using IMPP.Client.Business.MessageFetchBack;
+using IMPP.Client.Business.MessageFetchBack.Controls;
+using IMPP.Client.Business.MessageManage.WindowForm;
+using IMPP.Client.Business.MessageReadBurned.Classes;
 using IMPP.Client.Business.MessageReceipt;
+using IMPP.Client.control;
+using IMPP.Client.Forms;
+using ClientConfig = IMPP.Client.Config;
+using BurnType = IMPP.Client.Business.MessageReadBurned.Classes.MessageType;
 using IMPP.Common;
 using IMPP.Common.Authentication;
+using IMPP.Model.ChatRecord;
+using RalreRio;
+using SELTEVIK.IMPP.DAL;
 using Xunit;
 
 namespace IMPP.Tests
 {
     /// <summary>
-    /// Area A5 of the client (message services): the receipt control's states (001's UCReceiptControl), and the
+    /// Area A5 of the client (message services): the receipt control's states (001's UCReceiptControl), the
     /// message roaming that the roam settings window asks of IMessageWService (002's proxy) against the stand-in
-    /// server, after the messages went between two users through 007.
+    /// server, after the messages went between two users through 007; the message manager's search and pages over
+    /// the user's MsgLib.db (frmMsgView), the read-and-burn countdown (RTFMsgBurn) and the recall time limit
+    /// (RichTextBoxContextMenu), with the client's own IMPPManager logged in as alice.
     /// </summary>
     [Collection("StubServer")]
     public class Part001MessageTests
@@ -106,5 +124,224 @@ namespace IMPP.Tests
                 alice.Connection.Close();
             }
         }
+        private static void Pump(Func<bool> done, Func<string> what = null)
+        {
+            DateTime end = DateTime.Now.AddSeconds(15);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, "timed out: " + (what == null ? "" : what()));
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static IMPPDAL NewStore()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "Part001Message", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            IMPPDAL.Init(Path.Combine(dir, "MsgLib.db"), "alice", "im.local");
+            return IMPPDAL.Instance;
+        }
+
+        private static void SaveFromBob(IMPPDAL dal, string text, DateTime time, string id)
+        {
+            dal.SaveBasicMsgChat(new Jid("bob@im.local/pc"), "Bob", "alice@im.local", "Alice", "TEXT", text, time, "在线", "alice@im.local", false, "c1", "0", id);
+        }
+
+        /// <summary>The client's own manager logged in as alice (the message services send through it).</summary>
+        private IMPPManager LoginClient()
+        {
+            IMPPManager manager = IMPPManager.Instance;
+            manager.Init();
+            manager.UpdateUserInfo(new UserInfo { Id = "alice", Jid = "alice@im.local", Name = "Alice" });
+            manager.Connection.UpdateToken = () => new AuthenticationResult { access_token = "alice123", userId = "alice" };
+            manager.Connection.OnRaiseUpdateToken();
+            Assert.True(manager.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
+            Assert.Equal("认证成功", manager.Connection.LoginVerify("pc", "在线", false));
+            return manager;
+        }
+
+        [Fact]
+        public void MessageManager_PagesAContactsHistoryAndFindsOnlyTheWordSearched()
+        {
+            IMPPDAL dal = NewStore();
+            for (int i = 0; i < 12; i++)
+            {
+                SaveFromBob(dal, (i % 4 == 0 ? "apple " : "note ") + i, DateTime.Now.AddMinutes(i - 20), "h" + i);
+            }
+            Pump(() => dal.SearchP2PMsg("bob@im.local", "", null, null, 20, 0).Count == 12, () => "saved");
+            BaseConfig config = ClientConfig.BaseConfig;
+            ClientConfig.BaseConfig = new BaseConfig(new Dictionary<string, string>());
+            IMPPManager.Instance.UpdateUserInfo(new UserInfo { Id = "alice", Jid = "alice@im.local", Name = "Alice" });
+            // the contacts' names come from the stand-in's web service
+            lock (typeof(ServiceManager))
+            {
+                string before = ServiceManager.connTest;
+                ServiceManager.connTest = "127.0.0.1:" + _server.Server.HttpPort;
+                try { ServiceManager.webService = new ElveRexService(); }
+                finally { ServiceManager.connTest = before; }
+            }
+            // the form's queries finish on this thread, as on the client's window thread
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var form = new frmMsgView { TypeArray = new[] { "btnP2P", "bob@im.local" } };
+            try
+            {
+                form.Show();
+                Func<string, string> text = name => form.Controls.Find(name, true)[0].Text;
+                // ten a page, the newest first: 12 records are two pages, the second holds the two oldest
+                Pump(() => text("labPage") == "1/2" && text("rchEdit").Contains("note 11"), () => "first page " + text("labPage") + " " + text("labRecordCount") + " [" + text("rchEdit") + "]");
+                Assert.Equal("共 12 条", text("labRecordCount"));
+                ((Button)form.Controls.Find("btnPageNext", true)[0]).PerformClick();
+                Pump(() => text("labPage") == "2/2" && text("rchEdit").Contains("apple 0"));
+                Assert.DoesNotContain("note 11", text("rchEdit"));
+
+                var search = (ToolStrip)form.Controls.Find("ToolStripSearch_P2P", true)[0];
+                form.Controls.Find("txtCaption_P2P", true)[0].Text = "apple";
+                search.Items["btnSearch_P2P"].PerformClick();
+                Pump(() => text("labRecordCount") == "共 3 条" && text("rchEdit").Contains("apple 8"));
+                Assert.DoesNotContain("note", text("rchEdit"));
+                Assert.Equal("1/1", text("labPage"));
+
+                form.Controls.Find("txtCaption_P2P", true)[0].Text = "zebra";
+                search.Items["btnSearch_P2P"].PerformClick();
+                Pump(() => text("labRecordCount") == "共 0 条");
+                Assert.DoesNotContain("apple", text("rchEdit"));
+            }
+            finally
+            {
+                form.Close();
+                ClientConfig.BaseConfig = config;
+                ServiceManager.webService = null;
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
+        [Fact]
+        public void ReadAndBurn_TheReaderTellsTheSenderAndBurnsAfterTimeByTheTextsLength()
+        {
+            IMPPManager alice = LoginClient();
+            IMPPDAL dal = NewStore();
+            Smack bob = Login("bob", "bob123");
+            // bob is online: what alice's client sends him is routed to him
+            bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+            try
+            {
+                var burned = new List<string>();
+                var bobChat = (P2PChat)bob.P2PChatManager.GetChat(bob.Connection, "alice@im.local");
+                bobChat.OnMessageProcessing += m => { if (m is BurnedReceiptMessage) lock (burned) burned.Add(((BurnedReceiptMessage)m).MessageID); };
+                FieldInfo countdown = typeof(RTFMsgBurn).GetField("Countdown", BindingFlags.NonPublic | BindingFlags.Instance);
+
+                // 30 characters of text: 20 seconds and half a second for each character past 20
+                string id = Guid.NewGuid().ToString();
+                var received = new RTFMsgBurn { MsgType = BurnType.RTFMessage, Message = new ReadAfterBurnMessage(id, "bob@im.local/pc", "alice@im.local/pc", "chat") { body = new XmppMessage.Body("thirty characters of text here#font#n=Arial;s=9#/font#") } };
+                dal.AddMsgReadBurn(new MsgReadBurn { Id = id, SendPerson = "Bob", SendPersonId = "bob@im.local", RecvPerson = "Alice", RecvPersonId = "alice@im.local", DialogPerson = "Bob", DialogPersonId = "bob@im.local", MsgType = "PERSON", MsgText = "x", ActionTime = DateTime.Now });
+                Pump(() => dal.GetOneReadBurnList(id) != null, () => "stored");
+                bool burnStarted = false;
+                received.StartBurn += (start, m) => burnStarted = start && m.id == id;
+                received.Status = MsgBurnOpenState.Open;
+                Assert.Equal(25000, ((System.Timers.Timer)countdown.GetValue(received)).Interval);
+                Pump(() => { lock (burned) return burned.Contains(id); }, () => "burned receipt");
+
+                // a short text burns after the 20 seconds; one's own sent message has no countdown and tells nobody
+                var shortOne = new RTFMsgBurn { MsgType = BurnType.RTFMessage, Message = new ReadAfterBurnMessage(Guid.NewGuid().ToString(), "bob@im.local/pc", "alice@im.local/pc", "chat") { body = new XmppMessage.Body("hi") } };
+                shortOne.Status = MsgBurnOpenState.Open;
+                Assert.Equal(20000, ((System.Timers.Timer)countdown.GetValue(shortOne)).Interval);
+                ((System.Timers.Timer)countdown.GetValue(shortOne)).Stop();
+                string sentId = Guid.NewGuid().ToString();
+                var sent = new RTFMsgBurn { MsgType = BurnType.RTFMessage, Message = new ReadAfterBurnMessage(sentId, "alice@im.local/pc", "bob@im.local", "chat") { body = new XmppMessage.Body("mine") } };
+                sent.Status = MsgBurnOpenState.Open;
+                Assert.Null(countdown.GetValue(sent));
+
+                // its time is up (shortened here): the message is burned and its record is gone
+                ((System.Timers.Timer)countdown.GetValue(received)).Interval = 1;
+                Pump(() => burnStarted && dal.GetOneReadBurnList(id) == null);
+                Pump(() => { lock (burned) return burned.Contains(shortOne.Message.id); }, () => "short one's receipt");
+                Thread.Sleep(300);
+                lock (burned)
+                {
+                    Assert.DoesNotContain(sentId, burned);
+                }
+            }
+            finally
+            {
+                bob.Connection.Close();
+                alice.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void Recall_WithinTheLimitSendsTheCommandAndAfterItIsRefused()
+        {
+            IMPPManager alice = LoginClient();
+            IMPPDAL dal = NewStore();
+            Smack bob = Login("bob", "bob123");
+            // bob is online: what alice's client sends him is routed to him
+            bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+            BaseConfig config = ClientConfig.BaseConfig;
+            ClientConfig.BaseConfig = new BaseConfig(new Dictionary<string, string>());
+            try
+            {
+                var recalled = new List<string>();
+                bob.CmdMsgManager.CommandArrived += c => { lock (recalled) recalled.Add(c.body.text); };
+                var chat = (P2PChat)alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local");
+                MethodInfo recall = typeof(RichTextBoxContextMenu).GetMethod("messageback_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+                var form = new Form();
+                var box = new ChatRichTextBox { Dock = DockStyle.Fill };
+                form.Controls.Add(box);
+                form.Show();
+                Func<string, DateTime, bool> tryRecall = (id, sentAt) =>
+                {
+                    dal.SaveBasicMsgChat(new Jid("alice@im.local/pc"), "Alice", "bob@im.local", "Bob", "TEXT", "recall me " + id, sentAt, "在线", "alice@im.local", false, "c1", "0", id);
+                    Pump(() => dal.GetPersonMessaeByID(id) != null, () => "stored " + id);
+                    box.InsertControl(new UCfetchBackLabel { Width = 1, Height = 1, MessageId = id, Jid = "alice@im.local" });
+                    box.AppendText("Alice 12-14 09:00\r\nrecall me " + id + "\r\n");
+                    var menu = new RichTextBoxContextMenu(box);
+                    menu.LoadRecvContextEmptyMenuGUID(new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0), id, chat, true, 2);
+                    bool refused = false;
+                    // the refusal is a modal tip: it is closed as soon as it shows
+                    var closer = new Thread(() =>
+                    {
+                        DateTime end = DateTime.Now.AddSeconds(5);
+                        while (DateTime.Now < end)
+                        {
+                            Form tip = Application.OpenForms.OfType<MessageTip>().FirstOrDefault();
+                            if (tip != null)
+                            {
+                                refused = true;
+                                tip.BeginInvoke((Action)tip.Close);
+                                return;
+                            }
+                            Thread.Sleep(50);
+                        }
+                    }) { IsBackground = true };
+                    closer.Start();
+                    recall.Invoke(menu, new object[] { null, EventArgs.Empty });
+                    closer.Join();
+                    return refused;
+                };
+
+                string early = Guid.NewGuid().ToString();
+                Assert.False(tryRecall(early, DateTime.Now.AddSeconds(-30)));
+                Pump(() => { lock (recalled) return recalled.Any(b => b.Contains("MESSAGEBACK") && b.Contains(early)); }, () => "recall command " + string.Join("|", recalled));
+                Assert.Contains("你撤回了这条消息", box.Controls.OfType<UCFetchBack>().SelectMany(c => c.Controls.OfType<Label>()).Select(l => l.Text));
+
+                string late = Guid.NewGuid().ToString();
+                Assert.True(tryRecall(late, DateTime.Now.AddMinutes(-3)));
+                Thread.Sleep(500);
+                lock (recalled)
+                {
+                    Assert.DoesNotContain(recalled, b => b.Contains(late));
+                }
+                form.Close();
+            }
+            finally
+            {
+                ClientConfig.BaseConfig = config;
+                bob.Connection.Close();
+                alice.Connection.Close();
+            }
+        }
     }
 }
+

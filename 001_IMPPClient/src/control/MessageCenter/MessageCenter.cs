@@ -12,6 +12,7 @@ using IMPP.Client.Business.MessageReadBurned.Classes;
 using IMPP.Client.Business.MessageReadBurned.WindowFrom;
 using IMPP.Client.Business.MessageReceipt;
 using IMPP.Client.Business.MsgReadBurnManage.Classes;
+using IMPP.Client.Business.PersonManage.Classes;
 using IMPP.Client.Business.SystemMessage;
 using IMPP.Client.Core.MessageEngine;
 using SELTEVIK.IMPP.DAL;
@@ -118,6 +119,13 @@ namespace IMPP.Client.control
                         return;
                     }
                 }
+                else if (message is ContactValidation)
+                {
+                    // a contact's request to add this user (or its answer): kept as a verification, not as a chat message
+                    PersonAuthManager.GetInstance().PersonAuthMessage((ContactValidation)message);
+                    RaiseVerification(chat, message);
+                    return;
+                }
                 else
                 {
                     MessageThreadQueue.GetThreadQueue().Add(chat, message, chat.ConsumeFormOpened || IsOwnMessage(message));
@@ -155,6 +163,13 @@ namespace IMPP.Client.control
                 return false;
             }
             GroupAuthManager.GetInstance().ProcessAuthMessage(message);
+            RaiseVerification(chat, message);
+            return true;
+        }
+
+        /// <summary>验证消息：记入验证消息列表，通知验证窗口和托盘</summary>
+        private void RaiseVerification(Chat chat, XmppMessage message)
+        {
             GroupAuthManager.GetInstance().AddVerificateMessage(message);
             VerificationMessageArrivedHandler verification = VerificationMessageArrived;
             if (verification != null)
@@ -166,7 +181,6 @@ namespace IMPP.Client.control
             {
                 notify(this, new GroupAuthorityNotifyArgs { notify = message });
             }
-            return true;
         }
 
         /// <summary>单聊收到阅后即焚消息：存库并计数；与该联系人的阅后即焚窗口未打开时排队（会话记为最近收到未读的）并提醒</summary>
