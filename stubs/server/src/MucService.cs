@@ -139,6 +139,14 @@ namespace IMPP.StubServer
             if (!_xmpp.Deliver(bare, invite) && Data.FindUser(bare) != null) _xmpp.StoreOffline(bare, invite);
         }
 
+        /// <summary>The occupants learn that a member who is not in the room was removed: its unavailable presence with affiliation none and the status code.</summary>
+        private void MembershipRevoked(MucRoom room, string bare, string code)
+        {
+            var x = new XElement(XName.Get("x", UserNs), new XElement(XName.Get("item", UserNs), new XAttribute("jid", bare), new XAttribute("affiliation", "none"), new XAttribute("role", "none")),
+                new XElement(XName.Get("status", UserNs), new XAttribute("code", code)));
+            Broadcast(room, new XElement("presence", new XAttribute("type", "unavailable"), new XAttribute("from", room.Jid + "/" + bare), x), null);
+        }
+
         /// <summary>A new room name: kept, and sent to the members online as the group-name-changed message (ralderia type 4012).</summary>
         public void Rename(MucRoom room, string name)
         {
@@ -167,6 +175,7 @@ namespace IMPP.StubServer
                 gone = room.Occupants.Values.Where(o => Jid.Bare(o.FullJid) == bare).ToList();
                 foreach (var o in gone) room.Occupants.Remove(o.Nick);
             }
+            if (gone.Count == 0) MembershipRevoked(room, bare, code);
             foreach (var o in gone)
             {
                 var x = new XElement(XName.Get("x", UserNs), new XElement(XName.Get("item", UserNs), new XAttribute("jid", o.FullJid), new XAttribute("affiliation", "none"), new XAttribute("role", "none")),
@@ -428,6 +437,13 @@ namespace IMPP.StubServer
         {
             var type = (string)x.Attribute("type");
             if (room == null) { _xmpp.Bounce(from, x, "item-not-found"); return; }
+            // the client sends its member grants and revocations (muc#admin) to the room under its own nick: the room's
+            if (nick != null && x.Elements().Any(e => e.Name.NamespaceName == AdminNs))
+            {
+                MucOccupant self;
+                lock (room) self = room.Occupants.Values.FirstOrDefault(v => v.FullJid == from.FullJid);
+                if (self != null && self.Nick == nick) nick = null;
+            }
             if (nick != null)
             {
                 // to an occupant
@@ -488,6 +504,10 @@ namespace IMPP.StubServer
                         }
                         else if (jid != null && aff != null)
                         {
+                            // a member granted anew gets the room's invitation, as one the gateway adds
+                            bool granted;
+                            lock (room) granted = aff == "member" && !room.Members.ContainsKey(Jid.Bare(jid));
+                            if (granted) { AddMember(room, jid); continue; }
                             lock (room)
                             {
                                 room.Members[Jid.Bare(jid)] = aff;

@@ -73,7 +73,7 @@ namespace IMPP.StubServer
                 { "queryUserByDeptId", c => UsersOfDept(c.Arg("deptId")) },
                 { "queryUserInfo", c => { var u = Data.FindUser(c.Arg("userId")); return u == null ? null : UserFields(u); } },
                 { "allUserByIds", AllUserByIds },
-                { "queryFunListByUser", c => new XElement[0] },
+                { "queryFunListByUser", c => Data.Functions.Select(f => Item("TbPclientfunDTO", MucModel, "funid", f.Key, "value", f.Value)).ToArray() },
                 { "queryGroupNotice", QueryGroupNotice },
                 { "deleteGroupNotice", DeleteGroupNotice },
                 { "updateGroupNotice", c => SaveGroupNotice(c, false) },
@@ -316,7 +316,10 @@ namespace IMPP.StubServer
         {
             StubDept dept;
             if (!Data.Depts.TryGetValue(c.Arg("deptId") ?? "", out dept)) return new XElement[0];
-            return dept.Children.Select(d => Item("DepartmentDTO", Model, "companyId", Data.OrgId,
+            // a department's answer lists the department itself first (the client leaves it out by its id and, seeing an
+            // answer, opens the branch, also for a department without sub-departments); the organisation's lists its top ones
+            var list = dept == Data.Root ? dept.Children : new[] { dept }.Concat(dept.Children);
+            return list.Select(d => Item("DepartmentDTO", Model, "companyId", Data.OrgId,
                 "countUser", CountUsers(d).ToString(CultureInfo.InvariantCulture), "deptDisplay", d.Name, "deptId", d.Id)).ToArray();
         }
 
@@ -333,7 +336,7 @@ namespace IMPP.StubServer
         private XElement UserFields(StubUser u)
         {
             XNamespace ns = Model;
-            var holder = new XElement("holder", Fields(ns, "chatAble", "true", "companyId", Data.OrgId, "deptname", u.DeptName,
+            var holder = new XElement("holder", Fields(ns, "chatAble", "1", "companyId", Data.OrgId, "deptname", u.DeptName,
                 "domain", Data.Domain, "duty", u.Duty, "edittime", Now()));
             holder.Add(new XElement(ns + "ee", u.Expansion.Select(kv => Item("EmployeeExpansionDTO", Model, "cn", u.Id, "expansionAttr", kv.Value, "property", kv.Key))));
             holder.Add(Fields(ns, "email", u.Email, "email2", "", "email3", "", "enable", u.Enable, "fax", "", "idcard", "",

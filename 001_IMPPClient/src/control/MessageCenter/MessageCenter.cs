@@ -3,15 +3,19 @@ using IMPP.Client.Business.TCPFileManage;
 using System.Collections.Generic;
 using System.Linq;
 using com.vision.smack;
+using com.vision.smack.MessageCount;
 using com.vision.smack.muc;
 using com.vision.smack.muc.packet;
 using com.vision.smack.packet;
 using IMPP.Client.Business.MessageAlert;
+using IMPP.Client.Business.MessageReadBurned.Classes;
 using IMPP.Client.Business.MessageReadBurned.WindowFrom;
 using IMPP.Client.Business.MessageReceipt;
 using IMPP.Client.Business.MsgReadBurnManage.Classes;
+using IMPP.Client.Business.PersonManage.Classes;
 using IMPP.Client.Business.SystemMessage;
 using IMPP.Client.Core.MessageEngine;
+using SELTEVIK.IMPP.DAL;
 using Utilities.Lib.Base.NLog;
 
 namespace IMPP.Client.control
@@ -93,9 +97,15 @@ namespace IMPP.Client.control
         {
             try
             {
-                // the direct (TCP) file transfer's own control messages are not chat messages
-                if (TCPFileManager.ProcessTcpMessage(message))
+                // the direct (TCP) file transfer's own control messages are not chat messages, nor is a contact's
+                // read receipt (the chat has told its window through ContactMsgReaded)
+                if (message is MessageReadReceipt || TCPFileManager.ProcessTcpMessage(message))
                 {
+                    return;
+                }
+                if (message is BurnedReceiptMessage)
+                {
+                    BurnedReceiptArrived(chat, (BurnedReceiptMessage)message);
                     return;
                 }
                 if (message is ReceiptMessage)
@@ -108,6 +118,13 @@ namespace IMPP.Client.control
                     {
                         return;
                     }
+                }
+                else if (message is ContactValidation)
+                {
+                    // a contact's request to add this user (or its answer): kept as a verification, not as a chat message
+                    PersonAuthManager.GetInstance().PersonAuthMessage((ContactValidation)message);
+                    RaiseVerification(chat, message);
+                    return;
                 }
                 else
                 {
@@ -146,6 +163,13 @@ namespace IMPP.Client.control
                 return false;
             }
             GroupAuthManager.GetInstance().ProcessAuthMessage(message);
+            RaiseVerification(chat, message);
+            return true;
+        }
+
+        /// <summary>验证消息：记入验证消息列表，通知验证窗口和托盘</summary>
+        private void RaiseVerification(Chat chat, XmppMessage message)
+        {
             GroupAuthManager.GetInstance().AddVerificateMessage(message);
             VerificationMessageArrivedHandler verification = VerificationMessageArrived;
             if (verification != null)
@@ -157,10 +181,9 @@ namespace IMPP.Client.control
             {
                 notify(this, new GroupAuthorityNotifyArgs { notify = message });
             }
-            return true;
         }
 
-        /// <summary>单聊收到阅后即焚消息：存库并计数；与该联系人的阅后即焚窗口未打开时排队并提醒</summary>
+        /// <summary>单聊收到阅后即焚消息：存库并计数；与该联系人的阅后即焚窗口未打开时排队（会话记为最近收到未读的）并提醒</summary>
         public void MsgReadBurnArrived(Chat chat, XmppMessage message)
         {
             try
@@ -177,6 +200,11 @@ namespace IMPP.Client.control
                     return;
                 }
                 chat.MessageQueeue.Add(message);
+                lock (_chatList)
+                {
+                    _chatList.Remove(chat);
+                    _chatList.Add(chat);
+                }
                 MsgReadBurnArrivedHandler handler = OnMsgReadBurnArrive;
                 if (handler != null)
                 {
@@ -186,6 +214,30 @@ namespace IMPP.Client.control
             catch (Exception ex)
             {
                 Loger.Error("MessageCenter.MsgReadBurnArrived", ex);
+            }
+        }
+
+        /// <summary>
+        /// 对方已读（开始焚毁）自己发出的阅后即焚消息：自己这边的也焚毁（阅后即焚窗口里的消息控件和本地记录）
+        /// </summary>
+        private static void BurnedReceiptArrived(Chat chat, BurnedReceiptMessage receipt)
+        {
+            P2PChat p2pChat = chat as P2PChat;
+            MessageBurnedBase burn = null;
+            if (p2pChat != null)
+            {
+                lock (p2pChat.ReadBurnManageList)
+                {
+                    burn = p2pChat.ReadBurnManageList.OfType<MessageBurnedBase>().FirstOrDefault(b => b.Message != null && b.Message.id == receipt.MessageID);
+                }
+            }
+            if (burn != null)
+            {
+                MessageBurnedBase.BurnRead(burn, burn.MsgType);
+            }
+            else
+            {
+                IMPPDAL.Instance.DelMsgReadBurn(receipt.MessageID);
             }
         }
 
