@@ -22,7 +22,13 @@ namespace IMPP.Tests
         public Part016AutoPatchTests(StubServerFixture server)
         {
             _server = server;
+            // AutoPatch reads a patch's IMPP.Helper.dll from its bytes (UpdateServer). In this one test process the
+            // tests' own IMPP.Helper must be loaded from its file first, with its .config (the dllmap of its native
+            // stand-in): a later test would otherwise bind to the copy read from bytes, which has no config.
+            _helper = typeof(IMPP.Helper.Utils.UtilsFile).Assembly;
         }
+
+        private readonly System.Reflection.Assembly _helper;
 
         private static string Base => AppDomain.CurrentDomain.BaseDirectory;
 

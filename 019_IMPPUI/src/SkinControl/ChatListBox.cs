@@ -269,6 +269,17 @@ namespace IMPP.UI.SkinControl
             Invalidate();
         }
 
+        /// <summary>The recent list and the search results list their entries without group headers, all shown.</summary>
+        private bool Flat
+        {
+            get { return ChatListBoxEnum == ChatListBoxEnum.RecentChat || ChatListBoxEnum == ChatListBoxEnum.Recent || ChatListBoxEnum == ChatListBoxEnum.FastFind; }
+        }
+
+        private bool Shown(ChatListItem item)
+        {
+            return Flat || item.IsOpen;
+        }
+
         private void LayoutItems()
         {
             needLayout = false;
@@ -280,9 +291,9 @@ namespace IMPP.UI.SkinControl
                 width = ContentWidth;
                 foreach (ChatListItem item in items)
                 {
-                    item.Bounds = new Rectangle(0, y, width, ItemHeight);
-                    y += ItemHeight;
-                    if (!item.IsOpen) continue;
+                    item.Bounds = new Rectangle(0, y, width, Flat ? 0 : ItemHeight);
+                    y += item.Bounds.Height;
+                    if (!Shown(item)) continue;
                     foreach (ChatListSubItem sub in item.SubItems)
                     {
                         int h = SubItemHeight;
@@ -319,7 +330,7 @@ namespace IMPP.UI.SkinControl
                     item = i;
                     return;
                 }
-                if (!i.IsOpen) continue;
+                if (!Shown(i)) continue;
                 foreach (ChatListSubItem s in i.SubItems)
                 {
                     if (s.Bounds.Contains(c))
@@ -613,8 +624,8 @@ namespace IMPP.UI.SkinControl
             Rectangle visible = new Rectangle(0, vScroll.Value, Width, Height);
             foreach (ChatListItem item in items)
             {
-                if (item.Bounds.IntersectsWith(visible)) DrawItem(g, item);
-                if (!item.IsOpen) continue;
+                if (!Flat && item.Bounds.IntersectsWith(visible)) DrawItem(g, item);
+                if (!Shown(item)) continue;
                 foreach (ChatListSubItem sub in item.SubItems)
                 {
                     if (sub.Bounds.IntersectsWith(visible)) DrawSubItem(g, sub);
