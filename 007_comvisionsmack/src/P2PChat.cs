@@ -91,6 +91,7 @@ namespace com.vision.smack
             return new ReadAfterBurnMessage(guid ?? Guid.NewGuid().ToString(), Connection.Jid.ToString(), OtherJid.ToString(), "chat")
             {
                 body = new XmppMessage.Body(p_message),
+                ReadBurnText = p_message,
                 subject = p_subject,
                 IsReceipt = p_isReceipt,
                 BurnAfterRead = true
@@ -103,6 +104,7 @@ namespace com.vision.smack
             return new ReadAfterBurnMessage(guid ?? Guid.NewGuid().ToString(), OtherJid.ToString(), Connection.Jid.ToString(), "chat")
             {
                 body = new XmppMessage.Body(p_message),
+                ReadBurnText = p_message,
                 subject = p_subject,
                 IsReceipt = p_isReceipt,
                 BurnAfterRead = true

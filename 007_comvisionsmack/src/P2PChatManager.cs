@@ -1,4 +1,5 @@
 using System;
+using com.vision.smack.commandCenter;
 using com.vision.smack.MessageCount;
 using com.vision.smack.muc;
 using com.vision.smack.packet;
@@ -31,7 +32,8 @@ namespace com.vision.smack
                     return;
                 }
                 XmppMessage message = p_packet as XmppMessage;
-                if (message == null || !"chat".Equals(message.type) || message.from == null)
+                // a command (recall, notice, ...) goes to CommandMessageManager, not into a chat
+                if (message == null || message is CommandMessage || !"chat".Equals(message.type) || message.from == null)
                 {
                     return;
                 }
@@ -40,6 +42,7 @@ namespace com.vision.smack
                 {
                     MessageReadReceipt receipt = (MessageReadReceipt)message;
                     chat.OnContactMsgReaded(receipt.Stamp, receipt.ReadType);
+                    return;
                 }
                 chat.ProcessMessage(message);
             }

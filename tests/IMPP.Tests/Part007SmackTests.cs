@@ -365,7 +365,7 @@ namespace IMPP.Tests
                 XmppMessage message;
                 Assert.True(burned.TryTake(out message, 10000));
                 Assert.Equal(sent.id, message.id);
-                Assert.IsType<ReadAfterBurnMessage>(message);
+                Assert.Equal("secret", Assert.IsType<ReadAfterBurnMessage>(message).ReadBurnText);
                 Assert.False(shown.TryTake(out message, 500));
             }
             finally
