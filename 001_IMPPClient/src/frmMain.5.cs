@@ -149,8 +149,9 @@ namespace IMPP.Client
         public void updateFormSize(int width)
         {
             pnlLeft.Width = leftWidth;
-            pnlRight.Visible = panelRightVisible;
+            // the width first: the right panel (it holds the plug-in forms) is shown already widened
             this.Width = width;
+            pnlRight.Visible = panelRightVisible;
             if (panelRightVisible)
             {
                 ucPluginTabControl1.Size = new Size(pnlRight.Width, pnlRight.Height - ucPluginTabControl1.Top);
