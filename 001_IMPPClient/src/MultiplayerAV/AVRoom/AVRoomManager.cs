@@ -198,28 +198,35 @@ namespace IMPP.Client.MultiplayerAV.AVRoom
         }
 
         /// <summary>
-        /// 通告成员的设备和通道；body 为操作：memberInfo、passagewayInfo、audioStart、videoStart、deskStart
+        /// 通告成员的设备和通道；body 为操作：memberInfo、passagewayInfo、audioStart、videoStart、deskStart。
+        /// 成员没有的设备（-1）不列出：接收端对每个列出的设备各触发一次事件，一对一通话把对方的每个 memberInfo 事件当作接听
         /// </summary>
         public void SetDeviceAndChannelRequest(string roomID, string chatRoomJID, MemberInfo member, string body)
         {
             DeviceAndChannelMessage message = NewDeviceMessage(roomID, chatRoomJID, body);
-            message.MemberList.Add(new MessageMemberInfo
+            if (member.Mic > -1)
             {
-                JID = member.JID,
-                DeviceType = "audio",
-                Device = DeviceState(member.Mic),
-                Channel = member.VoiceChannel,
-                Rate = string.Empty
-            });
-            bool desk = member.Camera == 2;
-            message.MemberList.Add(new MessageMemberInfo
+                message.MemberList.Add(new MessageMemberInfo
+                {
+                    JID = member.JID,
+                    DeviceType = "audio",
+                    Device = DeviceState(member.Mic),
+                    Channel = member.VoiceChannel,
+                    Rate = string.Empty
+                });
+            }
+            if (member.Camera > -1)
             {
-                JID = member.JID,
-                DeviceType = desk ? "desk" : "video",
-                Device = DeviceState(member.Camera),
-                Channel = desk && member.DeskChannel > 0 ? member.DeskChannel : member.VideoChannel,
-                Rate = member.Rate ?? string.Empty
-            });
+                bool desk = member.Camera == 2;
+                message.MemberList.Add(new MessageMemberInfo
+                {
+                    JID = member.JID,
+                    DeviceType = desk ? "desk" : "video",
+                    Device = DeviceState(member.Camera),
+                    Channel = desk && member.DeskChannel > 0 ? member.DeskChannel : member.VideoChannel,
+                    Rate = member.Rate ?? string.Empty
+                });
+            }
             AVRoomMessageCenter.Instance.Send(message);
         }
 

@@ -32,7 +32,6 @@ namespace IMPP.Client.VideoChat.ui
         {
             this.ucVideoChatPanel1 = new UCVideoChatPanel();
             this.SuspendLayout();
-            this.ucVideoChatPanel1.BackColor = Color.Transparent;
             this.ucVideoChatPanel1.Dock = DockStyle.Fill;
             this.ucVideoChatPanel1.Name = "ucVideoChatPanel1";
             this.AutoScaleDimensions = new SizeF(6F, 12F);
