@@ -161,16 +161,18 @@ namespace IMPP.Client.Business.CustomEffigy
             {
                 return;
             }
+            // Written through a file stream: GDI+'s own file save (under Mono) takes the path's
+            // backslashes literally.
             string filepath = IMPP.Helper.Config.ConfigPath.CustomFacePath;
-            // The three branches are checked one after another, not as else-if, and each saves its
-            // own copy under a new name.
-            if (_chatRoom == null && !this.FoundChatRoom)
+            // One branch applies: no group and no person (a group not yet created takes the file
+            // name), an existing group, or a person; each saves its own copy under a new name.
+            if (_chatRoom == null && !this.FoundChatRoom && _userInfo == null)
             {
                 // A fresh Guid name per save keeps earlier files from being overwritten. _fileName
                 // must be set before a worker starts, because the worker reads the field to find
                 // the file.
                 _fileName = Guid.NewGuid().ToString() + ".jpg";
-                (skinPBHeadImg.Image.Clone() as Bitmap).Save(filepath + _fileName);
+                using (Stream file = File.Create(filepath + _fileName)) (skinPBHeadImg.Image.Clone() as Bitmap).Save(file, System.Drawing.Imaging.ImageFormat.Png);
                 if (DefautButtonClicked != null)
                 {
                     DefautButtonClicked(_fileName);
@@ -180,7 +182,7 @@ namespace IMPP.Client.Business.CustomEffigy
             if (_chatRoom != null)
             {
                 _fileName = Guid.NewGuid().ToString() + ".jpg";
-                (skinPBHeadImg.Image.Clone() as Bitmap).Save(filepath + _fileName);
+                using (Stream file = File.Create(filepath + _fileName)) (skinPBHeadImg.Image.Clone() as Bitmap).Save(file, System.Drawing.Imaging.ImageFormat.Png);
                 // Save stays disabled until worker_RunWorkerCompleted turns it back on, so a
                 // second upload cannot start meanwhile.
                 btnOK.Enabled = false;
@@ -192,7 +194,7 @@ namespace IMPP.Client.Business.CustomEffigy
             if (_userInfo != null)
             {
                 _fileName = Guid.NewGuid().ToString() + ".jpg";
-                (skinPBHeadImg.Image.Clone() as Bitmap).Save(filepath + _fileName);
+                using (Stream file = File.Create(filepath + _fileName)) (skinPBHeadImg.Image.Clone() as Bitmap).Save(file, System.Drawing.Imaging.ImageFormat.Png);
                 btnOK.Enabled = false;
                 BackgroundWorker bw = new BackgroundWorker();
                 bw.DoWork += new DoWorkEventHandler(worker_DoWork);
