@@ -133,7 +133,9 @@ namespace IMPP.Client.Business.Update
         {
             bool result = false;
             string autoPatchFileName = "AutoPatch.exe";
-            string workingDirectory = ConfigPath.RootApplicationPath;
+            // The program's folder as the system names it (ConfigPath.RootApplicationPath adds a
+            // backslash, which Mono's process start passes on to the system as it is).
+            string workingDirectory = System.Windows.Forms.Application.StartupPath;
 
             try
             {
@@ -142,15 +144,15 @@ namespace IMPP.Client.Business.Update
                 {
                     return false;
                 }
-                // Looked up by file name in the working directory set by RunProcess, so it works
-                // only if that directory exists.
                 if (FileVersionInfo.GetVersionInfo(autoPatchFilePath) == null)
                 {
                     return false;
                 }
                 string aregument = GetArguments();
                 // Win32Exception is the only exception caught; any other error reaches the caller.
-                RunProcess(autoPatchFileName, aregument, workingDirectory);
+                // Started by its full path: a bare name is found in the working directory by
+                // Windows' shell only, not by Mono.
+                RunProcess(autoPatchFilePath, aregument, workingDirectory);
                 result = true;
             }
             catch (Win32Exception exc)
