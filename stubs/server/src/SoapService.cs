@@ -73,7 +73,7 @@ namespace IMPP.StubServer
                 { "queryUserByDeptId", c => UsersOfDept(c.Arg("deptId")) },
                 { "queryUserInfo", c => { var u = Data.FindUser(c.Arg("userId")); return u == null ? null : UserFields(u); } },
                 { "allUserByIds", AllUserByIds },
-                { "queryFunListByUser", c => new XElement[0] },
+                { "queryFunListByUser", c => Data.Functions.Select(f => Item("TbPclientfunDTO", MucModel, "funid", (string)f.Attribute("id"), "value", (string)f.Attribute("value"))).ToArray() },
                 { "queryGroupNotice", QueryGroupNotice },
                 { "deleteGroupNotice", DeleteGroupNotice },
                 { "updateGroupNotice", c => SaveGroupNotice(c, false) },

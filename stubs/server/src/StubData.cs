@@ -37,6 +37,8 @@ namespace IMPP.StubServer
         public List<KeyValuePair<string, string>> Properties = new List<KeyValuePair<string, string>>();
         public Dictionary<string, string> ConfigVersions = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public List<string> SensitiveWords = new List<string>();
+        /// <summary>the client functions every user has (queryFunListByUser): id and optional value</summary>
+        public List<XElement> Functions = new List<XElement>();
         public StubDept Root;
         public Dictionary<string, StubDept> Depts = new Dictionary<string, StubDept>();
         public Dictionary<string, StubUser> Users = new Dictionary<string, StubUser>(StringComparer.OrdinalIgnoreCase);
@@ -67,6 +69,7 @@ namespace IMPP.StubServer
                 d.Properties.Add(new KeyValuePair<string, string>((string)p.Attribute("name"), (string)p.Attribute("value")));
             foreach (var c in settings.Elements("config")) d.ConfigVersions[(string)c.Attribute("type")] = (string)c.Attribute("version");
             foreach (var w in settings.Elements("sensitive")) d.SensitiveWords.Add((string)w.Attribute("word"));
+            d.Functions.AddRange(settings.Elements("function"));
             var org = doc.Root.Element("org");
             d.OrgId = (string)org.Attribute("id");
             d.OrgName = (string)org.Attribute("name");
