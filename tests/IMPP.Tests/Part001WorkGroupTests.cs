@@ -1,7 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using com.vision.smack;
+using com.vision.smack.muc;
+using com.vision.smack.packet;
 using IMPP.Client;
+using IMPP.Common.Authentication;
 using IMPP.Common;
 using Xunit;
 
@@ -88,6 +93,47 @@ namespace IMPP.Tests
             finally
             {
                 File.Delete(file);
+            }
+        }
+
+        private class Smack : SmarkManager
+        {
+        }
+
+        [Fact]
+        public void AFileSentIntoTheGroup_IsOneOfItsSharedFiles()
+        {
+            const string room = "reserved10001@conference.im.local";
+            Smack alice = new Smack();
+            alice.Init();
+            alice.Connection.UpdateToken = () => new AuthenticationResult { access_token = "alice123", userId = "alice" };
+            alice.Connection.OnRaiseUpdateToken();
+            Assert.True(alice.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
+            Assert.Equal("认证成功", alice.Connection.LoginVerify("pc", "在线", false));
+            try
+            {
+                ChatRoom chatRoom = (ChatRoom)alice.MucManager.GetChat(alice.Connection, room, "All Staff", ChatRoom.CHATROOM_RESERVED);
+                chatRoom.join(alice.Connection.Jid.getChatRoomNick(), 0);
+                // the body MessageScheduling.SendFileMessage sends once the file is on the file server
+                string fileId = Guid.NewGuid().ToString("N");
+                chatRoom.sendFileMessage("OFFLINE_FILE_TRANSFER;" + fileId + ";" + fileId + ".doc;2048", FileTransferType.Upload, Guid.NewGuid().ToString(), true, XmppMessageType.FileTransfer);
+
+                var manager = new WorkGroupFileShareManager();
+                bool error = false;
+                Func<FileInfoDTO[]> mine = () => (manager.GetShareFileList(room, "sendertime", "desc", 0, 1000, out error) ?? new System.Collections.Generic.List<FileInfoDTO>()).Where(f => f.fileid == fileId).ToArray();
+                DateTime end = DateTime.Now.AddSeconds(10);
+                while (mine().Length == 0 && DateTime.Now < end) Thread.Sleep(50);
+                FileInfoDTO shared = mine().Single();
+                Assert.Equal(fileId + ".doc", shared.name);
+                Assert.Equal(2048, shared.filesize);
+                Assert.Equal("alice@im.local", shared.sender);
+                Assert.Equal(fileId, shared.filepath);
+                Assert.False(error);
+                manager.DeleteFile(fileId, "im.local", true);
+            }
+            finally
+            {
+                alice.Connection.Close();
             }
         }
     }

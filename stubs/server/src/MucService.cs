@@ -380,6 +380,7 @@ namespace IMPP.StubServer
                         if (room.History.Count > HistoryKept) room.History.RemoveAt(0);
                     }
                     Broadcast(room, x, from.FullJid);
+                    RecordSharedFile(room, from, x);
                     // the sender's own copy is marked with status 100
                     if (me != null)
                     {
@@ -402,6 +403,22 @@ namespace IMPP.StubServer
             var privateTime = _xmpp.StampSendTime(x);
             _xmpp.Deliver(target.FullJid, x);
             _xmpp.SendReceipt(from, x, privateTime);
+        }
+
+        /// <summary>
+        /// A file sent into a work group ("OFFLINE_FILE_TRANSFER;fileId;name;size", uploaded to the file server first)
+        /// becomes one of the group's shared files, as the file server records them: the client itself saves
+        /// (saveUploadFileInfo) only the files it forwards without uploading.
+        /// </summary>
+        private void RecordSharedFile(MucRoom room, XmppSession from, XElement x)
+        {
+            var body = x.Elements().FirstOrDefault(e => e.Name.LocalName == "body");
+            if (body == null || !body.Value.StartsWith("OFFLINE_FILE_TRANSFER;")) return;
+            var parts = body.Value.Split(';');
+            long size;
+            if (parts.Length < 4 || string.IsNullOrEmpty(parts[1]) || !long.TryParse(parts[3], out size)) return;
+            var user = Data.FindUser(from.BareJid);
+            _xmpp.Soap.RecordShared(room.Jid, from.BareJid, user != null ? user.Name : from.BareJid, parts[1], parts[2], size);
         }
 
         /// <summary>Invites become members and get the invitation from the room; a decline goes back to the inviter.</summary>

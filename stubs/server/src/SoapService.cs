@@ -216,13 +216,39 @@ namespace IMPP.StubServer
 
         private static string Now() { return DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture); }
 
+        /// <summary>The time on the real server's clock (UTC+8, as the client reads the times the server gives), whatever this machine's zone.</summary>
+        private static string ServerNow() { return DateTime.UtcNow.AddHours(8).ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture); }
+
         private object SaveUploadFileInfo(SoapCall c)
         {
             XElement info;
             if (!c.Args.TryGetValue("fileInfo", out info)) return Void;
             var f = info.Elements().ToDictionary(e => e.Name.LocalName, e => e.Value);
-            lock (_shared) _shared.Add(f);
+            if (!f.ContainsKey("sendertime")) f["sendertime"] = ServerNow();
+            AddShared(f);
             return Void;
+        }
+
+        /// <summary>A file sent into the room mucJid becomes one of its shared files (the room records it as it passes).</summary>
+        public void RecordShared(string mucJid, string sender, string senderName, string fileId, string name, long size)
+        {
+            AddShared(new Dictionary<string, string> {
+                { "fileid", fileId }, { "filepath", fileId }, { "name", name }, { "filesize", size.ToString(CultureInfo.InvariantCulture) },
+                { "sender", sender }, { "senderName", senderName }, { "receiver", Jid.Bare(mucJid) }, { "sendertime", ServerNow() } });
+        }
+
+        /// <summary>One record per file and room: a second save of the same file (a forward the room also saw) replaces the first.</summary>
+        private void AddShared(Dictionary<string, string> f)
+        {
+            string id, receiver;
+            f.TryGetValue("fileid", out id);
+            f.TryGetValue("receiver", out receiver);
+            lock (_shared)
+            {
+                if (id != null && receiver != null)
+                    _shared.RemoveAll(o => o.ContainsKey("fileid") && o["fileid"] == id && o.ContainsKey("receiver") && Jid.Bare(o["receiver"]) == Jid.Bare(receiver));
+                _shared.Add(f);
+            }
         }
 
         private List<Dictionary<string, string>> SharedOf(string mucJid)

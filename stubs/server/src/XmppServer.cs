@@ -55,6 +55,9 @@ namespace IMPP.StubServer
 
         public void Log(string text) { _stub.Log(text); }
 
+        /// <summary>The SOAP side (work groups' shared files are recorded there when a file message passes a room).</summary>
+        public SoapService Soap { get { return _stub.Soap; } }
+
         public int Start(int port)
         {
             _listener = new TcpListener(IPAddress.Loopback, port);
