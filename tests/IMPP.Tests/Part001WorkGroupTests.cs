@@ -6,6 +6,8 @@ using com.vision.smack;
 using com.vision.smack.muc;
 using com.vision.smack.packet;
 using IMPP.Client;
+using IMPP.Client.Business.WorkGroupManage;
+using IMPP.Client.control;
 using IMPP.Common.Authentication;
 using IMPP.Common;
 using Xunit;
@@ -100,16 +102,122 @@ namespace IMPP.Tests
         {
         }
 
+        private Smack Login(string user, string token)
+        {
+            Smack smack = new Smack();
+            smack.Init();
+            smack.Connection.UpdateToken = () => new AuthenticationResult { access_token = token, userId = user };
+            smack.Connection.OnRaiseUpdateToken();
+            Assert.True(smack.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
+            Assert.Equal("认证成功", smack.Connection.LoginVerify("a4", "在线", false));
+            return smack;
+        }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < end)
+            {
+                Thread.Sleep(50);
+            }
+            Assert.True(condition());
+        }
+
+        /// <summary>A work group made over the group REST route, as the create window's server does, owned by owner.</summary>
+        private string CreateGroup(string owner, string name, params string[] members)
+        {
+            using (var web = new System.Net.WebClient())
+            {
+                web.Headers[System.Net.HttpRequestHeader.ContentType] = "application/json";
+                string json = "{\"type\":\"reserved\",\"name\":\"" + name + "\",\"members\":[" + string.Join(",", members.Select(m => "{\"id\":\"" + m + "\"}")) + "]}";
+                dynamic answer = IMPP.Common.Json.Json.DynamicParse(web.UploadString(_server.BaseUrl + "/ifim/group?user=" + owner, json));
+                return (string)answer.data.id;
+            }
+        }
+
+        /// <summary>The group's owner and admins, "jid:role", and its member count, as the server keeps them.</summary>
+        private Tuple<string[], int?> Roles(string roomJid)
+        {
+            MucInforDTO info = new IMUCWService { Url = _server.BaseUrl + "/ElveRexServerP2/service/IMUCWService" }.queryMucInforByJID(roomJid);
+            return Tuple.Create((info.administrator ?? new MucAdminDTO[0]).Select(a => a.adminJid + ":" + a.adminType).ToArray(), info.membership);
+        }
+
+        [Fact]
+        public void RemovingMembers_TheOwnerStays_AndAnAdminIsTakenOut()
+        {
+            string roomJid = CreateGroup("alice", "Roles", "bob", "carol");
+            Smack alice = Login("alice", "alice123");
+            try
+            {
+                ChatRoom room = alice.MucManager.GetGroup(alice.Connection, roomJid, "Roles", ChatRoom.CHATROOM_RESERVED);
+                room.join(alice.Connection.Jid.getChatRoomNick(), 0);
+                // the member, admin and owner lists, as the work-group tab loads them
+                room.Load();
+                Assert.True(room.Occupants.ContainsKey("bob@im.local") && room.Occupants.ContainsKey("alice@im.local"));
+                Assert.True(room.SetOccupantAffiliation("bob@im.local", "admin"));
+                WaitFor(() => Roles(roomJid).Item1.Contains("bob@im.local:admin"));
+                Assert.Equal(ChatRoomAffiliation.owner, WorkGroupManage.GetUserInTheWrokGroupAffiliation(room, "alice@im.local"));
+
+                // the manage window's 删除成员 on the owner does nothing
+                GroupMemberManager.RemoveMeber(room, "alice@im.local");
+                Assert.Equal(3, Roles(roomJid).Item2);
+
+                // on an admin: first made a member again, then taken out of the group
+                GroupMemberManager.RemoveMeber(room, "bob@im.local");
+                WaitFor(() => Roles(roomJid).Item2 == 2);
+                Assert.Equal(new[] { "alice@im.local:owner" }, Roles(roomJid).Item1);
+                Assert.False(room.Occupants.ContainsKey("bob@im.local"));
+            }
+            finally
+            {
+                alice.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void ANotice_IsReadUnderTheGroupsKey_AnEditReplacesIt_AndADeletedOneIsGone()
+        {
+            string roomJid = CreateGroup("alice", "Notices", "bob");
+            ElveRexService before = null;
+            try { before = ServiceManager.webService; }
+            catch (NullReferenceException) { }
+            lock (typeof(ServiceManager))
+            {
+                string test = ServiceManager.connTest;
+                ServiceManager.connTest = "127.0.0.1:" + _server.Server.HttpPort;
+                try { ServiceManager.webService = new ElveRexService(); }
+                finally { ServiceManager.connTest = test; }
+            }
+            try
+            {
+                // frmAddGroupNotice's save, with the key UCGroupNotice gives it ("groupId@domain" of the room)
+                string guid = Guid.NewGuid().ToString();
+                Assert.Equal("success", ServiceManager.webService.updateGroupNoticeAndSendMSG(guid, roomJid, "Notices", "Release on Friday", "alice@im.local", "Alice", "Release", null));
+                UCGroupNotice bar = new UCGroupNotice();
+                GroupNoticeDTO notice = bar.SearchGroupNotice(roomJid).Single();
+                Assert.Equal("Release", notice.title);
+                Assert.Equal("Release on Friday", notice.content);
+                Assert.Equal("alice@im.local", notice.createPerson);
+
+                Assert.Equal("success", ServiceManager.webService.updateGroupNoticeAndSendMSG(guid, roomJid, "Notices", "Release on Monday", "alice@im.local", "Alice", "Release", null));
+                Assert.Equal("Release on Monday", bar.SearchGroupNotice(roomJid).Single().content);
+
+                Assert.Equal("success", ServiceManager.webService.deleteGroupNotice(guid, roomJid));
+                Assert.Empty(bar.SearchGroupNotice(roomJid) ?? new GroupNoticeDTO[0]);
+                // a second delete of the same notice is not a success (the bar then says 删除公告失败)
+                Assert.NotEqual("success", ServiceManager.webService.deleteGroupNotice(guid, roomJid));
+            }
+            finally
+            {
+                ServiceManager.webService = before;
+            }
+        }
+
         [Fact]
         public void AFileSentIntoTheGroup_IsOneOfItsSharedFiles()
         {
             const string room = "reserved10001@conference.im.local";
-            Smack alice = new Smack();
-            alice.Init();
-            alice.Connection.UpdateToken = () => new AuthenticationResult { access_token = "alice123", userId = "alice" };
-            alice.Connection.OnRaiseUpdateToken();
-            Assert.True(alice.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
-            Assert.Equal("认证成功", alice.Connection.LoginVerify("pc", "在线", false));
+            Smack alice = Login("alice", "alice123");
             try
             {
                 ChatRoom chatRoom = (ChatRoom)alice.MucManager.GetChat(alice.Connection, room, "All Staff", ChatRoom.CHATROOM_RESERVED);
@@ -121,8 +229,7 @@ namespace IMPP.Tests
                 var manager = new WorkGroupFileShareManager();
                 bool error = false;
                 Func<FileInfoDTO[]> mine = () => (manager.GetShareFileList(room, "sendertime", "desc", 0, 1000, out error) ?? new System.Collections.Generic.List<FileInfoDTO>()).Where(f => f.fileid == fileId).ToArray();
-                DateTime end = DateTime.Now.AddSeconds(10);
-                while (mine().Length == 0 && DateTime.Now < end) Thread.Sleep(50);
+                WaitFor(() => mine().Length > 0);
                 FileInfoDTO shared = mine().Single();
                 Assert.Equal(fileId + ".doc", shared.name);
                 Assert.Equal(2048, shared.filesize);

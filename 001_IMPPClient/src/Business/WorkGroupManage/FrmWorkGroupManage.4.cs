@@ -24,6 +24,20 @@ namespace IMPP.Client.Business.WorkGroupManage
 		/// <param name="sendMessage">填充完成后的回调</param>
 		private void SerchGroupMember(string key, SerchCallBack sendMessage)
 		{
+			// The constructor's thread and the room's events (a member's status, members added or
+			// revoked) fill the grid at the same time: one fill at a time, each from an empty grid,
+			// or a member shows twice.
+			lock (_memberFillLock)
+			{
+				dgvGroupInfo.Rows.Clear();
+				FillGroupMember(key, sendMessage);
+			}
+		}
+
+		private readonly object _memberFillLock = new object();
+
+		private void FillGroupMember(string key, SerchCallBack sendMessage)
+		{
 			try
 			{
 				// When user traits are hidden, the account column is hidden and the other columns

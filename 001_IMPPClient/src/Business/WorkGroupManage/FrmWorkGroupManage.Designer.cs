@@ -861,6 +861,8 @@ namespace IMPP.Client.Business.WorkGroupManage
             // 
             // FrmWorkGroupManage
             // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 17F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(562, 461);
             this.Controls.Add(this.WorkGrouptabControl);
             this.Controls.Add(this.skinPanel1);
