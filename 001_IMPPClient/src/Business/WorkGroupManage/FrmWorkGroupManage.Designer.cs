@@ -263,18 +263,17 @@ namespace IMPP.Client.Business.WorkGroupManage
             // 
             // btn_None
             // 
-            this.btn_None.AutoSize = true;
             this.btn_None.BackColor = System.Drawing.Color.Transparent;
             this.btn_None.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.btn_None.ForeColor = System.Drawing.Color.FromArgb(51, 51, 51);
             this.btn_None.LightEffect = false;
             this.btn_None.Location = new System.Drawing.Point(0, 4);
             this.btn_None.Name = "btn_None";
+            this.btn_None.Size = new System.Drawing.Size(80, 21);
             this.btn_None.Text = "不显示";
             // 
             // btn_Role
             // 
-            this.btn_Role.AutoSize = true;
             this.btn_Role.BackColor = System.Drawing.Color.Transparent;
             this.btn_Role.Checked = true;
             this.btn_Role.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
@@ -282,17 +281,18 @@ namespace IMPP.Client.Business.WorkGroupManage
             this.btn_Role.LightEffect = false;
             this.btn_Role.Location = new System.Drawing.Point(90, 4);
             this.btn_Role.Name = "btn_Role";
+            this.btn_Role.Size = new System.Drawing.Size(90, 21);
             this.btn_Role.Text = "显示角色";
             // 
             // btn_Job
             // 
-            this.btn_Job.AutoSize = true;
             this.btn_Job.BackColor = System.Drawing.Color.Transparent;
             this.btn_Job.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.btn_Job.ForeColor = System.Drawing.Color.FromArgb(51, 51, 51);
             this.btn_Job.LightEffect = false;
             this.btn_Job.Location = new System.Drawing.Point(190, 4);
             this.btn_Job.Name = "btn_Job";
+            this.btn_Job.Size = new System.Drawing.Size(90, 21);
             this.btn_Job.Text = "显示职务";
             this.skinPanel6.Controls.Add(this.btn_None);
             this.skinPanel6.Controls.Add(this.btn_Role);
