@@ -8,6 +8,14 @@ using com.vision.smack.packet;
 namespace com.vision.smack
 {
     /// <summary>
+    /// 消息拦截器：会话收到的消息交给窗口和消息中心之前依次经过会话的拦截器，拦截器可改写消息（下载图片、改写群事件文字）或标记不显示。
+    /// </summary>
+    public interface MessageInterceptor
+    {
+        void Intercept(XmppMessage message);
+    }
+
+    /// <summary>
     /// 会话基类（单聊 P2PChat、群聊 ChatRoom）：发送消息，接收由会话管理器分发来的消息。
     /// 没有窗口监听 OnMessageProcessing 时，收到的消息留在 MessageQueeue 中，窗口打开后由 PushMessageManual 推送。
     /// </summary>
@@ -16,6 +24,8 @@ namespace com.vision.smack
         public delegate void OnMessageProcessingHandler(XmppMessage xmppMessage);
 
         private readonly List<FileRecv> _fileRecvs = new List<FileRecv>();
+
+        private readonly List<MessageInterceptor> _messageInterceptors = new List<MessageInterceptor>();
 
         protected Chat(XMPPConnection p_conn)
         {
@@ -122,6 +132,7 @@ namespace com.vision.smack
             {
                 return;
             }
+            InterceptMessage(p_message);
             if (!CurFormFocused)
             {
                 lock (UnreadMsgList)
@@ -154,6 +165,29 @@ namespace com.vision.smack
             while (MessageQueeue.TryTake(out message))
             {
                 handler(message);
+            }
+        }
+
+        /// <summary>加一个拦截器，收到的消息按加入的顺序经过各拦截器。</summary>
+        public void AddMessageInterceptor(MessageInterceptor p_interceptor)
+        {
+            lock (_messageInterceptors)
+            {
+                _messageInterceptors.Add(p_interceptor);
+            }
+        }
+
+        /// <summary>让收到的消息依次经过会话的拦截器。</summary>
+        protected void InterceptMessage(XmppMessage p_message)
+        {
+            MessageInterceptor[] interceptors;
+            lock (_messageInterceptors)
+            {
+                interceptors = _messageInterceptors.ToArray();
+            }
+            foreach (MessageInterceptor interceptor in interceptors)
+            {
+                interceptor.Intercept(p_message);
             }
         }
 

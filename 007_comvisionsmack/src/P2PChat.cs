@@ -62,6 +62,7 @@ namespace com.vision.smack
             {
                 return;
             }
+            InterceptMessage(burn);
             if (!RaiseMsgReadBurnProcessing(burn))
             {
                 MessageQueeue.Add(burn);
