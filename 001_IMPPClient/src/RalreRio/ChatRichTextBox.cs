@@ -589,9 +589,14 @@ namespace RalreRio
             else if (inserted > 0)
             {
                 ApplyInsertionFormat(start, inserted);
+            }
+            if (inserted > 0)
+            {
                 // Text put in right after a placeholder takes the placeholder's format in the base
-                // box, which then measures the placeholder in the text's font: it is sized again.
-                foreach (EmbeddedObject obj in _objects.Where(o => o.Position == start - 1 || o.Position == start + inserted).ToList())
+                // box, which then measures the placeholder in the text's font; a placeholder that
+                // was the last character got no font of its own (the base box formats nothing at
+                // the end of its text): a neighbour is sized again.
+                foreach (EmbeddedObject obj in _objects.Where(o => o != _inserting && (o.Position == start - 1 || o.Position == start + inserted)).ToList())
                 {
                     SizePlaceholder(obj);
                 }
