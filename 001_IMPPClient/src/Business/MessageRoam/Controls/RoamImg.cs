@@ -54,7 +54,8 @@ namespace IMPP.Client.Business.MessageRoam.Controls
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
-            Load();
+            // The box makes the handle while inserting; the caller sets Body and RoamCount after it.
+            BeginInvoke(new MethodInvoker(Load));
         }
 
         protected override void OnClick(EventArgs e)
