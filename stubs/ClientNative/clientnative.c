@@ -4,7 +4,9 @@
  * the main window's flag and the search for another client window), GetLastInputInfo (UserStatusManager: idle time for
  * automatic away), RegisterHotKey and UnregisterHotKey (utils/HotkeyHelper.cs), DestroyIcon (control/MessageNotify.cs),
  * SetForegroundWindow (Business/Logon/MvpLogin.cs), kernel32's GlobalAddAtom and GlobalDeleteAtom (hot key ids), and
- * gdi32's GetDeviceCaps (Core/Plugins/Manager/UCAppPanel.cs: the screen's logical DPI, the standard 96 here).
+ * gdi32's GetDeviceCaps (Core/Plugins/Manager/UCAppPanel.cs: the screen's logical DPI, the standard 96 here),
+ * user32's ShowWindow of the message pop-up (Business/MessageAlert/FrmNotify.cs), and shell32's SHGetFileInfo
+ * (utils/SystemIcon.cs: a file type's icon, a plain page here).
  * Mapped function by function with Mono's dllmap (dllentry) in the client's config.
  *
  * GetLastInputInfo reports the time of the last keyboard or mouse input on the X display, from the MIT screen-saver
@@ -108,6 +110,10 @@ static int open_screensaver(void)
     return display != 0;
 }
 
+#define LAST_INPUT_JITTER 50u
+static uint32_t last_input;
+static int last_input_known;
+
 int GetLastInputInfo(LASTINPUTINFO *info)
 {
     struct timespec now;
@@ -120,8 +126,17 @@ int GetLastInputInfo(LASTINPUTINFO *info)
     {
         if (XScreenSaverQueryInfo(display, XDefaultRootWindow(display), ss))
         {
+            uint32_t last;
             clock_gettime(CLOCK_MONOTONIC, &now);
-            info->dwTime = (uint32_t)((uint64_t)now.tv_sec * 1000 + now.tv_nsec / 1000000 - ss->idle);
+            last = (uint32_t)((uint64_t)now.tv_sec * 1000 + now.tv_nsec / 1000000 - ss->idle);
+            /* The X server's idle time and this clock are read at different moments, so the same last input comes out a
+               millisecond or two apart from call to call; the caller takes any later time for new input (and would undo
+               an automatic away). A time within LAST_INPUT_JITTER of the one reported before is that one. */
+            if (last_input_known && (uint32_t)(last - last_input) + LAST_INPUT_JITTER <= 2 * LAST_INPUT_JITTER)
+                last = last_input;
+            last_input = last;
+            last_input_known = 1;
+            info->dwTime = last;
             ok = 1;
         }
         XFree(ss);
@@ -169,4 +184,80 @@ int GetDeviceCaps(intptr_t hdc, int index)
 {
     (void)hdc;
     return index == 88 ? 96 : 0;
+}
+
+/* ---------------- showing a window ---------------- */
+
+/*
+ * user32 ShowWindow of the message pop-up (Business/MessageAlert/FrmNotify.cs, called on the window's own thread):
+ * SW_HIDE (0) hides the window, any other command shows it, through the window's own Control.Visible in Mono's
+ * Windows Forms, so the form knows it is shown and hides again by itself. The call comes from a P/Invoke, where the
+ * thread runs outside the runtime: it re-enters the runtime for the call. The handle may come as a 32-bit int (an X
+ * window id fits). Answers whether the window was visible before.
+ */
+int ShowWindow(intptr_t hwnd, int nCmdShow)
+{
+    void *(*enter)(void **) = dlsym(RTLD_DEFAULT, "mono_threads_enter_gc_unsafe_region");
+    void (*leave)(void *, void **) = dlsym(RTLD_DEFAULT, "mono_threads_exit_gc_unsafe_region");
+    void *(*image_loaded)(const char *) = dlsym(RTLD_DEFAULT, "mono_image_loaded");
+    void *(*class_from_name)(void *, const char *, const char *) = dlsym(RTLD_DEFAULT, "mono_class_from_name");
+    void *(*method_from_name)(void *, const char *, int) = dlsym(RTLD_DEFAULT, "mono_class_get_method_from_name");
+    void *(*runtime_invoke)(void *, void *, void **, void **) = dlsym(RTLD_DEFAULT, "mono_runtime_invoke");
+    void *(*unbox)(void *) = dlsym(RTLD_DEFAULT, "mono_object_unbox");
+    void *stackdata, *cookie, *image, *klass, *from_handle, *get_visible, *set_visible, *control, *was, *exc = 0;
+    intptr_t window = (intptr_t)(uint32_t)hwnd;
+    uint8_t visible = (short)nCmdShow != 0;
+    int result = 0;
+    void *args[1];
+    if (!enter || !leave || !image_loaded || !class_from_name || !method_from_name || !runtime_invoke || !unbox)
+        return 0;
+    cookie = enter(&stackdata);
+    image = image_loaded("System.Windows.Forms");
+    klass = image ? class_from_name(image, "System.Windows.Forms", "Control") : 0;
+    from_handle = klass ? method_from_name(klass, "FromHandle", 1) : 0;
+    get_visible = klass ? method_from_name(klass, "get_Visible", 0) : 0;
+    set_visible = klass ? method_from_name(klass, "set_Visible", 1) : 0;
+    args[0] = &window;
+    control = from_handle && get_visible && set_visible ? runtime_invoke(from_handle, 0, args, &exc) : 0;
+    if (control && !exc)
+    {
+        was = runtime_invoke(get_visible, control, 0, &exc);
+        result = was && !exc && *(uint8_t *)unbox(was);
+        args[0] = &visible;
+        runtime_invoke(set_visible, control, args, &exc);
+    }
+    leave(cookie, &stackdata);
+    return result;
+}
+
+/* shell32: the file-type icon of a chat's file (utils/SystemIcon.cs: SHGFI_ICON, small or large). Under Mono an icon
+   handle is a GDI+ bitmap (libgdiplus, already loaded by System.Drawing), so the icon is a plain page drawn into a new
+   bitmap of the asked size: white, with a grey border. Only hIcon of the SHFILEINFO is filled. */
+int SHGetFileInfo(const void *path, uint32_t attributes, void *info, uint32_t size, uint32_t flags)
+{
+    static int (*create)(int, int, int, int, void *, void **);
+    static int (*set_pixel)(void *, int, int, uint32_t);
+    void *gdip, *bitmap = 0;
+    int side = (flags & 0x1) ? 16 : 32, x, y;
+    (void)path; (void)attributes;
+    if (!info || size < sizeof(void *) || !(flags & 0x100))
+        return 0;
+    if (!create)
+    {
+        gdip = dlopen("libgdiplus.so.0", RTLD_NOW);
+        if (!gdip)
+            gdip = dlopen("libgdiplus.so", RTLD_NOW);
+        if (!gdip)
+            return 0;
+        set_pixel = dlsym(gdip, "GdipBitmapSetPixel");
+        create = dlsym(gdip, "GdipCreateBitmapFromScan0");
+    }
+    if (!create || !set_pixel || create(side, side, 0, 0x26200A /* 32bpp ARGB */, 0, &bitmap) != 0)
+        return 0;
+    for (y = side / 8; y < side; y++)
+        for (x = side / 8; x < side - side / 8; x++)
+            set_pixel(bitmap, x, y, (x == side / 8 || y == side / 8 || x == side - side / 8 - 1 || y == side - 1)
+                ? 0xFF808080u : 0xFFFFFFFFu);
+    *(void **)info = bitmap;
+    return 1;
 }

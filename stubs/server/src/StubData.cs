@@ -18,6 +18,8 @@ namespace IMPP.StubServer
     public class StubUser
     {
         public string Id, Name, Password, Sex, Duty, Tel, Mobile, Email, DeptId, DeptName;
+        /// <summary>the account's enable attribute: "2" may change its own password from the client's menu</summary>
+        public string Enable = "1";
         public Dictionary<string, string> Expansion = new Dictionary<string, string>();
     }
 
@@ -37,6 +39,8 @@ namespace IMPP.StubServer
         public List<KeyValuePair<string, string>> Properties = new List<KeyValuePair<string, string>>();
         public Dictionary<string, string> ConfigVersions = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public List<string> SensitiveWords = new List<string>();
+        /// <summary>the PC client's functions every user is granted (id, value or null)</summary>
+        public List<KeyValuePair<string, string>> Functions = new List<KeyValuePair<string, string>>();
         public StubDept Root;
         public Dictionary<string, StubDept> Depts = new Dictionary<string, StubDept>();
         public Dictionary<string, StubUser> Users = new Dictionary<string, StubUser>(StringComparer.OrdinalIgnoreCase);
@@ -67,6 +71,8 @@ namespace IMPP.StubServer
                 d.Properties.Add(new KeyValuePair<string, string>((string)p.Attribute("name"), (string)p.Attribute("value")));
             foreach (var c in settings.Elements("config")) d.ConfigVersions[(string)c.Attribute("type")] = (string)c.Attribute("version");
             foreach (var w in settings.Elements("sensitive")) d.SensitiveWords.Add((string)w.Attribute("word"));
+            foreach (var f in settings.Elements("function"))
+                d.Functions.Add(new KeyValuePair<string, string>((string)f.Attribute("id"), (string)f.Attribute("value")));
             var org = doc.Root.Element("org");
             d.OrgId = (string)org.Attribute("id");
             d.OrgName = (string)org.Attribute("name");
@@ -90,7 +96,8 @@ namespace IMPP.StubServer
                 {
                     Id = (string)u.Attribute("id"), Name = (string)u.Attribute("name"), Password = (string)u.Attribute("password"),
                     Sex = (string)u.Attribute("sex") ?? "0", Duty = (string)u.Attribute("duty") ?? "", Tel = (string)u.Attribute("tel") ?? "",
-                    Mobile = (string)u.Attribute("mobile") ?? "", Email = (string)u.Attribute("email") ?? "", DeptId = dept.Id, DeptName = dept.Name
+                    Mobile = (string)u.Attribute("mobile") ?? "", Email = (string)u.Attribute("email") ?? "", DeptId = dept.Id, DeptName = dept.Name,
+                    Enable = (string)u.Attribute("enable") ?? "1"
                 };
                 // a user's expansion attributes (e.g. ExistFirendByPhoneNumber 1: adding him as a contact needs his consent)
                 foreach (var x in u.Elements("expansion")) user.Expansion[(string)x.Attribute("property")] = (string)x.Attribute("value") ?? "";

@@ -3,16 +3,18 @@ using IMPP.Client.Business.TCPFileManage;
 using System.Collections.Generic;
 using System.Linq;
 using com.vision.smack;
+using com.vision.smack.MessageCount;
 using com.vision.smack.muc;
 using com.vision.smack.muc.packet;
 using com.vision.smack.packet;
 using IMPP.Client.Business.MessageAlert;
-using IMPP.Client.Business.MessageFetchBack;
+using IMPP.Client.Business.MessageReadBurned.Classes;
 using IMPP.Client.Business.MessageReadBurned.WindowFrom;
 using IMPP.Client.Business.MessageReceipt;
 using IMPP.Client.Business.MsgReadBurnManage.Classes;
 using IMPP.Client.Business.SystemMessage;
 using IMPP.Client.Core.MessageEngine;
+using SELTEVIK.IMPP.DAL;
 using Utilities.Lib.Base.NLog;
 
 namespace IMPP.Client.control
@@ -61,16 +63,10 @@ namespace IMPP.Client.control
         /// <summary>有未读消息的会话，最后一个是最近收到消息的</summary>
         private readonly List<Chat> _chatList = new List<Chat>();
 
-        /// <summary>
-        /// 登录时创建：接管单聊和群的会话，并启动消息服务的命令处理器（撤回命令；
-        /// 系统通知经 SysCmdProcessor 交给 GroupMessageManager 弹出并记入系统消息）。
-        /// </summary>
         public MessageCenter()
         {
             HookManager(IMPPManager.Instance.P2PChatManager);
             HookManager(IMPPManager.Instance.MucManager);
-            FetchBackProcessor.GetInstance();
-            GroupMessageManager.GetInstance();
         }
 
         private void HookManager(ChatManager manager)
@@ -100,9 +96,15 @@ namespace IMPP.Client.control
         {
             try
             {
-                // the direct (TCP) file transfer's own control messages are not chat messages
-                if (TCPFileManager.ProcessTcpMessage(message))
+                // the direct (TCP) file transfer's own control messages are not chat messages, nor is a contact's
+                // read receipt (the chat has told its window through ContactMsgReaded)
+                if (message is MessageReadReceipt || TCPFileManager.ProcessTcpMessage(message))
                 {
+                    return;
+                }
+                if (message is BurnedReceiptMessage)
+                {
+                    BurnedReceiptArrived(chat, (BurnedReceiptMessage)message);
                     return;
                 }
                 if (message is ReceiptMessage)
@@ -193,6 +195,30 @@ namespace IMPP.Client.control
             catch (Exception ex)
             {
                 Loger.Error("MessageCenter.MsgReadBurnArrived", ex);
+            }
+        }
+
+        /// <summary>
+        /// 对方已读（开始焚毁）自己发出的阅后即焚消息：自己这边的也焚毁（阅后即焚窗口里的消息控件和本地记录）
+        /// </summary>
+        private static void BurnedReceiptArrived(Chat chat, BurnedReceiptMessage receipt)
+        {
+            P2PChat p2pChat = chat as P2PChat;
+            MessageBurnedBase burn = null;
+            if (p2pChat != null)
+            {
+                lock (p2pChat.ReadBurnManageList)
+                {
+                    burn = p2pChat.ReadBurnManageList.OfType<MessageBurnedBase>().FirstOrDefault(b => b.Message != null && b.Message.id == receipt.MessageID);
+                }
+            }
+            if (burn != null)
+            {
+                MessageBurnedBase.BurnRead(burn, burn.MsgType);
+            }
+            else
+            {
+                IMPPDAL.Instance.DelMsgReadBurn(receipt.MessageID);
             }
         }
 
