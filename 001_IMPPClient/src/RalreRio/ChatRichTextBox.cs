@@ -375,11 +375,16 @@ namespace RalreRio
             }
         }
 
-        /// <summary>Gives the placeholder a font whose em is wide and high enough for the control.</summary>
+        /// <summary>
+        /// Gives the placeholder a font whose em is high enough for the control, and wide enough for it
+        /// when more follows on its line (a control that ends its line may reach past its character).
+        /// </summary>
         private void SizePlaceholder(EmbeddedObject obj)
         {
             Size size = obj.Control.Size;
-            float em = Math.Max(1, Math.Max(size.Width, (float)Math.Ceiling(size.Height / LineHeightPerEm)));
+            int next = obj.Position + 1;
+            bool endsLine = next >= _lastText.Length || _lastText[next] == '\r' || _lastText[next] == '\n';
+            float em = Math.Max(1, Math.Max(endsLine ? 0 : size.Width, (float)Math.Ceiling(size.Height / LineHeightPerEm)));
             int selectionStart = SelectionStart;
             int selectionLength = SelectionLength;
             Select(obj.Position, 1);
@@ -590,12 +595,13 @@ namespace RalreRio
             {
                 ApplyInsertionFormat(start, inserted);
             }
-            if (inserted > 0)
+            if (inserted > 0 || removed > 0)
             {
                 // Text put in right after a placeholder takes the placeholder's format in the base
                 // box, which then measures the placeholder in the text's font; a placeholder that
                 // was the last character got no font of its own (the base box formats nothing at
-                // the end of its text): a neighbour is sized again.
+                // the end of its text); what follows a placeholder decides its width: a neighbour
+                // is sized again.
                 foreach (EmbeddedObject obj in _objects.Where(o => o != _inserting && (o.Position == start - 1 || o.Position == start + inserted)).ToList())
                 {
                     SizePlaceholder(obj);
