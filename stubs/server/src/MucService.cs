@@ -189,12 +189,22 @@ namespace IMPP.StubServer
         public void Quit(MucRoom room, string bare)
         {
             List<MucOccupant> present;
+            List<string> told;
             lock (room)
             {
+                told = room.Members.Keys.ToList();
                 room.Members.Remove(Jid.Bare(bare));
                 present = room.Occupants.Values.Where(o => Jid.Bare(o.FullJid) == Jid.Bare(bare)).ToList();
             }
             foreach (var o in present) Leave(room, o, null);
+            // the group's event, a groupchat message with <system> from the member's place in the room: the members
+            // learn the member was revoked, the member that it quit
+            var u = Data.FindUser(bare);
+            XNamespace client = "jabber:client";
+            foreach (var m in told)
+                _xmpp.Deliver(m, new XElement(client + "message", new XAttribute("id", XmppServer.NewId()), new XAttribute("from", room.Jid + "/" + Jid.Bare(bare)), new XAttribute("to", m), new XAttribute("type", "groupchat"),
+                    new XElement(client + "body", ""), new XElement(client + "system", new XElement(client + "event", m == Jid.Bare(bare) ? "User_Self_Quit" : "Revoked"), new XElement(client + "member", Jid.Bare(bare)),
+                        new XElement(client + "membername", u == null ? Jid.Bare(bare) : u.Name), new XElement(client + "groupname", room.Name ?? ""))));
         }
 
         public void LeaveAll(string fullJid)
