@@ -1,8 +1,14 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Threading;
 using com.vision.smack;
 using com.vision.smack.muc;
+using IMPP.Client;
 using IMPP.Client.Business.RosterContacts;
+using IMPP.Client.Business.TCPFileManage;
 using IMPP.Client.Core.FileTransferEngine;
 using IMPP.Common;
 using IMPP.Common.Authentication;
@@ -13,8 +19,9 @@ namespace IMPP.Tests
 {
     /// <summary>
     /// Area A7 of the client (file transfer): where a chat's files go on the file server (001's FileTransferManager,
-    /// for a user logged in to the stand-in server), and the result of forwarding a file to several contacts
-    /// (UC_FileSendForwardingResult).
+    /// for a user logged in to the stand-in server), the result of forwarding a file to several contacts
+    /// (UC_FileSendForwardingResult), and the states of a direct (TCP) transfer between the client's sender and
+    /// receiver (TcpSenderInfo, TcpReceiverInfo) over the TcpFileTransfer stand-in.
     /// </summary>
     [Collection("StubServer")]
     public class Part001FileTests
@@ -84,6 +91,73 @@ namespace IMPP.Tests
             result = new UC_FileSendForwardingResult();
             Assert.Equal(FileSendResult.AllSuccess, result.LoadData(new List<RosterContactsArgs> { Contact("carol", FileSendState.Success) }, out failed));
             Assert.Empty(failed);
+        }
+
+        /// <summary>A file offered directly by "alice" to this client's own listener: the receiver once the offer has arrived.</summary>
+        private static TcpReceiverInfo Offer(string path, out TcpSenderInfo sender)
+        {
+            IMPPManager.Instance.UpdateUserInfo(new UserInfo { Id = "alice", Jid = "alice@im.local" });
+            IPEndPoint listener = TCPFileManager.GetLocalIPEndPoint();
+            Assert.NotNull(listener);
+            sender = TCPFileManager.StartConnectRecvTcp(listener, "bob@im.local", path);
+            TcpReceiverInfo receiver = null;
+            for (int i = 0; i < 100 && (receiver == null || receiver.FileSize == 0); i++)
+            {
+                Thread.Sleep(50);
+                receiver = TCPFileManager.GetRecvInfoByGuid(sender.FileGuid);
+            }
+            Assert.NotNull(receiver);
+            Assert.Equal("alice@im.local", receiver.SenderJid);
+            Assert.Equal(new FileInfo(path).Length, receiver.FileSize);
+            return receiver;
+        }
+
+        [Fact]
+        public void DirectTransfer_Accepted_TheBytesArriveWhereChosenAndBothSidesComplete()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "a7-tcp-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string source = Path.Combine(dir, "plan.bin");
+            byte[] bytes = new byte[300 * 1024];
+            new Random(7).NextBytes(bytes);
+            File.WriteAllBytes(source, bytes);
+            TcpSenderInfo sender;
+            TcpReceiverInfo receiver = Offer(source, out sender);
+            var received = new ManualResetEvent(false);
+            var sent = new ManualResetEvent(false);
+            string savedAs = null;
+            receiver.RecvCompeleted += path => { savedAs = path; received.Set(); };
+            sender.RecvCompeleted += (message, guid) => sent.Set();
+
+            string target = Path.Combine(dir, "saved.bin");
+            receiver.Accept(target, false);
+
+            Assert.True(received.WaitOne(10000));
+            Assert.True(sent.WaitOne(10000));
+            Assert.Equal(target, savedAs);
+            Assert.Equal(bytes, File.ReadAllBytes(target));
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void DirectTransfer_RefusedByTheReceiver_TheSenderIsToldCancelledAndNoErrorIsRaised()
+        {
+            string source = Path.GetTempFileName();
+            File.WriteAllBytes(source, new byte[64 * 1024]);
+            TcpSenderInfo sender;
+            TcpReceiverInfo receiver = Offer(source, out sender);
+            var cancelled = new ManualResetEvent(false);
+            int errors = 0;
+            sender.RecvCanceled += () => cancelled.Set();
+            sender.RecvError += ex => Interlocked.Increment(ref errors);
+            receiver.RecvError += ex => Interlocked.Increment(ref errors);
+
+            receiver.Cancel();
+
+            Assert.True(cancelled.WaitOne(10000));
+            Thread.Sleep(300);
+            Assert.Equal(0, errors);
+            File.Delete(source);
         }
     }
 }
