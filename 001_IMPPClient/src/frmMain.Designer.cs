@@ -38,6 +38,7 @@ namespace IMPP.Client
             this.toolDownOpenAudio = new System.Windows.Forms.ToolStripButton();
             this.toolDownOpenVideo = new System.Windows.Forms.ToolStripButton();
             this.toolDownOpenBusiness = new System.Windows.Forms.ToolStripButton();
+            this.tsbtn_Contacts = new System.Windows.Forms.ToolStripButton();
             this.pnlRight = new IMPP.UI.SkinControl.SkinPanel();
             this.linkLabelService = new IMPP.UI.SkinControl.SkinLabel();
             this.skinLabelServiceTel = new IMPP.UI.SkinControl.SkinLabel();
@@ -239,6 +240,7 @@ namespace IMPP.Client
             this.ucDepartment1.Name = "ucDepartment1";
             this.ucDepartment1.TabIndex = 4;
             this.ucDepartment1.Visible = false;
+            this.ucDepartment1.MouseDoubleClickSelectEvent += new IMPP.Client.Business.RosterContacts.MouseDoubleClickSelectHandler(this.ucDepartment1_MouseDoubleClickSelectEvent);
             // 
             // ucAppStore1
             // 
@@ -271,6 +273,7 @@ namespace IMPP.Client
             this.toolDownSettings,
             this.toolDownOpenAudio,
             this.toolDownOpenVideo,
+            this.tsbtn_Contacts,
             this.toolDownOpenBusiness});
             this.skinToolStrip1.Name = "skinToolStrip1";
             this.skinToolStrip1.Size = new System.Drawing.Size(288, 31);
@@ -339,6 +342,15 @@ namespace IMPP.Client
             this.toolDownOpenVideo.ToolTipText = "多人视频";
             this.toolDownOpenVideo.Visible = false;
             this.toolDownOpenVideo.Click += new System.EventHandler(this.toolDownOpenVideo_Click);
+            // 
+            // tsbtn_Contacts
+            // 
+            this.tsbtn_Contacts.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.tsbtn_Contacts.Image = IMPP.Client.Business.ResourceManage.ResManager<System.Drawing.Image>.Resource("tool_main_contacts");
+            this.tsbtn_Contacts.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.tsbtn_Contacts.Name = "tsbtn_Contacts";
+            this.tsbtn_Contacts.ToolTipText = "企业通讯录";
+            this.tsbtn_Contacts.Click += new System.EventHandler(this.tsbtn_Contacts_Click);
             // 
             // toolDownOpenBusiness
             // 
@@ -640,6 +652,7 @@ namespace IMPP.Client
         private System.Windows.Forms.ToolStripButton toolDownOpenAudio;
         private System.Windows.Forms.ToolStripButton toolDownOpenVideo;
         private System.Windows.Forms.ToolStripButton toolDownOpenBusiness;
+        private System.Windows.Forms.ToolStripButton tsbtn_Contacts;
         private IMPP.UI.SkinControl.SkinPanel pnlRight;
         private IMPP.UI.SkinControl.SkinLabel linkLabelService;
         private IMPP.UI.SkinControl.SkinLabel skinLabelServiceTel;

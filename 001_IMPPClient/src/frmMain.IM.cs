@@ -17,6 +17,8 @@ using IMPP.Client.Framework.Config;
 using IMPP.Client.VideoChat;
 using IMPP.Client.MultiplayerAV.AVRoom;
 using IMPP.Model;
+using IMPP.Client.Framework.Utils;
+using com.vision.smack;
 
 namespace IMPP.Client
 {
@@ -141,6 +143,12 @@ namespace IMPP.Client
         private void tsbtn_Contacts_Click(object sender, EventArgs e)
         {
             IMPP.Client.Business.BusinessContacts.frmContacts.GetInstance().Show();
+        }
+
+        //组织机构中双击人员：打开对话框（同回车）
+        private void ucDepartment1_MouseDoubleClickSelectEvent(UserInfo selectNodeUserInfo)
+        {
+            UtilsForm.ShowChatFrmLevel((P2PChat)IMPPManager.Instance.P2PChatManager.GetChat(IMPPManager.Instance.Connection, selectNodeUserInfo.Jid, null, null), false);
         }
         #endregion
 

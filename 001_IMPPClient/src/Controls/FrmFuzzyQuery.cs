@@ -400,6 +400,8 @@ namespace IMPP.Client.Controls
             gp.DrawImage(ResManager<System.Drawing.Image>.Resource("toolstript_search_background"), this.ClientRectangle);
 
             var colorBound = bmp.GetPixel(this.Width / 2, this.Height / 2);
+            gp.Dispose();
+            bmp.Dispose();
             byte byteR = colorBound.R;
             byte byteG = colorBound.G;
             byte byteB = colorBound.B;
