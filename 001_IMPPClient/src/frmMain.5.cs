@@ -89,6 +89,8 @@ namespace IMPP.Client
             this.notifyIcon.MouseDoubleClick += new MouseEventHandler(notifyIcon_MouseDoubleClick);
 
             this.Text = Config.OrganizeName;
+            // the logged-in user is known from here on: the start-up workers (weather, account) read it
+            _UserInfo = IMPPManager.Instance.UserInfo;
             configProperty = Config.BaseConfig.WeatherDefaultCity();
             menuDataRecovery.Visible = Business.Update.UpdateServer.NeedDataRecovery();
             menuMailInvitation.Visible = Config.BaseConfig.IsShowMailInvite() == "true";

@@ -39,7 +39,7 @@ namespace IMPP.Client
             {
                 //个人配置城市
 
-                string strTemp = WeatherManageClass.GetInstance().StrCityManage(_UserInfo.GetExpansion(UserInfoExpansionType.City));
+                string strTemp = WeatherManageClass.GetInstance().StrCityManage(_UserInfo.GetExpansion(UserInfoExpansionType.CityWeather));
                 // A blank city in the user's profile falls back to the city from the config file.
                 if (string.IsNullOrWhiteSpace(strTemp))
                 {
