@@ -54,6 +54,9 @@ namespace IMPP.Tests
                 _aliceLoggedIn = true;
             }
             m.Init();
+            // the process has one IMPPManager: a test that ran before any log-in (a direct file offer) may have made its
+            // message center already, hooked to no chat manager; the program makes it after its log-in, as here
+            typeof(IMPPManager).GetProperty("MessageCenter").SetValue(m, null);
             m.Connection.UpdateToken = () => new AuthenticationResult { access_token = "alice123", userId = "alice" };
             m.Connection.OnRaiseUpdateToken();
             Assert.True(m.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
