@@ -12,6 +12,9 @@ namespace IMPP.StubServer
     {
         public const string SuperMessageCallBackPath = "/elverexserverp2/restapi/v1/message/callback/";
 
+        /// <summary>The applications that sent a card: the directory knows each as an account (queryUserInfo), so its chat opens.</summary>
+        public readonly Dictionary<string, StubUser> SuperMessageApps = new Dictionary<string, StubUser>();
+
         /// <summary>The button calls taken: the button's url and the calling user.</summary>
         public readonly List<KeyValuePair<string, string>> SuperMessageCalls = new List<KeyValuePair<string, string>>();
 
@@ -27,7 +30,11 @@ namespace IMPP.StubServer
                 return;
             }
             string bare = Data.JidOf(to).ToLowerInvariant();
-            string from = (req.QueryString["app"] ?? "oa") + "@" + Data.Domain;
+            string app = req.QueryString["app"] ?? "oa";
+            string from = app + "@" + Data.Domain;
+            lock (SuperMessageApps)
+                if (!SuperMessageApps.ContainsKey(app.ToLowerInvariant()))
+                    SuperMessageApps[app.ToLowerInvariant()] = new StubUser { Id = app, Name = app, Sex = "1", Duty = "", Tel = "", Mobile = "", Email = "", DeptId = "", DeptName = "" };
             var m = new XElement("message", new XAttribute("id", XmppServer.NewId()), new XAttribute("from", from), new XAttribute("to", bare),
                 new XAttribute("type", "chat"), new XElement("body", card), new XElement("ralderia", new XAttribute("type", "5000")));
             if (!_stub.Xmpp.Deliver(bare, m)) _stub.Xmpp.StoreOffline(bare, m);
