@@ -45,6 +45,7 @@ namespace IMPP.Client
         private readonly LinkLabel lbtnSend;
         private int _started;
         private volatile bool _canceled;
+        private FileUploadPara _uploadPara;
 
         public UC_FileSend(Chat chat, string filePath, long fileSize, FileTransferType fileType, TcpSenderInfo senderInfo)
         {
@@ -98,7 +99,8 @@ namespace IMPP.Client
             lbtnSend.Visible = false;
             if (_senderInfo != null)
             {
-                _senderInfo.RecvProgress += (percent, allSize, sendSize) => ShowProgress(percent);
+                // The direct transfer reports sizes (its percent is 0): a zero total shows 100.
+                _senderInfo.RecvProgress += (percent, allSize, sendSize) => ShowProgress(allSize == 0 ? 100 : Convert.ToInt32(100 * sendSize / allSize));
                 _senderInfo.RecvCompeleted += (message, fileId) => RaiseCompleted(message);
                 _senderInfo.RecvError += RaiseError;
                 _senderInfo.RecvCanceled += () =>
@@ -123,11 +125,21 @@ namespace IMPP.Client
             {
                 _senderInfo.Cancel();
             }
+            FileUploadPara uploadPara = _uploadPara;
+            if (uploadPara != null)
+            {
+                IMPPManager.Instance.Service.FileTransfer.Cancel(uploadPara);
+            }
             base.Cancel();
         }
 
         private void lbtnCancel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
+            // the sender's own cancel of a direct transfer is told to the receiver
+            if (_senderInfo != null)
+            {
+                _senderInfo.SendCancelSendMsg();
+            }
             Cancel();
             FileSendCancelHandler handler = FileSendCancel;
             if (handler != null)
@@ -162,6 +174,7 @@ namespace IMPP.Client
                         ShowProgress((int)e.ProgressInfo.Percent);
                     }
                 };
+                _uploadPara = para;
                 FileUploadResult result = IMPPManager.Instance.Service.FileTransfer.FileUpload(para);
                 if (_canceled)
                 {
