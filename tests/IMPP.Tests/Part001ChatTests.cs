@@ -2,20 +2,28 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Drawing;
+using System.IO;
 using System.Net;
 using System.Threading;
+using System.Windows.Forms;
 using com.vision.smack;
 using com.vision.smack.muc;
 using com.vision.smack.packet;
+using IMPP.Client;
+using IMPP.Client.Core.MessageEngine;
+using IMPP.Client.utils;
 using IMPP.Common.Authentication;
+using RalreRio;
 using Xunit;
 
 namespace IMPP.Tests
 {
     /// <summary>
     /// Area A2 of the client, the chat windows: what they send and take, through 007 (as the windows call it)
-    /// against the stand-in server: a work-group message that mentions a member, and an application's card
-    /// ("super message") with a button.
+    /// against the stand-in server: a work-group message that mentions a member, an application's card
+    /// ("super message") with a button, a room's message interceptor; the compose box read back as the send
+    /// code reads it, and a message's font read back as the receiving window draws it.
     /// </summary>
     [Collection("StubServer")]
     public class Part001ChatTests
@@ -117,6 +125,97 @@ namespace IMPP.Tests
             finally
             {
                 bob.Connection.Close();
+            }
+        }
+
+        /// <summary>
+        /// Job 1: the receiving window draws a message in the sender's font: the text before the #font# block, its
+        /// face, style, size and colour (FrmUtils, as frmP2PChat's display reads the body).
+        /// </summary>
+        [Fact]
+        public void MessageBody_FontBlockIsReadBack()
+        {
+            string body = "Hello Bob#font#n=DejaVu Sans;b=True;i=False;u=False;s=12;st=False;v=False;c=Red#/font#";
+
+            Assert.Equal("Hello Bob", FrmUtils.getMessageContent(body));
+            Font font = FrmUtils.getMessageFont(body);
+            Assert.True(font.Bold);
+            Assert.False(font.Italic);
+            Assert.Equal(12f, font.Size);
+            Assert.Equal(Color.Red.ToArgb(), FrmUtils.getMessageColor(body).ToArgb());
+        }
+
+        /// <summary>
+        /// Jobs 1 and 2: the send code reads the compose box one character at a time: text in the font kept at the
+        /// caret, a picture as an object whose file it asks for (fnGetPointFileName); each picture keeps its own
+        /// width in the line, also when a picture follows it.
+        /// </summary>
+        [Fact]
+        public void ComposeBox_IsReadBackCharacterByCharacter()
+        {
+            string picture = Path.Combine(Path.GetTempPath(), "Part001Chat_" + Guid.NewGuid().ToString("N") + ".png");
+            using (Bitmap bitmap = new Bitmap(24, 24))
+            {
+                bitmap.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            using (Form form = new Form())
+            {
+                ChatRichTextBox box = new ChatRichTextBox { Dock = DockStyle.Fill };
+                form.Controls.Add(box);
+                form.Show();
+                Font bold = new Font(FontFamily.GenericSansSerif, 12, FontStyle.Bold);
+                box.SelectionFont = bold;
+                box.AppendText("ab");
+                box.InsertImage(picture);
+                box.InsertImage(picture);
+                box.SelectionFont = bold;
+                box.AppendText("c");
+                Application.DoEvents();
+
+                List<string> read = new List<string>();
+                for (int i = 0; i < box.TextLength; i++)
+                {
+                    box.Select(i, 1);
+                    read.Add(box.SelectionType == RichTextBoxSelectionTypes.Object
+                        ? "file:" + box.fnGetPointFileName(box.GetPositionFromCharIndex(i))
+                        : box.SelectedText);
+                }
+                Assert.Equal(new[] { "a", "b", "file:" + picture, "file:" + picture, "c" }, read);
+                box.Select(0, 1);
+                Assert.True(box.SelectionFont.Bold);
+                Assert.True(box.GetPositionFromCharIndex(3).X - box.GetPositionFromCharIndex(2).X >= 24);
+            }
+            File.Delete(picture);
+        }
+
+        /// <summary>
+        /// Job 4 (group notices): a room passes each message through its interceptors before its handlers (007's
+        /// chat, the hook the client registers them on): an application's notice in the room is shown as its title
+        /// and body in red.
+        /// </summary>
+        [Fact]
+        public void RoomInterceptor_RewritesAnApplicationNoticeBeforeTheRoomShowsIt()
+        {
+            Smack alice = Login("alice", "alice123", "intercept");
+            try
+            {
+                ChatRoom room = (ChatRoom)alice.MucManager.GetChat(alice.Connection, Room, "All Staff", ChatRoom.CHATROOM_RESERVED);
+                room.AddMessageInterceptor(new GroupSystemMessageInterceptor(room));
+                List<string> shown = new List<string>();
+                room.OnMessageProcessing += m => shown.Add(m.body.text);
+
+                XmppMessage notice = new XmppMessage(Guid.NewGuid().ToString(), Room + "/app.notice", alice.Connection.Jid.ToString(), "groupchat");
+                notice.body.text = "{\"AppId\":\"app.notice\",\"Title\":\"停电通知\",\"Body\":\"周六停电\"}";
+                room.ProcessMessage(notice);
+
+                string text = Assert.Single(shown);
+                Assert.Equal("停电通知", FrmUtils.getMessageContent(text).Split(new[] { "：" }, StringSplitOptions.None)[0]);
+                Assert.Contains("周六停电", FrmUtils.getMessageContent(text));
+                Assert.Equal(Color.Red.ToArgb(), FrmUtils.getMessageColor(text).ToArgb());
+            }
+            finally
+            {
+                alice.Connection.Close();
             }
         }
     }
