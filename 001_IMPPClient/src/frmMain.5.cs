@@ -89,6 +89,8 @@ namespace IMPP.Client
             this.notifyIcon.MouseDoubleClick += new MouseEventHandler(notifyIcon_MouseDoubleClick);
 
             this.Text = Config.OrganizeName;
+            // the logged-in user is known from here on: the start-up workers (weather, account) read it
+            _UserInfo = IMPPManager.Instance.UserInfo;
             configProperty = Config.BaseConfig.WeatherDefaultCity();
             menuDataRecovery.Visible = Business.Update.UpdateServer.NeedDataRecovery();
             menuMailInvitation.Visible = Config.BaseConfig.IsShowMailInvite() == "true";
@@ -149,8 +151,9 @@ namespace IMPP.Client
         public void updateFormSize(int width)
         {
             pnlLeft.Width = leftWidth;
-            pnlRight.Visible = panelRightVisible;
+            // the width first: the right panel (it holds the plug-in forms) is shown already widened
             this.Width = width;
+            pnlRight.Visible = panelRightVisible;
             if (panelRightVisible)
             {
                 ucPluginTabControl1.Size = new Size(pnlRight.Width, pnlRight.Height - ucPluginTabControl1.Top);
