@@ -96,6 +96,9 @@ namespace IMPP.Tests
         /// <summary>A file offered directly by "alice" to this client's own listener: the receiver once the offer has arrived.</summary>
         private static TcpReceiverInfo Offer(string path, out TcpSenderInfo sender)
         {
+            // the client's own connection, not logged in: the offer is not posted to a chat (nor does it make the
+            // message center before a log-in would)
+            IMPPManager.Instance.Init();
             IMPPManager.Instance.UpdateUserInfo(new UserInfo { Id = "alice", Jid = "alice@im.local" });
             IPEndPoint listener = TCPFileManager.GetLocalIPEndPoint();
             Assert.NotNull(listener);

@@ -932,7 +932,7 @@ namespace IMPP.Client.Business.TCPFileManage
 
         /// <summary>
         /// Called by native code once the sender has announced a file. It records the metadata,
-        /// posts a chat message about the incoming file, and works out the local save path.
+        /// works out the local save path, then posts a chat message about the incoming file.
         /// </summary>
         public void FileInfoCallBack(string fileName, Int64 fileSize, string senderJid, string fileGuid)
         {
@@ -953,7 +953,6 @@ namespace IMPP.Client.Business.TCPFileManage
                 msg.body = new XmppMessage.Body("<文件>" + msg.FileName);
                 msg.Time = IMPP.Helper.Utils.UtilsDateTime.GetOpenfireTime();
                 FileMsg = msg;
-                IMPPManager.Instance.GetMessageCenter().TcpFileMsgArrived(session, msg);
                 // Only the last path segment is kept, so a sender-supplied name cannot point
                 // outside the save folder. An empty name, "." or ".." throws, and that exception
                 // is logged below.
@@ -962,8 +961,6 @@ namespace IMPP.Client.Business.TCPFileManage
                 {
                     throw new ArgumentException("Invalid file name: " + FileName);
                 }
-                // If the name is rejected, _fileFullPath stays empty, but the chat message above
-                // has already been posted.
                 this._fileFullPath = (ConfigSystemManager.GetReceiveFileSavePath() + localFileName);
                 // If a file with that name already exists, a different path is picked so the
                 // existing file is not overwritten.
@@ -972,6 +969,10 @@ namespace IMPP.Client.Business.TCPFileManage
                 {
                     this._fileFullPath = newFileFullPath;
                 }
+                // The chat is told once the save path is worked out: an open chat window accepts a
+                // small file at once, on its own thread while this call waits, and the path that
+                // accept chooses is then the one the bytes, the result and the record keep.
+                IMPPManager.Instance.GetMessageCenter().TcpFileMsgArrived(session, msg);
             }
             catch (Exception ex)
             {
