@@ -350,7 +350,8 @@ namespace IMPP.Client
                 string Screenshot = ConfigPath.User.FilesPath + System.Guid.NewGuid() + ".bmp";
                 System.Windows.Forms.PictureBox ShotImage = new System.Windows.Forms.PictureBox();
                 ShotImage.Image = CaptureImage;
-                ShotImage.Image.Save(Screenshot);
+                // through a managed file stream: GDI+'s own file save under Mono takes the path's backslashes literally
+                using (System.IO.Stream file = System.IO.File.Create(Screenshot)) ShotImage.Image.Save(file, System.Drawing.Imaging.ImageFormat.Png);
                 SelectFaceArgs e1 = new SelectFaceArgs(new ImageEntity(Screenshot, false));
 
                 rtbSendMessage.Focus();

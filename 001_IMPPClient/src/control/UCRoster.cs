@@ -172,7 +172,7 @@ namespace IMPP.Client.control
             subItem.DisplayName = RosterContactsManager.MyDeviceName;
             subItem.Tag = me;
             StatusEntity status = StatusCachePool.GetInstance().GetStatus(me.Jid);
-            bool online = status.ValidResource.Any(r => r != IMPPManager.Instance.Connection.Jid.Resource);
+            bool online = status.MyDeviceStatus != "away";
             subItem.Status = online ? ChatListSubItem.UserStatus.Online : ChatListSubItem.UserStatus.Offline;
             subItem.HeadImage = IMPP.Client.Business.ResourceManage.ResManager<Image>.Resource(online ? "head_Info_device_online_56" : "head_Info_device_offline_56");
             return subItem;

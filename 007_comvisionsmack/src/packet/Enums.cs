@@ -76,7 +76,6 @@ namespace com.vision.smack.packet
     /// </summary>
     public enum MouseState
     {
-        None,
         Normal,
         Hover,
         Down,

@@ -38,14 +38,14 @@ namespace com.vision.smack.status
         /// <summary>自己在其它设备（其它资源）上的状态。</summary>
         public string MyDeviceStatus { get; private set; }
 
-        /// <summary>当前在线的资源。</summary>
-        public List<string> ValidResource
+        /// <summary>当前在线的资源，以逗号分隔（客户端按其中是否含 "imp_pc" 判断对方 PC 端在线）。</summary>
+        public string ValidResource
         {
             get
             {
                 lock (_resources)
                 {
-                    return _resources.Keys.ToList();
+                    return string.Join(",", _resources.Keys);
                 }
             }
         }

@@ -14,6 +14,7 @@ using IMPP.Client.Business.MessageReceipt;
 using IMPP.Client.Business.MsgReadBurnManage.Classes;
 using IMPP.Client.Business.PersonManage.Classes;
 using IMPP.Client.Business.SystemMessage;
+using IMPP.Client.Business.SuperMessage;
 using IMPP.Client.Core.MessageEngine;
 using SELTEVIK.IMPP.DAL;
 using Utilities.Lib.Base.NLog;
@@ -85,6 +86,14 @@ namespace IMPP.Client.control
 
         private void HookChat(Chat chat)
         {
+            // the chain each received message passes before it is stored and shown
+            chat.AddMessageInterceptor(new MessageImagesInterceptor(chat.Connection));
+            chat.AddMessageInterceptor(new SuperMessageImagesInterceptor(chat.Connection));
+            if (chat is ChatRoom)
+            {
+                chat.AddMessageInterceptor(new GroupSystemMessageInterceptor(chat));
+                chat.AddMessageInterceptor(new GroupFileInterceptor());
+            }
             chat.OnMessageProcessing += message => MessageArrived(chat, message);
             if (chat is P2PChat)
             {
