@@ -128,6 +128,12 @@ namespace IMPP.UI
 
         #region appearance
 
+        /// <summary>Docked content starts below the caption and inside the 1-pixel border unless the window sets its own Padding.</summary>
+        protected override Padding DefaultPadding
+        {
+            get { return new Padding(1, 30, 1, 1); }
+        }
+
         [DefaultValue(true)]
         public bool ShowBorder
         {

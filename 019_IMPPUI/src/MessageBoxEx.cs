@@ -43,6 +43,15 @@ namespace IMPP.UI
         {
             using (MessageBoxForm form = new MessageBoxForm(text, caption, buttons, icon, defaultButton))
             {
+                // like Windows' dialogs, one without an owner belongs to the thread's active window (without a window
+                // manager none is active: the thread's window shown last), or else to the screen
+                Form active = Form.ActiveForm;
+                if (active == null)
+                {
+                    foreach (Form open in Application.OpenForms) if (open.Visible && !open.InvokeRequired) active = open;
+                }
+                if (owner == null && active != null && !active.InvokeRequired) owner = active;
+                if (owner == null) form.StartPosition = FormStartPosition.CenterScreen;
                 return owner == null ? form.ShowDialog() : form.ShowDialog(owner);
             }
         }
@@ -64,7 +73,7 @@ namespace IMPP.UI
             CanResize = false;
             Mobile = MobileStyle.TitleMobile;
             CaptionHeight = 30;
-            Padding = new Padding(0, CaptionHeight, 0, 0);
+            Padding = new Padding(1, CaptionHeight, 1, 1);
             BorderColor = Color.FromArgb(150, 150, 150);
             RoundStyle = IMPP.UI.SkinClass.RoundStyle.None;
             MaximizeBox = false;

@@ -281,6 +281,84 @@ namespace IMPP.Tests
             }
         }
 
+        [Fact]
+        public void CCSkinMain_DockedContentStartsBelowTheCaptionUnlessTheWindowSetsItsPadding()
+        {
+            using (CCSkinMain form = new CCSkinMain { ClientSize = new Size(300, 200) })
+            {
+                Panel content = new Panel { Dock = DockStyle.Fill };
+                form.Controls.Add(content);
+                form.PerformLayout();
+                Assert.Equal(new Rectangle(1, 30, 298, 169), content.Bounds);
+                form.Padding = new Padding(0);
+                Assert.Equal(new Rectangle(0, 0, 300, 200), content.Bounds);
+            }
+        }
+
+        /// <summary>A 16-pixel picture with every pixel transparent, as the build's placeholders are.</summary>
+        private static Bitmap Blank()
+        {
+            return new Bitmap(16, 16, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+        }
+
+        private static Bitmap Drawn(Control control)
+        {
+            Bitmap bitmap = new Bitmap(control.Width, control.Height);
+            control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));
+            return bitmap;
+        }
+
+        [Fact]
+        public void SkinRadioButton_WithBlankImagesStillShowsWhetherItIsChecked()
+        {
+            using (SkinRadioButton radio = new SkinRadioButton { Size = new Size(60, 20), BackColor = Color.White, Text = "男" })
+            {
+                radio.NormlBack = radio.MouseBack = radio.DownBack = Blank();
+                radio.SelectedNormlBack = radio.SelectedMouseBack = radio.SelectedDownBack = Blank();
+                radio.Checked = true;
+                Bitmap on = Drawn(radio);
+                radio.Checked = false;
+                Bitmap off = Drawn(radio);
+                // the glyph at the left: a ring either way, filled only while checked
+                Assert.NotEqual(Color.White.ToArgb(), off.GetPixel(0, 10).ToArgb());
+                Assert.NotEqual(off.GetPixel(6, 10).ToArgb(), on.GetPixel(6, 10).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void SkinCode_ShownWithABlankPictureDrawsTheCodeItChecks()
+        {
+            using (Form form = new Form())
+            {
+                SkinCode code = new SkinCode { Size = new Size(75, 25), CodeStr = "BS4K", CodeImg = Blank() };
+                form.Controls.Add(code);
+                form.Show();
+                Assert.Equal(4, code.CodeStr.Length);
+                Bitmap picture = (Bitmap)code.CodeImg;
+                Assert.Contains(Enumerable.Range(0, picture.Width), x => picture.GetPixel(x, picture.Height / 2).A > 0);
+            }
+        }
+
+        [Fact]
+        public void MessageBoxEx_WithoutAnOwnerOpensCentredOnTheWindowShown()
+        {
+            using (CCSkinMain owner = new CCSkinMain { Text = "owner", StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(300, 200, 500, 400) })
+            {
+                owner.Show();
+                Rectangle shown = Rectangle.Empty;
+                Timer look = new Timer { Interval = 50 };
+                look.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "居中" && f.Visible);
+                    if (box != null) { look.Stop(); shown = box.Bounds; }
+                };
+                look.Start();
+                ShowAndPress("居中", () => MessageBoxEx.Show("文字", "居中"), DialogResult.OK);
+                look.Dispose();
+                Assert.Equal(new Point(550, 400), new Point(shown.X + shown.Width / 2, shown.Y + shown.Height / 2));
+            }
+        }
+
         /// <summary>Releases the mouse on the tab control the way the user does.</summary>
         private sealed class Tabs : SkinTabControl
         {

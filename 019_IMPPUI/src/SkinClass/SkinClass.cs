@@ -1,6 +1,9 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace IMPP.UI.SkinClass
@@ -127,12 +130,50 @@ namespace IMPP.UI.SkinClass
             return path;
         }
 
-        /// <summary>The image for a state: down, then mouse, then normal, falling back to normal when a state has none.</summary>
+        /// <summary>The image for a state: down, then mouse, then normal, falling back to normal when a state has none;
+        /// null when the images say nothing (IsBlank), so the control draws its state plainly.</summary>
         public static Image StateImage(ControlState state, Image normal, Image mouse, Image down)
         {
+            if (IsBlank(down)) down = null;
+            if (IsBlank(mouse)) mouse = null;
+            if (IsBlank(normal)) normal = null;
             if (state == ControlState.Pressed && down != null) return down;
             if ((state == ControlState.Hover || state == ControlState.Pressed || state == ControlState.Focused) && mouse != null) return mouse;
             return normal;
+        }
+
+        private static readonly ConditionalWeakTable<Image, object> drawnImages = new ConditionalWeakTable<Image, object>();
+
+        /// <summary>True when an image shows nothing: none, or every pixel fully transparent (a blank placeholder).</summary>
+        public static bool IsBlank(Image image)
+        {
+            object seen;
+            if (image == null) return true;
+            if (!(image is Bitmap) || drawnImages.TryGetValue(image, out seen)) return false;
+            Bitmap bitmap = (Bitmap)image;
+            BitmapData data = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            try
+            {
+                int[] row = new int[data.Width];
+                for (int y = 0; y < data.Height; y++)
+                {
+                    Marshal.Copy(new IntPtr(data.Scan0.ToInt64() + (long)y * data.Stride), row, 0, row.Length);
+                    foreach (int pixel in row)
+                    {
+                        if ((pixel >> 24) != 0)
+                        {
+                            // a picture that shows something keeps showing it: asked once
+                            drawnImages.GetValue(image, key => true);
+                            return false;
+                        }
+                    }
+                }
+                return true;
+            }
+            finally
+            {
+                bitmap.UnlockBits(data);
+            }
         }
 
         public static void FillBack(Graphics g, Rectangle rect, Color color, int radius, RoundStyle style)

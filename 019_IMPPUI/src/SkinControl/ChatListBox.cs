@@ -7,6 +7,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows.Forms;
+using IMPP.UI.SkinClass;
 
 namespace IMPP.UI.SkinControl
 {
@@ -689,7 +690,7 @@ namespace IMPP.UI.SkinControl
             }
             if (!(sub.IsTwinkle && sub.IsTwinkleHide))
             {
-                if (sub.HeadImage != null)
+                if (!SkinTools.IsBlank(sub.HeadImage))
                 {
                     if (ChatListSubItem.StatusRank(sub.Status) >= 3) DrawGray(g, sub.HeadImage, head);
                     else g.DrawImage(sub.HeadImage, head);

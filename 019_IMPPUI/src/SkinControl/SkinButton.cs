@@ -168,7 +168,7 @@ namespace IMPP.UI.SkinControl
                 using (SolidBrush b = new SolidBrush(BackColor)) g.FillRectangle(b, ClientRectangle);
             }
             ControlState state = stopState == StopStates.Down ? ControlState.Pressed : controlState;
-            Image back = !Enabled && EnableMouse != null ? EnableMouse : SkinTools.StateImage(state, NormlBack, MouseBack, DownBack);
+            Image back = !Enabled && !SkinTools.IsBlank(EnableMouse) ? EnableMouse : SkinTools.StateImage(state, NormlBack, MouseBack, DownBack);
             Rectangle rect = ClientRectangle;
             if (back != null && (DrawsImage || ButtonsState == ButtonsStyleState.ImageOnly))
             {
@@ -177,12 +177,14 @@ namespace IMPP.UI.SkinControl
                 else
                     SkinTools.DrawStretch(g, back, rect, BackRectangle);
             }
-            else if (!DrawsImage || back == null && ButtonsState != ButtonsStyleState.ImageOnly)
+            else
             {
                 Color color = BaseColor;
                 if (state == ControlState.Hover) color = ControlPaint.Light(color);
                 else if (state == ControlState.Pressed) color = ControlPaint.Dark(color, 0.05f);
                 if (!Enabled) color = Color.FromArgb(200, 200, 200);
+                // a button drawn by its images, which say nothing: its place and state shown plainly, lighter than a coloured button
+                if (DrawsImage || ButtonsState == ButtonsStyleState.ImageOnly) color = Color.FromArgb(state == ControlState.Pressed ? 150 : state == ControlState.Hover ? 90 : 40, color);
                 SkinTools.FillBack(g, new Rectangle(0, 0, Width - 1, Height - 1), color, Radius, RoundStyle);
             }
             if (Image != null)
@@ -342,7 +344,7 @@ namespace IMPP.UI.SkinControl
             else
             {
                 g.SmoothingMode = SmoothingMode.AntiAlias;
-                Color border = state == ControlState.Normal ? Color.Gray : Color.FromArgb(97, 159, 215);
+                Color border = state == ControlState.Hover || state == ControlState.Pressed ? Color.FromArgb(97, 159, 215) : Color.Gray;
                 using (Pen pen = new Pen(border))
                 {
                     if (radio) g.DrawEllipse(pen, glyphRect.X, glyphRect.Y, 12, 12); else g.DrawRectangle(pen, glyphRect.X, glyphRect.Y, 12, 12);

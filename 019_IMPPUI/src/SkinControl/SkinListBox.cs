@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using IMPP.UI.SkinClass;
 
 namespace IMPP.UI.SkinControl
 {
@@ -42,6 +43,7 @@ namespace IMPP.UI.SkinControl
         public SkinListBox()
         {
             items = new SkinListBoxItemCollection(base.Items);
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             DrawMode = DrawMode.OwnerDrawFixed;
             ItemHeight = 24;
             RowBackColor1 = Color.White;
@@ -281,7 +283,7 @@ namespace IMPP.UI.SkinControl
     {
         public SkinTrackBar()
         {
-            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
             BaseColor = Color.FromArgb(97, 159, 215);
             AutoSize = false;
         }
@@ -295,7 +297,7 @@ namespace IMPP.UI.SkinControl
         {
             get
             {
-                Size bar = Bar != null && BarStyle == HSLTrackBarStyle.Img ? Bar.Size : new Size(10, 10);
+                Size bar = !SkinTools.IsBlank(Bar) && BarStyle == HSLTrackBarStyle.Img ? Bar.Size : new Size(10, 10);
                 int range = Math.Max(1, Maximum - Minimum);
                 int x = (int)((long)(Width - bar.Width) * (Value - Minimum) / range);
                 return new Rectangle(x, (Height - bar.Height) / 2, bar.Width, bar.Height);
@@ -333,7 +335,7 @@ namespace IMPP.UI.SkinControl
             Graphics g = e.Graphics;
             g.Clear(BackColor == Color.Transparent && Parent != null ? Parent.BackColor : BackColor);
             Rectangle bar = BarBounds;
-            if (BarStyle == HSLTrackBarStyle.Img && Track != null)
+            if (BarStyle == HSLTrackBarStyle.Img && !SkinTools.IsBlank(Track))
             {
                 g.DrawImage(Track, new Rectangle(0, (Height - Track.Height) / 2, Width, Track.Height));
             }
@@ -342,7 +344,7 @@ namespace IMPP.UI.SkinControl
                 g.FillRectangle(Brushes.LightGray, 0, Height / 2 - 2, Width, 4);
                 using (SolidBrush b = new SolidBrush(BaseColor)) g.FillRectangle(b, 0, Height / 2 - 2, bar.X + bar.Width / 2, 4);
             }
-            if (BarStyle == HSLTrackBarStyle.Img && Bar != null) g.DrawImage(Bar, bar);
+            if (BarStyle == HSLTrackBarStyle.Img && !SkinTools.IsBlank(Bar)) g.DrawImage(Bar, bar);
             else
             {
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;

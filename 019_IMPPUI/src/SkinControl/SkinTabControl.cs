@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using IMPP.UI.SkinClass;
 
 namespace IMPP.UI.SkinControl
 {
@@ -124,7 +125,7 @@ namespace IMPP.UI.SkinControl
                 Rectangle tab = GetTabRect(i);
                 bool selected = i == SelectedIndex;
                 Image back = selected ? PageDown ?? PageNorml : i == hoverIndex ? PageHover ?? PageNorml : PageNorml;
-                if (back != null) g.DrawImage(back, tab);
+                if (!SkinTools.IsBlank(back)) g.DrawImage(back, tab);
                 else if (selected) g.FillRectangle(Brushes.White, tab);
                 Rectangle textRect = tab;
                 TabPage page = TabPages[i];
@@ -148,7 +149,7 @@ namespace IMPP.UI.SkinControl
                 {
                     Rectangle cb = CloseBounds(i);
                     Image close = hoverClose && i == hoverIndex ? PageCloseHover ?? PageCloseNormal : PageCloseNormal;
-                    if (close != null) g.DrawImage(close, cb);
+                    if (!SkinTools.IsBlank(close)) g.DrawImage(close, cb);
                     else
                     {
                         using (Pen pen = new Pen(PageFontColorNormal))

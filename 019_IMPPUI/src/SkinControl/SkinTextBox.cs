@@ -146,8 +146,8 @@ namespace IMPP.UI.SkinControl
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            Image back = MouseState == ControlState.Hover && MouseBack != null ? MouseBack : NormlBack;
-            if (back != null)
+            Image back = MouseState == ControlState.Hover && !SkinTools.IsBlank(MouseBack) ? MouseBack : NormlBack;
+            if (!SkinTools.IsBlank(back))
             {
                 SkinTools.DrawStretch(e.Graphics, back, ClientRectangle, Rectangle.Empty);
             }
@@ -412,6 +412,13 @@ namespace IMPP.UI.SkinControl
             CodeImg = bmp;
             if (old != null && old != bmp) old.Dispose();
             Invalidate();
+        }
+
+        /// <summary>Shown without a picture (the designer's image says nothing): draws a code at once, so the user sees the one CodeStr holds.</summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            if (SkinTools.IsBlank(CodeImg)) NewCode();
         }
 
         protected override void OnClick(EventArgs e)

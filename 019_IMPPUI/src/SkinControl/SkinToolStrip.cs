@@ -150,7 +150,7 @@ namespace IMPP.UI.SkinControl
             RoundStyle style = Tool != null ? Tool.RadiusStyle : Menu.RadiusStyle;
             if (back == Color.Transparent || back.A == 0)
             {
-                base.OnRenderToolStripBackground(e);
+                // no colour of its own: the strip's BackColor (or its parent, through a transparent one) shows
                 return;
             }
             SkinTools.FillBack(e.Graphics, e.AffectedBounds, back, radius, style);
@@ -192,7 +192,7 @@ namespace IMPP.UI.SkinControl
             Rectangle rect = new Rectangle(1, 1, item.Width - 2, item.Height - 2);
             bool isTool = Tool != null && item.Owner == strip;
             Image image = isTool ? (item.Pressed ? Tool.BaseItemDown : Tool.BaseItemMouse) : null;
-            if (image != null)
+            if (!SkinTools.IsBlank(image))
             {
                 e.Graphics.DrawImage(image, rect);
                 return;
@@ -218,6 +218,26 @@ namespace IMPP.UI.SkinControl
             else e.TextColor = hot ? Menu.HoverFore : Menu.Fore;
             if (!e.Item.Enabled) e.TextColor = SystemColors.GrayText;
             base.OnRenderItemText(e);
+        }
+
+        protected override void OnRenderItemImage(ToolStripItemImageRenderEventArgs e)
+        {
+            ToolStripItem item = e.Item;
+            if (!SkinTools.IsBlank(e.Image) || item.IsOnDropDown || item.DisplayStyle != ToolStripItemDisplayStyle.Image)
+            {
+                base.OnRenderItemImage(e);
+                return;
+            }
+            // a button shown only by its picture, which says nothing: a frame with the first letter of its name
+            Rectangle r = Rectangle.Inflate(e.ImageRectangle, -1, -1);
+            string name = !string.IsNullOrEmpty(item.ToolTipText) ? item.ToolTipText : item.Text;
+            if (r.Width <= 0 || r.Height <= 0) return;
+            SkinTools.DrawBorder(e.Graphics, r, Tool != null ? Tool.BaseItemBorder : Menu.ItemBorder, 3, RoundStyle.All);
+            if (!string.IsNullOrEmpty(name))
+            {
+                TextRenderer.DrawText(e.Graphics, name.Substring(0, 1), item.Font, r, item.Enabled ? (Tool != null ? Tool.BaseFore : Menu.Fore) : SystemColors.GrayText,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.NoPadding);
+            }
         }
 
         protected override void OnRenderArrow(ToolStripArrowRenderEventArgs e)
