@@ -189,12 +189,22 @@ namespace IMPP.StubServer
         public void Quit(MucRoom room, string bare)
         {
             List<MucOccupant> present;
+            List<string> told;
             lock (room)
             {
+                told = room.Members.Keys.ToList();
                 room.Members.Remove(Jid.Bare(bare));
                 present = room.Occupants.Values.Where(o => Jid.Bare(o.FullJid) == Jid.Bare(bare)).ToList();
             }
             foreach (var o in present) Leave(room, o, null);
+            // the group's event, a groupchat message with <system> from the member's place in the room: the members
+            // learn the member was revoked, the member that it quit
+            var u = Data.FindUser(bare);
+            XNamespace client = "jabber:client";
+            foreach (var m in told)
+                _xmpp.Deliver(m, new XElement(client + "message", new XAttribute("id", XmppServer.NewId()), new XAttribute("from", room.Jid + "/" + Jid.Bare(bare)), new XAttribute("to", m), new XAttribute("type", "groupchat"),
+                    new XElement(client + "body", ""), new XElement(client + "system", new XElement(client + "event", m == Jid.Bare(bare) ? "User_Self_Quit" : "Revoked"), new XElement(client + "member", Jid.Bare(bare)),
+                        new XElement(client + "membername", u == null ? Jid.Bare(bare) : u.Name), new XElement(client + "groupname", room.Name ?? ""))));
         }
 
         public void LeaveAll(string fullJid)
@@ -380,6 +390,7 @@ namespace IMPP.StubServer
                         if (room.History.Count > HistoryKept) room.History.RemoveAt(0);
                     }
                     Broadcast(room, x, from.FullJid);
+                    RecordSharedFile(room, from, x);
                     // the sender's own copy is marked with status 100
                     if (me != null)
                     {
@@ -402,6 +413,22 @@ namespace IMPP.StubServer
             var privateTime = _xmpp.StampSendTime(x);
             _xmpp.Deliver(target.FullJid, x);
             _xmpp.SendReceipt(from, x, privateTime);
+        }
+
+        /// <summary>
+        /// A file sent into a work group ("OFFLINE_FILE_TRANSFER;fileId;name;size", uploaded to the file server first)
+        /// becomes one of the group's shared files, as the file server records them: the client itself saves
+        /// (saveUploadFileInfo) only the files it forwards without uploading.
+        /// </summary>
+        private void RecordSharedFile(MucRoom room, XmppSession from, XElement x)
+        {
+            var body = x.Elements().FirstOrDefault(e => e.Name.LocalName == "body");
+            if (body == null || !body.Value.StartsWith("OFFLINE_FILE_TRANSFER;")) return;
+            var parts = body.Value.Split(';');
+            long size;
+            if (parts.Length < 4 || string.IsNullOrEmpty(parts[1]) || !long.TryParse(parts[3], out size)) return;
+            var user = Data.FindUser(from.BareJid);
+            _xmpp.Soap.RecordShared(room.Jid, from.BareJid, user != null ? user.Name : from.BareJid, parts[1], parts[2], size);
         }
 
         /// <summary>Invites become members and get the invitation from the room; a decline goes back to the inviter.</summary>
