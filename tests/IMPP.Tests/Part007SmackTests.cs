@@ -407,9 +407,12 @@ namespace IMPP.Tests
         {
             public readonly BlockingCollection<string[]> Invites = new BlockingCollection<string[]>();
 
+            /// <summary>Asked about the room before the invitation is recorded (as UCWorkGroup asks the room's name).</summary>
+            public Func<string, string> Ask = room => null;
+
             public void proccessInvite(string p_chatroom_jid, string p_from_jid, string p_subject)
             {
-                Invites.Add(new[] { p_chatroom_jid, p_from_jid, p_subject });
+                Invites.Add(new[] { p_chatroom_jid, p_from_jid, p_subject, Ask(p_chatroom_jid) });
             }
         }
 
@@ -442,6 +445,46 @@ namespace IMPP.Tests
             finally
             {
                 bob.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void AnInvitationListener_GetsTheAnswerToWhatItAsksTheServer()
+        {
+            Smack bob = Login("bob", "bob123", "asking");
+            try
+            {
+                InviteListener listener = new InviteListener();
+                listener.Ask = room => bob.DiscoManager.getDiscoInfo(room)?.Identity1.Name;
+                bob.MucManager.addMucInviteListener(listener);
+                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                CreateGroup("alice", "reserved", "Project X", "bob");
+                string[] invite;
+                Assert.True(listener.Invites.TryTake(out invite, 10000));
+                Assert.Equal("Project X", invite[3]);
+            }
+            finally
+            {
+                bob.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void CreatingAReservedRoom_AnnouncesTheNewRoom()
+        {
+            Smack alice = Login("alice", "alice123", "create");
+            try
+            {
+                ChatRoom announced = null;
+                alice.MucManager.NewChatRoomCreated += (room, show) => announced = room;
+                string roomJid = "reserved_" + Guid.NewGuid() + "@conference.im.local/" + alice.Connection.Jid;
+                ChatRoom created = alice.MucManager.createReservedChatRoom(roomJid, "Project X", "", 10000, true, false);
+                Assert.NotNull(created);
+                Assert.Same(created, announced);
+            }
+            finally
+            {
+                alice.Connection.Close();
             }
         }
 

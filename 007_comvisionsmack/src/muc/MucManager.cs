@@ -71,7 +71,7 @@ namespace com.vision.smack.muc
         }
 
         /// <summary>
-        /// 创建固定群：进入 群JID/昵称 后提交群配置（名称、描述、人数上限、是否持久）；服务器确认后返回该群，否则返回 null。
+        /// 创建固定群：进入 群JID/昵称 后提交群配置（名称、描述、人数上限、是否持久）；服务器确认后发出 NewChatRoomCreated 并返回该群，否则返回 null。
         /// </summary>
         public ChatRoom createReservedChatRoom(string p_roomJidWithNick, string p_name, string p_desc, int p_maxUsers, bool p_persistent, bool p_isInterconnection)
         {
@@ -86,6 +86,7 @@ namespace com.vision.smack.muc
                 p_isInterconnection ? ChatRoom.GROUP_TYPE_INTERCONN : ChatRoom.CHATROOM_RESERVED);
             room.ChatRoomJid.Resource = roomJid.Resource;
             room.Joined = true;
+            RaiseNewChatRoomCreated(room);
             return room;
         }
 
@@ -283,7 +284,8 @@ namespace com.vision.smack.muc
                 string roomJid = new Jid(p_message.from).getBareJid();
                 foreach (IMucInviteListener listener in _inviteListeners.Cast<IMucInviteListener>().ToList())
                 {
-                    listener.proccessInvite(roomJid, p_message.x.invite.from, p_message.x.invite.reason);
+                    // on its own thread, as ChatRoom hands on a join: a listener may wait for an answer this thread reads
+                    new Thread(() => listener.proccessInvite(roomJid, p_message.x.invite.from, p_message.x.invite.reason)).Start();
                 }
                 return;
             }
