@@ -147,6 +147,7 @@ namespace com.vision.smack.muc
     /// <summary>群文件上传权限</summary>
     public enum UploadPermissions
     {
+        None
     }
 
     /// <summary>群成员名称显示方式</summary>
