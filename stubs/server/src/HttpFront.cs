@@ -279,8 +279,8 @@ namespace IMPP.StubServer
         private Dictionary<string, object> Profile(StubUser u)
         {
             return Obj("jid", Data.JidOf(u), "name", u.Name, "myEnterId", Data.OrgId, "dept_id", u.DeptId, "deptname", u.DeptName,
-                "dept_fullname", u.DeptName, "sex", u.Sex, "duty", u.Duty, "tel", u.Tel, "tel2", "", "fax", "", "mobile", "", "mobile2", "",
-                "email", "", "email2", "", "email3", "", "idcard", "", "enable", u.Enable, "chatAble", "1", "s_py", u.Name.ToLowerInvariant(),
+                "dept_fullname", u.DeptName, "sex", u.Sex, "duty", u.Duty, "tel", u.Tel, "tel2", "", "fax", "", "mobile", u.Mobile, "mobile2", "",
+                "email", u.Email, "email2", "", "email3", "", "idcard", "", "enable", u.Enable, "chatAble", "1", "s_py", u.Name.ToLowerInvariant(),
                 "edittime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), "userEx", new Dictionary<string, object>(u.Expansion.ToDictionary(kv => kv.Key, kv => (object)kv.Value)));
         }
 
