@@ -516,6 +516,7 @@ namespace IMPP.StubServer
                         else children.Remove(child);
                     }
                 }
+                ChildGroupsChanged(groupJid, op == "addchildgroups" ? "GroupInvitation" : "GroupRevoked", given, Jid.Bare(form["operatorJid"] ?? ""));
             }
             var room = muc.Find(groupJid);
             List<KeyValuePair<string, string>> members;
@@ -544,6 +545,34 @@ namespace IMPP.StubServer
                 "groupList", parents, "parentGroupJids", parents.Select(p => p["groupjid"]).ToList(), "groups", groups);
             foreach (var kv in SpeechRights(op, form)) answer[kv.Key] = kv.Value;
             Json(ctx, 200, Obj("code", "200", "data", answer));
+        }
+
+        /// <summary>
+        /// Tells the parent group's members that child groups joined or left it, as the server's group event
+        /// (&lt;system&gt;&lt;event&gt;GroupInvitation|GroupRevoked&lt;/event&gt;&lt;member&gt;child&lt;/member&gt;&lt;groupname&gt;): their clients
+        /// add or drop the child group in the room and show "群组“…”已加入/离开". It comes from the room as the operator
+        /// (a room message without a resource is dropped as the room's own).
+        /// </summary>
+        private void ChildGroupsChanged(string groupJid, string groupEvent, List<Dictionary<string, object>> given, string operatorJid)
+        {
+            var room = _stub.Xmpp.Muc.Find(groupJid);
+            if (room == null) return;
+            List<string> members;
+            lock (room) members = room.Members.Keys.ToList();
+            foreach (var c in given.Where(c => c.ContainsKey("childGroupJid")))
+            {
+                var child = Jid.Bare(Convert.ToString(c["childGroupJid"]));
+                var name = c.ContainsKey("childGroupName") ? Convert.ToString(c["childGroupName"]) : child;
+                foreach (var m in members)
+                {
+                    XNamespace ns = "jabber:client";
+                    var msg = new XElement(ns + "message", new XAttribute("id", XmppServer.NewId()), new XAttribute("type", "groupchat"),
+                        new XAttribute("from", room.Jid + "/" + (string.IsNullOrEmpty(operatorJid) ? room.Owner : operatorJid)), new XAttribute("to", m), new XElement(ns + "body", name),
+                        new XElement(ns + "system", new XElement(ns + "event", groupEvent), new XElement(ns + "member", child), new XElement(ns + "groupname", name)));
+                    _stub.Xmpp.StampSendTime(msg);
+                    _stub.Xmpp.Deliver(m, msg);
+                }
+            }
         }
 
         private List<Dictionary<string, object>> ParentGroups(string groupJid)
