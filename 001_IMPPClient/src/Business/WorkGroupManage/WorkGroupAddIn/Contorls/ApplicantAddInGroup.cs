@@ -1,3 +1,4 @@
+using IMPP.Client.Business.PersonManage.Classes;
 using IMPP.Client.Business.SystemMessage;
 using IMPP.Client.Business.WorkGroupManage.Classes;
 using IMPP.Client.MultiplayerAV.AVRoom;
@@ -68,6 +69,7 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
         private string fromJid;                           //消息发送者（不含资源）
         private string _childGroupJid = string.Empty;     //申请加入工作组的子群
         private string _childGroupName = string.Empty;
+        private bool _isPersonApplicant;                  //联系人验证消息的条目（"sPersonApplicant"）
 
         /// <summary>
         /// 点击后回报：IsClick 为点击，HasGroup 为该工作组在本客户端是否还存在（false 时提示已解散）
@@ -87,6 +89,7 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
         public ApplicantAddInGroup(string applicantType)
             : this()
         {
+            _isPersonApplicant = applicantType == "sPersonApplicant";
         }
 
         /// <summary>
@@ -100,6 +103,15 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
             BtnVisisble();
             lblchange.Visible = true;
             lblchange.Text = "已同意"; 
+
+            // A contact request is answered to the requester (this.Tag is its session), with the contact group it
+            // named, and kept as agreed; it has no group to join.
+            if (_isPersonApplicant)
+            {
+                PersonAuthManager.GetInstance().SendAgree(this.Tag.ToString(), lblApplicantPerson.Tag.ToString(), _groupName);
+                IMPPDAL.Instance.UpdateSysMsg(new WorkGroupAuth(this.Tag.ToString(), GroupAuthType.P2PInviteAgree.ToString()));
+                return;
+            }
 
             String action = String.Empty;
             // HandleSysMsg returns true when this notice already has a stored decision, which it
@@ -397,6 +409,13 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
             lblchange.Visible = true;
             lblchange.Text = "已拒绝";
 
+            if (_isPersonApplicant)
+            {
+                PersonAuthManager.GetInstance().SendRefuse(this.Tag.ToString(), lblApplicantPerson.Tag.ToString(), _groupName);
+                IMPPDAL.Instance.UpdateSysMsg(new WorkGroupAuth(this.Tag.ToString(), GroupAuthType.P2PInviteRefuse.ToString()));
+                return;
+            }
+
             String action;
             // Another administrator may have decided already: only that decision is shown.
             if (IMPPDAL.Instance.HandleSysMsg(this.Tag.ToString(), out action))
@@ -439,7 +458,8 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
             BtnVisisble();
             lblchange.Visible = true;
             lblchange.Text = "已忽略";
-            var type = lblApplicantmessage.Tag == null ? GroupAuthType.AskForElide : GroupAuthType.InviteElide;
+            var type = _isPersonApplicant ? GroupAuthType.P2PInviteUntreated
+                : lblApplicantmessage.Tag == null ? GroupAuthType.AskForElide : GroupAuthType.InviteElide;
             IMPPDAL.Instance.UpdateSysMsg(new WorkGroupAuth(this.Tag.ToString(), type.ToString()));
         }
 
