@@ -71,7 +71,7 @@ namespace IMPP.StubServer
                 { "AllSysProperty", c => SysProperties() },
                 { "querySubDepartment", QuerySubDepartment },
                 { "queryUserByDeptId", c => UsersOfDept(c.Arg("deptId")) },
-                { "queryUserInfo", c => { var u = Data.FindUser(c.Arg("userId")); return u == null ? null : UserFields(u); } },
+                { "queryUserInfo", c => { var u = Data.FindUser(c.Arg("userId")) ?? SuperMessageApp(c.Arg("userId")); return u == null ? null : UserFields(u); } },
                 { "allUserByIds", AllUserByIds },
                 { "queryFunListByUser", c => Data.Functions.Select(f => Item("TbPclientfunDTO", MucModel, "funid", f.Key, "value", f.Value)).ToArray() },
                 { "queryGroupNotice", QueryGroupNotice },
@@ -216,13 +216,39 @@ namespace IMPP.StubServer
 
         private static string Now() { return DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture); }
 
+        /// <summary>The time on the real server's clock (UTC+8, as the client reads the times the server gives), whatever this machine's zone.</summary>
+        private static string ServerNow() { return DateTime.UtcNow.AddHours(8).ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture); }
+
         private object SaveUploadFileInfo(SoapCall c)
         {
             XElement info;
             if (!c.Args.TryGetValue("fileInfo", out info)) return Void;
             var f = info.Elements().ToDictionary(e => e.Name.LocalName, e => e.Value);
-            lock (_shared) _shared.Add(f);
+            if (!f.ContainsKey("sendertime")) f["sendertime"] = ServerNow();
+            AddShared(f);
             return Void;
+        }
+
+        /// <summary>A file sent into the room mucJid becomes one of its shared files (the room records it as it passes).</summary>
+        public void RecordShared(string mucJid, string sender, string senderName, string fileId, string name, long size)
+        {
+            AddShared(new Dictionary<string, string> {
+                { "fileid", fileId }, { "filepath", fileId }, { "name", name }, { "filesize", size.ToString(CultureInfo.InvariantCulture) },
+                { "sender", sender }, { "senderName", senderName }, { "receiver", Jid.Bare(mucJid) }, { "sendertime", ServerNow() } });
+        }
+
+        /// <summary>One record per file and room: a second save of the same file (a forward the room also saw) replaces the first.</summary>
+        private void AddShared(Dictionary<string, string> f)
+        {
+            string id, receiver;
+            f.TryGetValue("fileid", out id);
+            f.TryGetValue("receiver", out receiver);
+            lock (_shared)
+            {
+                if (id != null && receiver != null)
+                    _shared.RemoveAll(o => o.ContainsKey("fileid") && o["fileid"] == id && o.ContainsKey("receiver") && Jid.Bare(o["receiver"]) == Jid.Bare(receiver));
+                _shared.Add(f);
+            }
         }
 
         private List<Dictionary<string, string>> SharedOf(string mucJid)
@@ -343,6 +369,14 @@ namespace IMPP.StubServer
                 "jid", Data.JidOf(u), "ldeptId", u.DeptId, "mobile", u.Mobile, "mobile2", "", "name", u.Name, "namepy", u.Name.ToLowerInvariant(),
                 "sex", u.Sex == "0" ? "男" : "女", "tel", u.Tel, "tel2", ""));
             return holder;
+        }
+
+        /// <summary>An application that sent a card, by its id or JID, or null.</summary>
+        private StubUser SuperMessageApp(string idOrJid)
+        {
+            StubUser app;
+            var apps = _server.Http.SuperMessageApps;
+            lock (apps) return apps.TryGetValue((Jid.Node(idOrJid) ?? idOrJid ?? "").ToLowerInvariant(), out app) ? app : null;
         }
 
         private object AllUserByIds(SoapCall c)
