@@ -46,7 +46,8 @@ namespace IMPP.StubServer
 
         public AvRoomService(XmppServer xmpp) { _xmpp = xmpp; }
 
-        /// <summary>The service's address; the client only reads room messages whose sender contains "AudioVideo@".</summary>
+        /// <summary>The service's address; the client only reads room messages whose sender contains "AudioVideo@". They go
+        /// out as "normal" messages: a "chat" one would also reach a one-to-one chat with the service (a notice from "AudioVideo").</summary>
         public string Address { get { return "AudioVideo@" + _xmpp.Data.Domain; } }
 
         public void Process(XmppSession from, XElement x)
@@ -301,7 +302,7 @@ namespace IMPP.StubServer
         private void Deliver(string toBare, XElement request, string command, XElement roomItem, XElement[] extra)
         {
             var m = new XElement("message", new XAttribute("id", XmppServer.NewId()), new XAttribute("from", Address), new XAttribute("to", toBare),
-                new XAttribute("type", request == null ? "chat" : (string)request.Attribute("type") ?? "chat"), new XElement("body", command),
+                new XAttribute("type", "normal"), new XElement("body", command),
                 new XElement(RoomNs + "room", roomItem));
             m.Add(extra.Where(e => e != null));
             _xmpp.Deliver(toBare, m);
