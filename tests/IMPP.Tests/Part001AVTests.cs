@@ -120,6 +120,8 @@ namespace IMPP.Tests
                 Assert.Equal(roomID, invite.RoomID);
                 Assert.Equal(alice.Me, invite.CompereJID);
                 Assert.Equal("voice", invite.Pattern);
+                // a room message is no chat message: no one-to-one chat with the room service
+                Assert.Null(bob.P2PChatManager.GetChat(invite.from));
 
                 Join(bob, roomID, chat);
                 // the callee's device report (memberInfo) reaches the caller, which takes it as the accept
