@@ -246,6 +246,8 @@ namespace IMPP.UI
                 CreateParams cp = base.CreateParams;
                 // minimise and restore from the taskbar although the form has no border
                 cp.Style |= 0x00020000 | 0x00080000;
+                // no dialog frame for a form without an icon (ShowIcon = false): the skin draws its own border
+                cp.ExStyle &= ~0x00000001;
                 return cp;
             }
         }
