@@ -293,6 +293,12 @@ namespace IMPP.Tests
                 form.Padding = new Padding(0);
                 Assert.Equal(new Rectangle(0, 0, 300, 200), content.Bounds);
             }
+            // a window without an icon gets no dialog frame around its client area
+            using (CCSkinMain form = new CCSkinMain { ShowIcon = false, Size = new Size(300, 200) })
+            {
+                form.Show();
+                Assert.Equal(form.Size, form.ClientSize);
+            }
         }
 
         /// <summary>A 16-pixel picture with every pixel transparent, as the build's placeholders are.</summary>
