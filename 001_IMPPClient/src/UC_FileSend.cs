@@ -76,30 +76,10 @@ namespace IMPP.Client
             lbtnSend.LinkClicked += (sender, e) => SendOffLineFile();
             panelBottom.Controls.Add(lbtnSend);
             lbtnCancel.LinkClicked += lbtnCancel_LinkClicked;
-        }
-
-        public long FileSize { get; private set; }
-
-        /// <summary>The file's (or folder's) own name.</summary>
-        public string ShowFileName { get; private set; }
-
-        /// <summary>The zip a folder is uploaded as.</summary>
-        public string UploadFolderZipPath { get; private set; }
-
-        /// <summary>
-        /// Starts the transfer (once): follows the direct transfer when there is one, otherwise
-        /// uploads the file in the background.
-        /// </summary>
-        public void SendOffLineFile()
-        {
-            if (Interlocked.Exchange(ref _started, 1) != 0)
-            {
-                return;
-            }
-            lbtnSend.Visible = false;
             if (_senderInfo != null)
             {
-                // The direct transfer reports sizes (its percent is 0): a zero total shows 100.
+                // the direct transfer runs from its connection on, whether or not "send" is clicked;
+                // it reports sizes (its percent is 0): a zero total shows 100.
                 _senderInfo.RecvProgress += (percent, allSize, sendSize) => ShowProgress(allSize == 0 ? 100 : Convert.ToInt32(100 * sendSize / allSize));
                 _senderInfo.RecvCompeleted += (message, fileId) => RaiseCompleted(message);
                 _senderInfo.RecvError += RaiseError;
@@ -111,6 +91,30 @@ namespace IMPP.Client
                         handler(this);
                     }
                 };
+            }
+        }
+
+        public long FileSize { get; private set; }
+
+        /// <summary>The file's (or folder's) own name.</summary>
+        public string ShowFileName { get; private set; }
+
+        /// <summary>The zip a folder is uploaded as.</summary>
+        public string UploadFolderZipPath { get; private set; }
+
+        /// <summary>
+        /// Starts the offline upload (once), in the background; a direct transfer needs none (the
+        /// card follows it from its creation).
+        /// </summary>
+        public void SendOffLineFile()
+        {
+            if (Interlocked.Exchange(ref _started, 1) != 0)
+            {
+                return;
+            }
+            lbtnSend.Visible = false;
+            if (_senderInfo != null)
+            {
                 return;
             }
             Thread thread = new Thread(Upload);

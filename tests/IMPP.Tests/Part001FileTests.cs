@@ -130,7 +130,9 @@ namespace IMPP.Tests
             var sent = new ManualResetEvent(false);
             string savedAs = null;
             receiver.RecvCompeleted += path => { savedAs = path; received.Set(); };
-            sender.RecvCompeleted += (message, guid) => sent.Set();
+            // the sender's card follows the direct transfer from its start ("send", the offline upload, not clicked)
+            var card = new UC_FileSend(null, source, bytes.Length, com.vision.smack.packet.FileTransferType.offline, sender);
+            card.FileSendCompleted += (control, message) => sent.Set();
 
             string target = Path.Combine(dir, "saved.bin");
             receiver.Accept(target, false);

@@ -14,6 +14,8 @@ using IMPP.Client.Business.MessageFetchBack.Controls;
 using IMPP.Client.Business.MessageManage.WindowForm;
 using IMPP.Client.Business.MessageReadBurned.Classes;
 using IMPP.Client.Business.MessageReceipt;
+using IMPP.Client.Business.SystemMessage;
+using IMPP.Client.Core.MessageEngine;
 using IMPP.Client.control;
 using IMPP.Client.Forms;
 using ClientConfig = IMPP.Client.Config;
@@ -342,6 +344,29 @@ namespace IMPP.Tests
                 alice.Connection.Close();
             }
         }
+
+        [Fact]
+        public void SystemNotice_TitledMessage_IsKeptInTheAlertLog_OtherTitlesAreNot()
+        {
+            IMPPManager alice = LoginClient();
+            IMPPDAL dal = NewStore();
+            alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+            // as at the client's start: the commands reach their processors, the group messages' manager listens
+            CommandDispatcher.GetInstance().Init();
+            GroupMessageManager.GetInstance();
+            try
+            {
+                _server.Server.Xmpp.SendNotice("alice@im.local", "weather", "not kept");
+                _server.Server.Xmpp.SendNotice("alice@im.local", "message", "Server *down* at noon");
+                Pump(() => dal.SearchSysMsg("WORK", null, null, 10, 0).Any(), () => "alert log");
+                Thread.Sleep(300);
+                // '*' stands for a quote in the notice; only the one titled "message" is kept
+                Assert.Equal(new[] { "Server \"down\" at noon" }, dal.SearchSysMsg("WORK", null, null, 10, 0).Select(r => r.MsgText));
+            }
+            finally
+            {
+                alice.Connection.Close();
+            }
+        }
     }
 }
-

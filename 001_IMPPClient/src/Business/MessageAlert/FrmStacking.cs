@@ -269,7 +269,7 @@ namespace IMPP.Client.Business.MessageAlert
                 UserInfo user = UserInfoManager.getUserInfo(p2p.OtherJid.getBareJid(), true);
                 return CustomEffigyManager.GetInstance().GetCustomEffigyImage(user, CustomEffigyType.Online_70);
             }
-            return Business.ResourceManage.ResManager<Image>.Resource("sys_logo_Group_48");
+            return Business.ResourceManage.ResManager<Icon>.Resource("sys_logo_Group_48").ToBitmap();
         }
 
         private void Center_OnMessageConsumed(Chat pChat)
