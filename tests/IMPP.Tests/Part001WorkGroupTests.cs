@@ -155,7 +155,7 @@ namespace IMPP.Tests
                 room.Load();
                 Assert.True(room.Occupants.ContainsKey("bob@im.local") && room.Occupants.ContainsKey("alice@im.local"));
                 Assert.True(room.SetOccupantAffiliation("bob@im.local", "admin"));
-                WaitFor(() => Roles(roomJid).Item1.Contains("bob@im.local:admin"));
+                WaitFor(() => Roles(roomJid).Item1.Contains("bob@im.local:20"));
                 Assert.Equal(ChatRoomAffiliation.owner, WorkGroupManage.GetUserInTheWrokGroupAffiliation(room, "alice@im.local"));
 
                 // the manage window's 删除成员 on the owner does nothing
@@ -165,13 +165,35 @@ namespace IMPP.Tests
                 // on an admin: first made a member again, then taken out of the group
                 GroupMemberManager.RemoveMeber(room, "bob@im.local");
                 WaitFor(() => Roles(roomJid).Item2 == 2);
-                Assert.Equal(new[] { "alice@im.local:owner" }, Roles(roomJid).Item1);
+                Assert.Equal(new[] { "alice@im.local:10" }, Roles(roomJid).Item1);
                 Assert.False(room.Occupants.ContainsKey("bob@im.local"));
             }
             finally
             {
                 alice.Connection.Close();
             }
+        }
+
+        [Fact]
+        public void AJoinRequestFromAGroupCard_FindsTheOwnerAndAdminsByTheirCodes()
+        {
+            string roomJid = CreateGroup("alice", "Join", "bob");
+            Smack alice = Login("alice", "alice123");
+            try
+            {
+                ChatRoom room = alice.MucManager.GetGroup(alice.Connection, roomJid, "Join", ChatRoom.CHATROOM_RESERVED);
+                room.join(alice.Connection.Jid.getChatRoomNick(), 0);
+                room.Load();
+                Assert.True(room.SetOccupantAffiliation("bob@im.local", "admin"));
+                WaitFor(() => Roles(roomJid).Item1.Length == 2);
+            }
+            finally
+            {
+                alice.Connection.Close();
+            }
+            // the group info as UCGroupCard and AddInGroup read it: the owner is "10" (the request goes to it), an admin "20"
+            MucInfoDTO info = WorkGroupExtendManager.GetInstance().ConvertOldType(new IMUCWService { Url = _server.BaseUrl + "/ElveRexServerP2/service/IMUCWService" }.queryMucInforByJID(roomJid));
+            Assert.Equal(new[] { "alice@im.local:10", "bob@im.local:20" }, info.administrator.Cast<object[]>().Select(a => a[0] + ":" + a[1]).OrderBy(a => a));
         }
 
         [Fact]

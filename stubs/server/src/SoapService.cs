@@ -519,8 +519,9 @@ namespace IMPP.StubServer
             XNamespace ext = GroupEntity;
             lock (r)
             {
+                // adminType as the client reads it (UCGroupCard): "10" the owner, "20" an admin
                 var admins = r.Members.Where(m => m.Value == "owner" || m.Value == "admin")
-                    .Select(m => Item("MucAdminDTO", MucModel, "adminJid", m.Key, "adminType", m.Value));
+                    .Select(m => Item("MucAdminDTO", MucModel, "adminJid", m.Key, "adminType", m.Value == "owner" ? "10" : "20"));
                 var expansion = new List<XElement>();
                 if (!string.IsNullOrEmpty(r.Image))
                     expansion.Add(ArrayItem("OfMucRoomExpansion", MucModel, GroupEntity, "expansion", r.Image, "id", r.RoomId.ToString(CultureInfo.InvariantCulture), "name", r.Node, "type", "IMAGE"));
