@@ -246,12 +246,12 @@ namespace IMPP.StubServer
             return x;
         }
 
-        /// <summary>Sends a user's presence to the user's other sessions and to every contact whose roster holds the user.</summary>
+        /// <summary>Sends a user's presence to the user's sessions (the sending one too, RFC 6121 4.2.2) and to every contact whose roster holds the user.</summary>
         private void BroadcastPresence(XmppSession from, XElement presence)
         {
             var bare = from.BareJid;
             List<XmppSession> all;
-            lock (_lock) all = _sessions.Where(s => s.FullJid != null && s != from && !s.Closed && s.InitialPresenceDone).ToList();
+            lock (_lock) all = _sessions.Where(s => s.FullJid != null && !s.Closed && s.InitialPresenceDone).ToList();
             foreach (var s in all)
             {
                 if (s.BareJid == bare || SeesPresenceOf(s.BareJid, bare))
@@ -277,7 +277,7 @@ namespace IMPP.StubServer
             lock (roster) contacts = roster.Values.Where(i => i.Subscription == "to" || i.Subscription == "both").Select(i => i.Jid).ToList();
             contacts.Add(to.BareJid);
             foreach (var c in contacts)
-                foreach (var s in SessionsOf(c).Where(s => s != to && s.Available && s.Presence != null))
+                foreach (var s in SessionsOf(c).Where(s => s.Available && s.Presence != null))
                     to.Send(Stamp(new XElement(s.Presence), s.FullJid, to.FullJid));
         }
 
