@@ -576,7 +576,8 @@ namespace IMPP.StubServer
                             int max;
                             if ((string)f.Attribute("var") == "muc#roomconfig_maxusers" && int.TryParse(v.Value, out max) && max > 0) room.MaxUsers = max;
                         }
-                        if ((string)f.Attribute("var") == "muc#roomconfig_roomname") Rename(room, v.Value);
+                        // a room just made by a join still bears its node: its first name is configuration, not a rename to push
+                        if ((string)f.Attribute("var") == "muc#roomconfig_roomname") { if (room.Name == room.Node) lock (room) room.Name = v.Value; else Rename(room, v.Value); }
                     }
                     _xmpp.Reply(from, x, null);
                     return;
