@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using com.vision.smack;
 using com.vision.smack.packet;
 using IMPP.Client;
 using IMPP.Client.Business.MessageCount;
+using IMPP.Client.Business.RosterRemarks;
 using IMPP.Client.control;
 using IMPP.Client.Framework.Utils;
 using IMPP.Common;
@@ -102,6 +104,70 @@ namespace IMPP.Tests
                 Thread.Sleep(50);
             }
             Assert.True(condition());
+        }
+
+        /// <summary>The org tree as the main window holds it, with its user's click on a node.</summary>
+        private class OrgTree : UCDepartment
+        {
+            public void Click(TreeNode node)
+            {
+                OnNodeMouseClick(new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
+            }
+        }
+
+        /// <summary>Job 1: the org tree opens the user's company with its departments, then a department one level at a time.</summary>
+        [Fact]
+        public void OrgTree_OpensOneLevelAtATime()
+        {
+            LoginAlice();
+            IMPP.Client.Config.Companys = IMPP.Client.Config.Server.GetFriendsCompany("10001");
+            IMPP.Client.Config.Companys.ForEach(c => c.Propery = c.ID == "10001" ? "Local" : "Remote");
+            IMPP.Client.Config.OrganizeID = "10001";
+            OrgTree tree = new OrgTree();
+            // the tree's window is made on this thread, as the main window's is: the branches reach it through its message queue
+            Assert.NotEqual(IntPtr.Zero, tree.Handle);
+            Func<Func<bool>, bool> pumpUntil = condition =>
+            {
+                DateTime end = DateTime.Now.AddSeconds(10);
+                while (!condition() && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+                return condition();
+            };
+            tree.LoadTree(false);
+
+            TreeNode org = tree.Nodes[0];
+            Assert.Equal("Example Org", org.Text);
+            // (a test before may have registered a user at the company's root)
+            Assert.True(pumpUntil(() => org.Nodes.Count >= 2));
+            Assert.Equal(new[] { "Development", "Sales" }, org.Nodes.Cast<TreeNode>().Where(n => n.Tag is DepartmentDTO).Select(n => n.Text).ToArray());
+            TreeNode sales = org.Nodes.Cast<TreeNode>().Single(n => n.Text == "Sales");
+            Assert.Empty(sales.Nodes);
+            tree.Click(sales);
+            Assert.True(pumpUntil(() => sales.Nodes.Count == 2));
+            Assert.Equal(new[] { "Carol", "Sales East" }, sales.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+            Assert.Equal("carol@im.local", ((UserInfo)sales.Nodes[0].Tag).Jid);
+        }
+
+        /// <summary>Job 4: a remark given to a contact names him in the list and is kept by the server for the next log-in.</summary>
+        [Fact]
+        public void Remarks_NameTheContact_AndAreKeptForTheNextLogIn()
+        {
+            LoginAlice();
+            new UCRoster().InitRoster();
+            new RosterRemarksItem().UpdateRosterRemarks("carol@im.local", "Caro", "Sales");
+            WaitFor(() => RosterRemarksManager.GetRosterRemarksByJid("carol@im.local") == "Caro(Carol)");
+            Smack again = Login("alice", "alice123");
+            try
+            {
+                Assert.Equal("#anmerkung#Caro", again.RosterManager.getRoster().Single(r => r.Jid.getBareJid() == "carol@im.local").Nick);
+            }
+            finally
+            {
+                again.Connection.Close();
+            }
         }
 
         /// <summary>Job 2: the contacts tab lists the roster in its groups, "我的联系人" first, with everyone's profile.</summary>
