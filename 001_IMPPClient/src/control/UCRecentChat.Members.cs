@@ -198,6 +198,11 @@ namespace IMPP.Client.control
                 {
                     recent.UserInfo = UserInfoManager.getUserInfo(recent.PersonId, true);
                 }
+                // a discussion is kept without its name: it is named as an arriving message names it
+                if (string.IsNullOrEmpty(recent.PersonName) && recent.PersonId != null)
+                {
+                    recent.PersonName = fnGetObjectName(recent, ref recent.nSex);
+                }
                 ChatListSubItem item = CreateSubItem(thisChatItems, recent);
                 if (item == null)
                 {
