@@ -224,6 +224,21 @@ namespace IMPP.Tests
             }
         }
 
+        /// <summary>Job 5: the recent list read back at start-up names a discussion the store keeps without a name.</summary>
+        [Fact]
+        public void Recent_ReadBackFromTheStore_NamesADiscussion()
+        {
+            LoginAlice();
+            string room = "tmp" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@conference.im.local";
+            IMPPDAL.Instance.SaveBasicMsgData(new Jid("bob@im.local/pc"), "Bob", "TEXT", "hi all", DateTime.Now, room, "", "", "Alice,Bob", "DISCUSS",
+                Guid.NewGuid().ToString(), false, "<body/>", "10001", "0");
+            WaitFor(() => IMPPDAL.Instance.GetRecentMsg("50").Any(r => r.PersonId == room));
+
+            UCRecentChat recent = new UCRecentChat();
+            recent.Load();
+            Assert.Equal("Alice,Bob", recent.GetSubItemsByOnlyGuid(room).Single().DisplayName);
+        }
+
         /// <summary>Job 5: a conversation has one recent entry, whoever sent its newest message, keyed by the other person.</summary>
         [Fact]
         public void Recent_BothDirectionsOfAChatShareOneEntry()
