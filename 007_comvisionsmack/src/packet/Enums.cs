@@ -140,6 +140,7 @@ namespace com.vision.smack.muc
     public enum GroupAddingMethod
     {
         AllowAll,
+        Confirmation,
         NoAllow
     }
 
@@ -150,16 +151,18 @@ namespace com.vision.smack.muc
     }
 
     /// <summary>群成员名称显示方式</summary>
+    /// <remarks>The group keeps it as "0", "1" or "2" (GroupRoleDisplayHandler); the management window names the same three
+    /// values None, Jobtitle and Job.</remarks>
     public enum GroupDisplayType
     {
-        None,
-        NoneDisplay,
-        OnlyName,
+        None = 0,
+        NoneDisplay = None,
+        OnlyName = 1,
+        Jobtitle = OnlyName,
+        WithRole = 2,
+        Job = WithRole,
         NameRole,
-        WithRole,
-        NamePosition,
-        Job,
-        Jobtitle
+        NamePosition
     }
 }
 

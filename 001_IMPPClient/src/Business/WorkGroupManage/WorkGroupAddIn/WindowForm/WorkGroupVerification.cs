@@ -355,16 +355,16 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.WindowForm
             // added.
             switch (_message.ValidationEvent)
             {
-                case ContactValidationEvent.REQUEST:
+                case ContactValidationEvent.Request:
                     workGroup.SetMessagePerson(GroupAuthType.AskforSend, _message);
                     break;
-                case ContactValidationEvent.AGREE:
+                case ContactValidationEvent.Agree:
                     workGroup.SetMessagePerson(GroupAuthType.AskforAgree, _message);
                     break;
-                case ContactValidationEvent.REFUSE:
+                case ContactValidationEvent.Refuse:
                     workGroup.SetMessagePerson(GroupAuthType.AskforRefuse, _message);
                     break;
-                case ContactValidationEvent.PROCESSING:
+                case ContactValidationEvent.Trying:
                     workGroup.SetMessagePerson(GroupAuthType.AskforUntreated, _message);
                     break;
             }
