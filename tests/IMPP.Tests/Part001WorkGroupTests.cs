@@ -197,6 +197,28 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void TheMemberNameDisplay_ReadsBackAsTheManageWindowSavedIt()
+        {
+            Smack alice = Login("alice", "alice123");
+            try
+            {
+                var room = new ChatRoom(alice.Connection, _group, "Display", ChatRoom.CHATROOM_RESERVED) { Extend = new ChatRoomExtendInfo(100) };
+                var info = new MucInfoDTO { mucexpansion = new OfMucRoomExpansion[0] };
+                // FrmWorkGroupManage saves 不显示, 显示职务 and 显示角色 as None, Jobtitle and Job and checks its buttons by what it reads back
+                foreach (var choice in new[] { GroupDisplayType.None, GroupDisplayType.Jobtitle, GroupDisplayType.Job })
+                {
+                    Assert.True(GroupRoleDisplayHandler.GetInstance().SaveDisPlayType(room, info, choice));
+                    Assert.Equal(choice, GroupRoleDisplayHandler.GetInstance().GetDisplayType(room, info));
+                    Assert.Equal(choice, GroupRoleDisplayHandler.GetInstance().GetDisplayType(room, null));
+                }
+            }
+            finally
+            {
+                alice.Connection.Close();
+            }
+        }
+
+        [Fact]
         public void ANotice_IsReadUnderTheGroupsKey_AnEditReplacesIt_AndADeletedOneIsGone()
         {
             string roomJid = CreateGroup("alice", "Notices", "bob");
