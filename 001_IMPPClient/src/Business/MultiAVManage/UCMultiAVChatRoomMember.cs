@@ -2332,6 +2332,11 @@ namespace IMPP.Client.Business.MultiAVManage
             this.workLoadOccupants.WorkerSupportsCancellation = true;
             // The first load runs in the background, with the AV-mode flag as its argument.
             this.workLoadOccupants.RunWorkerAsync(isMultiAVStatus);
+            // That load is skipped while the tab page has no handle (a window's constructor calls Load): run it once it has one.
+            if (this.Parent != null && !this.Parent.IsHandleCreated)
+            {
+                this.Parent.HandleCreated += (s, a) => { if (workLoadOccupants.IsBusy) _isWaitExecute = true; else workLoadOccupants.RunWorkerAsync(isMultiAVStatus); };
+            }
             // The image order has to match what the base list draws: index 0 is owner and index 1
             // is admin.
             var memberDuty = new ImageList();
