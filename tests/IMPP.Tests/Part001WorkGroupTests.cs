@@ -219,6 +219,24 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void AGroupFirstSeenOnACard_IsAWorkGroupOnceTheInvitationNamesIt()
+        {
+            Smack carol = Login("carol", "carol123");
+            try
+            {
+                // UCGroupCard makes the room without name or type; UCWorkGroup.proccessInvite then asks for it as "RESERVED"
+                carol.MucManager.GetGroup(carol.Connection, _group, null, null);
+                ChatRoom room = (ChatRoom)carol.MucManager.GetChat(carol.Connection, _group, "Project Z", ChatRoom.CHATROOM_RESERVED);
+                Assert.Equal(ChatRoom.CHATROOM_RESERVED, room.Type);
+                Assert.Equal("Project Z", room.Name);
+            }
+            finally
+            {
+                carol.Connection.Close();
+            }
+        }
+
+        [Fact]
         public void ANotice_IsReadUnderTheGroupsKey_AnEditReplacesIt_AndADeletedOneIsGone()
         {
             string roomJid = CreateGroup("alice", "Notices", "bob");

@@ -52,6 +52,15 @@ namespace com.vision.smack.muc
         /// <summary>父子群（虚拟群）成员需要刷新</summary>
         public event Action VirtualGroupRefreshMembers;
 
+        /// <summary>A room first made without its name and type (a group card shown in a chat) takes them from the first caller that knows them (the invitation after a join request).</summary>
+        public override Chat GetChat(XMPPConnection p_conn, string p_jid, string p_name, string p_type)
+        {
+            ChatRoom room = (ChatRoom)base.GetChat(p_conn, p_jid, p_name, p_type);
+            if (room.Type == null) room.Type = p_type;
+            if (room.Name == null) room.Name = p_name;
+            return room;
+        }
+
         protected override Chat CreateChat(XMPPConnection p_conn, string p_jid, string p_name, string p_type)
         {
             return new ChatRoom(p_conn, new Jid(p_jid).getBareJid(), p_name, p_type);
