@@ -338,6 +338,19 @@ namespace IMPP.StubServer
         private void Subscription(XmppSession from, XElement x, string type, string contact)
         {
             var me = from.BareJid;
+            // a user whose consent is not needed (no ExistFirendByPhoneNumber 1) is added at once, as the client's 添加联系人
+            // tells the asker ("联系人添加成功！", no request is shown to the user)
+            var target = Data.FindUser(contact);
+            string consent;
+            if (type == "subscribe" && target != null && (!target.Expansion.TryGetValue("ExistFirendByPhoneNumber", out consent) || consent == "" || consent == "0"))
+            {
+                LinkContact(me, contact, null);
+                LinkContact(contact, me, null);
+                foreach (var pair in new[] { new[] { contact, me }, new[] { me, contact } })
+                    foreach (var s in SessionsOf(pair[0]).Where(s => s.Available && s.Presence != null))
+                        Deliver(pair[1], Stamp(new XElement(s.Presence), s.FullJid, pair[1]));
+                return;
+            }
             var mine = RosterOf(me);
             var theirs = RosterOf(contact);
             RosterItem a = null, b = null;
