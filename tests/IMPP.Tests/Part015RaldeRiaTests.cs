@@ -1,10 +1,15 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Reflection;
+using System.Threading;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using IMPP.RaldeRia;
 using IMPP.RaldeRia.ButtonManage;
+using IMPP.RaldeRia.Utils;
 using Microsoft.Win32;
 using Xunit;
 
@@ -128,6 +133,60 @@ namespace IMPP.Tests
             finally
             {
                 ButtonManage.SetRaldeRiaReportRegistry(before ?? "false");
+            }
+        }
+
+        [Fact]
+        public void Screenshot_ToProblem_UploadsThePictureAndOpensTheReportWithItsFileId()
+        {
+            frmMain main = new frmMain(new[] { Argument() });
+            frmScreenshot panel = frmScreenshot.Instance;
+            try
+            {
+                panel.SetImage(new Bitmap(40, 30));
+                typeof(frmScreenshot).GetMethod("ToProblem", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, null);
+                for (int i = 0; i < 300 && main.frmOneKeyReport == null; i++) { Application.DoEvents(); Thread.Sleep(20); }
+
+                string url = main.frmOneKeyReport.Url;
+                Assert.StartsWith(AssistantUrl + "/pc/client/add?&files=", url);
+                Assert.EndsWith(main.AuthParam, url);
+                string fileId = url.Substring((AssistantUrl + "/pc/client/add?&files=").Length, url.Length - (AssistantUrl + "/pc/client/add?&files=").Length - main.AuthParam.Length);
+                using (var web = new WebClient())
+                using (var picture = new Bitmap(new MemoryStream(web.DownloadData(_server.BaseUrl + "/FS/resource/download?fileInfo['" + fileId + "']=filename&tonken=&show=0"))))
+                    Assert.Equal(new Size(40, 30), picture.Size);
+                main.frmOneKeyReport.Close();
+                Assert.Null(main.frmOneKeyReport);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void ScreenRecording_WithoutTheRecorderBesideIt_Warns()
+        {
+            frmMain main = new frmMain(new[] { Argument() });
+            string shown = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "信息提示");
+                if (box == null) return;
+                timer.Stop();
+                shown = string.Join("|", box.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).Select(c => c.Text));
+                box.Close();
+            };
+            try
+            {
+                timer.Start();
+                main.ScreenRecordingClick();
+                Assert.Contains("未检测到录屏工具！", shown);
+            }
+            finally
+            {
+                timer.Dispose();
+                Close(main);
             }
         }
     }

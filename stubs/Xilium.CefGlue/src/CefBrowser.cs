@@ -274,7 +274,7 @@ namespace Xilium.CefGlue
         {
             var parent = parentHandle == IntPtr.Zero ? null : Control.FromHandle(parentHandle);
             if (parent == null) return;
-            _page = new Label { Dock = DockStyle.Fill, BackColor = System.Drawing.Color.White };
+            _page = new Label { Dock = DockStyle.Fill, BackColor = System.Drawing.Color.White, UseMnemonic = false };
             _page.MouseUp += Page_MouseUp;
             parent.Controls.Add(_page);
         }

@@ -564,7 +564,7 @@ namespace IMPP.RaldeRia.Utils
                         // and the close handler.
                         if (frmOneKeyReport == null)
                         {
-                            frmOneKeyReport = new frmGeneral();
+                            frmOneKeyReport = frmMain.Instance.frmOneKeyReport = new frmGeneral();
                             //另一个功能窗体关闭后的事件处理
                             frmOneKeyReport.FormClosed += _frmOneKeyReport_FormClosed;
 
