@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using IMPP.Client.Core.Plugins.Deployer;
 using IMPP.Client.Core.Plugins.Manager;
+using IMPP.Client.Core.Plugins.Manager.WindowForm;
 using IMPP.Client.Core.Plugins.MessageCenter;
 using IMPP.Common;
 using IMPP.Interface;
@@ -110,6 +111,18 @@ namespace IMPP.Tests
 
             Assert.Equal(new[] { "会议改到下午3点" }, notes.Messages);
             Assert.Empty(other.Messages);
+        }
+
+        [Fact]
+        public void Workbench_OpensItsPageWithTheUsersAuthentication()
+        {
+            ServiceManager.InitUnifiedAuthentication("alice123", "alice", "10001");
+            string page = _server.BaseUrl + "/plugin-workbench/pc/index.html?cn=alice";
+            using (var workbench = new FrmCefHomePage { Url = page })
+            {
+                Assert.StartsWith(page + "&token=alice123&app_key=", workbench.Url);
+                Assert.EndsWith("&user_id=alice&org_id=10001&jid=alice&device=pc", workbench.Url);
+            }
         }
     }
 }
