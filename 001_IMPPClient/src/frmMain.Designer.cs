@@ -367,8 +367,6 @@ namespace IMPP.Client
             this.pnlRight.BackColor = System.Drawing.Color.White;
             this.pnlRight.Controls.Add(this.btnDownloadList);
             this.pnlRight.Controls.Add(this.ucPluginTabControl1);
-            this.pnlRight.Controls.Add(this.linkLabelService);
-            this.pnlRight.Controls.Add(this.skinLabelServiceTel);
             this.pnlRight.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlRight.Location = new System.Drawing.Point(289, 24);
             this.pnlRight.Name = "pnlRight";
@@ -591,6 +589,8 @@ namespace IMPP.Client
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(254)))), ((int)(((byte)(254)))), ((int)(((byte)(255)))));
             this.CaptionHeight = 24;
             this.ClientSize = new System.Drawing.Size(290, 640);
+            this.Controls.Add(this.linkLabelService);
+            this.Controls.Add(this.skinLabelServiceTel);
             this.Controls.Add(this.pnlRight);
             this.Controls.Add(this.pnlLeft);
             this.MaximizeBox = false;

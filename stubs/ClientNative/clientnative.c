@@ -12,7 +12,7 @@
  *
  * GetLastInputInfo reports the time of the last keyboard or mouse input on the X display, from the MIT screen-saver
  * extension (libXss, opened at run time: building needs gcc only), as a tick count on the clock of Mono's
- * Environment.TickCount (CLOCK_MONOTONIC in milliseconds). Window longs are kept per window handle in this process.
+ * Environment.TickCount (CLOCK_MONOTONIC_COARSE in milliseconds). Window longs are kept per window handle in this process.
  * FindWindowEx, GetWindowThreadProcessId and SendMessage of WM_COPYDATA (the client and the desktop assistant finding
  * and messaging each other) are those of interprocess.c, built into this library; any other SendMessage goes on to the
  * VNC stand-in (libvncstandin.so beside this library), to which user32's SendMessage was mapped before.
@@ -166,7 +166,7 @@ int GetLastInputInfo(LASTINPUTINFO *info)
         if (XScreenSaverQueryInfo(display, XDefaultRootWindow(display), ss))
         {
             uint32_t last;
-            clock_gettime(CLOCK_MONOTONIC, &now);
+            clock_gettime(CLOCK_MONOTONIC_COARSE, &now);
             last = (uint32_t)((uint64_t)now.tv_sec * 1000 + now.tv_nsec / 1000000 - ss->idle);
             /* The X server's idle time and this clock are read at different moments, so the same last input comes out a
                millisecond or two apart from call to call; the caller takes any later time for new input (and would undo
