@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using IMPP.Client.Business.Authentication;
 using IMPP.Common;
 using IMPP.Common.Authentication;
+using IMPP.Helper.Config;
+using System.Xml.Serialization;
 using Xunit;
 
 namespace IMPP.Tests
@@ -98,6 +102,40 @@ namespace IMPP.Tests
                     field.SetValue(null, before);
                 }
             }
+        }
+
+        [Fact]
+        public void RememberedLogIn_KeptInLoginXml_IsReadBackForAutoLogInAndUnlock()
+        {
+            // login.xml keeps "remember password / auto login" for the next start; the lock window compares the typed
+            // password with the Riddle read back. Read here as Config.LoadLoginInfo reads it (its error path names
+            // WPF's MessageBox, whose stand-in the test host lacks), through the same GetLoginModel.
+            PropertyInfo pathProperty = typeof(ConfigPath).GetProperty("LoginConfigFilePath");
+            string before = ConfigPath.LoginConfigFilePath;
+            string path = Path.Combine(Path.GetTempPath(), "Part001Login", Guid.NewGuid().ToString("N"), "login.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            pathProperty.SetValue(null, path);
+            try
+            {
+                IMPP.Client.Config.SaveLoginInfo(new IMPP.Client.LoginInfo
+                {
+                    Trait = "alice", Riddle = "alice123", KeepRiddle = true, AutoLogin = true, Organize = "10001", Status = "在线"
+                }, false);
+            }
+            finally
+            {
+                pathProperty.SetValue(null, before);
+            }
+
+            Assert.DoesNotContain("alice123", File.ReadAllText(path));
+            List<IMPP.Client.SettingsFiled> fields;
+            using (var stream = File.OpenRead(path))
+            {
+                fields = (List<IMPP.Client.SettingsFiled>)new XmlSerializer(typeof(List<IMPP.Client.SettingsFiled>)).Deserialize(stream);
+            }
+            var read = (IMPP.Client.LoginInfo)typeof(IMPP.Client.Config).GetMethod("GetLoginModel", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { fields });
+            Assert.Equal(("alice", "alice123", true, true, "10001"), (read.Trait, read.Riddle, read.KeepRiddle, read.AutoLogin, read.Organize));
         }
     }
 }
