@@ -17,10 +17,12 @@ namespace IMPP.Model.ChatRecord
         P2P = Person,
         P2p = Person,
         MessageText = Person,
+        个人消息 = Person,
 
         GROUP = Group,
         GroupChat = Group,
         群聊 = Group,
+        工作组消息 = Group,
 
         Chat = 10,
         Instant,
@@ -31,7 +33,6 @@ namespace IMPP.Model.ChatRecord
         OTO_FILE,
         OTO_PIC,
         PC_MsgType,
-        个人消息,
         ChatRoom,
         GC,
         MUC,
@@ -45,7 +46,6 @@ namespace IMPP.Model.ChatRecord
         WORK,
         WorkGroupMsg,
         discussiongroupMsg,
-        工作组消息,
         讨论组消息,
         PC_Groupmsgtype,
         CUSTOMER,
