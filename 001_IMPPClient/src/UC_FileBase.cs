@@ -108,7 +108,7 @@ namespace IMPP.Client
             this.lbtnCancel.Font = font;
             this.lbtnCancel.LinkBehavior = LinkBehavior.NeverUnderline;
             this.lbtnCancel.LinkColor = linkColor;
-            this.lbtnCancel.Location = new Point(224, 2);
+            this.lbtnCancel.Location = new Point(138, 2);
             this.lbtnCancel.Name = "lbtnCancel";
             this.lbtnCancel.TabStop = true;
             this.lbtnCancel.Text = "取消";

@@ -71,11 +71,26 @@ namespace IMPP.Client
             lbtnSend.Font = lbtnCancel.Font;
             lbtnSend.LinkBehavior = LinkBehavior.NeverUnderline;
             lbtnSend.LinkColor = lbtnCancel.LinkColor;
-            lbtnSend.Location = new Point(160, 2);
+            lbtnSend.Location = new Point(176, 2);
             lbtnSend.Text = "发送文件";
             lbtnSend.LinkClicked += (sender, e) => SendOffLineFile();
             panelBottom.Controls.Add(lbtnSend);
             lbtnCancel.LinkClicked += lbtnCancel_LinkClicked;
+            if (_senderInfo != null)
+            {
+                // The direct transfer reports sizes (its percent is 0): a zero total shows 100.
+                _senderInfo.RecvProgress += (percent, allSize, sendSize) => ShowProgress(allSize == 0 ? 100 : Convert.ToInt32(100 * sendSize / allSize));
+                _senderInfo.RecvCompeleted += (message, fileId) => RaiseCompleted(message);
+                _senderInfo.RecvError += RaiseError;
+                _senderInfo.RecvCanceled += () =>
+                {
+                    Action<UC_FileSend> handler = TcpFileSendCancel;
+                    if (handler != null)
+                    {
+                        handler(this);
+                    }
+                };
+            }
         }
 
         public long FileSize { get; private set; }
@@ -99,18 +114,6 @@ namespace IMPP.Client
             lbtnSend.Visible = false;
             if (_senderInfo != null)
             {
-                // The direct transfer reports sizes (its percent is 0): a zero total shows 100.
-                _senderInfo.RecvProgress += (percent, allSize, sendSize) => ShowProgress(allSize == 0 ? 100 : Convert.ToInt32(100 * sendSize / allSize));
-                _senderInfo.RecvCompeleted += (message, fileId) => RaiseCompleted(message);
-                _senderInfo.RecvError += RaiseError;
-                _senderInfo.RecvCanceled += () =>
-                {
-                    Action<UC_FileSend> handler = TcpFileSendCancel;
-                    if (handler != null)
-                    {
-                        handler(this);
-                    }
-                };
                 return;
             }
             Thread thread = new Thread(Upload);

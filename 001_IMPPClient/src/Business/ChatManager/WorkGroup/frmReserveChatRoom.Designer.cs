@@ -12,6 +12,8 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
     /// </summary>
     public partial class frmReserveChatRoom
     {
+        private ToolStripButton toolBtnGroupCard;
+
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
@@ -26,6 +28,7 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
             this.toolBtnFileManage = new ToolStripButton();
             this.toolWorkGroupFileShare = new ToolStripMenuItem();
             this.toolBtnWorkGroupSet = new ToolStripButton();
+            this.toolBtnGroupCard = new ToolStripButton();
             this.toolBtnExit = new ToolStripButton();
             this.skinPanel3 = new SkinPanel();
             this.lblGroupName = new SkinLabel();
@@ -139,6 +142,15 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
             this.toolBtnWorkGroupSet.Name = "toolBtnWorkGroupSet";
             this.toolBtnWorkGroupSet.Size = new Size(27, 28);
             this.toolBtnWorkGroupSet.Text = "工作组管理";
+            this.toolBtnGroupCard.AutoSize = false;
+            this.toolBtnGroupCard.DisplayStyle = ToolStripItemDisplayStyle.Image;
+            this.toolBtnGroupCard.Image = ResManager<Image>.Resource("group_card");
+            this.toolBtnGroupCard.ImageScaling = ToolStripItemImageScaling.None;
+            this.toolBtnGroupCard.Margin = new Padding(6, 0, 0, 0);
+            this.toolBtnGroupCard.Name = "toolBtnGroupCard";
+            this.toolBtnGroupCard.Size = new Size(28, 28);
+            this.toolBtnGroupCard.Text = "发送名片";
+            this.toolBtnGroupCard.Click += new System.EventHandler(this.toolBtnGroupCard_Click);
             this.toolBtnExit.AutoSize = false;
             this.toolBtnExit.DisplayStyle = ToolStripItemDisplayStyle.Image;
             this.toolBtnExit.Image = ResManager<Image>.Resource("chatroomtools_exit");
@@ -152,7 +164,7 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
             this.tspMenu.BackColor = Color.FromArgb(249, 249, 249);
             this.tspMenu.Dock = DockStyle.Fill;
             this.tspMenu.GripStyle = ToolStripGripStyle.Hidden;
-            this.tspMenu.Items.AddRange(new ToolStripItem[] { this.ucChatSendFileMenu, this.toolBtnMemberAdd, this.ucMultiAudioMenu, this.ucMultiVideoMenu, this.ucFileManage1, this.toolBtnFileManage, this.toolBtnWorkGroupSet, this.toolBtnExit });
+            this.tspMenu.Items.AddRange(new ToolStripItem[] { this.ucChatSendFileMenu, this.toolBtnMemberAdd, this.ucMultiAudioMenu, this.ucMultiVideoMenu, this.ucFileManage1, this.toolBtnFileManage, this.toolBtnWorkGroupSet, this.toolBtnGroupCard, this.toolBtnExit });
             this.tspMenu.Name = "tspMenu";
             this.tspMenu.Padding = new Padding(9, 0, 1, 0);
             this.tspMenu.Text = "tspMenu";
