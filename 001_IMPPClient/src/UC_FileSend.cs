@@ -71,7 +71,7 @@ namespace IMPP.Client
             lbtnSend.Font = lbtnCancel.Font;
             lbtnSend.LinkBehavior = LinkBehavior.NeverUnderline;
             lbtnSend.LinkColor = lbtnCancel.LinkColor;
-            lbtnSend.Location = new Point(160, 2);
+            lbtnSend.Location = new Point(176, 2);
             lbtnSend.Text = "发送文件";
             lbtnSend.LinkClicked += (sender, e) => SendOffLineFile();
             panelBottom.Controls.Add(lbtnSend);
