@@ -80,6 +80,7 @@ namespace IMPP.Client.Business.WorkGroupFileShare
             _msgType = msgType;
             _receivJid = receivJid;
             FState = fState;
+            _myUserInfo = IMPPManager.Instance.UserInfo;
 
             try
             {
