@@ -515,6 +515,41 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void AGroupAuthNoticeToTheRoom_IsACommandNotARoomMessage()
+        {
+            Smack alice = Login("alice", "alice123", "auth");
+            Smack bob = Login("bob", "bob123", "auth");
+            try
+            {
+                BlockingCollection<com.vision.smack.commandCenter.CommandMessage> commands = new BlockingCollection<com.vision.smack.commandCenter.CommandMessage>();
+                bob.CmdMsgManager.CommandArrived += c => commands.Add(c);
+                ChatRoom aliceRoom = (ChatRoom)alice.MucManager.GetChat(alice.Connection, Room, "All Staff", ChatRoom.CHATROOM_RESERVED);
+                ChatRoom bobRoom = (ChatRoom)bob.MucManager.GetChat(bob.Connection, Room, "All Staff", ChatRoom.CHATROOM_RESERVED);
+                BlockingCollection<XmppMessage> bobRoomGot = new BlockingCollection<XmppMessage>();
+                bobRoom.OnMessageProcessing += m => bobRoomGot.Add(m);
+                aliceRoom.join(alice.Connection.Jid.getChatRoomNick(), 0);
+                bobRoom.join(bob.Connection.Jid.getChatRoomNick(), 0);
+                WaitFor(() => aliceRoom.Occupants.ContainsKey("bob@im.local"));
+                // as GroupAuthManager.SendAdministratorsNotify sends it
+                XmppMessage notice = new XmppMessage(Guid.NewGuid().ToString(), alice.Connection.Jid.ToString(), Room, "groupchat");
+                notice.body = new XmppMessage.Body("{\"AppId\":\"app.systemmessage\",\"Title\":\"groupAuth\",\"Body\":\"s-1|AskforAgree\"}");
+                alice.Connection.send(notice.toXML());
+                com.vision.smack.commandCenter.CommandMessage command;
+                Assert.True(commands.TryTake(out command, 10000));
+                Assert.Equal("groupAuth", command.Title);
+                aliceRoom.sendMessage(null, "after");
+                XmppMessage got;
+                Assert.True(bobRoomGot.TryTake(out got, 10000));
+                Assert.Equal("after", got.body.text);
+            }
+            finally
+            {
+                alice.Connection.Close();
+                bob.Connection.Close();
+            }
+        }
+
+        [Fact]
         public void ASystemNotice_ArrivesAsTheSystemMessageCommand()
         {
             Smack carol = Login("carol", "carol123", "notice");

@@ -298,7 +298,8 @@ namespace com.vision.smack.muc
                 }
                 return;
             }
-            if ("groupchat".Equals(p_message.type))
+            // a command (a join request's notice to the administrators, ...) goes to CommandMessageManager, as in P2PChatManager
+            if ("groupchat".Equals(p_message.type) && !(p_message is commandCenter.CommandMessage))
             {
                 ChatRoom room = GetChat(p_message.from) as ChatRoom;
                 if (room != null)
