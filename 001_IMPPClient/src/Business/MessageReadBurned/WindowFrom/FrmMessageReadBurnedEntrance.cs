@@ -27,6 +27,9 @@ namespace IMPP.Client.Business.MessageReadBurned.WindowFrom
         public FrmMessageReadBurnedEntrance()
         {
             InitializeComponent();
+            // The entrance made at log-in (IMPPManager.FrmMessageReadBurnedEntrance) is the one
+            // GetInstance hands out, so its list has seen the messages that came since.
+            _instance = this;
             // Pending self-destructing notifications are consumed when the form is built.
             // GetInstance also consumes them on every call.
             MessageReadBurnManage.GetInstance().ConsumReadBurnNotify();
