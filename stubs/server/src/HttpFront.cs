@@ -469,6 +469,8 @@ namespace IMPP.StubServer
                     if (int.TryParse(form["maxusers"], out max) && max > 0) room.MaxUsers = max;
                 }
                 if (json && args != null) AddMembers(room, args);
+                // a discussion made without a name is named after its members, the creator first (as the client's chat window names one)
+                if (string.IsNullOrEmpty(name) && room.Type == "discussion") lock (room) room.Name = string.Join("、", room.Members.Keys.Select(NameOf));
                 if (json) Json(ctx, 200, Obj("state", "1", "data", Obj("id", room.Jid, "name", room.Name)));
                 else Json(ctx, 200, Obj("state", "1", "data", room.Jid));
                 return;
