@@ -107,7 +107,7 @@ namespace IMPP.Client
 
         private void LoadUserInfo()
         {
-            _userInfo = string.IsNullOrEmpty(_userJid) ? null : MemoryCacheHelper.GetUserInfo(_userJid, true);
+            _userInfo = string.IsNullOrEmpty(_userJid) ? null : UserInfoManager.getUserInfo(_userJid, true);
             if (_userInfo == null)
             {
                 lblName.Text = _userJid;
