@@ -64,6 +64,8 @@ namespace IMPP.Tests
             Assert.True(u.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
             Assert.Equal("认证成功", u.Connection.LoginVerify("imp_pc_av", "在线", false));
             u.PresenceManager.sendPresence(new com.vision.smack.packet.Presence(null, null, null, null, "chat", "在线", null));
+            // a round trip: the server has taken the presence (room messages reach available sessions only) before an invite is sent
+            u.Connection.QueryLastActivity();
             u.AVRoomMessageManager.OnAVRoomMessageArrived += m => u.Room.Add(m);
             return u;
         }

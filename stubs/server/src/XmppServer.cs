@@ -416,7 +416,8 @@ namespace IMPP.StubServer
             }
             if (!delivered && (type == "chat" || type == "normal") && Data.FindUser(to) != null)
             {
-                StoreOffline(Jid.Bare(to), x);
+                // tried again under the presence lock: a first presence (its DeliverOffline) is then wholly before or after
+                lock (_presenceLock) if (!(delivered = Deliver(Jid.Bare(to), x))) StoreOffline(Jid.Bare(to), x);
             }
             if (!delivered && Data.FindUser(to) == null)
             {
