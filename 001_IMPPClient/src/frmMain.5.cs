@@ -151,7 +151,12 @@ namespace IMPP.Client
         public void updateFormSize(int width)
         {
             pnlLeft.Width = leftWidth;
-            // the width first: the right panel (it holds the plug-in forms) is shown already widened
+            // the right panel (it holds the plug-in forms) is hidden before the window narrows and shown only after it
+            // widens: a form embedded at zero width is not shown again under Mono (its re-show recurses)
+            if (!panelRightVisible)
+            {
+                pnlRight.Visible = false;
+            }
             this.Width = width;
             pnlRight.Visible = panelRightVisible;
             if (panelRightVisible)
