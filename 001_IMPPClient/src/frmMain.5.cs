@@ -398,7 +398,9 @@ namespace IMPP.Client
             {
                 UpdateRightWidth();
             }
-            skinLabelServiceTel.Left = pnlRight.Width - skinLabelServiceTel.Width - 89;
+            // the service phone and link stand in the form's caption, left of its buttons (as the log-in placed them)
+            skinLabelServiceTel.Left = this.Width - skinLabelServiceTel.Width - 89;
+            linkLabelService.Left = skinLabelServiceTel.Left - linkLabelService.Width;
             ResetDownloadListLocation();
         }
 
