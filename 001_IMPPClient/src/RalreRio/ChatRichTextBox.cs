@@ -668,7 +668,10 @@ namespace RalreRio
             }
             int selectionStart = SelectionStart;
             int selectionLength = SelectionLength;
-            Select(start, length);
+            // A character typed after the first one behind a placeholder puts that one back into the
+            // placeholder's run in the base box: it is formatted again with the new one.
+            int from = _objects.Any(o => o.Position == start - 2) && !_objects.Any(o => o.Position == start - 1) ? start - 1 : start;
+            Select(from, start + length - from);
             if (font != null)
             {
                 base.SelectionFont = font;
