@@ -8,7 +8,6 @@ using com.vision.smack;
 using com.vision.smack.packet.MultiplayerAV;
 using com.vision.smack.vnc;
 using IMPP.Client.Controls.Audio;
-using IMPP.Common.Authentication;
 using Xunit;
 
 namespace IMPP.Tests
@@ -57,12 +56,7 @@ namespace IMPP.Tests
 
         private User Login(string user, string token)
         {
-            User u = new User();
-            u.Init();
-            u.Connection.UpdateToken = () => new AuthenticationResult { access_token = token, userId = user };
-            u.Connection.OnRaiseUpdateToken();
-            Assert.True(u.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
-            Assert.Equal("认证成功", u.Connection.LoginVerify("imp_pc_av", "在线", false));
+            User u = _server.Login<User>(user, token, "imp_pc_av");
             u.PresenceManager.sendPresence(new com.vision.smack.packet.Presence(null, null, null, null, "chat", "在线", null));
             // a round trip: the server has taken the presence (room messages reach available sessions only) before an invite is sent
             u.Connection.QueryLastActivity();

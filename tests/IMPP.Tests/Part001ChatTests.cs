@@ -13,7 +13,6 @@ using com.vision.smack.packet;
 using IMPP.Client;
 using IMPP.Client.Core.MessageEngine;
 using IMPP.Client.utils;
-using IMPP.Common.Authentication;
 using RalreRio;
 using Xunit;
 
@@ -42,13 +41,7 @@ namespace IMPP.Tests
 
         private Smack Login(string user, string token, string resource)
         {
-            Smack smack = new Smack();
-            smack.Init();
-            XMPPConnection con = smack.Connection;
-            con.UpdateToken = () => new AuthenticationResult { access_token = token, userId = user };
-            con.OnRaiseUpdateToken();
-            Assert.True(con.Connect("127.0.0.1", _server.Server.XmppPort));
-            Assert.Equal("认证成功", con.LoginVerify(resource, "在线", false));
+            Smack smack = _server.Login<Smack>(user, token, resource);
             smack.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
             return smack;
         }

@@ -16,6 +16,8 @@ using IMPP.Common.Authentication;
 using SELTEVIK.IMPP.DAL;
 using Xunit;
 
+using static IMPP.Tests.StubServerFixture;
+
 namespace IMPP.Tests
 {
     /// <summary>
@@ -87,23 +89,7 @@ namespace IMPP.Tests
 
         private Smack Login(string user, string token)
         {
-            Smack smack = new Smack();
-            smack.Init();
-            smack.Connection.UpdateToken = () => new AuthenticationResult { access_token = token, userId = user };
-            smack.Connection.OnRaiseUpdateToken();
-            Assert.True(smack.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
-            Assert.Equal("认证成功", smack.Connection.LoginVerify("a3", "在线", false));
-            return smack;
-        }
-
-        private static void WaitFor(Func<bool> condition)
-        {
-            DateTime end = DateTime.Now.AddSeconds(10);
-            while (!condition() && DateTime.Now < end)
-            {
-                Thread.Sleep(50);
-            }
-            Assert.True(condition());
+            return _server.Login<Smack>(user, token, "a3");
         }
 
         /// <summary>The org tree as the main window holds it, with its user's click on a node.</summary>

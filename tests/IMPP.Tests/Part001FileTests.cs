@@ -11,7 +11,6 @@ using IMPP.Client.Business.RosterContacts;
 using IMPP.Client.Business.TCPFileManage;
 using IMPP.Client.Core.FileTransferEngine;
 using IMPP.Common;
-using IMPP.Common.Authentication;
 using IMPP.Helper.Utils;
 using Xunit;
 
@@ -40,12 +39,7 @@ namespace IMPP.Tests
         [Fact]
         public void FileServer_OwnDomainForUploadPeersForDownload_FolderOfTheSenderOrTheRoom()
         {
-            Smack alice = new Smack();
-            alice.Init();
-            alice.Connection.UpdateToken = () => new AuthenticationResult { access_token = "alice123", userId = "alice" };
-            alice.Connection.OnRaiseUpdateToken();
-            Assert.True(alice.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
-            Assert.Equal("认证成功", alice.Connection.LoginVerify("pc", "在线", false));
+            Smack alice = _server.Login<Smack>("alice", "alice123", "pc");
             try
             {
                 P2PChat chat = new P2PChat(alice.Connection, "bob@other.local");

@@ -52,13 +52,7 @@ namespace IMPP.Tests
 
         private Smack Login(string user, string token)
         {
-            Smack smack = new Smack();
-            smack.Init();
-            smack.Connection.UpdateToken = () => new AuthenticationResult { access_token = token, userId = user };
-            smack.Connection.OnRaiseUpdateToken();
-            Assert.True(smack.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
-            Assert.Equal("认证成功", smack.Connection.LoginVerify("pc", "在线", false));
-            return smack;
+            return _server.Login<Smack>(user, token, "pc");
         }
 
         private static readonly MouseEventArgs Click = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);

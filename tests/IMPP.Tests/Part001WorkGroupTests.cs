@@ -1,16 +1,16 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using com.vision.smack;
 using com.vision.smack.muc;
 using com.vision.smack.packet;
 using IMPP.Client;
 using IMPP.Client.Business.WorkGroupManage;
 using IMPP.Client.control;
-using IMPP.Common.Authentication;
 using IMPP.Common;
 using Xunit;
+
+using static IMPP.Tests.StubServerFixture;
 
 namespace IMPP.Tests
 {
@@ -104,23 +104,7 @@ namespace IMPP.Tests
 
         private Smack Login(string user, string token)
         {
-            Smack smack = new Smack();
-            smack.Init();
-            smack.Connection.UpdateToken = () => new AuthenticationResult { access_token = token, userId = user };
-            smack.Connection.OnRaiseUpdateToken();
-            Assert.True(smack.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
-            Assert.Equal("认证成功", smack.Connection.LoginVerify("a4", "在线", false));
-            return smack;
-        }
-
-        private static void WaitFor(Func<bool> condition)
-        {
-            DateTime end = DateTime.Now.AddSeconds(10);
-            while (!condition() && DateTime.Now < end)
-            {
-                Thread.Sleep(50);
-            }
-            Assert.True(condition());
+            return _server.Login<Smack>(user, token, "a4");
         }
 
         /// <summary>A work group made over the group REST route, as the create window's server does, owned by owner.</summary>

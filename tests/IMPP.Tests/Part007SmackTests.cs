@@ -6,8 +6,9 @@ using com.vision.smack;
 using com.vision.smack.muc;
 using com.vision.smack.packet;
 using com.vision.smack.status;
-using IMPP.Common.Authentication;
 using Xunit;
+
+using static IMPP.Tests.StubServerFixture;
 
 namespace IMPP.Tests
 {
@@ -33,24 +34,7 @@ namespace IMPP.Tests
         /// <summary>Builds the managers on a new connection and logs the user in, as frmLogin does (the stand-in takes the password as the token).</summary>
         private Smack Login(string user, string token, string resource = "pc", string expected = "认证成功")
         {
-            Smack smack = new Smack();
-            smack.Init();
-            XMPPConnection con = smack.Connection;
-            con.UpdateToken = () => new AuthenticationResult { access_token = token, userId = user };
-            con.OnRaiseUpdateToken();
-            Assert.True(con.Connect("127.0.0.1", _server.Server.XmppPort));
-            Assert.Equal(expected, con.LoginVerify(resource, "在线", false));
-            return smack;
-        }
-
-        private static void WaitFor(Func<bool> condition)
-        {
-            DateTime end = DateTime.Now.AddSeconds(10);
-            while (!condition() && DateTime.Now < end)
-            {
-                Thread.Sleep(50);
-            }
-            Assert.True(condition());
+            return _server.Login<Smack>(user, token, resource, expected);
         }
 
         [Fact]

@@ -33,6 +33,30 @@ namespace IMPP.Tests
 
         public string PatchFolder { get { return Path.Combine(_dir, "patches"); } }
 
+        /// <summary>Builds a client's managers on a new connection and logs the user in, as frmLogin does (the stand-in takes
+        /// the password as the token).</summary>
+        public T Login<T>(string user, string token, string resource, string expected = "认证成功") where T : com.vision.smack.SmarkManager, new()
+        {
+            T smack = new T();
+            smack.Init();
+            smack.Connection.UpdateToken = () => new IMPP.Common.Authentication.AuthenticationResult { access_token = token, userId = user };
+            smack.Connection.OnRaiseUpdateToken();
+            Assert.True(smack.Connection.Connect("127.0.0.1", Server.XmppPort));
+            Assert.Equal(expected, smack.Connection.LoginVerify(resource, "在线", false));
+            return smack;
+        }
+
+        /// <summary>Waits up to 10 s for the condition, then asserts it.</summary>
+        public static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < end)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.True(condition());
+        }
+
         public void Dispose()
         {
             Server.Stop();
