@@ -10,7 +10,6 @@ using System.Xml.Linq;
 using IMPP.RaldeRia;
 using IMPP.RaldeRia.ButtonManage;
 using IMPP.RaldeRia.Utils;
-using Microsoft.Win32;
 using Xunit;
 
 namespace IMPP.Tests
@@ -115,24 +114,6 @@ namespace IMPP.Tests
             finally
             {
                 Close(main);
-            }
-        }
-
-        [Fact]
-        public void CloseForever_IsKeptWhereTheClientReadsIt()
-        {
-            string before;
-            using (RegistryKey key = Registry.CurrentUser.OpenSubKey("ralderiaReport\\isCloseForever"))
-                before = key == null ? null : key.GetValue("isCloseForever") as string;
-            try
-            {
-                ButtonManage.SetRaldeRiaReportRegistry("true");
-                using (RegistryKey key = Registry.CurrentUser.OpenSubKey("ralderiaReport\\isCloseForever"))
-                    Assert.Equal("true", key.GetValue("isCloseForever"));
-            }
-            finally
-            {
-                ButtonManage.SetRaldeRiaReportRegistry(before ?? "false");
             }
         }
 

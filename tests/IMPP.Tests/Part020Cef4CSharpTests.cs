@@ -11,7 +11,7 @@ namespace IMPP.Tests
     public class Part020Cef4CSharpTests
     {
         // An app's window opens its page in the client's browser control, and a script it then runs through the
-        // render process calls a function of that page (the notes app's summary()).
+        // render process calls a function of that page (the notes app's summary()); a broken one comes back as an error.
         [Fact]
         public void PageScript_RunsInTheRenderProcess_WithThePageLoaded()
         {
@@ -37,6 +37,13 @@ namespace IMPP.Tests
                     Assert.True(Pump(() => received != null));
                     Assert.Equal("JavascriptExecutedResult", received.Message.Name);
                     Assert.Equal("alice:2", received.Message.Arguments.GetString(0));
+
+                    // a script error comes back as the render process's "Exception" message with its line
+                    received = null;
+                    browser.ExecuteJS("missing(");
+                    Assert.True(Pump(() => received != null));
+                    Assert.Equal("Exception", received.Message.Name);
+                    Assert.EndsWith("At Line1", received.Message.Arguments.GetString(0));
                 }
             }
             finally
