@@ -109,6 +109,7 @@ namespace IMPP.UI
         private Rectangle restoreBounds;
         private Point resizeCursorStart;
         private Rectangle resizeBoundsStart;
+        private bool closing;
 
         public CCSkinMain()
         {
@@ -641,6 +642,27 @@ namespace IMPP.UI
         }
 
         #endregion
+
+        protected override void WndProc(ref Message m)
+        {
+            const int WM_CLOSE = 0x0010;
+            if (m.Msg != WM_CLOSE)
+            {
+                base.WndProc(ref m);
+                return;
+            }
+            // a close already under way does not start again (under Mono its dispose raises LostFocus, which pop-ups close on)
+            if (closing) return;
+            closing = true;
+            try
+            {
+                base.WndProc(ref m);
+            }
+            finally
+            {
+                closing = false;
+            }
+        }
 
         protected override void Dispose(bool disposing)
         {

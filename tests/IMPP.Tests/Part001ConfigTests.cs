@@ -1,7 +1,9 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using IMPP.Client;
+using IMPP.Client.Business.WeatherManage;
 using IMPP.Client.Business.WeatherManage.Classes;
 using IMPP.Common;
 using IMPP.Helper.Config;
@@ -112,6 +114,18 @@ namespace IMPP.Tests
             {
                 ServiceManager.WeatherWService = null;
             }
+        }
+
+        [Fact]
+        public void WeatherCityPopup_ASecondCloseWhileItClosesDoesNothing()
+        {
+            // the city drop-down closes on LostFocus, which its own close raises again under Mono while it is disposed
+            FrmWeatherSelect popup = FrmWeatherSelect.OpenWindow(new Rectangle(100, 40, 60, 20), new[] { new CityWeather { citycn = "北京" }, new CityWeather { citycn = "上海" } });
+            int closings = 0;
+            popup.FormClosing += (s, e) => { if (++closings < 3) popup.Close(); };
+            popup.Close();
+            Assert.Equal(1, closings);
+            Assert.True(popup.IsDisposed);
         }
     }
 }
