@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using IMPP.UI;
@@ -363,6 +364,47 @@ namespace IMPP.Tests
                 look.Dispose();
                 Assert.Equal(new Point(550, 400), new Point(shown.X + shown.Width / 2, shown.Y + shown.Height / 2));
             }
+        }
+
+        /// <summary>Uses the face picker the way the user does: the wheel, then a click.</summary>
+        private sealed class FacePicker : ImagePopup
+        {
+            public void Wheel(int delta)
+            {
+                OnMouseWheel(new MouseEventArgs(MouseButtons.None, 0, 0, 0, delta));
+            }
+
+            public void ClickAt(Point p)
+            {
+                OnMouseClick(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+            }
+        }
+
+        [Fact]
+        public void ImagePopup_TheLastDefaultFaceAndAnAddedOnePastTheFirstGridAreReachedAndSelected()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "faces-" + Guid.NewGuid().ToString("N"));
+            string faces = Path.Combine(root, "Emoticons"), mine = Path.Combine(root, "mine.png");
+            Directory.CreateDirectory(faces);
+            using (Bitmap face = Blank())
+            {
+                for (int i = 0; i <= 100; i++) face.Save(Path.Combine(faces, "Face_" + i + ".gif"), System.Drawing.Imaging.ImageFormat.Gif);
+                face.Save(mine, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            // as the chat's send box sets it up: 15 x 6 cells of 24 pixels, 6 apart
+            using (FacePicker picker = new FacePicker { ImagePath = faces, CustomImagePath = Path.Combine(root, "Custom"), CanManage = true, ShowDemo = true })
+            {
+                picker.Init(24, 24, 6, 6, 15, 6);
+                picker.AddImageFiles(new[] { mine });
+                var chosen = new System.Collections.Generic.List<string>();
+                picker.Selected += (s, e) => chosen.Add(Path.GetFileName(e.Img.FullName));
+                // one row down: the grid's last row holds faces 90 to 100, then the added one
+                picker.Wheel(-120);
+                picker.ClickAt(new Point(6 + 10 * 30 + 12, 6 + 5 * 30 + 12));
+                picker.ClickAt(new Point(6 + 11 * 30 + 12, 6 + 5 * 30 + 12));
+                Assert.Equal(new[] { "Face_100.gif", "mine.png" }, chosen);
+            }
+            Directory.Delete(root, true);
         }
 
         /// <summary>Releases the mouse on the tab control the way the user does.</summary>

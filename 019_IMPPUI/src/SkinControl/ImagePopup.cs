@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace IMPP.UI.SkinControl
@@ -38,7 +39,7 @@ namespace IMPP.UI.SkinControl
 
     /// <summary>
     /// The emoticon picker: a grid of the default emoticons (ImagePath) and the user's own (CustomImagePath);
-    /// a click chooses one (Selected) and hides the picker.
+    /// a click chooses one (Selected) and hides the picker. Rows past the grid's are reached with the scroll bar or the wheel.
     /// </summary>
     public class ImagePopup : Form
     {
@@ -50,6 +51,7 @@ namespace IMPP.UI.SkinControl
         private readonly Dictionary<string, Image> cache = new Dictionary<string, Image>();
         private int imageWidth = 24, imageHeight = 24, spaceX = 6, spaceY = 6, columns = 15, rows = 6;
         private int hoverIndex = -1;
+        private readonly VScrollBar scrollBar = new VScrollBar { Dock = DockStyle.Right, Visible = false };
 
         public ImagePopup()
         {
@@ -61,6 +63,8 @@ namespace IMPP.UI.SkinControl
             DoubleBuffered = true;
             BackColor = Color.White;
             Images = new List<ImageEntity>();
+            scrollBar.ValueChanged += (s, e) => { hoverIndex = -1; Invalidate(); };
+            Controls.Add(scrollBar);
         }
 
         /// <summary>The folder of the default emoticons.</summary>
@@ -85,14 +89,27 @@ namespace IMPP.UI.SkinControl
             Images = new List<ImageEntity>();
             Images.AddRange(Files(ImagePath).Select(f => new ImageEntity(f, false)));
             Images.AddRange(Files(CustomImagePath).Select(f => new ImageEntity(f, true)));
-            ClientSize = new Size(this.columns * (imageWidth + spaceX) + spaceX, this.rows * (imageHeight + spaceY) + spaceY);
+            UpdateScrollBar();
+        }
+
+        /// <summary>Sizes the grid and shows the scroll bar while there are more rows of images than the grid shows.</summary>
+        private void UpdateScrollBar()
+        {
+            int imageRows = (Images.Count + columns - 1) / columns;
+            bool scrolls = imageRows > rows;
+            scrollBar.Visible = scrolls;
+            scrollBar.LargeChange = rows;
+            scrollBar.Maximum = Math.Max(0, imageRows - 1);
+            ClientSize = new Size(columns * (imageWidth + spaceX) + spaceX + (scrolls ? scrollBar.Width : 0), rows * (imageHeight + spaceY) + spaceY);
             Invalidate();
         }
 
         private static IEnumerable<string> Files(string folder)
         {
             if (string.IsNullOrEmpty(folder) || !Directory.Exists(folder)) return Enumerable.Empty<string>();
-            return Directory.GetFiles(folder).Where(f => imageExtensions.Contains(Path.GetExtension(f).ToLowerInvariant())).OrderBy(f => f, StringComparer.Ordinal);
+            // numbers by their value (Face_2 before Face_10), as the default faces are numbered
+            return Directory.GetFiles(folder).Where(f => imageExtensions.Contains(Path.GetExtension(f).ToLowerInvariant()))
+                .OrderBy(f => Regex.Replace(Path.GetFileName(f), @"\d+", m => m.Value.PadLeft(10, '0')), StringComparer.Ordinal);
         }
 
         /// <summary>Copies picture files into the user's own emoticons.</summary>
@@ -110,7 +127,7 @@ namespace IMPP.UI.SkinControl
                     Images.Add(new ImageEntity(target, true));
                 }
             }
-            Invalidate();
+            UpdateScrollBar();
         }
 
         public void SetParentWindow(CCSkinMain parent)
@@ -130,15 +147,26 @@ namespace IMPP.UI.SkinControl
             Activate();
         }
 
+        /// <summary>The images the grid shows: from the first column of the row scrolled to, one grid full.</summary>
+        private int FirstShown
+        {
+            get { return scrollBar.Value * columns; }
+        }
+
+        private int EndShown
+        {
+            get { return Math.Min(Images.Count, FirstShown + columns * rows); }
+        }
+
         private Rectangle CellBounds(int index)
         {
-            int col = index % columns, row = index / columns;
+            int col = index % columns, row = index / columns - scrollBar.Value;
             return new Rectangle(spaceX + col * (imageWidth + spaceX), spaceY + row * (imageHeight + spaceY), imageWidth, imageHeight);
         }
 
         private int IndexAt(Point p)
         {
-            for (int i = 0; i < Math.Min(Images.Count, columns * rows); i++)
+            for (int i = FirstShown; i < EndShown; i++)
             {
                 Rectangle cell = CellBounds(i);
                 cell.Inflate(spaceX / 2, spaceY / 2);
@@ -185,6 +213,13 @@ namespace IMPP.UI.SkinControl
             if (Selected != null) Selected(this, new SelectFaceArgs(Images[index]));
         }
 
+        protected override void OnMouseWheel(MouseEventArgs e)
+        {
+            base.OnMouseWheel(e);
+            int last = Math.Max(0, scrollBar.Maximum - scrollBar.LargeChange + 1);
+            scrollBar.Value = Math.Max(0, Math.Min(last, scrollBar.Value - Math.Sign(e.Delta)));
+        }
+
         protected override void OnDeactivate(EventArgs e)
         {
             base.OnDeactivate(e);
@@ -195,7 +230,7 @@ namespace IMPP.UI.SkinControl
         {
             base.OnPaint(e);
             Graphics g = e.Graphics;
-            for (int i = 0; i < Math.Min(Images.Count, columns * rows); i++)
+            for (int i = FirstShown; i < EndShown; i++)
             {
                 Rectangle cell = CellBounds(i);
                 if (i == hoverIndex)
@@ -213,7 +248,7 @@ namespace IMPP.UI.SkinControl
                 if (image != null)
                 {
                     int size = imageWidth * 3;
-                    Rectangle demo = CellBounds(hoverIndex).X < Width / 2 ? new Rectangle(Width - size - 4, 4, size, size) : new Rectangle(4, 4, size, size);
+                    Rectangle demo = CellBounds(hoverIndex).X < Width / 2 ? new Rectangle((scrollBar.Visible ? scrollBar.Left : Width) - size - 4, 4, size, size) : new Rectangle(4, 4, size, size);
                     g.FillRectangle(Brushes.White, demo);
                     g.DrawRectangle(Pens.Gray, demo);
                     g.DrawImage(image, demo);
