@@ -3,15 +3,22 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using com.vision.smack;
 using com.vision.smack.muc;
+using com.vision.smack.packet;
+using com.vision.smack.packet.TCPManage;
 using IMPP.Client;
+using IMPP.Client.Business.ChatManager.SingleChat;
 using IMPP.Client.Business.RosterContacts;
 using IMPP.Client.Business.TCPFileManage;
 using IMPP.Client.Core.FileTransferEngine;
+using IMPP.Client.Forms;
 using IMPP.Common;
+using IMPP.Common.Authentication;
 using IMPP.Helper.Utils;
+using SELTEVIK.IMPP.DAL;
 using Xunit;
 
 namespace IMPP.Tests
@@ -19,8 +26,9 @@ namespace IMPP.Tests
     /// <summary>
     /// Area A7 of the client (file transfer): where a chat's files go on the file server (001's FileTransferManager,
     /// for a user logged in to the stand-in server), the result of forwarding a file to several contacts
-    /// (UC_FileSendForwardingResult), and the states of a direct (TCP) transfer between the client's sender and
-    /// receiver (TcpSenderInfo, TcpReceiverInfo) over the TcpFileTransfer stand-in.
+    /// (UC_FileSendForwardingResult), the states of a direct (TCP) transfer between the client's sender and
+    /// receiver (TcpSenderInfo, TcpReceiverInfo) over the TcpFileTransfer stand-in, and the chat window's completion of
+    /// a direct receive (recorded and receipted as an offline file's).
     /// </summary>
     [Collection("StubServer")]
     public class Part001FileTests
@@ -157,6 +165,49 @@ namespace IMPP.Tests
             Thread.Sleep(300);
             Assert.Equal(0, errors);
             File.Delete(source);
+        }
+
+        [Fact]
+        public void DirectTransfer_ReceiveCompleted_IsRecordedAndTheSenderGetsTheReceipt()
+        {
+            // the client logged in as alice, with her message store and settings; bob sends her a file directly
+            IMPPManager alice = IMPPManager.Instance;
+            alice.Init();
+            alice.UpdateUserInfo(new UserInfo { Id = "alice", Jid = "alice@im.local", Name = "Alice" });
+            alice.Connection.UpdateToken = () => new AuthenticationResult { access_token = "alice123", userId = "alice" };
+            alice.Connection.OnRaiseUpdateToken();
+            Assert.True(alice.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
+            Assert.Equal("认证成功", alice.Connection.LoginVerify("pc", "在线", false));
+            string dir = Path.Combine(Path.GetTempPath(), "a7-direct-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            IMPPDAL.Init(Path.Combine(dir, "MsgLib.db"), "alice", "im.local");
+            IMPP.Client.Config.BaseConfig = new BaseConfig(new Dictionary<string, string>());
+            Smack bob = _server.Login<Smack>("bob", "bob123", "pc");
+            bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+            var receipts = new List<ReceiptMessage>();
+            bob.P2PChatManager.GetChat(bob.Connection, "alice@im.local").OnMessageProcessing += m => { if (m is ReceiptMessage) lock (receipts) receipts.Add((ReceiptMessage)m); };
+            try
+            {
+                // the offer as TcpReceiverInfo.FileInfoCallBack makes it and tells the chat of it, then the chat window's
+                // completion of the receive card it made for it (before the main window's recent list, which the test has not)
+                Chat chat = alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local", "", "chat");
+                var offer = new TCPFileMessage(Guid.NewGuid().ToString(), "bob@im.local", "alice@im.local", "chat", Guid.NewGuid().ToString(), "plan.bin", 2048);
+                offer.body = new XmppMessage.Body("<文件>" + offer.FileName);
+                offer.Time = UtilsDateTime.GetOpenfireTime();
+                alice.GetMessageCenter().TcpFileMsgArrived(chat, offer);
+                var window = new frmP2PChat(chat);
+                var card = new UC_FileReceive(chat, offer.FileName, offer.FileSize, "", "Bob", offer) { FilePath = Path.Combine(dir, offer.FileName) };
+                typeof(frmChatBase).GetMethod("FileReceiveCompleted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { card });
+
+                // recorded among the received files, and answered as an offline file is
+                StubServerFixture.WaitFor(() => IMPPDAL.Instance.SearchReceiveFile(offer.id)?.FileName == "plan.bin");
+                StubServerFixture.WaitFor(() => { lock (receipts) return receipts.Any(r => r.MessageID == offer.id && r.ReceiptType == ReceiptMessage.ReceiptTypes.ReceiverFile); });
+            }
+            finally
+            {
+                bob.Connection.Close();
+                alice.Connection.Close();
+            }
         }
     }
 }

@@ -7,6 +7,7 @@ using com.vision.smack.MessageCount;
 using com.vision.smack.muc;
 using com.vision.smack.muc.packet;
 using com.vision.smack.packet;
+using com.vision.smack.packet.TCPManage;
 using IMPP.Client.Business.MessageAlert;
 using IMPP.Client.Business.MessageReadBurned.Classes;
 using IMPP.Client.Business.MessageReadBurned.WindowFrom;
@@ -250,9 +251,11 @@ namespace IMPP.Client.control
             }
         }
 
-        /// <summary>直连（TCP）文件到达：窗口已打开则交给窗口，否则按未读消息处理</summary>
-        public void TcpFileMsgArrived(Chat chat, XmppMessage message)
+        /// <summary>直连（TCP）文件到达：窗口已打开则交给窗口，否则按未读消息处理。正文取离线文件的格式
+        /// （OFFLINE_FILE_TRANSFER;guid;文件名;大小），接收完成时像离线文件一样记入接收文件并回执给发送方</summary>
+        public void TcpFileMsgArrived(Chat chat, TCPFileMessage message)
         {
+            message.body = new XmppMessage.Body("OFFLINE_FILE_TRANSFER;" + message.FileGuid + ";" + message.FileName + ";" + message.FileSize);
             if (chat.ConsumeFormOpened)
             {
                 Action<XmppMessage> handler = OnTcpMessageArrived;
