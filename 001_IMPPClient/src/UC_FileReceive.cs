@@ -284,6 +284,14 @@ namespace IMPP.Client
                 {
                     //TCP连接已建立(具体看通道调用方法)
                     this.AcceptTcpFile(isAutoAccept);
+                    // As for an offline file, the receive has started and only cancel stays offered.
+                    this.IsDownloadingStart = true;
+                    if (FileReceiveStartEvent != null)
+                    {
+                        FileReceiveStartEvent();
+                    }
+                    lbtnAccept.Visible = false;
+                    lbtnSaveAs.Visible = false;
                 }
                 else
                 {

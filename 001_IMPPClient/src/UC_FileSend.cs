@@ -78,8 +78,9 @@ namespace IMPP.Client
             lbtnCancel.LinkClicked += lbtnCancel_LinkClicked;
             if (_senderInfo != null)
             {
-                // the direct transfer runs from its connection on, whether or not "send" is clicked;
+                // the direct transfer runs from its connection on: its card offers no "send";
                 // it reports sizes (its percent is 0): a zero total shows 100.
+                lbtnSend.Visible = false;
                 _senderInfo.RecvProgress += (percent, allSize, sendSize) => ShowProgress(allSize == 0 ? 100 : Convert.ToInt32(100 * sendSize / allSize));
                 _senderInfo.RecvCompeleted += (message, fileId) => RaiseCompleted(message);
                 _senderInfo.RecvError += RaiseError;
