@@ -1,13 +1,21 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading;
+using System.Windows.Forms;
 using com.vision.smack;
 using com.vision.smack.packet.MultiplayerAV;
 using com.vision.smack.vnc;
+using IMPP.Client;
+using IMPP.Client.AudioChat;
+using IMPP.Client.Business.ChatManager.SingleChat;
 using IMPP.Client.Controls.Audio;
+using IMPP.Client.Framework.Utils;
+using IMPP.Common;
+using IMPP.Common.Authentication;
 using Xunit;
 
 namespace IMPP.Tests
@@ -261,6 +269,57 @@ namespace IMPP.Tests
             {
                 alice.Connection.Close();
                 bob.Connection.Close();
+            }
+        }
+
+        /// <summary>Job 1 in one chat window: the call's panel closed by its own focused 取消 takes its tab away and leaves the
+        /// tab control usable: the next call opens its full panel, and 关闭 closes the window.</summary>
+        [Fact]
+        public void CallPanel_ClosedFromItsFocusedButton_TheNextCallInTheWindowShowsItsPanel()
+        {
+            IMPPManager m = IMPPManager.Instance;
+            m.Init();
+            m.UpdateUserInfo(new UserInfo { Id = "alice", Jid = "alice@im.local", Name = "Alice" });
+            m.Connection.UpdateToken = () => new AuthenticationResult { access_token = "alice123", userId = "alice" };
+            m.Connection.OnRaiseUpdateToken();
+            Assert.True(m.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
+            Assert.Equal("认证成功", m.Connection.LoginVerify("tabs", "在线", false));
+            lock (typeof(ServiceManager))
+            {
+                string before = ServiceManager.connTest;
+                ServiceManager.connTest = "127.0.0.1:" + _server.Server.HttpPort;
+                try { ServiceManager.webService = new ElveRexService(); }
+                finally { ServiceManager.connTest = before; }
+            }
+            IMPP.Client.Config.BaseConfig = new BaseConfig(new Dictionary<string, string>());
+            frmP2PChat window = (frmP2PChat)UtilsForm.GetChatCreateForm(m.P2PChatManager.GetChat(m.Connection, "bob@im.local", null, null));
+            try
+            {
+                window.Show();
+                TabControl tabs = (TabControl)window.Controls.Find("skinTabControl1", true)[0];
+                int pages = tabs.TabCount;
+                for (int call = 0; call < 2; call++)
+                {
+                    // toolBtnAudioChat_Click's session, as the chat window registers it
+                    AudioChatSession session = new AudioChatSession(window);
+                    AudioChatDispatcher.GetInstance().AddAVChatSession("bob@im.local", session);
+                    session.AudioInvite_Clicked();
+                    Control cancel = tabs.SelectedTab.Controls.Find("btnCancel", true)[0];
+                    Assert.True(cancel.Visible);
+                    cancel.Focus();
+                    ((IButtonControl)cancel).PerformClick();
+                    Assert.Equal(pages, tabs.TabCount);
+                }
+                Control close = window.Controls.Find("btnClose", true).Single(c => c.Text.StartsWith("关闭"));
+                close.Focus();
+                ((IButtonControl)close).PerformClick();
+                Assert.True(window.IsDisposed);
+            }
+            finally
+            {
+                window.Dispose();
+                ServiceManager.webService = null;
+                m.Connection.Close();
             }
         }
 

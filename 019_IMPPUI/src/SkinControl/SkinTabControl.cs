@@ -75,6 +75,13 @@ namespace IMPP.UI.SkinControl
             return new Rectangle(tab.Right - size.Width - CloseRect.X, y, size.Width, size.Height);
         }
 
+        /// <summary>Under Mono a removed page that held the focus hands it here before the selected index follows the
+        /// removal; reading the selected page then would throw and leave the control broken, so that entry skips it.</summary>
+        protected override void OnEnter(EventArgs e)
+        {
+            if (SelectedIndex < TabCount) base.OnEnter(e);
+        }
+
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
