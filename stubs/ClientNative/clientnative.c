@@ -16,11 +16,17 @@
  * FindWindowEx, GetWindowThreadProcessId and SendMessage of WM_COPYDATA (the client and the desktop assistant finding
  * and messaging each other) are those of interprocess.c, built into this library; any other SendMessage goes on to the
  * VNC stand-in (libvncstandin.so beside this library), to which user32's SendMessage was mapped before.
- * The rest are plain: hot keys are accepted but no key is grabbed; an icon handle made by Icon.FromHandle needs no
- * freeing; an atom is a number taken from a counter.
+ * RegisterHotKey grabs the key with its modifiers on the root window of the X display (on a connection of its own, with
+ * Caps Lock and Num Lock (Mod2, as X's usual keymap has it) on or off); a press is posted to the registering window as
+ * WM_HOTKEY with the registered id, as Windows posts it: an X ClientMessage of Mono's posted-message atom
+ * (_SWF_PostMessageAtom) sent to the window, which Mono's X11 driver hands on as the message, through the application's
+ * message filters, on the window's thread. A combination already registered is refused (0), as is one that another X
+ * client has grabbed; UnregisterHotKey releases the grab.
+ * The rest are plain: an icon handle made by Icon.FromHandle needs no freeing; an atom is a number taken from a counter.
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
+#include <poll.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -184,19 +190,219 @@ int GetLastInputInfo(LASTINPUTINFO *info)
     return ok;
 }
 
-/* ---------------- hot keys, icons, foreground ---------------- */
+/* ---------------- hot keys ---------------- */
 
+#define WM_HOTKEY 0x0312
+#define KEY_PRESS 2
+#define CLIENT_MESSAGE 33
+#define LOCK_MASK 0x02
+#define NUM_LOCK_MASK 0x10 /* Mod2 */
+
+typedef struct
+{
+    int type;
+    unsigned long serial;
+    int send_event;
+    void *display;
+    unsigned long window, root, subwindow, time;
+    int x, y, x_root, y_root;
+    unsigned int state, keycode;
+    int same_screen;
+} XKeyEvent;
+
+typedef struct
+{
+    int type;
+    unsigned long serial;
+    int send_event;
+    void *display;
+    unsigned long window, message_type;
+    int format;
+    long l[5];
+} XClientMessageEvent;
+
+typedef union { int type; XKeyEvent key; XClientMessageEvent client; long pad[24]; } XEvent;
+
+typedef struct
+{
+    int type;
+    void *display;
+    unsigned long resourceid, serial;
+    unsigned char error_code, request_code, minor_code;
+} XErrorEvent;
+
+#define MAX_HOTKEYS 64
+static struct { intptr_t hwnd; uint32_t id, modifiers, vk; int keycode; unsigned int state; } hotkeys[MAX_HOTKEYS];
+static int hotkey_count;
+static void *hotkey_display;
+static unsigned long hotkey_root, post_atom;
+static int hotkey_refused;
+static unsigned long (*XInternAtom)(void *, const char *, int);
+static unsigned char (*XKeysymToKeycode)(void *, unsigned long);
+static int (*XGrabKey)(void *, int, unsigned int, unsigned long, int, int, int);
+static int (*XUngrabKey)(void *, int, unsigned int, unsigned long);
+static int (*XUngrabKeyboard)(void *, unsigned long);
+static int (*XSync)(void *, int);
+static int (*XPending)(void *);
+static int (*XNextEvent)(void *, XEvent *);
+static int (*XSendEvent)(void *, unsigned long, int, long, XEvent *);
+static int (*XFlush)(void *);
+static int (*XConnectionNumber)(void *);
+static int (*(*XSetErrorHandler)(int (*)(void *, XErrorEvent *)))(void *, XErrorEvent *);
+static int (*previous_error_handler)(void *, XErrorEvent *);
+
+/* an error on the hot keys' connection is a grab another client holds (BadAccess) or a window gone; others go on to
+   the handler before (Mono's) */
+static int hotkey_error(void *errorDisplay, XErrorEvent *error)
+{
+    if (errorDisplay != hotkey_display)
+        return previous_error_handler ? previous_error_handler(errorDisplay, error) : 0;
+    hotkey_refused = 1;
+    return 0;
+}
+
+/* posts WM_HOTKEY for each registered key press read on the hot keys' connection; called with lock held. The press
+   made the grab take the whole keyboard, frozen (keys after it are held by the X server), until the key's release: it
+   is let go at once, so that the keys after it (the modifiers' and the key's release) reach the window with the focus,
+   as on Windows */
+static void deliver_hotkeys(void)
+{
+    XEvent event, message;
+    int i;
+    while (XPending(hotkey_display))
+    {
+        XNextEvent(hotkey_display, &event);
+        if (event.type == KEY_PRESS)
+            XUngrabKeyboard(hotkey_display, 0 /* CurrentTime */);
+        for (i = 0; event.type == KEY_PRESS && i < hotkey_count; i++)
+            if ((int)event.key.keycode == hotkeys[i].keycode &&
+                (event.key.state & ~(LOCK_MASK | NUM_LOCK_MASK)) == hotkeys[i].state)
+            {
+                memset(&message, 0, sizeof message);
+                message.client.type = CLIENT_MESSAGE;
+                message.client.window = (unsigned long)hotkeys[i].hwnd;
+                message.client.message_type = post_atom;
+                message.client.format = 32;
+                message.client.l[0] = (long)hotkeys[i].hwnd;
+                message.client.l[1] = WM_HOTKEY;
+                message.client.l[2] = hotkeys[i].id;
+                message.client.l[3] = (long)(hotkeys[i].modifiers & 0xFFFF) | (long)hotkeys[i].vk << 16;
+                XSendEvent(hotkey_display, message.client.window, 0, 0, &message);
+            }
+    }
+    XFlush(hotkey_display);
+}
+
+static void *listen_hotkeys(void *unused)
+{
+    struct pollfd connection;
+    (void)unused;
+    connection.fd = XConnectionNumber(hotkey_display);
+    connection.events = POLLIN;
+    for (;;)
+    {
+        pthread_mutex_lock(&lock);
+        deliver_hotkeys();
+        pthread_mutex_unlock(&lock);
+        poll(&connection, 1, -1);
+    }
+    return 0;
+}
+
+/* opens the hot keys' own X connection and starts the thread reading it; called with lock held */
+static int open_hotkeys(void)
+{
+    void *x11;
+    pthread_t listener;
+    if (hotkey_display)
+        return 1;
+    x11 = dlopen("libX11.so.6", RTLD_NOW | RTLD_GLOBAL);
+    if (!x11 || !(XOpenDisplay = dlsym(x11, "XOpenDisplay")) || !(XDefaultRootWindow = dlsym(x11, "XDefaultRootWindow")) ||
+        !(XInternAtom = dlsym(x11, "XInternAtom")) || !(XKeysymToKeycode = dlsym(x11, "XKeysymToKeycode")) ||
+        !(XGrabKey = dlsym(x11, "XGrabKey")) || !(XUngrabKey = dlsym(x11, "XUngrabKey")) || !(XSync = dlsym(x11, "XSync")) ||
+        !(XUngrabKeyboard = dlsym(x11, "XUngrabKeyboard")) ||
+        !(XPending = dlsym(x11, "XPending")) || !(XNextEvent = dlsym(x11, "XNextEvent")) ||
+        !(XSendEvent = dlsym(x11, "XSendEvent")) || !(XFlush = dlsym(x11, "XFlush")) ||
+        !(XConnectionNumber = dlsym(x11, "XConnectionNumber")) || !(XSetErrorHandler = dlsym(x11, "XSetErrorHandler")) ||
+        !(hotkey_display = XOpenDisplay(getenv("DISPLAY"))))
+        return 0;
+    hotkey_root = XDefaultRootWindow(hotkey_display);
+    post_atom = XInternAtom(hotkey_display, "_SWF_PostMessageAtom", 0);
+    previous_error_handler = XSetErrorHandler(hotkey_error);
+    pthread_create(&listener, 0, listen_hotkeys, 0);
+    pthread_detach(listener);
+    return 1;
+}
+
+/* the key with and without Caps Lock and Num Lock; grab 1, or ungrab 0 */
+static void grab_hotkey(int index, int grab)
+{
+    static const unsigned int locks[] = { 0, LOCK_MASK, NUM_LOCK_MASK, LOCK_MASK | NUM_LOCK_MASK };
+    int i;
+    for (i = 0; i < 4; i++)
+        if (grab)
+            XGrabKey(hotkey_display, hotkeys[index].keycode, hotkeys[index].state | locks[i], hotkey_root, 1,
+                     1 /* GrabModeAsync: the pointer */, 0 /* GrabModeSync: the keyboard */);
+        else
+            XUngrabKey(hotkey_display, hotkeys[index].keycode, hotkeys[index].state | locks[i], hotkey_root);
+    XSync(hotkey_display, 0);
+}
+
+/* modifiers MOD_ALT 1, MOD_CONTROL 2, MOD_SHIFT 4, MOD_WIN 8 (X's Mod1, Control, Shift, Mod4); a virtual key of a
+   letter or digit is its X keysym, F1-F24 (0x70-0x87) are XK_F1 (0xFFBE) on */
 int RegisterHotKey(intptr_t hwnd, uint32_t id, uint32_t modifiers, uint32_t vk)
 {
-    (void)hwnd; (void)id; (void)modifiers; (void)vk;
-    return 1;
+    unsigned int state = ((modifiers & 1) ? 0x08 : 0) | ((modifiers & 2) ? 0x04 : 0) | ((modifiers & 4) ? 0x01 : 0) |
+                         ((modifiers & 8) ? 0x40 : 0);
+    int keycode, i, result = 0;
+    pthread_mutex_lock(&lock);
+    if (open_hotkeys() && hotkey_count < MAX_HOTKEYS &&
+        (keycode = XKeysymToKeycode(hotkey_display, vk >= 0x70 && vk <= 0x87 ? 0xFFBE + vk - 0x70 : vk)) != 0)
+    {
+        for (i = 0; i < hotkey_count && !(hotkeys[i].keycode == keycode && hotkeys[i].state == state); i++)
+            ;
+        if (i == hotkey_count)
+        {
+            hotkeys[i].hwnd = hwnd;
+            hotkeys[i].id = id;
+            hotkeys[i].modifiers = modifiers;
+            hotkeys[i].vk = vk;
+            hotkeys[i].keycode = keycode;
+            hotkeys[i].state = state;
+            hotkey_refused = 0;
+            grab_hotkey(i, 1);
+            if (hotkey_refused)
+                grab_hotkey(i, 0);
+            else
+            {
+                hotkey_count++;
+                result = 1;
+            }
+        }
+        deliver_hotkeys();
+    }
+    pthread_mutex_unlock(&lock);
+    return result;
 }
 
 int UnregisterHotKey(intptr_t hwnd, uint32_t id)
 {
-    (void)hwnd; (void)id;
-    return 1;
+    int i, result = 0;
+    pthread_mutex_lock(&lock);
+    for (i = 0; i < hotkey_count; i++)
+        if (hotkeys[i].hwnd == hwnd && hotkeys[i].id == id)
+        {
+            grab_hotkey(i, 0);
+            hotkeys[i] = hotkeys[--hotkey_count];
+            deliver_hotkeys();
+            result = 1;
+            break;
+        }
+    pthread_mutex_unlock(&lock);
+    return result;
 }
+
+/* ---------------- icons, foreground ---------------- */
 
 int DestroyIcon(intptr_t icon) { (void)icon; return 1; }
 
