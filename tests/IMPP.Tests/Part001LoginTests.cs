@@ -4,6 +4,11 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using IMPP.Client;
 using IMPP.Client.Business.Authentication;
 using IMPP.Common;
 using IMPP.Common.Authentication;
@@ -16,7 +21,7 @@ namespace IMPP.Tests
     /// <summary>
     /// The client's log-in (001, UnifiedAuthenticationCenter: the gateway's /login and clock) and the self-registration
     /// the log-in window's 用户注册 link opens (ElveRexService.signEmployee, as Business/UserRegistration calls it)
-    /// against the stand-in server.
+    /// against the stand-in server; the lock hot key (HotKeyManager) changed as the settings save it.
     /// </summary>
     [Collection("StubServer")]
     public class Part001LoginTests
@@ -136,6 +141,50 @@ namespace IMPP.Tests
             var read = (IMPP.Client.LoginInfo)typeof(IMPP.Client.Config).GetMethod("GetLoginModel", BindingFlags.NonPublic | BindingFlags.Static)
                 .Invoke(null, new object[] { fields });
             Assert.Equal(("alice", "alice123", true, true, "10001"), (read.Trait, read.Riddle, read.KeepRiddle, read.AutoLogin, read.Organize));
+        }
+
+        [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(string name);
+        [DllImport("libX11.so.6")] private static extern byte XKeysymToKeycode(IntPtr display, UIntPtr keysym);
+        [DllImport("libX11.so.6")] private static extern int XCloseDisplay(IntPtr display);
+        [DllImport("libXtst.so.6")] private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, int isPress, UIntPtr delay);
+
+        /// <summary>Ctrl+Alt+key pressed and released on the X display, as the user's keyboard does (XTest).</summary>
+        private static void PressCtrlAlt(char key)
+        {
+            IntPtr display = XOpenDisplay(null);
+            uint[] keys = { 0xFFE3 /* Control_L */, 0xFFE9 /* Alt_L */, key };
+            foreach (uint keysym in keys) XTestFakeKeyEvent(display, XKeysymToKeycode(display, (UIntPtr)keysym), 1, UIntPtr.Zero);
+            foreach (uint keysym in keys) XTestFakeKeyEvent(display, XKeysymToKeycode(display, (UIntPtr)keysym), 0, UIntPtr.Zero);
+            XCloseDisplay(display);
+        }
+
+        [Fact]
+        public void LockHotKey_ChangedAndSaved_WorksAtOnce_AndTheOldKeyNoLonger()
+        {
+            var fired = new List<int>();
+            HotKeyManager manager = new HotKeyManager();
+            using (Form main = new Form { ShowInTaskbar = false })
+            {
+                main.Shown += (sender, e) =>
+                {
+                    // as the main window registers it at its load, and the settings' save registers a changed key
+                    HotKeyManager.keyIDs = new System.Collections.Hashtable();
+                    manager.RegisterHotkey("K", "Lock", main.Handle);
+                    manager.UnRegisterHotkey();
+                    manager.RegisterHotkey("L", "Lock", main.Handle);
+                    HotKeyManager.hotkeyHelper.OnHotkey += id => fired.Add(id);
+                    Task.Run(() =>
+                    {
+                        PressCtrlAlt('K');
+                        PressCtrlAlt('L');
+                        Thread.Sleep(1000);
+                        main.BeginInvoke(new Action(main.Close));
+                    });
+                };
+                Application.Run(main);
+            }
+            manager.UnRegisterHotkey();
+            Assert.Equal(new[] { manager.captureKey_Lock }, fired);
         }
     }
 }
