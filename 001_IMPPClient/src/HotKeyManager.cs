@@ -281,7 +281,8 @@ namespace IMPP.Client
                 string newFilePath = ConfigPath.User.FilesPath + Guid.NewGuid() + ".bmp";
                 PictureBox pictureBox = new PictureBox();
                 pictureBox.Image = image;
-                pictureBox.Image.Save(newFilePath);
+                // through a managed file stream: GDI+'s own file save under Mono takes the path's backslashes literally
+                using (System.IO.Stream file = System.IO.File.Create(newFilePath)) pictureBox.Image.Save(file, System.Drawing.Imaging.ImageFormat.Png);
 
                 // Only the three chat window types accept an inserted capture. For any other
                 // window the file is saved but not inserted.
