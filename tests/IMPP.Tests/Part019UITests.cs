@@ -316,6 +316,21 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void SkinDataGridView_PaintsARowWithAFileIconInItsImageColumn()
+        {
+            // as the message manager's file list is filled (Operation.FillDataToDataGridView): the file type's icon, the name
+            using (SkinDataGridView grid = new SkinDataGridView { Size = new Size(300, 60) })
+            {
+                grid.Columns.Add(new DataGridViewImageColumn());
+                grid.Columns.Add(new DataGridViewTextBoxColumn());
+                int row = grid.Rows.Add();
+                grid.Rows[row].Cells[0].Value = SystemIcons.Application;
+                grid.Rows[row].Cells[1].Value = "a.txt";
+                Drawn(grid);
+            }
+        }
+
+        [Fact]
         public void SkinRadioButton_WithBlankImagesStillShowsWhetherItIsChecked()
         {
             using (SkinRadioButton radio = new SkinRadioButton { Size = new Size(60, 20), BackColor = Color.White, Text = "男" })

@@ -256,6 +256,17 @@ namespace IMPP.UI.SkinControl
         public Color TitleBackColorBegin { get; set; }
         public Color TitleBackColorEnd { get; set; }
 
+        /// <summary>An Icon in an image column is shown as its bitmap (Mono's image cell turns no Icon into an Image and throws while painting).</summary>
+        protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
+        {
+            base.OnCellFormatting(e);
+            if (e.Value is Icon icon && e.DesiredType == typeof(Image))
+            {
+                e.Value = icon.ToBitmap();
+                e.FormattingApplied = true;
+            }
+        }
+
         protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
         {
             base.OnCellPainting(e);
