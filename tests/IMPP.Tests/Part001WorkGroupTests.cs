@@ -8,6 +8,9 @@ using IMPP.Client;
 using IMPP.Client.Business.WorkGroupManage;
 using IMPP.Client.control;
 using IMPP.Common;
+using IMPP.Common.Authentication;
+using IMPP.UI.SkinControl;
+using SELTEVIK.IMPP.DAL;
 using Xunit;
 
 using static IMPP.Tests.StubServerFixture;
@@ -287,6 +290,56 @@ namespace IMPP.Tests
             finally
             {
                 alice.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void AnInvitedMember_ListsTheNewDiscussionByItsName()
+        {
+            // the client's managers logged in as alice, as frmLogin leaves them
+            IMPPManager client = IMPPManager.Instance;
+            client.Init();
+            typeof(IMPPManager).GetProperty("MessageCenter").SetValue(client, null);
+            client.Connection.UpdateToken = () => new AuthenticationResult { access_token = "alice123", userId = "alice" };
+            client.Connection.OnRaiseUpdateToken();
+            Assert.True(client.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
+            Assert.Equal("认证成功", client.Connection.LoginVerify("a4", "在线", false));
+            lock (typeof(ServiceManager))
+            {
+                string before = ServiceManager.connTest;
+                ServiceManager.connTest = "127.0.0.1:" + _server.Server.HttpPort;
+                try { ServiceManager.webService = new ElveRexService(); }
+                finally { ServiceManager.connTest = before; }
+            }
+            ServiceManager.InitUnifiedAuthentication("alice123", "alice", "10001");
+            client.UpdateUserInfo(UserInfoManager.getUserInfo("alice@im.local", false));
+            IMPPDAL.Init(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db"), "alice", "im.local");
+            IMPP.Client.Config.ServerInfo = new ServerInfo { GateWayServer = new Server { IP = "127.0.0.1", Port = _server.Server.HttpPort.ToString(), Protocol = "http" } };
+            IMPP.Client.Config.Companys = IMPP.Client.Config.Server.GetFriendsCompany("10001");
+            UCWorkGroup list = new UCWorkGroup();
+            try
+            {
+                list.InitChatRoomList();
+                list.SwitchGroupType(1);
+                client.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+
+                // bob makes a discussion with alice and carol, as DisscussChatRoomManage does (no name: the server names it)
+                string roomJid;
+                using (var web = new System.Net.WebClient())
+                {
+                    web.Headers[System.Net.HttpRequestHeader.ContentType] = "application/json";
+                    dynamic answer = IMPP.Common.Json.Json.DynamicParse(web.UploadString(_server.BaseUrl + "/ifim/group?user=bob", "{\"type\":\"discussion\",\"members\":[{\"id\":\"alice\"},{\"id\":\"carol\"}]}"));
+                    roomJid = (string)answer.data.id;
+                }
+                // her 讨论组 tab's 我加入的组 shows it at once, by the name the creator's shows
+                Func<ChatListSubItem> entry = () => list.Items[1].SubItems.FirstOrDefault(i => i.OnlyGuid == roomJid);
+                WaitFor(() => entry() != null);
+                Assert.Equal("Bob、Alice、Carol", entry().DisplayName);
+            }
+            finally
+            {
+                list.Dispose();
+                client.Connection.Close();
             }
         }
     }

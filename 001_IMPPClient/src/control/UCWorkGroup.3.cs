@@ -278,7 +278,9 @@ namespace IMPP.Client.control
                 }
                 else
                 {//讨论组
-                    chatRoom = (ChatRoom)mucManager.GetChat(connection, p_chatroom_jid, null, "INSTANT");
+                    // The name comes from the room's disco info, as for a work group above.
+                    var callName = IMPPManager.Instance.DiscoManager.getDiscoInfo(p_chatroom_jid).Identity1.Name;
+                    chatRoom = (ChatRoom)mucManager.GetChat(connection, p_chatroom_jid, callName, "INSTANT");
                     // Adds the current user and then the inviter as occupants, but only when
                     // missing, because adding an existing key to Occupants would fail.
                     if (!chatRoom.Occupants.ContainsKey(connection.Jid.getBareJid()))
@@ -298,6 +300,8 @@ namespace IMPP.Client.control
                     var statusTable = Presence.getStatusTable();
                     var loginState = (string)connection.LoginState;
                     var mode = (string)statusTable[loginState];
+                    // The member lists name the owner, and OccupantLoaded puts the room in the list.
+                    chatRoom.Load();
                     chatRoom.sendPresence(mode, loginState);
                 }
             }
