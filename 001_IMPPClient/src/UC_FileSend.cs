@@ -19,7 +19,7 @@ namespace IMPP.Client
     /// <summary>
     /// The card of a file (or folder) the user sends in a chat. Sent directly, it shows the progress
     /// of the direct transfer; sent offline, it uploads the file (a folder as a zip) to the chat's
-    /// file server and then sends the file message "OFFLINE_FILE_TRANSFER;fileId;name;size".
+    /// file server and then sends the file message "OFFLINE_FILE_TRANSFER;fileId;name;size" under the file's id.
     /// </summary>
     public class UC_FileSend : UC_FileBase
     {
@@ -190,6 +190,9 @@ namespace IMPP.Client
                         ? result.ErrorInfo.Exception : new IOException("文件上传失败：" + uploadFile);
                 }
                 string body = "OFFLINE_FILE_TRANSFER;" + result.FileID + ";" + name + ";" + new FileInfo(uploadFile).Length;
+                // the file message goes by the file's id: a room keeps the shared file under it, and the sent card's
+                // delete and fetch-back send the message's id as the file's
+                MessageGuid = result.FileID;
                 XmppMessage message = _chat.sendFileMessage(body, FileTransferType.Upload, MessageGuid, false, XmppMessageType.FileTransfer);
                 RaiseCompleted(message);
             }

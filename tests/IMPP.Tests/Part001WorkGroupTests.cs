@@ -294,6 +294,44 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void TheUploadersDeleteRightAfterAnUpload_RemovesTheSharedFile()
+        {
+            const string room = "reserved10001@conference.im.local";
+            Smack alice = Login("alice", "alice123");
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+            try
+            {
+                File.WriteAllText(file, "notes");
+                ChatRoom chatRoom = (ChatRoom)alice.MucManager.GetChat(alice.Connection, room, "All Staff", ChatRoom.CHATROOM_RESERVED);
+                chatRoom.join(alice.Connection.Jid.getChatRoomNick(), 0);
+                IMPP.Client.Config.ServerInfo = new ServerInfo
+                {
+                    HTTPFileServer = new Server { IP = "127.0.0.1", Port = _server.Server.HttpPort.ToString() },
+                    MessageServer = new Server { Domain = "im.local" }
+                };
+                // the room window's upload card: the file goes to the file server, then its message into the room
+                UC_FileSend card = new UC_FileSend(chatRoom, file, 5, FileTransferType.offline, null);
+                XmppMessage sent = null;
+                card.FileSendCompleted += (control, message) => sent = message;
+                card.SendOffLineFile();
+                WaitFor(() => sent != null);
+
+                var manager = new WorkGroupFileShareManager();
+                bool error;
+                Func<bool> listed = () => (manager.GetShareFileList(room, "sendertime", "desc", 0, 1000, out error) ?? new System.Collections.Generic.List<FileInfoDTO>()).Any(f => f.name == Path.GetFileName(file));
+                WaitFor(listed);
+                // the share window's entry for the upload goes by the sent message's id (frmChatRoom's FileSendCompleted)
+                manager.DeleteFile(sent.id, "im.local", true);
+                Assert.False(listed());
+            }
+            finally
+            {
+                alice.Connection.Close();
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void AnInvitedMember_ListsTheNewDiscussionByItsName()
         {
             // the client's managers logged in as alice, as frmLogin leaves them
