@@ -3,8 +3,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using com.vision.smack.muc;
 using IMPP.Client.Business.MessageReceipt;
+using IMPP.Client.Business.RosterContacts;
 using IMPP.Client.Business.ShowTip.WinForm;
 using IMPP.Client.Business.UnreadMsgDisplay;
+using IMPP.Client.Business.WorkGroupManage;
 using IMPP.Client.control.ContextMenu;
 using IMPP.Common;
 using RalreRio;
@@ -13,8 +15,8 @@ using Utilities.Lib.Base.NLog;
 namespace IMPP.Client.Business.ChatManager.WorkGroup
 {
     /// <summary>
-    /// The work-group window's handlers of its message box, member list, search box and panels, as
-    /// the discussion window has them.
+    /// The work-group window's handlers of its message box, member list (with the tool bar's 添加成员
+    /// and 工作组管理), search box and panels, as the discussion window has them.
     /// </summary>
     public partial class frmReserveChatRoom
     {
@@ -283,6 +285,24 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
                 Text = _chatRoom.Name;
                 lblGroupName.Text = _chatRoom.Name;
             }));
+        }
+
+        /// <summary>添加成员: the member picker adds the chosen people, as the management window's 添加成员 does.</summary>
+        private void toolBtnMemberAdd_Click(object sender, EventArgs e)
+        {
+            FrmSelectContacts frmSelectMembers = new FrmSelectContacts(_chatRoom.Extend.MemberLimit, true, true, true, false, null, _chatRoom);
+            if (frmSelectMembers.ShowDialog(this) == DialogResult.OK)
+            {
+                GroupMemberManager.AddMemberMode(_chatRoom, frmSelectMembers.SelectUserInfoList);
+            }
+        }
+
+        /// <summary>工作组管理: the group's management window, which tells this window of its saved settings.</summary>
+        private void toolBtnWorkGroupSet_Click(object sender, EventArgs e)
+        {
+            workGroupSet = FrmWorkGroupManage.GetInstance(_chatRoom);
+            workGroupSet.WorkGroupSettingChanged += Frm_WorkGroupSettingChanged;
+            workGroupSet.Show();
         }
 
         #endregion Members

@@ -93,6 +93,7 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
             this.toolBtnMemberAdd.Name = "toolBtnMemberAdd";
             this.toolBtnMemberAdd.Size = new Size(28, 28);
             this.toolBtnMemberAdd.Text = "添加成员";
+            this.toolBtnMemberAdd.Click += new System.EventHandler(this.toolBtnMemberAdd_Click);
             this.ucMultiAudioMenu.AutoSize = false;
             this.ucMultiAudioMenu.DisplayStyle = ToolStripItemDisplayStyle.Image;
             this.ucMultiAudioMenu.Image = ResManager<Image>.Resource("chatroomtools_multiaudio");
@@ -142,6 +143,7 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
             this.toolBtnWorkGroupSet.Name = "toolBtnWorkGroupSet";
             this.toolBtnWorkGroupSet.Size = new Size(27, 28);
             this.toolBtnWorkGroupSet.Text = "工作组管理";
+            this.toolBtnWorkGroupSet.Click += new System.EventHandler(this.toolBtnWorkGroupSet_Click);
             this.toolBtnGroupCard.AutoSize = false;
             this.toolBtnGroupCard.DisplayStyle = ToolStripItemDisplayStyle.Image;
             this.toolBtnGroupCard.Image = ResManager<Image>.Resource("group_card");
