@@ -1,12 +1,19 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Net;
+using System.Windows.Forms;
+using IMPP.Client;
+using IMPP.Client.Business.RaldeRiaAssistant;
 using IMPP.Client.Core.Plugins.Deployer;
 using IMPP.Client.Core.Plugins.Manager;
 using IMPP.Client.Core.Plugins.Manager.WindowForm;
 using IMPP.Client.Core.Plugins.MessageCenter;
 using IMPP.Common;
+using IMPP.Helper.Config;
 using IMPP.Interface;
 using IMPP.UI;
 using Xunit;
@@ -15,7 +22,8 @@ namespace IMPP.Tests
 {
     /// <summary>
     /// Area A6 of the client (plug-ins and the app store): the order of the app panel's list, the newer versions a
-    /// deployed app is updated to (against the stand-in store), and the routing of a plug-in message to its plug-in.
+    /// deployed app is updated to (against the stand-in store), the routing of a plug-in message to its plug-in, and the
+    /// desktop assistant's start (RaldeRiaManage).
     /// </summary>
     [Collection("StubServer")]
     public class Part001PluginTests : IDisposable
@@ -122,6 +130,51 @@ namespace IMPP.Tests
             {
                 Assert.StartsWith(page + "&token=alice123&app_key=", workbench.Url);
                 Assert.EndsWith("&user_id=alice&org_id=10001&jid=alice&device=pc", workbench.Url);
+            }
+        }
+
+        /// <summary>The tray menu's 桌面助手 (RaldeRiaManage.FindIMPPRaldeRia) starts the assistant beside the client, its data one argument.</summary>
+        [Fact]
+        public void DesktopAssistant_StartsBesideTheClient_WithTheWholeData()
+        {
+            BaseConfig config = IMPP.Client.Config.BaseConfig;
+            ServerInfo servers = IMPP.Client.Config.ServerInfo;
+            IMPP.Client.Config.BaseConfig = new BaseConfig(new Dictionary<string, string> { { "ralderiaassistantenable", "true" }, { "ralderiaassistant", _server.BaseUrl + "/ralderia" } });
+            IMPP.Client.Config.ServerInfo = new ServerInfo { HTTPFileServer = new Server { IP = "127.0.0.1", Port = _server.Server.HttpPort.ToString(), Protocol = "http" } };
+            IMPP.Client.Config.OrganizeID = "10001";
+            IMPP.Client.IMPPManager.Instance.UpdateUserInfo(new UserInfo { Id = "alice", Jid = "alice@im.local", PassWord = "alice123" });
+            ServiceManager.InitUnifiedAuthentication("alice123", "alice", "10001");
+            ConfigPath.Plugins.Init(Path.Combine(Path.GetTempPath(), "Part001Plugin") + "\\");
+            // the assistant beside the running exe (here the test host), where the client starts it; its libraries are here
+            string assistant = Path.Combine(Application.StartupPath, "IMPP.RaldeRia.exe");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IMPP.RaldeRia.exe"), assistant, true);
+            Environment.SetEnvironmentVariable("MONO_PATH", AppDomain.CurrentDomain.BaseDirectory);
+            // a process this test started: its command line as the system got it (the runtime, the exe, its arguments)
+            string self = "\nPPid:\t" + Process.GetCurrentProcess().Id + "\n";
+            Func<string, string[]> command = d =>
+            {
+                try { return File.ReadAllText(d + "/status").Contains(self) ? File.ReadAllText(d + "/cmdline").TrimEnd('\0').Split('\0') : new string[0]; }
+                catch (IOException) { return new string[0]; } // a process that ended meanwhile
+            };
+            string started = null;
+            try
+            {
+                RaldeRiaManage.FindIMPPRaldeRia("Example Org", true);
+                StubServerFixture.WaitFor(() => (started = Directory.GetDirectories("/proc").FirstOrDefault(d => command(d).Any(a => a.EndsWith("IMPP.RaldeRia.exe")))) != null);
+                Assert.Equal(assistant, command(started)[1]);
+                string[] fields = command(started).Skip(2).Single().Split(',');
+                Assert.Equal(new[] { "imppralderia:10001", "alice", "alice123" }, fields.Take(3));
+                Assert.Equal(new[] { "Example Org", "alice@im.local", _server.BaseUrl + "/ralderia" }, fields.Skip(4).Take(3));
+                Assert.EndsWith("Part001Plugin\\Plugins", fields[10]);
+                Assert.Equal(Color.FromArgb(0, 184, 160).ToArgb().ToString(), fields[11]);
+            }
+            finally
+            {
+                IMPP.Client.Config.BaseConfig = config;
+                IMPP.Client.Config.ServerInfo = servers;
+                Environment.SetEnvironmentVariable("MONO_PATH", null);
+                if (started != null) Process.GetProcessById(int.Parse(Path.GetFileName(started))).Kill();
+                File.Delete(assistant);
             }
         }
     }

@@ -202,8 +202,8 @@ namespace IMPP.Client.Business.RaldeRiaAssistant
                                 var psi = new ProcessStartInfo();
                                 var p = new Process();
 
-                                psi.FileName = Application.StartupPath.TrimEnd('\\') + "\\" + RaldeRiaProcess;
-                                psi.Arguments = strData;
+                                psi.FileName = System.IO.Path.Combine(Application.StartupPath, RaldeRiaProcess);
+                                psi.Arguments = "\"" + strData + "\"";
                                 p.StartInfo = psi;
                                 p.Start();
                             }
@@ -216,8 +216,8 @@ namespace IMPP.Client.Business.RaldeRiaAssistant
                                     var psi = new ProcessStartInfo();
                                     var p = new Process();
 
-                                    psi.FileName = Application.StartupPath.TrimEnd('\\') + "\\" + RaldeRiaProcess;
-                                    psi.Arguments = strData;
+                                    psi.FileName = System.IO.Path.Combine(Application.StartupPath, RaldeRiaProcess);
+                                    psi.Arguments = "\"" + strData + "\"";
                                     p.StartInfo = psi;
                                     p.Start();
                                 }
@@ -477,8 +477,8 @@ namespace IMPP.Client.Business.RaldeRiaAssistant
                         var psi = new ProcessStartInfo();
                         var p = new Process();
 
-                        psi.FileName = Application.StartupPath.TrimEnd('\\') + "\\" + RaldeRiaProcess;
-                        psi.Arguments = strData;
+                        psi.FileName = System.IO.Path.Combine(Application.StartupPath, RaldeRiaProcess);
+                        psi.Arguments = "\"" + strData + "\"";
                         p.StartInfo = psi;
                         p.Start();
                     }
