@@ -23,7 +23,7 @@ namespace IMPP.Tests
     /// <summary>
     /// Area A6 of the client (plug-ins and the app store): the order of the app panel's list, the newer versions a
     /// deployed app is updated to (against the stand-in store), the routing of a plug-in message to its plug-in, and the
-    /// desktop assistant's start (RaldeRiaManage).
+    /// desktop assistant's start and its close-for-good switch (RaldeRiaManage).
     /// </summary>
     [Collection("StubServer")]
     public class Part001PluginTests : IDisposable
@@ -130,6 +130,25 @@ namespace IMPP.Tests
             {
                 Assert.StartsWith(page + "&token=alice123&app_key=", workbench.Url);
                 Assert.EndsWith("&user_id=alice&org_id=10001&jid=alice&device=pc", workbench.Url);
+            }
+        }
+
+        /// <summary>The assistant's 永久关闭 and the settings' 登录后显示悬浮球 as the client reads them back (RaldeRiaManage).</summary>
+        [Fact]
+        public void DesktopAssistant_CloseForGood_IsReadBackAsWritten()
+        {
+            bool before = RaldeRiaManage.ReadRaldeRiaReportRegistry();
+            try
+            {
+                IMPP.RaldeRia.ButtonManage.ButtonManage.SetRaldeRiaReportRegistry("true");
+                Assert.True(RaldeRiaManage.ReadRaldeRiaReportRegistry());
+                // the settings save writes its switch's bool (shown: not closed for good)
+                RaldeRiaManage.SetRaldeRiaReportRegistry(false.ToString());
+                Assert.False(RaldeRiaManage.ReadRaldeRiaReportRegistry());
+            }
+            finally
+            {
+                RaldeRiaManage.SetRaldeRiaReportRegistry(before.ToString());
             }
         }
 

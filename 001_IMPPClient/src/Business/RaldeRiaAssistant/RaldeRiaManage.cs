@@ -326,7 +326,7 @@ namespace IMPP.Client.Business.RaldeRiaAssistant
             var rk = Registry.CurrentUser;
             try
             {
-                if (!(rk.GetSubKeyNames().Contains(_ralderiaReport)))
+                if (!(rk.GetSubKeyNames().Contains(_ralderiaReport, StringComparer.OrdinalIgnoreCase)))
                 {
                     // Creates HKCU\ralderiaReport\isCloseForever with the value isCloseForever set
                     // to "false". This only happens when ralderiaReport does not exist yet, so an
@@ -349,12 +349,12 @@ namespace IMPP.Client.Business.RaldeRiaAssistant
             var rk = Registry.CurrentUser;
             try
             {
-                if (rk.GetSubKeyNames().Contains(_ralderiaReport))
+                if (rk.GetSubKeyNames().Contains(_ralderiaReport, StringComparer.OrdinalIgnoreCase))
                 {
                     var clientRk = rk.OpenSubKey(_ralderiaReport);
                     // When ralderiaReport exists but the isCloseForever subkey does not, the result
                     // is false and nothing is created.
-                    if (clientRk.GetSubKeyNames().Contains(_isCloseForever))
+                    if (clientRk.GetSubKeyNames().Contains(_isCloseForever, StringComparer.OrdinalIgnoreCase))
                     {
                         var version = clientRk.OpenSubKey(_isCloseForever).GetValue(_isCloseForever);
                         // Only the text "true", in any letter case, counts as closed for good. A
@@ -391,10 +391,10 @@ namespace IMPP.Client.Business.RaldeRiaAssistant
             var rk = Registry.CurrentUser;
             try
             {
-                if (rk.GetSubKeyNames().Contains(_ralderiaReport))
+                if (rk.GetSubKeyNames().Contains(_ralderiaReport, StringComparer.OrdinalIgnoreCase))
                 {
                     var clientRk = rk.OpenSubKey(_ralderiaReport);
-                    if (clientRk.GetSubKeyNames().Contains(_isCloseForever))
+                    if (clientRk.GetSubKeyNames().Contains(_isCloseForever, StringComparer.OrdinalIgnoreCase))
                     {
                         clientRk.OpenSubKey(_isCloseForever, true).SetValue(_isCloseForever, isClosed);
                     }
@@ -405,7 +405,7 @@ namespace IMPP.Client.Business.RaldeRiaAssistant
                     // the new value replaces the default "false" written just above.
                     WriteRaldeRiaReportRegistry();
                     var clientRk = rk.OpenSubKey(_ralderiaReport);
-                    if (clientRk.GetSubKeyNames().Contains(_isCloseForever))
+                    if (clientRk.GetSubKeyNames().Contains(_isCloseForever, StringComparer.OrdinalIgnoreCase))
                     {
                         clientRk.OpenSubKey(_isCloseForever, true).SetValue(_isCloseForever, isClosed);
                     }
