@@ -60,7 +60,7 @@ namespace AutoPatch
     {
       try
       {
-        Process.Start(AppDomain.CurrentDomain.BaseDirectory + "\\" + "IMPlatformClient.exe", arguments);
+        Process.Start(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IMPlatformClient.exe"), arguments);
       }
       catch (Exception exc)
       {
@@ -73,7 +73,7 @@ namespace AutoPatch
     {
       try
       {
-        Process.Start(AppDomain.CurrentDomain.BaseDirectory + "\\Repair.exe");
+        Process.Start(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Repair.exe"));
       }
       catch (Exception exc)
       {
