@@ -79,6 +79,34 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void Migrate_GivesTheSharedMailboxToEveryUser()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "part005_" + Guid.NewGuid().ToString("N"));
+            string mail = Path.Combine(root, "old", "Plugins", "plugins.emaillib", "Account");
+            try
+            {
+                // the shared mailbox "0" and two users' mailboxes, listed in the disk's order (here bob, alice, 0)
+                foreach (var box in new[] { "0", "alice", "bob" })
+                {
+                    Directory.CreateDirectory(Path.Combine(mail, box));
+                    File.WriteAllText(Path.Combine(mail, box, "inbox.eml"), box);
+                }
+                DataRecovery.Helper.Save366Path(Path.Combine(root, "old", "IMPlatformClient.exe"), VersionInfo);
+
+                Copy(Path.Combine(root, "docs"), 10).Dispose();
+
+                string account = Path.Combine(root, "docs", "ralderia", "624db129b32c21fb.8080", "10001", "Account");
+                foreach (var user in new[] { "alice", "bob" })
+                    Assert.Equal("0", File.ReadAllText(Path.Combine(account, user, "Plugins", "Plugins.EmailLib.DataBase", "Account", "0", "inbox.eml")));
+            }
+            finally
+            {
+                File.Delete(VersionInfo);
+                if (Directory.Exists(root)) Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
         public void Migrate_WithoutTheOldVersionFile_FailsBeforeCopyingAnything()
         {
             string docs = Path.Combine(Path.GetTempPath(), "part005_" + Guid.NewGuid().ToString("N"));

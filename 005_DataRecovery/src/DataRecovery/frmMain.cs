@@ -1124,7 +1124,7 @@ namespace DataRecovery
             {
                 string[] accountDirs = Directory.GetDirectories(pluginPath);
                 //必要的话获取多人邮箱目录
-                string andirs = string.Empty;
+                string andirs = accountDirs.FirstOrDefault(d => Path.GetFileName(d) == "0") ?? string.Empty;
                 foreach (string andir in accountDirs)
                 {
                     // A failure for one mailbox folder is logged, and the loop continues with the
@@ -1135,9 +1135,7 @@ namespace DataRecovery
                         string lastPath = andir.Split(Path.DirectorySeparatorChar).LastOrDefault();
                         if (string.IsNullOrWhiteSpace(lastPath))
                             continue;
-                        // Folder "0" holds the shared mailbox. It is remembered and copied into
-                        // every user folder processed after it. Users enumerated before it do not
-                        // receive it.
+                        // Folder "0" holds the shared mailbox, copied into every user's folder.
                         if (lastPath == "0")
                         {
                             //获取多人邮箱目录
