@@ -202,6 +202,8 @@ namespace IMPP.Tests
                 // recorded among the received files, and answered as an offline file is
                 StubServerFixture.WaitFor(() => IMPPDAL.Instance.SearchReceiveFile(offer.id)?.FileName == "plan.bin");
                 StubServerFixture.WaitFor(() => { lock (receipts) return receipts.Any(r => r.MessageID == offer.id && r.ReceiptType == ReceiptMessage.ReceiptTypes.ReceiverFile); });
+                // the receipt names the file's guid, the id the sender stored the file under (and the completed receive's record is kept under)
+                lock (receipts) Assert.Contains(receipts, r => r.MessageID == offer.FileGuid);
             }
             finally
             {

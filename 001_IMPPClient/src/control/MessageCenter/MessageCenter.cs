@@ -252,9 +252,11 @@ namespace IMPP.Client.control
         }
 
         /// <summary>直连（TCP）文件到达：窗口已打开则交给窗口，否则按未读消息处理。正文取离线文件的格式
-        /// （OFFLINE_FILE_TRANSFER;guid;文件名;大小），接收完成时像离线文件一样记入接收文件并回执给发送方</summary>
+        /// （OFFLINE_FILE_TRANSFER;guid;文件名;大小），接收完成时像离线文件一样记入接收文件并回执给发送方。
+        /// 消息 ID 取文件的 guid，发送方和接收完成的记录（TcpReceiverInfo）都按它存：记录只一条，回执落到发送方那条上</summary>
         public void TcpFileMsgArrived(Chat chat, TCPFileMessage message)
         {
+            message.id = message.FileGuid;
             message.body = new XmppMessage.Body("OFFLINE_FILE_TRANSFER;" + message.FileGuid + ";" + message.FileName + ";" + message.FileSize);
             if (chat.ConsumeFormOpened)
             {
