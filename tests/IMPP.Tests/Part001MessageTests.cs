@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -7,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using com.vision.smack;
 using com.vision.smack.commandCenter;
+using com.vision.smack.muc;
 using com.vision.smack.packet;
 using IMPP.Client;
 using IMPP.Client.Business.MessageFetchBack;
@@ -88,6 +90,58 @@ namespace IMPP.Tests
             Assert.Equal("m2 reserved10001@conference.im.local", detail);
         }
 
+        /// <summary>
+        /// A member's receipt answer in a work group, as bob's receipt link sends it (ReceiptProcessor), is told to the
+        /// message's sender only: alice's room takes it; carol's takes bob's next message with no receipt before it.
+        /// </summary>
+        [Fact]
+        public void GroupReceiptAnswer_ReachesOnlyTheMessagesSender()
+        {
+            const string room = "reserved10001@conference.im.local";
+            Smack alice = Login("alice", "alice123");
+            Smack carol = Login("carol", "carol123");
+            IMPPManager bob = LoginClient("bob", "bob123", "Bob");
+            IMPPDAL dal = NewStore();
+            try
+            {
+                Func<Smack, BlockingCollection<XmppMessage>, ChatRoom> join = (member, got) =>
+                {
+                    member.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                    ChatRoom chat = (ChatRoom)member.MucManager.GetChat(member.Connection, room, "All Staff", ChatRoom.CHATROOM_RESERVED);
+                    chat.OnMessageProcessing += got.Add;
+                    chat.join(member.Connection.Jid.getChatRoomNick(), 0);
+                    return chat;
+                };
+                var aliceGot = new BlockingCollection<XmppMessage>();
+                var carolGot = new BlockingCollection<XmppMessage>();
+                ChatRoom aliceRoom = join(alice, aliceGot);
+                join(carol, carolGot);
+                StubServerFixture.WaitFor(() => aliceRoom.Occupants.ContainsKey("carol@im.local"));
+                string id = Guid.NewGuid().ToString();
+                dal.SaveBasicMsgData(new Jid("alice@im.local/pc"), "Alice", "TEXT", "请回执", DateTime.Now, room, "All Staff", "", "", "WORK", id, true, "<body/>", "c1", "0");
+                Pump(() => dal.GetGroupMessaeByID(id) != null);
+
+                ReceiptProcessor.GetInstance().SendReceiptMessage(id, "alice@im.local", "groupchat", room, new UCReceiptControl(id, "alice@im.local"));
+                XmppMessage next = new XmppMessage(Guid.NewGuid().ToString(), bob.Connection.Jid.ToString(), room, "groupchat");
+                next.body.text = "next";
+                bob.Connection.send(next.toXML());
+
+                XmppMessage message;
+                Assert.True(aliceGot.TryTake(out message, 10000));
+                Assert.Equal(id, Assert.IsType<ReceiptMessage>(message).MessageID);
+                Assert.True(carolGot.TryTake(out message, 10000));
+                Assert.Equal("next", message.body.text);
+                // bob's copy is marked answered
+                Pump(() => dal.GetGroupMessaeByID(id).MsgReceiptState);
+            }
+            finally
+            {
+                bob.Connection.Close();
+                alice.Connection.Close();
+                carol.Connection.Close();
+            }
+        }
+
         [Fact]
         public void Roaming_GivesTheMessagesBetweenTwoUsersAfterTheDate_EvenOnesSentWhileOffline()
         {
@@ -144,13 +198,13 @@ namespace IMPP.Tests
             dal.SaveBasicMsgChat(new Jid("bob@im.local/pc"), "Bob", "alice@im.local", "Alice", "TEXT", text, time, "在线", "alice@im.local", false, "c1", "0", id);
         }
 
-        /// <summary>The client's own manager logged in as alice (the message services send through it).</summary>
-        private IMPPManager LoginClient()
+        /// <summary>The client's own manager logged in as alice, or the user named (the message services send through it).</summary>
+        private IMPPManager LoginClient(string user = "alice", string password = "alice123", string name = "Alice")
         {
             IMPPManager manager = IMPPManager.Instance;
             manager.Init();
-            manager.UpdateUserInfo(new UserInfo { Id = "alice", Jid = "alice@im.local", Name = "Alice" });
-            manager.Connection.UpdateToken = () => new AuthenticationResult { access_token = "alice123", userId = "alice" };
+            manager.UpdateUserInfo(new UserInfo { Id = user, Jid = user + "@im.local", Name = name });
+            manager.Connection.UpdateToken = () => new AuthenticationResult { access_token = password, userId = user };
             manager.Connection.OnRaiseUpdateToken();
             Assert.True(manager.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
             Assert.Equal("认证成功", manager.Connection.LoginVerify("pc", "在线", false));

@@ -325,6 +325,8 @@ namespace IMPP.StubServer
             if (list.Count > max) list = list.Skip(list.Count - max).ToList();
             foreach (var kv in list)
             {
+                var receiptTarget = ReceiptTarget(kv.Value);
+                if (receiptTarget != null && receiptTarget != to.BareJid) continue;
                 var m = new XElement(kv.Value);
                 m.SetAttributeValue("to", to.FullJid);
                 m.Add(new XElement(XName.Get("delay", "urn:xmpp:delay"), new XAttribute("from", room.Jid),
@@ -347,17 +349,28 @@ namespace IMPP.StubServer
             _xmpp.Deliver(o.FullJid, new XElement("presence", new XAttribute("type", "unavailable"), new XAttribute("from", room.Jid + "/" + o.Nick), new XAttribute("to", o.FullJid), UserX(o, true, 110)));
         }
 
-        private void Broadcast(MucRoom room, XElement stanza, string except)
+        private void Broadcast(MucRoom room, XElement stanza, string except, string onlyTo = null)
         {
             List<MucOccupant> list;
             lock (room) list = room.Occupants.Values.ToList();
             foreach (var o in list)
             {
-                if (o.FullJid == except) continue;
+                if (o.FullJid == except || (onlyTo != null && Jid.Bare(o.FullJid) != onlyTo)) continue;
                 var copy = new XElement(stanza);
                 copy.SetAttributeValue("to", o.FullJid);
                 _xmpp.Deliver(o.FullJid, copy);
             }
+        }
+
+        /// <summary>
+        /// A member's receipt answer (the client's ReceiptProcessor sends it to the room, its urn:xmpp:receipts
+        /// received naming the answered message's sender as target): the bare JID of that sender, who alone is told;
+        /// null for any other message.
+        /// </summary>
+        private static string ReceiptTarget(XElement message)
+        {
+            var received = message.Elements().FirstOrDefault(e => e.Name.LocalName == "received" && e.Name.NamespaceName == "urn:xmpp:receipts");
+            return received == null ? null : Jid.Bare((string)received.Attribute("target"));
         }
 
         private void OnMessage(XmppSession from, XElement x, MucRoom room, string nick)
@@ -389,7 +402,7 @@ namespace IMPP.StubServer
                         room.History.Add(new KeyValuePair<DateTime, XElement>(DateTime.UtcNow, stored));
                         if (room.History.Count > HistoryKept) room.History.RemoveAt(0);
                     }
-                    Broadcast(room, x, from.FullJid);
+                    Broadcast(room, x, from.FullJid, ReceiptTarget(x));
                     RecordSharedFile(room, from, x);
                     // the sender's own copy is marked with status 100
                     if (me != null)
