@@ -11,6 +11,8 @@ using com.vision.smack;
 using com.vision.smack.muc;
 using com.vision.smack.packet;
 using IMPP.Client;
+using IMPP.Client.ControlExtensions;
+using IMPP.Client.Controls;
 using IMPP.Client.Core.MessageEngine;
 using IMPP.Client.utils;
 using RalreRio;
@@ -90,11 +92,12 @@ namespace IMPP.Tests
         }
 
         /// <summary>
-        /// An application's card reaches the user's chat with the application as a card message (UCSuperMessage
-        /// draws it), with its buttons and their call urls.
+        /// An application's card (the README's, which has no plugin part) reaches the user's chat with the application as
+        /// a card message headed by its app: the card control (UCSuperMessage) lays it out and draws it, and the recent
+        /// list's preview names the app and the title.
         /// </summary>
         [Fact]
-        public void ApplicationCard_ArrivesAsSuperMessageWithItsButtons()
+        public void ApplicationCard_ArrivesHeadedByItsAppAndDisplays()
         {
             Smack bob = Login("bob", "bob123", "card");
             // the main window gives the status cache the user's connection (frmMain), where the card reads the user's jid
@@ -103,7 +106,7 @@ namespace IMPP.Tests
             {
                 BlockingCollection<XmppMessage> got = new BlockingCollection<XmppMessage>();
                 ((P2PChat)bob.P2PChatManager.GetChat(bob.Connection, "oa@im.local")).OnMessageProcessing += m => got.Add(m);
-                string card = "{\"plugin\":{\"value\":\"审批\"},\"title\":{\"value\":\"请假申请\"},\"buttons\":[{\"value\":\"同意\",\"url\":\"leave/approve/7\"}]}";
+                string card = "{\"title\":{\"value\":\"Leave\"},\"buttons\":[{\"value\":\"OK\",\"url\":\"leave/7\"}]}";
                 using (WebClient web = new WebClient())
                 {
                     web.DownloadString(_server.BaseUrl + "/stub/supermessage?to=bob&app=oa&card=" + Uri.EscapeDataString(card));
@@ -112,8 +115,13 @@ namespace IMPP.Tests
                 XmppMessage message;
                 Assert.True(got.TryTake(out message, 10000));
                 SuperXmppMessage super = Assert.IsType<SuperXmppMessage>(message);
-                Assert.Equal("请假申请", super.Entity.title.value);
-                Assert.Equal("leave/approve/7", super.Entity.buttons.Single().url);
+                Assert.Equal("leave/7", super.Entity.buttons.Single().url);
+                using (UCSuperMessage control = new UCSuperMessage(super))
+                using (Bitmap shown = new Bitmap(control.Width, control.Height))
+                {
+                    control.DrawToBitmap(shown, new Rectangle(Point.Empty, control.Size));
+                }
+                Assert.Equal("[oa]Leave", ChatRichTextBoxHelper.SuperMessageAlertMessageConverter(super, true));
             }
             finally
             {

@@ -289,7 +289,7 @@ namespace IMPP.StubServer
             var q = HttpUtility.ParseQueryString(ctx.Request.Url.Query);
             if (lower.EndsWith("/getenteruserdetailbytoken"))
             {
-                var u = Data.FindUser(q["toJid"]);
+                var u = Data.FindUser(q["toJid"]) ?? SuperMessageApp(q["toJid"]);
                 Json(ctx, 200, u == null ? Obj("code", 404, "data", null, "message", "no such user") : Obj("code", 200, "data", Profile(u)));
                 return;
             }

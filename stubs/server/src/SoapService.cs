@@ -71,7 +71,7 @@ namespace IMPP.StubServer
                 { "AllSysProperty", c => SysProperties() },
                 { "querySubDepartment", QuerySubDepartment },
                 { "queryUserByDeptId", c => UsersOfDept(c.Arg("deptId")) },
-                { "queryUserInfo", c => { var u = Data.FindUser(c.Arg("userId")) ?? SuperMessageApp(c.Arg("userId")); return u == null ? null : UserFields(u); } },
+                { "queryUserInfo", c => { var u = Data.FindUser(c.Arg("userId")) ?? _server.Http.SuperMessageApp(c.Arg("userId")); return u == null ? null : UserFields(u); } },
                 { "allUserByIds", AllUserByIds },
                 { "queryFunListByUser", c => Data.Functions.Select(f => Item("TbPclientfunDTO", MucModel, "funid", f.Key, "value", f.Value)).ToArray() },
                 { "queryGroupNotice", QueryGroupNotice },
@@ -369,14 +369,6 @@ namespace IMPP.StubServer
                 "jid", Data.JidOf(u), "ldeptId", u.DeptId, "mobile", u.Mobile, "mobile2", "", "name", u.Name, "namepy", u.Name.ToLowerInvariant(),
                 "sex", u.Sex == "0" ? "男" : "女", "tel", u.Tel, "tel2", ""));
             return holder;
-        }
-
-        /// <summary>An application that sent a card, by its id or JID, or null.</summary>
-        private StubUser SuperMessageApp(string idOrJid)
-        {
-            StubUser app;
-            var apps = _server.Http.SuperMessageApps;
-            lock (apps) return apps.TryGetValue((Jid.Node(idOrJid) ?? idOrJid ?? "").ToLowerInvariant(), out app) ? app : null;
         }
 
         private object AllUserByIds(SoapCall c)

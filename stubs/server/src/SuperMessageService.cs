@@ -1,6 +1,7 @@
 // Stand-in for the OA application server behind the client's "super message" cards: /stub/supermessage plays an
 // application sending a card (the card's JSON as the body of a message marked <ralderia type='5000'/>, as 007 reads
-// it), and the gateway's /ElveRexServerP2/restApi/v1/message/callBack/<button url> takes a button's call, answering
+// it, headed by the app's plugin part when the card has none), and the gateway's
+// /ElveRexServerP2/restApi/v1/message/callBack/<button url> takes a button's call, answering
 // {"state":1,"data":...} as the card's HandResult. The calls taken are kept while the server runs.
 using System.Collections.Generic;
 using System.Net;
@@ -12,8 +13,16 @@ namespace IMPP.StubServer
     {
         public const string SuperMessageCallBackPath = "/elverexserverp2/restapi/v1/message/callback/";
 
-        /// <summary>The applications that sent a card: the directory knows each as an account (queryUserInfo), so its chat opens.</summary>
+        /// <summary>The applications that sent a card: the directory knows each as an account (queryUserInfo, the gateway's
+        /// getEnterUserDetailByToken), so its chat opens.</summary>
         public readonly Dictionary<string, StubUser> SuperMessageApps = new Dictionary<string, StubUser>();
+
+        /// <summary>An application that sent a card, by its id or JID, or null.</summary>
+        public StubUser SuperMessageApp(string idOrJid)
+        {
+            StubUser app;
+            lock (SuperMessageApps) return SuperMessageApps.TryGetValue((Jid.Node(idOrJid) ?? idOrJid ?? "").ToLowerInvariant(), out app) ? app : null;
+        }
 
         /// <summary>The button calls taken: the button's url and the calling user.</summary>
         public readonly List<KeyValuePair<string, string>> SuperMessageCalls = new List<KeyValuePair<string, string>>();
@@ -35,6 +44,14 @@ namespace IMPP.StubServer
             lock (SuperMessageApps)
                 if (!SuperMessageApps.ContainsKey(app.ToLowerInvariant()))
                     SuperMessageApps[app.ToLowerInvariant()] = new StubUser { Id = app, Name = app, Sex = "1", Duty = "", Tel = "", Mobile = "", Email = "", DeptId = "", DeptName = "" };
+            // a card is headed by its app (the plugin part: the app's id and name, the store's name where the store has the app)
+            var parts = _json.Deserialize<Dictionary<string, object>>(card);
+            if (!parts.ContainsKey("plugin"))
+            {
+                var storeApp = _stub.Apps.Find(app);
+                parts["plugin"] = Obj("id", app, "value", storeApp == null ? app : storeApp.Name);
+                card = _json.Serialize(parts);
+            }
             var m = new XElement("message", new XAttribute("id", XmppServer.NewId()), new XAttribute("from", from), new XAttribute("to", bare),
                 new XAttribute("type", "chat"), new XElement("body", card), new XElement("ralderia", new XAttribute("type", "5000")));
             if (!_stub.Xmpp.Deliver(bare, m)) _stub.Xmpp.StoreOffline(bare, m);
