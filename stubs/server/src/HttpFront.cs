@@ -316,7 +316,9 @@ namespace IMPP.StubServer
             }
             if (lower.EndsWith("/checkuserisinrelationship"))
             {
-                Json(ctx, 200, Obj("code", 200, "data", Caller(ctx.Request) != null));
+                // a user named in one of the data's interconnection relationships (who may create an interconnect group)
+                var u = Caller(ctx.Request);
+                Json(ctx, 200, Obj("code", 200, "data", u != null && Data.Relationships.Any(r => r.Elements("member").Any(m => Data.FindUser((string)m.Attribute("id")) == u))));
                 return;
             }
             if (lower.EndsWith("/getmygrouplistbytoken"))

@@ -45,6 +45,8 @@ namespace IMPP.StubServer
         public Dictionary<string, StubDept> Depts = new Dictionary<string, StubDept>();
         public Dictionary<string, StubUser> Users = new Dictionary<string, StubUser>(StringComparer.OrdinalIgnoreCase);
         public List<XElement> Groups = new List<XElement>();
+        /// <summary>the interconnection relationships with other organisations, each naming its members</summary>
+        public List<XElement> Relationships = new List<XElement>();
         public List<StubPatch> Patches = new List<StubPatch>();
         /// <summary>the cities with their weather (IWeatherWService)</summary>
         public List<XElement> Weather = new List<XElement>();
@@ -78,6 +80,7 @@ namespace IMPP.StubServer
             d.OrgName = (string)org.Attribute("name");
             d.Root = d.ReadDept(org);
             d.Groups.AddRange(doc.Root.Elements("group"));
+            d.Relationships.AddRange(doc.Root.Elements("relationship"));
             d.Weather.AddRange(doc.Root.Elements("weather"));
             d.Service = doc.Root.Element("service") ?? d.Service;
             d.BallButtons.AddRange(doc.Root.Elements("ballButton"));
