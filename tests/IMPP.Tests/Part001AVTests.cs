@@ -65,9 +65,8 @@ namespace IMPP.Tests
         private User Login(string user, string token)
         {
             User u = _server.Login<User>(user, token, "imp_pc_av");
-            u.PresenceManager.sendPresence(new com.vision.smack.packet.Presence(null, null, null, null, "chat", "在线", null));
-            // a round trip: the server has taken the presence (room messages reach available sessions only) before an invite is sent
-            u.Connection.QueryLastActivity();
+            // the server has taken the presence (room messages reach available sessions only) before an invite is sent
+            StubServerFixture.Online(u);
             u.AVRoomMessageManager.OnAVRoomMessageArrived += m => u.Room.Add(m);
             return u;
         }

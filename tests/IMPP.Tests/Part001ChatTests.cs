@@ -44,7 +44,7 @@ namespace IMPP.Tests
         private Smack Login(string user, string token, string resource)
         {
             Smack smack = _server.Login<Smack>(user, token, resource);
-            smack.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+            StubServerFixture.Online(smack);
             return smack;
         }
 

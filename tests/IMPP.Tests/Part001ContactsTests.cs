@@ -192,7 +192,7 @@ namespace IMPP.Tests
             try
             {
                 var center = alice.GetMessageCenter();
-                alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                Online(alice);
                 P2PChat toAlice = (P2PChat)bob.P2PChatManager.GetChat(bob.Connection, "alice@im.local");
                 toAlice.sendMessage(null, "one");
                 toAlice.sendMessage(null, "two");

@@ -183,7 +183,7 @@ namespace IMPP.Tests
             IMPPDAL.Init(Path.Combine(dir, "MsgLib.db"), "alice", "im.local");
             IMPP.Client.Config.BaseConfig = new BaseConfig(new Dictionary<string, string>());
             Smack bob = _server.Login<Smack>("bob", "bob123", "pc");
-            bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+            StubServerFixture.Online(bob);
             var receipts = new List<ReceiptMessage>();
             bob.P2PChatManager.GetChat(bob.Connection, "alice@im.local").OnMessageProcessing += m => { if (m is ReceiptMessage) lock (receipts) receipts.Add((ReceiptMessage)m); };
             try

@@ -106,7 +106,7 @@ namespace IMPP.Tests
             {
                 Func<Smack, BlockingCollection<XmppMessage>, ChatRoom> join = (member, got) =>
                 {
-                    member.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                    StubServerFixture.Online(member);
                     ChatRoom chat = (ChatRoom)member.MucManager.GetChat(member.Connection, room, "All Staff", ChatRoom.CHATROOM_RESERVED);
                     chat.OnMessageProcessing += got.Add;
                     chat.join(member.Connection.Jid.getChatRoomNick(), 0);
@@ -274,7 +274,7 @@ namespace IMPP.Tests
             IMPPDAL dal = NewStore();
             Smack bob = Login("bob", "bob123");
             // bob is online: what alice's client sends him is routed to him
-            bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+            StubServerFixture.Online(bob);
             try
             {
                 var burned = new List<string>();
@@ -327,7 +327,7 @@ namespace IMPP.Tests
             IMPPDAL dal = NewStore();
             Smack bob = Login("bob", "bob123");
             // bob is online: what alice's client sends him is routed to him
-            bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+            StubServerFixture.Online(bob);
             BaseConfig config = ClientConfig.BaseConfig;
             ClientConfig.BaseConfig = new BaseConfig(new Dictionary<string, string>());
             try
@@ -398,7 +398,7 @@ namespace IMPP.Tests
         {
             IMPPManager alice = LoginClient();
             IMPPDAL dal = NewStore();
-            alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+            StubServerFixture.Online(alice);
             // as at the client's start: the commands reach their processors, the group messages' manager listens
             CommandDispatcher.GetInstance().Init();
             GroupMessageManager.GetInstance();

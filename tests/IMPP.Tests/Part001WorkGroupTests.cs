@@ -359,7 +359,7 @@ namespace IMPP.Tests
             {
                 list.InitChatRoomList();
                 list.SwitchGroupType(1);
-                client.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                Online(client);
 
                 // bob makes a discussion with alice and carol, as DisscussChatRoomManage does (no name: the server names it)
                 string roomJid;

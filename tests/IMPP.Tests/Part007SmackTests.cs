@@ -53,7 +53,7 @@ namespace IMPP.Tests
                 Assert.DoesNotContain(bob.RosterManager.getRoster(), r => r.Jid.getBareJid() == "carol@im.local");
 
                 // alice's presence reaches bob's status cache, as the show code the client draws its icons by
-                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                Online(bob);
                 alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "dnd", "请勿打扰", null));
                 WaitFor(() => StatusCachePool.GetInstance().GetStatus("alice@im.local").Status == "dnd");
 
@@ -115,7 +115,7 @@ namespace IMPP.Tests
                 dave = Login("dave", "dave123");
                 BlockingCollection<XmppMessage> daveGot = new BlockingCollection<XmppMessage>();
                 ((P2PChat)dave.P2PChatManager.GetChat(dave.Connection, "carol@im.local")).OnMessageProcessing += m => daveGot.Add(m);
-                dave.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                Online(dave);
                 XmppMessage got;
                 Assert.True(daveGot.TryTake(out got, 10000));
                 Assert.Equal(sent.id, got.id);
@@ -194,8 +194,11 @@ namespace IMPP.Tests
             Smack alice = Login("alice", "alice123", "leaving");
             try
             {
-                dave.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
-                alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                // one after the other: the server has dave's presence before alice's (so it sends him hers), and alice's own
+                // connection has handled the echo of her presence before she leaves (in this process the two share the
+                // status cache: a late echo would put her resource back after dave saw her go)
+                Online(dave);
+                Online(alice);
                 WaitFor(() => StatusCachePool.GetInstance().GetStatus("alice@im.local").ValidResource.Contains("leaving"));
                 alice.Connection.Close();
                 WaitFor(() => !StatusCachePool.GetInstance().GetStatus("alice@im.local").ValidResource.Contains("leaving"));
@@ -221,7 +224,7 @@ namespace IMPP.Tests
                 carol.RosterManager.RosterAdded += r => added.Add(r);
                 BlockingCollection<Presence> asked = new BlockingCollection<Presence>();
                 dave.RosterManager.SubscribeRequest += p => asked.Add(p);
-                dave.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                Online(dave);
                 carol.RosterManager.addContact(new Contact("dave@im.local", null, "Friends"), true);
 
                 MyRoster roster;
@@ -271,7 +274,7 @@ namespace IMPP.Tests
             {
                 BlockingCollection<XmppMessage> got = new BlockingCollection<XmppMessage>();
                 alice.P2PChatManager.GetChat(alice.Connection, "carol@im.local").OnMessageProcessing += m => got.Add(m);
-                alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                Online(alice);
                 ContactValidation request = new ContactValidation(Guid.NewGuid().ToString(), carol.Connection.Jid.ToString(), "alice@im.local", "chat")
                 {
                     body = new XmppMessage.Body("Carol申请加入Project X"),
@@ -308,7 +311,7 @@ namespace IMPP.Tests
             {
                 BlockingCollection<XmppMessage> got = new BlockingCollection<XmppMessage>();
                 alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local").OnMessageProcessing += m => got.Add(m);
-                alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                Online(alice);
                 ReceiptMessage receipt = new ReceiptMessage(Guid.NewGuid().ToString(), "cmdsender", "alice@im.local", "chat", "m-42")
                 {
                     body = new XmppMessage.Body("回执消息"),
@@ -342,7 +345,7 @@ namespace IMPP.Tests
                 BlockingCollection<XmppMessage> shown = new BlockingCollection<XmppMessage>();
                 bobChat.OnMsgReadBurnProcessing += m => burned.Add(m);
                 bobChat.OnMessageProcessing += m => shown.Add(m);
-                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                Online(bob);
                 P2PChat aliceChat = (P2PChat)alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local");
                 ReadAfterBurnMessage sent = aliceChat.CreateReadAfterBurnMessage(null, "secret");
                 aliceChat.SendXmppMessage(sent);
@@ -368,7 +371,7 @@ namespace IMPP.Tests
             {
                 BlockingCollection<com.vision.smack.commandCenter.CommandMessage> commands = new BlockingCollection<com.vision.smack.commandCenter.CommandMessage>();
                 bob.CmdMsgManager.CommandArrived += c => commands.Add(c);
-                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                Online(bob);
                 MessageFetchBackCommand recall = new MessageFetchBackCommand(Guid.NewGuid().ToString(), alice.Connection.Jid.ToString(), "bob@im.local", "chat")
                 {
                     body = new XmppMessage.Body("{\"AppId\":\"cmdsender@imserver108\",\"Title\":\"\",\"Body\":{\"command\":\"MESSAGEBACK\",\"args\":{\"Messageid\":\"m-7\"},\"commandSender\":\"alice@im.local\"},\"IsPlugin\":\"false\",\"nodify\":\"false\"}")
@@ -419,7 +422,7 @@ namespace IMPP.Tests
             {
                 InviteListener listener = new InviteListener();
                 bob.MucManager.addMucInviteListener(listener);
-                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                Online(bob);
                 string room = CreateGroup("alice", "discussion", "Lunch", "bob");
                 string[] invite;
                 Assert.True(listener.Invites.TryTake(out invite, 10000));
@@ -441,7 +444,7 @@ namespace IMPP.Tests
                 InviteListener listener = new InviteListener();
                 listener.Ask = room => bob.DiscoManager.getDiscoInfo(room)?.Identity1.Name;
                 bob.MucManager.addMucInviteListener(listener);
-                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                Online(bob);
                 CreateGroup("alice", "reserved", "Project X", "bob");
                 string[] invite;
                 Assert.True(listener.Invites.TryTake(out invite, 10000));
@@ -483,7 +486,7 @@ namespace IMPP.Tests
                 ChatRoom bobRoom = bob.MucManager.GetGroup(bob.Connection, roomJid, "Project X", ChatRoom.CHATROOM_RESERVED);
                 BlockingCollection<string> names = new BlockingCollection<string>();
                 bob.MucManager.GroupNameChanged += (room, message) => names.Add(message.GroupName);
-                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                Online(bob);
                 alice.MucManager.GetGroup(alice.Connection, roomJid, "Project X", ChatRoom.CHATROOM_RESERVED).join(alice.Connection.Jid.getChatRoomNick(), 0);
                 Assert.True(alice.MucManager.updateReservedChatRoom(roomJid + "/" + alice.Connection.Jid.getChatRoomNick(), "Project Y", "", 50));
                 string name;
@@ -541,7 +544,7 @@ namespace IMPP.Tests
             {
                 BlockingCollection<com.vision.smack.commandCenter.CommandMessage> commands = new BlockingCollection<com.vision.smack.commandCenter.CommandMessage>();
                 carol.CmdMsgManager.CommandArrived += c => commands.Add(c);
-                carol.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                Online(carol);
                 using (var web = new System.Net.WebClient())
                 {
                     web.DownloadString(_server.BaseUrl + "/stub/notice?to=carol&title=message&body=" + Uri.EscapeDataString("系统维护"));
@@ -572,8 +575,8 @@ namespace IMPP.Tests
                 aliceChat.ContactMsgReaded += (stamp, type) => readUpTo.Add(stamp);
                 BlockingCollection<XmppMessage> bobGot = new BlockingCollection<XmppMessage>();
                 bob.P2PChatManager.GetChat(bob.Connection, "alice@im.local").OnMessageProcessing += m => bobGot.Add(m);
-                alice.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
-                bob.PresenceManager.sendPresence(new Presence(null, null, null, null, "chat", "在线", null));
+                Online(alice);
+                Online(bob);
 
                 aliceChat.sendMessage(null, "did you read this?");
                 string sentStamp;

@@ -42,6 +42,14 @@ namespace IMPP.Tests
             return smack;
         }
 
+        /// <summary>Sends the user's available presence and waits one round trip: the server has taken it before the test
+        /// goes on (presences and room messages reach available sessions only, and each session is read on its own thread).</summary>
+        public static void Online(com.vision.smack.SmarkManager smack)
+        {
+            smack.PresenceManager.sendPresence(new com.vision.smack.packet.Presence(null, null, null, null, "chat", "在线", null));
+            smack.Connection.QueryLastActivity();
+        }
+
         /// <summary>Waits up to 10 s for the condition, then asserts it.</summary>
         public static void WaitFor(Func<bool> condition)
         {

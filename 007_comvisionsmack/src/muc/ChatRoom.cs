@@ -427,9 +427,10 @@ namespace com.vision.smack.muc
             IPacketFilter filter = new PacketIDFilter(id);    //返回结果过滤
             GrantMemberRequest req = new GrantMemberRequest(id, ChatRoomJid.ToString(), ChatRoomJid.getBareJid());
             req.addItem(new GrantMemberRequest.Item(pAffiliation, pJid, null));
+            // listening before sending: a quick answer is not missed
+            PacketCollector packetCollector = new PacketCollector(Connection, filter, 5000);
             Connection.send(req.toXML());
 
-            PacketCollector packetCollector = new PacketCollector(Connection, filter, 5000);
             Packet response = packetCollector.nextResult();
             packetCollector.cancel();
 
