@@ -65,7 +65,7 @@ namespace com.vision.smack
         /// <summary>会话窗口是当前活动窗口</summary>
         public bool CurFormFocused { get; set; }
 
-        /// <summary>窗口不在前台时收到的消息；窗口激活时按最后一条的版本发已读回执。</summary>
+        /// <summary>收到的消息（窗口在前台时收到的也在内）；窗口激活、失去焦点、最大化、发送或关闭时按最后一条的版本发已读回执。</summary>
         public List<XmppMessage> UnreadMsgList { get; private set; }
 
         /// <summary>已被撤回的文件消息ID</summary>
@@ -133,12 +133,9 @@ namespace com.vision.smack
                 return;
             }
             InterceptMessage(p_message);
-            if (!CurFormFocused)
+            lock (UnreadMsgList)
             {
-                lock (UnreadMsgList)
-                {
-                    UnreadMsgList.Add(p_message);
-                }
+                UnreadMsgList.Add(p_message);
             }
             OnMessageProcessingHandler handler = OnMessageProcessing;
             if (handler != null)

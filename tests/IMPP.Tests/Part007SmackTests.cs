@@ -574,7 +574,9 @@ namespace IMPP.Tests
                 aliceChat.SendMsgReceipt += (id, stamp) => stamps.Add(stamp);
                 aliceChat.ContactMsgReaded += (stamp, type) => readUpTo.Add(stamp);
                 BlockingCollection<XmppMessage> bobGot = new BlockingCollection<XmppMessage>();
-                bob.P2PChatManager.GetChat(bob.Connection, "alice@im.local").OnMessageProcessing += m => bobGot.Add(m);
+                Chat bobChat = bob.P2PChatManager.GetChat(bob.Connection, "alice@im.local");
+                bobChat.CurFormFocused = true; // bob's chat window is in front when the message comes
+                bobChat.OnMessageProcessing += m => bobGot.Add(m);
                 Online(alice);
                 Online(bob);
 
@@ -585,7 +587,9 @@ namespace IMPP.Tests
                 Assert.True(bobGot.TryTake(out got, 10000));
                 Assert.Equal(sentStamp, got.MsgVersion);
 
-                bob.Connection.send(new com.vision.smack.MessageCount.P2PMsgReadReceipt(Guid.NewGuid().ToString(), bob.Connection.Jid.ToString(), "alice@im.local", got.MsgVersion).toXML());
+                // the window's receipt names the last of the chat's unread messages
+                string lastUnread = bobChat.UnreadMsgList[bobChat.UnreadMsgList.Count - 1].MsgVersion;
+                bob.Connection.send(new com.vision.smack.MessageCount.P2PMsgReadReceipt(Guid.NewGuid().ToString(), bob.Connection.Jid.ToString(), "alice@im.local", lastUnread).toXML());
                 string read;
                 Assert.True(readUpTo.TryTake(out read, 10000));
                 Assert.Equal(sentStamp, read);
