@@ -276,20 +276,8 @@ namespace IMPP.Tests
         [Fact]
         public void CallPanel_ClosedFromItsFocusedButton_TheNextCallInTheWindowShowsItsPanel()
         {
-            IMPPManager m = IMPPManager.Instance;
-            m.Init();
-            m.UpdateUserInfo(new UserInfo { Id = "alice", Jid = "alice@im.local", Name = "Alice" });
-            m.Connection.UpdateToken = () => new AuthenticationResult { access_token = "alice123", userId = "alice" };
-            m.Connection.OnRaiseUpdateToken();
-            Assert.True(m.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
-            Assert.Equal("认证成功", m.Connection.LoginVerify("tabs", "在线", false));
-            lock (typeof(ServiceManager))
-            {
-                string before = ServiceManager.connTest;
-                ServiceManager.connTest = "127.0.0.1:" + _server.Server.HttpPort;
-                try { ServiceManager.webService = new ElveRexService(); }
-                finally { ServiceManager.connTest = before; }
-            }
+            IMPPManager m = _server.LoginClient("tabs");
+            _server.UseWebService();
             IMPP.Client.Config.BaseConfig = new BaseConfig(new Dictionary<string, string>());
             frmP2PChat window = (frmP2PChat)UtilsForm.GetChatCreateForm(m.P2PChatManager.GetChat(m.Connection, "bob@im.local", null, null));
             try

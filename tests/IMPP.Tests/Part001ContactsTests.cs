@@ -57,22 +57,8 @@ namespace IMPP.Tests
                 }
                 _aliceLoggedIn = true;
             }
-            m.Init();
-            // the process has one IMPPManager: a test that ran before any log-in (a direct file offer) may have made its
-            // message center already, hooked to no chat manager; the program makes it after its log-in, as here
-            typeof(IMPPManager).GetProperty("MessageCenter").SetValue(m, null);
-            m.Connection.UpdateToken = () => new AuthenticationResult { access_token = "alice123", userId = "alice" };
-            m.Connection.OnRaiseUpdateToken();
-            Assert.True(m.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
-            Assert.Equal("认证成功", m.Connection.LoginVerify("a3", "在线", false));
-            lock (typeof(ServiceManager))
-            {
-                // the proxy is made for the stand-in's address ("test connection" setting)
-                string before = ServiceManager.connTest;
-                ServiceManager.connTest = "127.0.0.1:" + _server.Server.HttpPort;
-                try { ServiceManager.webService = new ElveRexService(); }
-                finally { ServiceManager.connTest = before; }
-            }
+            _server.LoginClient("a3");
+            _server.UseWebService();
             ServiceManager.InitUnifiedAuthentication("alice123", "alice", "10001");
             m.UpdateUserInfo(UserInfoManager.getUserInfo("alice@im.local", false));
             // the user's message store, in a folder of its own

@@ -171,13 +171,7 @@ namespace IMPP.Tests
         public void DirectTransfer_ReceiveCompleted_IsRecordedAndTheSenderGetsTheReceipt()
         {
             // the client logged in as alice, with her message store and settings; bob sends her a file directly
-            IMPPManager alice = IMPPManager.Instance;
-            alice.Init();
-            alice.UpdateUserInfo(new UserInfo { Id = "alice", Jid = "alice@im.local", Name = "Alice" });
-            alice.Connection.UpdateToken = () => new AuthenticationResult { access_token = "alice123", userId = "alice" };
-            alice.Connection.OnRaiseUpdateToken();
-            Assert.True(alice.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
-            Assert.Equal("认证成功", alice.Connection.LoginVerify("pc", "在线", false));
+            IMPPManager alice = _server.LoginClient("pc");
             string dir = Path.Combine(Path.GetTempPath(), "a7-direct-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             IMPPDAL.Init(Path.Combine(dir, "MsgLib.db"), "alice", "im.local");

@@ -100,7 +100,7 @@ namespace IMPP.Tests
             const string room = "reserved10001@conference.im.local";
             Smack alice = Login("alice", "alice123");
             Smack carol = Login("carol", "carol123");
-            IMPPManager bob = LoginClient("bob", "bob123", "Bob");
+            IMPPManager bob = _server.LoginClient("pc", "bob", "bob123", "Bob");
             IMPPDAL dal = NewStore();
             try
             {
@@ -199,18 +199,6 @@ namespace IMPP.Tests
         }
 
         /// <summary>The client's own manager logged in as alice, or the user named (the message services send through it).</summary>
-        private IMPPManager LoginClient(string user = "alice", string password = "alice123", string name = "Alice")
-        {
-            IMPPManager manager = IMPPManager.Instance;
-            manager.Init();
-            manager.UpdateUserInfo(new UserInfo { Id = user, Jid = user + "@im.local", Name = name });
-            manager.Connection.UpdateToken = () => new AuthenticationResult { access_token = password, userId = user };
-            manager.Connection.OnRaiseUpdateToken();
-            Assert.True(manager.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
-            Assert.Equal("认证成功", manager.Connection.LoginVerify("pc", "在线", false));
-            return manager;
-        }
-
         [Fact]
         public void MessageManager_PagesAContactsHistoryAndFindsOnlyTheWordSearched()
         {
@@ -224,13 +212,7 @@ namespace IMPP.Tests
             ClientConfig.BaseConfig = new BaseConfig(new Dictionary<string, string>());
             IMPPManager.Instance.UpdateUserInfo(new UserInfo { Id = "alice", Jid = "alice@im.local", Name = "Alice" });
             // the contacts' names come from the stand-in's web service
-            lock (typeof(ServiceManager))
-            {
-                string before = ServiceManager.connTest;
-                ServiceManager.connTest = "127.0.0.1:" + _server.Server.HttpPort;
-                try { ServiceManager.webService = new ElveRexService(); }
-                finally { ServiceManager.connTest = before; }
-            }
+            _server.UseWebService();
             // the form's queries finish on this thread, as on the client's window thread
             SynchronizationContext context = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
@@ -270,7 +252,7 @@ namespace IMPP.Tests
         [Fact]
         public void ReadAndBurn_TheReaderTellsTheSenderAndBurnsAfterTimeByTheTextsLength()
         {
-            IMPPManager alice = LoginClient();
+            IMPPManager alice = _server.LoginClient("pc");
             IMPPDAL dal = NewStore();
             Smack bob = Login("bob", "bob123");
             // bob is online: what alice's client sends him is routed to him
@@ -323,7 +305,7 @@ namespace IMPP.Tests
         [Fact]
         public void Recall_WithinTheLimitSendsTheCommandAndAfterItIsRefused()
         {
-            IMPPManager alice = LoginClient();
+            IMPPManager alice = _server.LoginClient("pc");
             IMPPDAL dal = NewStore();
             Smack bob = Login("bob", "bob123");
             // bob is online: what alice's client sends him is routed to him
@@ -396,7 +378,7 @@ namespace IMPP.Tests
         [Fact]
         public void SystemNotice_TitledMessage_IsKeptInTheAlertLog_OtherTitlesAreNot()
         {
-            IMPPManager alice = LoginClient();
+            IMPPManager alice = _server.LoginClient("pc");
             IMPPDAL dal = NewStore();
             StubServerFixture.Online(alice);
             // as at the client's start: the commands reach their processors, the group messages' manager listens

@@ -230,13 +230,7 @@ namespace IMPP.Tests
             ElveRexService before = null;
             try { before = ServiceManager.webService; }
             catch (NullReferenceException) { }
-            lock (typeof(ServiceManager))
-            {
-                string test = ServiceManager.connTest;
-                ServiceManager.connTest = "127.0.0.1:" + _server.Server.HttpPort;
-                try { ServiceManager.webService = new ElveRexService(); }
-                finally { ServiceManager.connTest = test; }
-            }
+            _server.UseWebService();
             try
             {
                 // frmAddGroupNotice's save, with the key UCGroupNotice gives it ("groupId@domain" of the room)
@@ -335,20 +329,8 @@ namespace IMPP.Tests
         public void AnInvitedMember_ListsTheNewDiscussionByItsName()
         {
             // the client's managers logged in as alice, as frmLogin leaves them
-            IMPPManager client = IMPPManager.Instance;
-            client.Init();
-            typeof(IMPPManager).GetProperty("MessageCenter").SetValue(client, null);
-            client.Connection.UpdateToken = () => new AuthenticationResult { access_token = "alice123", userId = "alice" };
-            client.Connection.OnRaiseUpdateToken();
-            Assert.True(client.Connection.Connect("127.0.0.1", _server.Server.XmppPort));
-            Assert.Equal("认证成功", client.Connection.LoginVerify("a4", "在线", false));
-            lock (typeof(ServiceManager))
-            {
-                string before = ServiceManager.connTest;
-                ServiceManager.connTest = "127.0.0.1:" + _server.Server.HttpPort;
-                try { ServiceManager.webService = new ElveRexService(); }
-                finally { ServiceManager.connTest = before; }
-            }
+            IMPPManager client = _server.LoginClient("a4");
+            _server.UseWebService();
             ServiceManager.InitUnifiedAuthentication("alice123", "alice", "10001");
             client.UpdateUserInfo(UserInfoManager.getUserInfo("alice@im.local", false));
             IMPPDAL.Init(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db"), "alice", "im.local");

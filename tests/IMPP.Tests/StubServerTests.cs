@@ -42,6 +42,33 @@ namespace IMPP.Tests
             return smack;
         }
 
+        /// <summary>Logs the client's own managers (IMPPManager.Instance) in as the user, as frmLogin leaves them; the message
+        /// center is made after the log-in, as the program makes it (one made before is hooked to no chat manager).</summary>
+        public IMPP.Client.IMPPManager LoginClient(string resource, string user = "alice", string password = "alice123", string name = "Alice")
+        {
+            IMPP.Client.IMPPManager manager = IMPP.Client.IMPPManager.Instance;
+            manager.Init();
+            typeof(IMPP.Client.IMPPManager).GetProperty("MessageCenter").SetValue(manager, null);
+            manager.UpdateUserInfo(new IMPP.Common.UserInfo { Id = user, Jid = user + "@im.local", Name = name });
+            manager.Connection.UpdateToken = () => new IMPP.Common.Authentication.AuthenticationResult { access_token = password, userId = user };
+            manager.Connection.OnRaiseUpdateToken();
+            Assert.True(manager.Connection.Connect("127.0.0.1", Server.XmppPort));
+            Assert.Equal("认证成功", manager.Connection.LoginVerify(resource, "在线", false));
+            return manager;
+        }
+
+        /// <summary>The client's web service proxy, made while the "test connection" address names the stand-in.</summary>
+        public void UseWebService()
+        {
+            lock (typeof(IMPP.Common.ServiceManager))
+            {
+                string before = IMPP.Common.ServiceManager.connTest;
+                IMPP.Common.ServiceManager.connTest = "127.0.0.1:" + Server.HttpPort;
+                try { IMPP.Common.ServiceManager.webService = new IMPP.Common.ElveRexService(); }
+                finally { IMPP.Common.ServiceManager.connTest = before; }
+            }
+        }
+
         /// <summary>Sends the user's available presence and waits one round trip: the server has taken it before the test
         /// goes on (presences and room messages reach available sessions only, and each session is read on its own thread).</summary>
         public static void Online(com.vision.smack.SmarkManager smack)
