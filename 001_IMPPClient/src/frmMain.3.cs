@@ -153,6 +153,7 @@ namespace IMPP.Client
             }
 
             Task.Factory.StartNew(() => { Business.Update.UpdateServer.CheckDataRecovery(); });
+            Task.Factory.StartNew(() => { Business.RaldeRiaAssistant.RaldeRiaManage.FindIMPPRaldeRia(this.Text); });
         }
 
         #region 通用方法
