@@ -15,7 +15,6 @@ using IMPP.Client.Business.ChatManager.SingleChat;
 using IMPP.Client.Controls.Audio;
 using IMPP.Client.Framework.Utils;
 using IMPP.Common;
-using IMPP.Common.Authentication;
 using Xunit;
 
 namespace IMPP.Tests

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using com.vision.smack;
 using com.vision.smack.muc;
 using com.vision.smack.packet;
-using IMPP.Client;
 using IMPP.Client.ControlExtensions;
 using IMPP.Client.Controls;
 using IMPP.Client.Core.MessageEngine;

@@ -12,7 +12,6 @@ using IMPP.Client.Business.RosterRemarks;
 using IMPP.Client.control;
 using IMPP.Client.Framework.Utils;
 using IMPP.Common;
-using IMPP.Common.Authentication;
 using SELTEVIK.IMPP.DAL;
 using Xunit;
 

@@ -16,7 +16,6 @@ using IMPP.Client.Business.TCPFileManage;
 using IMPP.Client.Core.FileTransferEngine;
 using IMPP.Client.Forms;
 using IMPP.Common;
-using IMPP.Common.Authentication;
 using IMPP.Helper.Utils;
 using SELTEVIK.IMPP.DAL;
 using Xunit;

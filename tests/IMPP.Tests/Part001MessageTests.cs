@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using com.vision.smack;
-using com.vision.smack.commandCenter;
 using com.vision.smack.muc;
 using com.vision.smack.packet;
 using IMPP.Client;
@@ -20,10 +19,10 @@ using IMPP.Client.Business.SystemMessage;
 using IMPP.Client.Core.MessageEngine;
 using IMPP.Client.control;
 using IMPP.Client.Forms;
+using IMPP.Client.Framework.Utils;
 using ClientConfig = IMPP.Client.Config;
 using BurnType = IMPP.Client.Business.MessageReadBurned.Classes.MessageType;
 using IMPP.Common;
-using IMPP.Common.Authentication;
 using IMPP.Model.ChatRecord;
 using RalreRio;
 using SELTEVIK.IMPP.DAL;
@@ -198,7 +197,6 @@ namespace IMPP.Tests
             dal.SaveBasicMsgChat(new Jid("bob@im.local/pc"), "Bob", "alice@im.local", "Alice", "TEXT", text, time, "在线", "alice@im.local", false, "c1", "0", id);
         }
 
-        /// <summary>The client's own manager logged in as alice, or the user named (the message services send through it).</summary>
         [Fact]
         public void MessageManager_PagesAContactsHistoryAndFindsOnlyTheWordSearched()
         {
@@ -246,6 +244,75 @@ namespace IMPP.Tests
                 ClientConfig.BaseConfig = config;
                 ServiceManager.webService = null;
                 SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
+        /// <summary>The chat window's 消息记录 tab, as frmP2PChat opens it: the newest page first, 上一页 the older one.</summary>
+        [Fact]
+        public void ChatRecordTab_OfAOneToOneChat_PagesTheStoredMessages()
+        {
+            IMPPDAL dal = NewStore();
+            for (int i = 0; i < 12; i++)
+            {
+                SaveFromBob(dal, "note " + i, DateTime.Now.AddMinutes(i - 20), "t" + i);
+            }
+            Pump(() => dal.GetPersonRecordNum("bob@im.local") == 12, () => "saved");
+            IMPPManager.Instance.UpdateUserInfo(new UserInfo { Id = "alice", Jid = "alice@im.local", Name = "Alice" });
+            var form = new frmChatRecord("alice", MsgType.P2P_CHAT, "bob@im.local", null);
+            try
+            {
+                form.Show();
+                var pager = (ToolStrip)form.Controls.Find("tool_AllMessage", true)[0];
+                Func<string> text = () => form.Controls.Find("rch_AllMessage", true)[0].Text;
+                Assert.Equal("2/2", pager.Items["toolPageCountN"].Text);
+                Assert.Contains("note 11", text());
+                Assert.DoesNotContain("note 0", text());
+                pager.Items["toolUpN"].PerformClick();
+                Assert.Equal("1/2", pager.Items["toolPageCountN"].Text);
+                Assert.Contains("note 0", text());
+                Assert.DoesNotContain("note 11", text());
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        /// <summary>bob's read receipt, come while alice had no window on the chat, is kept when she opens it (frmP2PChat's
+        /// _chat_ContactMsgReaded): her message to him is stored as read, his to her is not touched.</summary>
+        [Fact]
+        public void ReadReceipt_TakenByTheChatWindow_IsKeptInTheStore()
+        {
+            IMPPManager alice = _server.LoginClient("pc");
+            _server.UseWebService();
+            IMPPDAL dal = NewStore();
+            Smack bob = Login("bob", "bob123");
+            StubServerFixture.Online(alice);
+            StubServerFixture.Online(bob);
+            BaseConfig config = ClientConfig.BaseConfig;
+            ClientConfig.BaseConfig = new BaseConfig(new Dictionary<string, string>());
+            frmChatBase window = null;
+            try
+            {
+                dal.SaveBasicMsgChat(new Jid("alice@im.local/pc"), "Alice", "bob@im.local", "Bob", "TEXT", "read me", DateTime.Now, "在线", "alice@im.local", false, "c1", "0", "sent1", msgVersion: "100");
+                SaveFromBob(dal, "hi", DateTime.Now, "got1");
+                Pump(() => dal.GetPersonMessaeByID("sent1") != null && dal.GetPersonMessaeByID("got1") != null, () => "stored");
+                Chat chat = alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local", null, null);
+                bob.Connection.send(new com.vision.smack.MessageCount.P2PMsgReadReceipt(Guid.NewGuid().ToString(), bob.Connection.Jid.ToString(), "alice@im.local", "100").toXML());
+                Pump(() => chat.ReadedSyncList.Count == 1, () => "receipt");
+
+                window = UtilsForm.GetChatCreateForm(chat);
+                window.Show();
+                Pump(() => dal.GetPersonMessaeByID("sent1").MsgReadStatus == "pc", () => "read status");
+                Assert.True(string.IsNullOrEmpty(dal.GetPersonMessaeByID("got1").MsgReadStatus));
+            }
+            finally
+            {
+                window?.Close();
+                ClientConfig.BaseConfig = config;
+                ServiceManager.webService = null;
+                bob.Connection.Close();
+                alice.Connection.Close();
             }
         }
 

@@ -8,7 +8,6 @@ using IMPP.Client;
 using IMPP.Client.Business.WorkGroupManage;
 using IMPP.Client.control;
 using IMPP.Common;
-using IMPP.Common.Authentication;
 using IMPP.UI.SkinControl;
 using SELTEVIK.IMPP.DAL;
 using Xunit;

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using IMPP.Client.Business.MessageManage.Classes;
+using IMPP.Model.ChatRecord;
 using IMPP.UI;
 using IMPP.UI.SkinControl;
 using Xunit;
@@ -316,16 +319,21 @@ namespace IMPP.Tests
         }
 
         [Fact]
-        public void SkinDataGridView_PaintsARowWithAFileIconInItsImageColumn()
+        public void SkinDataGridView_FilledAsTheMessageManagersFileList_ShowsTheFileTypesIcon()
         {
-            // as the message manager's file list is filled (Operation.FillDataToDataGridView): the file type's icon, the name
+            IMPP.Client.IMPPManager.Instance.UpdateUserInfo(new IMPP.Common.UserInfo { Id = "alice", Jid = "alice@im.local", Name = "Alice" });
+            // frmMsgView's 文件助手 list: the file type's icon, the name, the sender, the size, the time, the message id
             using (SkinDataGridView grid = new SkinDataGridView { Size = new Size(300, 60) })
             {
                 grid.Columns.Add(new DataGridViewImageColumn());
-                grid.Columns.Add(new DataGridViewTextBoxColumn());
-                int row = grid.Rows.Add();
-                grid.Rows[row].Cells[0].Value = SystemIcons.Application;
-                grid.Rows[row].Cells[1].Value = "a.txt";
+                for (int i = 0; i < 5; i++)
+                {
+                    grid.Columns.Add(new DataGridViewTextBoxColumn());
+                }
+                var file = new ReceiveFileRecord { FileType = ".txt", FileName = "a.txt", FileSize = 10, SendPersonJid = "bob@im.local", SendTime = DateTime.Now, ReceiveMsgGuid = "f1" };
+                Operation.FillDataToDataGridView(grid, null, null, new List<ReceiveFileRecord> { file });
+                Assert.IsAssignableFrom<Image>(grid.Rows[0].Cells[0].FormattedValue);
+                Assert.Equal("a.txt", grid.Rows[0].Cells[1].FormattedValue);
                 Drawn(grid);
             }
         }
