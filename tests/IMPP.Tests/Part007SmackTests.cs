@@ -130,6 +130,31 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void AChatTextWithXmlCharacters_ArrivesAsTyped()
+        {
+            Smack alice = Login("alice", "alice123");
+            Smack bob = Login("bob", "bob123");
+            try
+            {
+                BlockingCollection<XmppMessage> bobGot = new BlockingCollection<XmppMessage>();
+                ((P2PChat)bob.P2PChatManager.GetChat(bob.Connection, "alice@im.local")).OnMessageProcessing += m => bobGot.Add(m);
+                Online(bob);
+                // as the chat window sends its text (frmP2PChat: CreateXmppMessage, then SendXmppMessage)
+                P2PChat chat = (P2PChat)alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local");
+                string typed = "a \"quoted\" & b <c> it's 5>3 http://example.test/a?x=1&y=2";
+                chat.SendXmppMessage(chat.CreateXmppMessage(null, typed, false, null));
+                XmppMessage got;
+                Assert.True(bobGot.TryTake(out got, 10000));
+                Assert.Equal(typed, got.body.text);
+            }
+            finally
+            {
+                alice.Connection.Close();
+                bob.Connection.Close();
+            }
+        }
+
+        [Fact]
         public void CommandMessage_ReadsTheCommandFromAnObjectBody_AndTakesATextBodyAsIs()
         {
             var command = com.vision.smack.util.PacketUtils.paserCommand("<message from='bob@im.local/pc' id='c1' type='chat'><body>"

@@ -55,8 +55,8 @@ namespace IMPP.Client.control
             //最近会话的消息
             //处理消息的@内容
             recent.LastMsg = IMPP.Client.utils.FrmUtils.getMessageContent(pMessage.body.text);
-            // The preview is XML-escaped before the image, reply and mention steps, so every later
-            // pattern runs on escaped text.
+            // The preview's XML escapes are read back before the image, reply and mention steps, so every
+            // later pattern runs on the text as typed.
             recent.LastMsg = com.vision.smack.util.StringUtils.escapeToXML(recent.LastMsg);
             // Newlines are stripped so the preview stays on one line in the list.
             recent.LastMsg = System.Text.RegularExpressions.Regex.Replace(recent.LastMsg, @"\n", "");

@@ -64,9 +64,9 @@ namespace com.vision.smack.packet
                     {
                         if ("body".Equals(xmle.Name))
                         {
-                            // body is built from InnerXml, so markup nested inside body is kept.
+                            // body is the element's text, its XML escapes read back.
                             // MessageBody holds that Body's text.
-                            body = new Body(xmle.InnerXml);
+                            body = new Body(xmle.InnerText);
 
                             MessageBody = body.text;
                         }

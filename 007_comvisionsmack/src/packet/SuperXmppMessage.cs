@@ -117,9 +117,9 @@ namespace com.vision.smack.packet
                 {
                     foreach (Contents _contents in Entity.contents)
                     {
-                        // An item with src and no saved path gets its src escaped and a fresh
+                        // An item with src and no saved path gets its src's XML escapes read back and a fresh
                         // GUID-named path under the user's image folder. Setting the path in the
-                        // same step keeps a later pass over the same item from escaping src again.
+                        // same step keeps a later pass over the same item from reading src back again.
                         // The name branch runs only when this one does not.
                         if (_contents.src != null && string.IsNullOrWhiteSpace(_contents.localImageSavePath))
                         {

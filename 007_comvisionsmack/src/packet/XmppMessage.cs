@@ -529,7 +529,7 @@ namespace com.vision.smack.packet
         /// </summary>
         private static string EscapeXml(string value)
         {
-            return value == null ? null : com.vision.smack.util.StringUtils.escapeToXML(value);
+            return value == null ? null : System.Security.SecurityElement.Escape(value);
         }
 
         /// <summary>

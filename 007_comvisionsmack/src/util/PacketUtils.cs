@@ -157,7 +157,7 @@ namespace com.vision.smack.util
                     {
                         if ("body".Equals(c.Name))
                         {
-                            XmppMessage.Body body = new XmppMessage.Body(c.InnerXml);
+                            XmppMessage.Body body = new XmppMessage.Body(c.InnerText);
                             message.body = body;
                         }
 
@@ -1770,7 +1770,7 @@ namespace com.vision.smack.util
                 {
                     if ("body".Equals(element.Name))
                     {
-                        bodyXml = element.InnerXml;
+                        bodyXml = element.InnerText;
                     }
                     else if ("ralderia".Equals(element.Name))
                     {
@@ -1876,7 +1876,7 @@ namespace com.vision.smack.util
                 {
                     if ("body".Equals(element.Name))
                     {
-                        bodyXml = element.InnerXml;
+                        bodyXml = element.InnerText;
                     }
                     else if ("delay".Equals(element.Name))
                     {

@@ -16,10 +16,10 @@ namespace com.vision.smack.util
             return p_text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
         }
 
-        /// <summary>转义为可放进属性值的文本（&amp; &lt; &gt; " ' 全部转义）。</summary>
+        /// <summary>把 XML 转义读回原文（&amp;lt; &amp;gt; &amp;quot; &amp;apos; &amp;amp; 还原为 &lt; &gt; " ' &amp;）。</summary>
         public static string escapeToXML(string p_text)
         {
-            return p_text == null ? null : System.Security.SecurityElement.Escape(p_text);
+            return p_text == null ? null : p_text.Replace("&lt;", "<").Replace("&gt;", ">").Replace("&quot;", "\"").Replace("&apos;", "'").Replace("&amp;", "&");
         }
 
         /// <summary>时间文本：纯数字按毫秒时间戳（与 PacketUtils 相同的 08:00 起点），否则按日期文本解析。</summary>

@@ -719,7 +719,7 @@ namespace IMPP.UI.SkinControl
             string msg = !string.IsNullOrEmpty(sub.PersonalMsg) ? sub.PersonalMsg : sub.PersonalDeptName;
             if (!sign.IsEmpty && !string.IsNullOrEmpty(msg))
             {
-                TextRenderer.DrawText(g, msg, Font, sign, Color.Gray, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine);
+                TextRenderer.DrawText(g, msg, Font, sign, Color.Gray, TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix);
             }
             if (sub.IsChildGroup)
             {
