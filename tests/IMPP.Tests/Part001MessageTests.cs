@@ -201,6 +201,8 @@ namespace IMPP.Tests
         public void MessageManager_PagesAContactsHistoryAndFindsOnlyTheWordSearched()
         {
             IMPPDAL dal = NewStore();
+            // a message of the work group All Staff, stored as the client stores a room's text (no message type)
+            dal.SaveBasicMsgData(new Jid("alice@im.local/pc"), "Alice", "", "room note", DateTime.Now, "reserved10001@conference.im.local", "All Staff", "", "", "WORK", "g1", false, "room note", "c1", "0");
             for (int i = 0; i < 12; i++)
             {
                 SaveFromBob(dal, (i % 4 == 0 ? "apple " : "note ") + i, DateTime.Now.AddMinutes(i - 20), "h" + i);
@@ -237,6 +239,12 @@ namespace IMPP.Tests
                 search.Items["btnSearch_P2P"].PerformClick();
                 Pump(() => text("labRecordCount") == "共 0 条");
                 Assert.DoesNotContain("apple", text("rchEdit"));
+
+                // 工作组消息 on the room, as Operation.OpenMsgManageForm opens it: its page shows its message
+                form.Close();
+                form = new frmMsgView { TypeArray = new[] { "btnWorkGroup", "reserved10001@conference.im.local" } };
+                form.Show();
+                Pump(() => text("labRecordCount") == "共 1 条" && text("rchEdit").Contains("room note"), () => text("labRecordCount") + " [" + text("rchEdit") + "]");
             }
             finally
             {

@@ -7,6 +7,6 @@ namespace IMPP.Model.ChatRecord
     {
         WORK = 0,
         DISCUSS = 1,
-        WorkGroup = WORK
+        WorkGroup = 2 // its own value: as an alias of WORK, WORK.ToString() gave "WorkGroup", and the store's GroupType='WORK' rows were not found
     }
 }
