@@ -200,6 +200,8 @@ namespace IMPP.Tests
         [Fact]
         public void MessageManager_PagesAContactsHistoryAndFindsOnlyTheWordSearched()
         {
+            // logged in, as the manager is opened: its list looks the contacts up in the client's roster
+            IMPPManager alice = _server.LoginClient("pc");
             IMPPDAL dal = NewStore();
             // a message of the work group All Staff, stored as the client stores a room's text (no message type)
             dal.SaveBasicMsgData(new Jid("alice@im.local/pc"), "Alice", "", "room note", DateTime.Now, "reserved10001@conference.im.local", "All Staff", "", "", "WORK", "g1", false, "room note", "c1", "0");
@@ -210,7 +212,6 @@ namespace IMPP.Tests
             Pump(() => dal.SearchP2PMsg("bob@im.local", "", null, null, 20, 0).Count == 12, () => "saved");
             BaseConfig config = ClientConfig.BaseConfig;
             ClientConfig.BaseConfig = new BaseConfig(new Dictionary<string, string>());
-            IMPPManager.Instance.UpdateUserInfo(new UserInfo { Id = "alice", Jid = "alice@im.local", Name = "Alice" });
             // the contacts' names come from the stand-in's web service
             _server.UseWebService();
             // the form's queries finish on this thread, as on the client's window thread
@@ -252,6 +253,7 @@ namespace IMPP.Tests
                 ClientConfig.BaseConfig = config;
                 ServiceManager.webService = null;
                 SynchronizationContext.SetSynchronizationContext(context);
+                alice.Connection.Close();
             }
         }
 
