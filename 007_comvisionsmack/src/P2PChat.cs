@@ -117,17 +117,17 @@ namespace com.vision.smack
             SendMessage(CreateXmppMessage(null, p_message));
         }
 
-        /// <summary>正文按 XML 转义后发送，与 ChatRoom 相同。</summary>
+        /// <summary>正文原样交给 XmppMessage.Body，由其 toXML 转义一次。</summary>
         public override XmppMessage sendMessage(String p_subject, String p_message, bool p_isReceipt = false, string guid = null)
         {
-            XmppMessage xmpp = CreateXmppMessage(p_subject, StringUtils.escapeForXML(p_message), p_isReceipt, guid);
+            XmppMessage xmpp = CreateXmppMessage(p_subject, p_message, p_isReceipt, guid);
             SendMessage(xmpp);
             return xmpp;
         }
 
         public override XmppMessage sendFileMessage(String p_message, FileTransferType p_type, string guid = null, bool p_isReceipt = false, XmppMessageType messageType = XmppMessageType.None)
         {
-            XmppMessage xmpp = CreateXmppMessage(null, StringUtils.escapeForXML(p_message), p_isReceipt, guid);
+            XmppMessage xmpp = CreateXmppMessage(null, p_message, p_isReceipt, guid);
             xmpp.FileType = p_type;
             xmpp.MessageType = messageType;
             xmpp.Time = IMPP.Helper.Utils.UtilsDateTime.GetOpenfireTime();

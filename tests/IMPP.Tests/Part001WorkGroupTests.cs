@@ -266,14 +266,14 @@ namespace IMPP.Tests
                 chatRoom.join(alice.Connection.Jid.getChatRoomNick(), 0);
                 // the body MessageScheduling.SendFileMessage sends once the file is on the file server
                 string fileId = Guid.NewGuid().ToString("N");
-                chatRoom.sendFileMessage("OFFLINE_FILE_TRANSFER;" + fileId + ";" + fileId + ".doc;2048", FileTransferType.Upload, Guid.NewGuid().ToString(), true, XmppMessageType.FileTransfer);
+                chatRoom.sendFileMessage("OFFLINE_FILE_TRANSFER;" + fileId + ";" + fileId + " <a&b>.doc;2048", FileTransferType.Upload, Guid.NewGuid().ToString(), true, XmppMessageType.FileTransfer);
 
                 var manager = new WorkGroupFileShareManager();
                 bool error = false;
                 Func<FileInfoDTO[]> mine = () => (manager.GetShareFileList(room, "sendertime", "desc", 0, 1000, out error) ?? new System.Collections.Generic.List<FileInfoDTO>()).Where(f => f.fileid == fileId).ToArray();
                 WaitFor(() => mine().Length > 0);
                 FileInfoDTO shared = mine().Single();
-                Assert.Equal(fileId + ".doc", shared.name);
+                Assert.Equal(fileId + " <a&b>.doc", shared.name);
                 Assert.Equal(2048, shared.filesize);
                 Assert.Equal("alice@im.local", shared.sender);
                 Assert.Equal(fileId, shared.filepath);

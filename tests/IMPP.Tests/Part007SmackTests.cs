@@ -146,6 +146,11 @@ namespace IMPP.Tests
                 XmppMessage got;
                 Assert.True(bobGot.TryTake(out got, 10000));
                 Assert.Equal(typed, got.body.text);
+                // a file message, as UC_FileSend sends it once the file is uploaded
+                string file = "OFFLINE_FILE_TRANSFER;fid;a&b <c>.txt;17";
+                chat.sendFileMessage(file, FileTransferType.Upload, "fid", false, XmppMessageType.FileTransfer);
+                Assert.True(bobGot.TryTake(out got, 10000));
+                Assert.Equal(file, got.body.text);
             }
             finally
             {

@@ -536,9 +536,9 @@ namespace com.vision.smack.muc
             return xmpp;
         }
         /// <summary>
-        /// A caller-supplied guid lets a resent message keep its id. The body is escaped for XML
-        /// here, unlike sendMessage(string) and CreateXmppMessage, which pass the text through
-        /// unescaped.
+        /// A caller-supplied guid lets a resent message keep its id. The body is passed through
+        /// as given, like sendMessage(string) and CreateXmppMessage: XmppMessage.Body.toXML
+        /// escapes it once.
         /// </summary>
         public override XmppMessage sendMessage(String p_subject, String p_message, bool p_isReceipt = false, string guid = null)
         {
@@ -549,7 +549,7 @@ namespace com.vision.smack.muc
             XmppMessage xmpp = new XmppMessage(guid, Connection.Jid.ToString(), ChatRoomJid.getBareJid(),
                 "groupchat");
 
-            string msg = StringUtils.escapeForXML(p_message);
+            string msg = p_message;
             xmpp.body = new XmppMessage.Body(msg);
             xmpp.subject = p_subject;
             xmpp.IsReceipt = p_isReceipt;
@@ -567,7 +567,7 @@ namespace com.vision.smack.muc
             XmppMessage xmpp = new XmppMessage(guid, Connection.Jid.ToString(), ChatRoomJid.getBareJid(),
                 "groupchat");
 
-            string msg = StringUtils.escapeForXML(p_message);
+            string msg = p_message;
             xmpp.body = new XmppMessage.Body(msg);
             xmpp.FileType = p_type;
             xmpp.MessageType = messageType;
