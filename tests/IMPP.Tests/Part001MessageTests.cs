@@ -257,6 +257,54 @@ namespace IMPP.Tests
             }
         }
 
+        /// <summary>消息管理器 opened on a chat, as the work group's and the discussion's windows (and their 消息记录 tabs)
+        /// and a contact's menu open it (Operation.OpenMsgManageForm): each lands on its kind with that chat shown.</summary>
+        [Fact]
+        public void MessageManager_OpenedOnAChat_ShowsItUnderItsKind()
+        {
+            IMPPManager alice = _server.LoginClient("pc");
+            IMPPDAL dal = NewStore();
+            Jid me = new Jid("alice@im.local/pc");
+            dal.SaveBasicMsgData(me, "Alice", "", "staff note", DateTime.Now, "reserved10001@conference.im.local", "All Staff", "", "", "WORK", "g1", false, "staff note", "c1", "0");
+            // two discussions: the one opened is the older, listed second
+            dal.SaveBasicMsgData(me, "Alice", "", "talk note", DateTime.Now.AddMinutes(-2), "tmp1@conference.im.local", "Alice、Bob", "", "", "DISCUSS", "d1", false, "talk note", "c1", "0");
+            dal.SaveBasicMsgData(me, "Alice", "", "other talk", DateTime.Now.AddMinutes(-1), "tmp2@conference.im.local", "Alice、Carol", "", "", "DISCUSS", "d2", false, "other talk", "c1", "0");
+            SaveFromBob(dal, "bob note", DateTime.Now, "p1");
+            Pump(() => dal.SearchP2PMsg("bob@im.local", "", null, null, 20, 0).Count == 1, () => "saved");
+            BaseConfig config = ClientConfig.BaseConfig;
+            ClientConfig.BaseConfig = new BaseConfig(new Dictionary<string, string>());
+            _server.UseWebService();
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            try
+            {
+                foreach (var chat in new[] { Tuple.Create(MsgType.Group, "reserved10001@conference.im.local", "btnWorkGroup", "staff note"),
+                    Tuple.Create(MsgType.ChatRoom, "tmp1@conference.im.local", "btnTempGroup", "talk note"),
+                    Tuple.Create(MsgType.Instant, "bob@im.local", "btnP2P", "bob note") })
+                {
+                    IMPP.Client.Business.MessageManage.Classes.Operation.OpenMsgManageForm(chat.Item1, chat.Item2);
+                    frmMsgView form = IMPPManager.Instance.frmMsgView;
+                    try
+                    {
+                        Func<string> shown = () => form.Controls.Find("rchEdit", true)[0].Text;
+                        Pump(() => shown().Contains(chat.Item4), () => chat.Item1 + ": " + IMPPManager.Instance.oldClickMsgSource + " [" + shown() + "]");
+                        Assert.Equal(chat.Item3, IMPPManager.Instance.oldClickMsgSource);
+                    }
+                    finally
+                    {
+                        form.Close();
+                    }
+                }
+            }
+            finally
+            {
+                ClientConfig.BaseConfig = config;
+                ServiceManager.webService = null;
+                SynchronizationContext.SetSynchronizationContext(context);
+                alice.Connection.Close();
+            }
+        }
+
         /// <summary>The chat window's 消息记录 tab, as frmP2PChat opens it: the newest page first, 上一页 the older one.</summary>
         [Fact]
         public void ChatRecordTab_OfAOneToOneChat_PagesTheStoredMessages()

@@ -6,6 +6,7 @@ namespace IMPP.Model.ChatRecord
     /// <remarks>
     /// Person and Group pick the tables of the local store (IMPPDAL). The other names of a single chat or
     /// a group chat that the client hands to the store share their values.
+    /// A room's menu names a work group Reserved and a discussion Discuss: the kinds of their windows, Group and ChatRoom.
     /// </remarks>
     public enum MsgType
     {
@@ -23,6 +24,7 @@ namespace IMPP.Model.ChatRecord
         GROUP = Group,
         GroupChat = Group,
         MUC = Group,
+        Reserved = Group,
         群聊 = Group,
         工作组消息 = Group,
 
@@ -36,12 +38,11 @@ namespace IMPP.Model.ChatRecord
         PC_MsgType,
         ChatRoom,
         GC = ChatRoom,
+        Discuss = ChatRoom,
         Group_Chat,
         GroupMsg,
         OfflineGroupMsg,
         SessionChat,
-        Discuss,
-        Reserved,
         ServiceGroup,
         WORK,
         WorkGroupMsg,

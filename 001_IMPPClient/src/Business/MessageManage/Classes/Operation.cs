@@ -574,8 +574,8 @@ namespace IMPP.Client.Business.MessageManage.Classes
                 switch (msgSource)
                 {
                     case MsgType.USER: objType = "btnP2P"; break;
-                    case MsgType.WORK: objType = "btnWorkGroup"; break;
-                    case MsgType.GROUP: objType = "btnTempGroup"; break;
+                    case MsgType.Group: objType = "btnWorkGroup"; break;
+                    case MsgType.ChatRoom: objType = "btnTempGroup"; break;
                 }
                 // The form reads TypeArray as [view button name, jid].
                 string[] array = { objType, JID };
