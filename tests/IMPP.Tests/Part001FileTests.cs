@@ -15,6 +15,7 @@ using IMPP.Client.Business.RosterContacts;
 using IMPP.Client.Business.TCPFileManage;
 using IMPP.Client.Core.FileTransferEngine;
 using IMPP.Client.Forms;
+using IMPP.Client.Framework.Utils;
 using IMPP.Common;
 using IMPP.Helper.Utils;
 using SELTEVIK.IMPP.DAL;
@@ -201,6 +202,44 @@ namespace IMPP.Tests
             finally
             {
                 bob.Connection.Close();
+                alice.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void DirectTransfer_OfferAfterTheChatWindowWasClosedAndOpenedAgain_OnlyThatChatsOpenWindowShowsIt()
+        {
+            // alice closes her chat window with bob and opens it again, her chat with carol is open; bob offers her a large
+            // file directly (the card waits for her), as TcpReceiverInfo.FileInfoCallBack tells the message center of it
+            IMPPManager alice = _server.LoginClient("pc");
+            _server.UseWebService();
+            IMPP.Client.Config.BaseConfig = new BaseConfig(new Dictionary<string, string>());
+            Chat chat = alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local", "", "chat");
+            frmChatBase closed = UtilsForm.GetChatCreateForm(chat);
+            closed.Show();
+            closed.Close();
+            frmChatBase window = UtilsForm.GetChatCreateForm(chat);
+            frmChatBase carol = UtilsForm.GetChatCreateForm(alice.P2PChatManager.GetChat(alice.Connection, "carol@im.local", "", "chat"));
+            window.Show();
+            carol.Show();
+            try
+            {
+                var offer = new TCPFileMessage(Guid.NewGuid().ToString(), "bob@im.local", "alice@im.local", "chat", Guid.NewGuid().ToString(), "plan.bin", 1L << 40);
+                offer.Time = UtilsDateTime.GetOpenfireTime();
+                alice.GetMessageCenter().TcpFileMsgArrived(chat, offer);
+
+                Assert.Empty(closed.FlowPanelFile.Controls.OfType<UC_FileReceive>());
+                Assert.Single(window.FlowPanelFile.Controls.OfType<UC_FileReceive>());
+                Assert.Empty(carol.FlowPanelFile.Controls.OfType<UC_FileReceive>());
+            }
+            finally
+            {
+                // the cards taken off first: a window with cards asks before it closes
+                window.FlowPanelFile.Controls.Clear();
+                carol.FlowPanelFile.Controls.Clear();
+                window.Close();
+                carol.Close();
+                ServiceManager.webService = null;
                 alice.Connection.Close();
             }
         }

@@ -263,7 +263,8 @@ namespace IMPP.Client.control
                 Action<XmppMessage> handler = OnTcpMessageArrived;
                 if (handler != null)
                 {
-                    handler(message);
+                    // only the chat's open window (UtilsForm's): every chat window subscribes, and a closed one stays subscribed
+                    foreach (Action<XmppMessage> window in handler.GetInvocationList().Where(h => h.Target == Framework.Utils.UtilsForm.GetChatOpenForm(chat))) window(message);
                 }
                 return;
             }
