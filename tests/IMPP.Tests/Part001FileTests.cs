@@ -213,6 +213,7 @@ namespace IMPP.Tests
             // file directly (the card waits for her), as TcpReceiverInfo.FileInfoCallBack tells the message center of it
             IMPPManager alice = _server.LoginClient("pc");
             _server.UseWebService();
+            BaseConfig config = IMPP.Client.Config.BaseConfig;
             IMPP.Client.Config.BaseConfig = new BaseConfig(new Dictionary<string, string>());
             Chat chat = alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local", "", "chat");
             frmChatBase closed = UtilsForm.GetChatCreateForm(chat);
@@ -239,6 +240,7 @@ namespace IMPP.Tests
                 carol.FlowPanelFile.Controls.Clear();
                 window.Close();
                 carol.Close();
+                IMPP.Client.Config.BaseConfig = config;
                 ServiceManager.webService = null;
                 alice.Connection.Close();
             }

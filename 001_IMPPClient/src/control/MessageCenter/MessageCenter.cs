@@ -264,7 +264,10 @@ namespace IMPP.Client.control
                 if (handler != null)
                 {
                     // only the chat's open window (UtilsForm's): every chat window subscribes, and a closed one stays subscribed
-                    foreach (Action<XmppMessage> window in handler.GetInvocationList().Where(h => h.Target == Framework.Utils.UtilsForm.GetChatOpenForm(chat))) window(message);
+                    foreach (Action<XmppMessage> window in handler.GetInvocationList().Where(h => h.Target == Framework.Utils.UtilsForm.GetChatOpenForm(chat)))
+                    {
+                        window(message);
+                    }
                 }
                 return;
             }
