@@ -264,7 +264,8 @@ namespace IMPP.Client.control
                 if (handler != null)
                 {
                     // only the chat's open window (UtilsForm's): every chat window subscribes, and a closed one stays subscribed
-                    foreach (Action<XmppMessage> window in handler.GetInvocationList().Where(h => h.Target == Framework.Utils.UtilsForm.GetChatOpenForm(chat)))
+                    Forms.frmChatBase open = Framework.Utils.UtilsForm.GetChatOpenForm(chat);
+                    foreach (Action<XmppMessage> window in handler.GetInvocationList().Where(h => h.Target == open))
                     {
                         window(message);
                     }
