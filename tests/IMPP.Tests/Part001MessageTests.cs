@@ -203,57 +203,64 @@ namespace IMPP.Tests
             // logged in, as the manager is opened: its list looks the contacts up in the client's roster
             IMPPManager alice = _server.LoginClient("pc");
             IMPPDAL dal = NewStore();
-            // a message of the work group All Staff, stored as the client stores a room's text (no message type)
-            dal.SaveBasicMsgData(new Jid("alice@im.local/pc"), "Alice", "", "room note", DateTime.Now, "reserved10001@conference.im.local", "All Staff", "", "", "WORK", "g1", false, "room note", "c1", "0");
             for (int i = 0; i < 12; i++)
             {
                 SaveFromBob(dal, (i % 4 == 0 ? "apple " : "note ") + i, DateTime.Now.AddMinutes(i - 20), "h" + i);
             }
             Pump(() => dal.SearchP2PMsg("bob@im.local", "", null, null, 20, 0).Count == 12, () => "saved");
+            InTheMessageManagersContext(alice, () =>
+            {
+                var form = new frmMsgView { TypeArray = new[] { "btnP2P", "bob@im.local" } };
+                try
+                {
+                    form.Show();
+                    Func<string, string> text = name => form.Controls.Find(name, true)[0].Text;
+                    // ten a page, the newest first: 12 records are two pages, the second holds the two oldest
+                    Pump(() => text("labPage") == "1/2" && text("rchEdit").Contains("note 11"), () => "first page " + text("labPage") + " " + text("labRecordCount") + " [" + text("rchEdit") + "]");
+                    Assert.Equal("共 12 条", text("labRecordCount"));
+                    ((Button)form.Controls.Find("btnPageNext", true)[0]).PerformClick();
+                    Pump(() => text("labPage") == "2/2" && text("rchEdit").Contains("apple 0"));
+                    Assert.DoesNotContain("note 11", text("rchEdit"));
+
+                    var search = (ToolStrip)form.Controls.Find("ToolStripSearch_P2P", true)[0];
+                    form.Controls.Find("txtCaption_P2P", true)[0].Text = "apple";
+                    search.Items["btnSearch_P2P"].PerformClick();
+                    Pump(() => text("labRecordCount") == "共 3 条" && text("rchEdit").Contains("apple 8"));
+                    Assert.DoesNotContain("note", text("rchEdit"));
+                    Assert.Equal("1/1", text("labPage"));
+
+                    form.Controls.Find("txtCaption_P2P", true)[0].Text = "zebra";
+                    search.Items["btnSearch_P2P"].PerformClick();
+                    Pump(() => text("labRecordCount") == "共 0 条");
+                    Assert.DoesNotContain("apple", text("rchEdit"));
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
+        }
+
+        /// <summary>Runs the body as the message manager runs in the client, then puts things back and logs the client out:
+        /// the contacts' names come from the stand-in's web service, the form's queries finish on this thread, as on the
+        /// client's window thread.</summary>
+        private void InTheMessageManagersContext(IMPPManager client, Action body)
+        {
             BaseConfig config = ClientConfig.BaseConfig;
             ClientConfig.BaseConfig = new BaseConfig(new Dictionary<string, string>());
-            // the contacts' names come from the stand-in's web service
             _server.UseWebService();
-            // the form's queries finish on this thread, as on the client's window thread
             SynchronizationContext context = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            var form = new frmMsgView { TypeArray = new[] { "btnP2P", "bob@im.local" } };
             try
             {
-                form.Show();
-                Func<string, string> text = name => form.Controls.Find(name, true)[0].Text;
-                // ten a page, the newest first: 12 records are two pages, the second holds the two oldest
-                Pump(() => text("labPage") == "1/2" && text("rchEdit").Contains("note 11"), () => "first page " + text("labPage") + " " + text("labRecordCount") + " [" + text("rchEdit") + "]");
-                Assert.Equal("共 12 条", text("labRecordCount"));
-                ((Button)form.Controls.Find("btnPageNext", true)[0]).PerformClick();
-                Pump(() => text("labPage") == "2/2" && text("rchEdit").Contains("apple 0"));
-                Assert.DoesNotContain("note 11", text("rchEdit"));
-
-                var search = (ToolStrip)form.Controls.Find("ToolStripSearch_P2P", true)[0];
-                form.Controls.Find("txtCaption_P2P", true)[0].Text = "apple";
-                search.Items["btnSearch_P2P"].PerformClick();
-                Pump(() => text("labRecordCount") == "共 3 条" && text("rchEdit").Contains("apple 8"));
-                Assert.DoesNotContain("note", text("rchEdit"));
-                Assert.Equal("1/1", text("labPage"));
-
-                form.Controls.Find("txtCaption_P2P", true)[0].Text = "zebra";
-                search.Items["btnSearch_P2P"].PerformClick();
-                Pump(() => text("labRecordCount") == "共 0 条");
-                Assert.DoesNotContain("apple", text("rchEdit"));
-
-                // 工作组消息 on the room, as Operation.OpenMsgManageForm opens it: its page shows its message
-                form.Close();
-                form = new frmMsgView { TypeArray = new[] { "btnWorkGroup", "reserved10001@conference.im.local" } };
-                form.Show();
-                Pump(() => text("labRecordCount") == "共 1 条" && text("rchEdit").Contains("room note"), () => text("labRecordCount") + " [" + text("rchEdit") + "]");
+                body();
             }
             finally
             {
-                form.Close();
                 ClientConfig.BaseConfig = config;
                 ServiceManager.webService = null;
                 SynchronizationContext.SetSynchronizationContext(context);
-                alice.Connection.Close();
+                client.Connection.Close();
             }
         }
 
@@ -271,12 +278,7 @@ namespace IMPP.Tests
             dal.SaveBasicMsgData(me, "Alice", "", "other talk", DateTime.Now.AddMinutes(-1), "tmp2@conference.im.local", "Alice、Carol", "", "", "DISCUSS", "d2", false, "other talk", "c1", "0");
             SaveFromBob(dal, "bob note", DateTime.Now, "p1");
             Pump(() => dal.SearchP2PMsg("bob@im.local", "", null, null, 20, 0).Count == 1, () => "saved");
-            BaseConfig config = ClientConfig.BaseConfig;
-            ClientConfig.BaseConfig = new BaseConfig(new Dictionary<string, string>());
-            _server.UseWebService();
-            SynchronizationContext context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            try
+            InTheMessageManagersContext(alice, () =>
             {
                 foreach (var chat in new[] { Tuple.Create(MsgType.Group, "reserved10001@conference.im.local", "btnWorkGroup", "staff note"),
                     Tuple.Create(MsgType.ChatRoom, "tmp1@conference.im.local", "btnTempGroup", "talk note"),
@@ -295,14 +297,7 @@ namespace IMPP.Tests
                         form.Close();
                     }
                 }
-            }
-            finally
-            {
-                ClientConfig.BaseConfig = config;
-                ServiceManager.webService = null;
-                SynchronizationContext.SetSynchronizationContext(context);
-                alice.Connection.Close();
-            }
+            });
         }
 
         /// <summary>The chat window's 消息记录 tab, as frmP2PChat opens it: the newest page first, 上一页 the older one.</summary>
