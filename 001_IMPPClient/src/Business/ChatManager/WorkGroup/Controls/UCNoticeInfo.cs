@@ -32,15 +32,17 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup.Controls
 
             Label labTitle = new Label();
             labTitle.Font = new Font("微软雅黑", 10F, FontStyle.Bold);
+            labTitle.UseMnemonic = false;
             labTitle.Text = "公告：" + title;
             labTitle.Location = new Point(8, 6);
-            labTitle.Size = new Size(CardWidth - 16, TextRenderer.MeasureText(labTitle.Text, labTitle.Font, new Size(CardWidth - 16, 0), TextFormatFlags.WordBreak).Height);
+            labTitle.Size = new Size(CardWidth - 16, TextRenderer.MeasureText(labTitle.Text, labTitle.Font, new Size(CardWidth - 16, 0), TextFormatFlags.WordBreak | TextFormatFlags.NoPrefix).Height);
 
             Label labBody = new Label();
             labBody.Font = new Font("微软雅黑", 9F);
+            labBody.UseMnemonic = false;
             labBody.Text = body;
             labBody.Location = new Point(8, labTitle.Bottom + 4);
-            labBody.Size = new Size(CardWidth - 16, TextRenderer.MeasureText(body ?? string.Empty, labBody.Font, new Size(CardWidth - 16, 0), TextFormatFlags.WordBreak).Height);
+            labBody.Size = new Size(CardWidth - 16, TextRenderer.MeasureText(body ?? string.Empty, labBody.Font, new Size(CardWidth - 16, 0), TextFormatFlags.WordBreak | TextFormatFlags.NoPrefix).Height);
 
             this.Controls.Add(labTitle);
             this.Controls.Add(labBody);
