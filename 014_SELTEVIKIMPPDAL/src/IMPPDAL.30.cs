@@ -130,25 +130,25 @@ namespace SELTEVIK.IMPP.DAL
         #region 消息已读状态
 
         /// <summary>
-        /// 对方已读：把当前用户发出的未读消息标为已读(MsgReadStatus 记阅读的客户端类型)
+        /// 对方已读：把当前用户发给该交谈对象的未读消息标为已读(MsgReadStatus 记阅读的客户端类型)
         /// </summary>
-        /// <param name="myJid">当前用户Jid（发送者）</param>
+        /// <param name="otherJid">交谈对象Jid（bare，接收者）</param>
         /// <param name="clientType">阅读的客户端类型</param>
         /// <param name="stamp">消息戳；为空时标记全部未读消息</param>
-        public void UpdateP2PUnreadMsgStatus(string myJid, string clientType, string stamp)
+        public void UpdateP2PUnreadMsgStatus(string otherJid, string clientType, string stamp)
         {
-            UpdateUnreadMsgStatus("update tblPersonMsg set MsgReadStatus=@MsgReadStatus where SndPersonId=@ObjId", myJid, clientType, stamp);
+            UpdateUnreadMsgStatus("update tblPersonMsg set MsgReadStatus=@MsgReadStatus where RecvPersonId=@ObjId", otherJid, clientType, stamp);
         }
 
         /// <summary>
-        /// 群内已读：把当前用户在群里发出的未读消息标为已读(MsgReadStatus 记阅读的客户端类型)
+        /// 群内已读：把该群的未读消息标为已读(MsgReadStatus 记阅读的客户端类型)
         /// </summary>
-        /// <param name="myJid">当前用户Jid（发送者）</param>
+        /// <param name="groupJid">群Jid（bare）</param>
         /// <param name="clientType">阅读的客户端类型</param>
         /// <param name="stamp">消息戳；为空时标记全部未读消息</param>
-        public void UpdateGroupUnreadMsgStatus(string myJid, string clientType, string stamp)
+        public void UpdateGroupUnreadMsgStatus(string groupJid, string clientType, string stamp)
         {
-            UpdateUnreadMsgStatus("update tblMsgGroupPersonMsg set MsgReadStatus=@MsgReadStatus where SndPersonId=@ObjId", myJid, clientType, stamp);
+            UpdateUnreadMsgStatus("update tblMsgGroupPersonMsg set MsgReadStatus=@MsgReadStatus where MsgGroupId=@ObjId", groupJid, clientType, stamp);
         }
 
         private void UpdateUnreadMsgStatus(string updateSql, string objId, string clientType, string stamp)

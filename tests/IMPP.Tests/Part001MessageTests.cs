@@ -332,7 +332,7 @@ namespace IMPP.Tests
         }
 
         /// <summary>bob's read receipt, come while alice had no window on the chat, is kept when she opens it (frmP2PChat's
-        /// _chat_ContactMsgReaded): her message to him is stored as read, his to her is not touched.</summary>
+        /// _chat_ContactMsgReaded): her message to him is stored as read, his to her and hers to dave are not touched.</summary>
         [Fact]
         public void ReadReceipt_TakenByTheChatWindow_IsKeptInTheStore()
         {
@@ -349,7 +349,8 @@ namespace IMPP.Tests
             {
                 dal.SaveBasicMsgChat(new Jid("alice@im.local/pc"), "Alice", "bob@im.local", "Bob", "TEXT", "read me", DateTime.Now, "在线", "alice@im.local", false, "c1", "0", "sent1", msgVersion: "100");
                 SaveFromBob(dal, "hi", DateTime.Now, "got1");
-                Pump(() => dal.GetPersonMessaeByID("sent1") != null && dal.GetPersonMessaeByID("got1") != null, () => "stored");
+                dal.SaveBasicMsgChat(new Jid("alice@im.local/pc"), "Alice", "dave@im.local", "Dave", "TEXT", "to dave", DateTime.Now, "在线", "alice@im.local", false, "c1", "0", "sent2", msgVersion: "101");
+                Pump(() => dal.GetPersonMessaeByID("sent1") != null && dal.GetPersonMessaeByID("got1") != null && dal.GetPersonMessaeByID("sent2") != null, () => "stored");
                 Chat chat = alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local", null, null);
                 bob.Connection.send(new com.vision.smack.MessageCount.P2PMsgReadReceipt(Guid.NewGuid().ToString(), bob.Connection.Jid.ToString(), "alice@im.local", "100").toXML());
                 Pump(() => chat.ReadedSyncList.Count == 1, () => "receipt");
@@ -358,6 +359,7 @@ namespace IMPP.Tests
                 window.Show();
                 Pump(() => dal.GetPersonMessaeByID("sent1").MsgReadStatus == "pc", () => "read status");
                 Assert.True(string.IsNullOrEmpty(dal.GetPersonMessaeByID("got1").MsgReadStatus));
+                Assert.True(string.IsNullOrEmpty(dal.GetPersonMessaeByID("sent2").MsgReadStatus));
             }
             finally
             {

@@ -148,7 +148,7 @@ namespace IMPP.Tests
             dal.UpdateMessageReadState("m1", true, MsgType.Person);
             dal.FetchBackFileMessage("m2", "recalled", MsgType.Person);
             dal.UpdateSendMsgStamp("m2", "stamp-2", true);
-            dal.UpdateP2PUnreadMsgStatus(Me, "pc", "");
+            dal.UpdateP2PUnreadMsgStatus("bob@example.test", "pc", "");
             WaitFor(() => dal.GetPersonMessaeByID("m2") != null && dal.GetPersonMessaeByID("m2").MsgReadStatus == "pc");
 
             Assert.True(dal.GetPersonMessaeByID("m1").MsgReadState);

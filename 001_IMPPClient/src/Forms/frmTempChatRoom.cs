@@ -919,7 +919,7 @@ namespace IMPP.Client.Forms
 
         private void _chatRoom_ContactMsgReaded(string stamp, string clientType)
         {
-            IMPPDAL.Instance.UpdateGroupUnreadMsgStatus(_chatRoom.myJid.getBareJid(), clientType, "");
+            IMPPDAL.Instance.UpdateGroupUnreadMsgStatus(_chatRoom.ChatRoomJid.getBareJid(), clientType, "");
         }
 
         //退出或解散讨论组

@@ -594,7 +594,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
         private void _chat_ContactMsgReaded(string stamp, string clientType)
         {
             //标记消息状态为已读
-            IMPPDAL.Instance.UpdateP2PUnreadMsgStatus(this._chat.myJid.getBareJid(), clientType, "");
+            IMPPDAL.Instance.UpdateP2PUnreadMsgStatus(this._chat.OtherJid.getBareJid(), clientType, "");
             //消息已读反标记
             if (!string.IsNullOrEmpty(stamp) && this.BaseRtbRecvMessage != null)
             {

@@ -255,7 +255,7 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
         {
             // Marks unread messages for the whole group (bare JID) and client type. The stamp
             // argument is not used.
-            IMPPDAL.Instance.UpdateGroupUnreadMsgStatus(_chatRoom.myJid.getBareJid(), clientType, string.Empty);
+            IMPPDAL.Instance.UpdateGroupUnreadMsgStatus(_chatRoom.ChatRoomJid.getBareJid(), clientType, string.Empty);
         }
 
         public frmReserveChatRoom(ChatRoom p_chatRoom, List<UserInfo> userInfoList, string pluginInfo = "")
