@@ -265,7 +265,8 @@ namespace IMPP.Tests
         }
 
         /// <summary>消息管理器 opened on a chat, as the work group's and the discussion's windows (and their 消息记录 tabs)
-        /// and a contact's menu open it (Operation.OpenMsgManageForm): each lands on its kind with that chat shown.</summary>
+        /// and a contact's menu open it (Operation.OpenMsgManageForm): each lands on its kind with that chat shown, and so does
+        /// the next kind's chat that opens it while it is still open.</summary>
         [Fact]
         public void MessageManager_OpenedOnAChat_ShowsItUnderItsKind()
         {
@@ -280,9 +281,10 @@ namespace IMPP.Tests
             Pump(() => dal.SearchP2PMsg("bob@im.local", "", null, null, 20, 0).Count == 1, () => "saved");
             InTheMessageManagersContext(alice, () =>
             {
-                foreach (var chat in new[] { Tuple.Create(MsgType.Group, "reserved10001@conference.im.local", "btnWorkGroup", "staff note"),
+                var chats = new[] { Tuple.Create(MsgType.Group, "reserved10001@conference.im.local", "btnWorkGroup", "staff note"),
                     Tuple.Create(MsgType.ChatRoom, "tmp1@conference.im.local", "btnTempGroup", "talk note"),
-                    Tuple.Create(MsgType.Instant, "bob@im.local", "btnP2P", "bob note") })
+                    Tuple.Create(MsgType.Instant, "bob@im.local", "btnP2P", "bob note") };
+                foreach (var chat in chats)
                 {
                     IMPP.Client.Business.MessageManage.Classes.Operation.OpenMsgManageForm(chat.Item1, chat.Item2);
                     frmMsgView form = IMPPManager.Instance.frmMsgView;
@@ -291,6 +293,12 @@ namespace IMPP.Tests
                         Func<string> shown = () => form.Controls.Find("rchEdit", true)[0].Text;
                         Pump(() => shown().Contains(chat.Item4), () => chat.Item1 + ": " + IMPPManager.Instance.oldClickMsgSource + " [" + shown() + "]");
                         Assert.Equal(chat.Item3, IMPPManager.Instance.oldClickMsgSource);
+                        // opened again, from the next kind's chat, while it is open: the same form turns to that chat
+                        var next = chats[(Array.IndexOf(chats, chat) + 1) % chats.Length];
+                        IMPP.Client.Business.MessageManage.Classes.Operation.OpenMsgManageForm(next.Item1, next.Item2);
+                        Assert.Same(form, IMPPManager.Instance.frmMsgView);
+                        Pump(() => shown().Contains(next.Item4), () => chat.Item1 + " then " + next.Item1 + ": " + IMPPManager.Instance.oldClickMsgSource + " [" + shown() + "]");
+                        Assert.Equal(next.Item3, IMPPManager.Instance.oldClickMsgSource);
                     }
                     finally
                     {

@@ -92,7 +92,7 @@ namespace IMPP.Client.Business.MessageManage.WindowForm
         public string[] TypeArray
         {
             get { return _typeArray; }
-            set { _typeArray = value; }
+            set { _typeArray = value; if (this.IsHandleCreated) { this.frmMsgView_Load(this, EventArgs.Empty); } }
         }
         #endregion
         public frmMsgView()
