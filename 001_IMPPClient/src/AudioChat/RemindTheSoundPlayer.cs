@@ -14,6 +14,7 @@ namespace IMPP.Client.AudioChat
         /// Lazily created single instance. It holds at most one reminder playback thread.
         /// </summary>
         private Thread _playThread;
+        private System.Media.SoundPlayer _player;
         private static RemindTheSoundPlayer _instance;
         private bool _isPlaying;
         public static RemindTheSoundPlayer Instance
@@ -63,6 +64,11 @@ namespace IMPP.Client.AudioChat
             // The thread is aborted only while the playing flag is set.
             if (_isPlaying && _playThread != null)
             {
+                System.Media.SoundPlayer player = _player;
+                if (player != null)
+                {
+                    player.Stop();
+                }
                 _playThread.Abort();
             }
         }
@@ -83,9 +89,10 @@ namespace IMPP.Client.AudioChat
                 if (File.Exists(path))
                 {
                     System.Media.SoundPlayer player = new System.Media.SoundPlayer(path);
-                    // SoundPlayer.Play returns at once while the sound keeps playing, so the flag
-                    // clears just after playback starts.
-                    player.Play();
+                    _player = player;
+                    // SoundPlayer.PlaySync blocks until the sound ends or is stopped, so the flag
+                    // stays set during playback.
+                    player.PlaySync();
                 }
             }
             catch (Exception ex)
