@@ -20,12 +20,12 @@ namespace IMPP.Client.Business.Account
         /// <returns></returns>
         public static HttpWebResponse Post(string url, IDictionary<string, string> para)
         {
-            // Every pair is prefixed with "&", so {a=1, b=2} becomes "&a=1&b=2". Keys and values
-            // are appended as given.
+            // Every pair is prefixed with "&", so {a=1, b=2} becomes "&a=1&b=2". Keys are appended
+            // as given; values are percent-encoded as UTF-8.
             StringBuilder builder = new StringBuilder();
             foreach (string key in para.Keys)
             {
-                builder.Append("&" + key + "=" + para[key]);
+                builder.Append("&" + key + "=" + Uri.EscapeDataString(para[key] ?? ""));
             }
             byte[] data = Encoding.ASCII.GetBytes(builder.ToString());
 
