@@ -34,7 +34,7 @@ namespace IMPP.Client.Business.ChatManager
 
         void IDisposable.Dispose()
         {
-            _bmp.Dispose();
+            Dispose();
         }
 
         private Bitmap _bmp = new Bitmap(332, 144);
@@ -270,6 +270,10 @@ namespace IMPP.Client.Business.ChatManager
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                _bmp.Dispose();
+            }
             // components owns the context menu.
             if (disposing && components != null)
             {
