@@ -46,7 +46,7 @@ namespace IMPP.Client.Business.ChatManager.AutoOpration.Classes
                 Match m = Regex.Match(xmlText, pattern, RegexOptions.IgnoreCase);
                 if (m != null && !string.IsNullOrWhiteSpace(m.Value))
                 {
-                    var mt = Regex.Match(m.Value, ">[\\s\\S].[^<>]+[\\s\\S]<").Value.TrimStart('>').TrimEnd('<');
+                    var mt = Regex.Match(m.Value, "<autoopration.*?>([\\s\\S]*?)<\\/autoopration>", RegexOptions.IgnoreCase).Groups[1].Value;
                     obj = JSON.parse<AutoOprationMsg>(mt, false);
                 }
             }
