@@ -356,7 +356,7 @@ namespace IMPP.Client.Business.ChatManager.BaseControl
                     xmppMessage.id = message.id;
                 }
 
-                xmppMessage.AtControlList = message.AtControlList;
+                xmppMessage.AtControlList = imagelist.Count > 0 ? atControlList : message.AtControlList;
 
                 // The child member fields are copied only when both were set for a parent group.
                 if (!string.IsNullOrEmpty(message.ChildmemberJid) && !string.IsNullOrEmpty(message.ChildmemberName))
