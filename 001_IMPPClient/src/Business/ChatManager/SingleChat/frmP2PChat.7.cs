@@ -344,6 +344,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
                         foreach (RaldeRiaTabCtrlInfo ctrl in msgObj.tabCtrl)
                         {
                             var frmExtendTabCtrl = new frmExtendTabCtrl();
+                            bool isCurrentExist = false;
                             // Entries without a title get the default caption, so all untitled
                             // entries match each other by name.
                             string frmText = !string.IsNullOrEmpty(ctrl.title) ? ctrl.title : "扩展项";
@@ -357,6 +358,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
                                 {
                                     frmExtendTabCtrl = tmpFrmExtendTabCtrl;
                                     isExist = true;
+                                    isCurrentExist = true;
                                 }
                                 else
                                 {
@@ -379,7 +381,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
                             }
 
                             //当前没有已创建相同标签和url的选项卡，则重新加载一个
-                            if (!isExist)
+                            if (!isCurrentExist)
                             {
                                 AddOpenTabPage(false);
 
