@@ -41,6 +41,11 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
         {
             try
             {
+                if (InvokeRequired)
+                {
+                    this.Invoke(new Action(() => LoadPluginTabCtrl(pluginInfo)));
+                    return;
+                }
                 if (!string.IsNullOrEmpty(pluginInfo))
                 {
                     dynamic jsonObj = JSON.DynamicParse(pluginInfo);
