@@ -54,7 +54,7 @@ namespace IMPP.Client.Business.ChatManager
                 foreach (String cnt in _dataSource.content)
                 {
                     float rHeight = ToFixWidthArray(g, cnt, _bmpWidth, font).Height;
-                    height += (int)(rHeight * _lineHeight);
+                    height += (int)rHeight;
                 }
             }
             if (_dataSource.msgtype == AutoOperatMsgType.warning.ToString())
@@ -67,7 +67,7 @@ namespace IMPP.Client.Business.ChatManager
                 if (!String.IsNullOrWhiteSpace(_dataSource.cmd.cmdtitle))
                 {
                     float rHeight = ToFixWidthArray(g, _dataSource.cmd.cmdtitle, _bmpWidth, font).Height;
-                    height += (int)(rHeight * _lineHeight);
+                    height += (int)_lineHeight;
                 }
                 if (_dataSource.cmd.operatcmd != null)
                 {
@@ -81,7 +81,7 @@ namespace IMPP.Client.Business.ChatManager
                 foreach (String cnt in _dataSource.advice)
                 {
                     float rHeight = ToFixWidthArray(g, cnt, _bmpWidth, font).Height;
-                    height += (int)(rHeight * _lineHeight);
+                    height += (int)rHeight;
                 }
             }
             height += 10;
@@ -223,6 +223,7 @@ namespace IMPP.Client.Business.ChatManager
             }
 
             e.Graphics.DrawImage(_bmp, rect);
+            g.Dispose();
             titFont.Dispose();
             titFore.Dispose();
             titType.Dispose();
