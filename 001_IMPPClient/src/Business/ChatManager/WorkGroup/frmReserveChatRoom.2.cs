@@ -734,16 +734,19 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
             try
             {
                 // The edit control is hidden while the receipt and message are sent. If either
-                // throws, it is not shown again here; the error is only logged.
+                // throws, the error is logged and the control is still shown again.
                 this.ucChatSendMessageBox1.HideEditControl();
                 //发送消息回执
                 SendMsgReadReceipt();
                 SendMessage();
-                this.ucChatSendMessageBox1.ShowEditControl();
             }
             catch (System.Exception ex)
             {
                 Loger.Error(ex);
+            }
+            finally
+            {
+                this.ucChatSendMessageBox1.ShowEditControl();
             }
 
         }
