@@ -71,14 +71,14 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
                                 }
                                 if (!flag)
                                 {
-                                    frmChatBase chatOpenForm = UtilsForm.GetChatOpenForm(this._chatRoom);
+                                    frmChatBase chatOpenForm = UtilsForm.GetChatOpenForm(room);
                                     if (chatOpenForm != null)
                                     {
                                         chatOpenForm.Close();
                                     }
                                     // The room is removed from the manager even when no open
                                     // window was found for it.
-                                    IMPPManager.Instance.MucManager.RemoveJidChat(this._chatRoom);
+                                    IMPPManager.Instance.MucManager.RemoveJidChat(room);
                                 }
                             }
                         }
