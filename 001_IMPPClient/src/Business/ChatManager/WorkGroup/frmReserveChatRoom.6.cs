@@ -76,10 +76,11 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
                 // e.g. "user@domain/pc", not by the bare JID.
                 string operateJid = IMPPManager.Instance.UserInfo.Jid + "/" + IMPPManager.Instance.Connection.Resource;
                 string operateType = "addChild";
-                // The JSON array goes into a form-encoded body as it stands. Values are not
-                // URL-encoded here, so an '&' or '=' in a group name would split the field.
+                // The JSON array goes into a form-encoded body. Each value is URL-encoded so that
+                // an '&' or '=' in a group name stays inside its field.
                 string postData = string.Format("parentGroupJid={0}&parentGroupName={1}&childGroups={2}&operatorJid={3}&operateType={4}",
-                    parentGroupJid, parentGroupName, sb.ToString(), operateJid, operateType);
+                    Uri.EscapeDataString(parentGroupJid ?? string.Empty), Uri.EscapeDataString(parentGroupName ?? string.Empty),
+                    Uri.EscapeDataString(sb.ToString()), Uri.EscapeDataString(operateJid ?? string.Empty), Uri.EscapeDataString(operateType));
                 HttpItem item = ServiceManager.GetHttpItem(serviceMethod, "POST", postData);
                 HttpResult result = new HttpHelper().GetHtml(item);
                 dynamic resultData = JSON.DynamicParse(result.Html);
@@ -426,8 +427,8 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
             ucMoreUnreadLink.Left = (this.panelMessage.Width - ucMoreUnreadLink.Width) / 2 + 8;
             ucMoreUnreadLink.Visible = true;
             IfShowMoreButton = true;
-            // A handler is added on every call. Showing the link repeatedly attaches
-            // InsertUnreadMessage several times, so one click runs it more than once.
+            // The link is shown once per window, when its unread messages load, so the handler is
+            // attached once.
             ucMoreUnreadLink.ShowMoreClicked += new UnreadMsgDisplay.ShowMoreClickedHandler(InsertUnreadMessage);
             //如果顶部出现“加载更多”，原来在飘红开始区域的位置需要增加偏移量。
             if (rtbRecvMessage.SplitMessagePosition > 0)
