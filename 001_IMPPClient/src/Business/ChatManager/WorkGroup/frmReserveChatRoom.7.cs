@@ -317,6 +317,15 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
         {
             try
             {
+                if (InvokeRequired)
+                {
+                    base.Invoke(new Action(() =>
+                    {
+                        LoadPluginTabCtrl(pluginInfo);
+                    }));
+                    return;
+                }
+
                 if (!string.IsNullOrEmpty(pluginInfo))
                 {
                     dynamic info = JSON.DynamicParse(pluginInfo);
@@ -399,8 +408,8 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
 
                             this.skinTabControl1.PageCloseVisble = true;
 
-                            // Only adding the page is marshalled to the UI thread; the surrounding
-                            // control setup runs on the calling thread.
+                            // The method re-enters itself on the UI thread above, so the page is
+                            // normally added directly here.
                             if (InvokeRequired)
                             {
                                 base.Invoke(new Action(() =>
