@@ -84,8 +84,8 @@ namespace IMPP.Client.Business.CustomEffigy.Controls
         {
             InitializeComponent();
             // The filter sees mouse moves and button-ups anywhere in the application, so a thumb
-            // drag keeps tracking and still ends when the pointer leaves the control. Only the
-            // parameterless Dispose removes it.
+            // drag keeps tracking and still ends when the pointer leaves the control. It is
+            // removed on dispose.
             GlobalMessageHandler.AddMessageFilter(this._globalMessageHandler);
 
             this._globalMessageHandler.MouseMove += new MouseEventHandler(_globalMessageHandler_MOUSEMOVE);
@@ -182,8 +182,8 @@ namespace IMPP.Client.Business.CustomEffigy.Controls
         }
 
         /// <summary>
-        /// delta is in scrollbar pixels. Content moves by _totalHeight * _scrollPos / Height, e.g.
-        /// Height 250, total 500, pos 20 gives 40 px.
+        /// delta is in scrollbar pixels. Content moves by _totalHeight * _scrollPos / (Height - 33), e.g.
+        /// Height 250, total 500, pos 20 gives 46 px.
         /// </summary>
         public void mouseScrollMove(int delta)
         {
@@ -246,7 +246,7 @@ namespace IMPP.Client.Business.CustomEffigy.Controls
                 Point pt = new Point(e.X, e.Y);
                 // RCImg holds unscrolled positions, so the click is shifted by the same offset
                 // DrawScroll applies before hit testing.
-                int delta = _totalHeight * _scrollPos / this.Height;
+                int delta = _totalHeight * _scrollPos / (this.Height - 33);
                 pt.Offset(0, delta);
                 DefaultHeadImageUIInfo defaultHeadImageUIInfo = this._uiInfoList.Where(p => p.RCImg.Contains(pt.X, pt.Y)).FirstOrDefault();
                 if (defaultHeadImageUIInfo != null)
@@ -340,12 +340,12 @@ namespace IMPP.Client.Business.CustomEffigy.Controls
                 int typeICount = _uiInfoList.Count - positionTypeName;
                 positionTypeName = _uiInfoList.Count;
 
-                // Assumes six per row: 8 images give 25+75+70+25 = 195, 6 give 25+75−5 = 95.
-                // DrawClient wraps by width instead.
+                // Six per row, as DrawClient wraps at the custom-effigy window's width (475): 8
+                // images give 25+75+70 = 170, 6 give 25+75−5 = 95.
                 _totalHeight += (typeICount / 6 * _imageHeight);
                 if (typeICount % 6 != 0)
                 {
-                    _totalHeight += _imageTypeHeight + _typeHeight;
+                    _totalHeight += _imageTypeHeight;
                 }
                 else
                 {
@@ -361,9 +361,9 @@ namespace IMPP.Client.Business.CustomEffigy.Controls
             }
 
             // Thumb length is the visible share of the track, e.g. Height 250, total 500 gives
-            // 125.
-            _scrollHeight = this.Height * this.Height / _totalHeight;
-            if (_scrollHeight < 344)
+            // 108.
+            _scrollHeight = (this.Height - 33) * this.Height / _totalHeight;
+            if (_scrollHeight < this.Height - 33)
             {
                 _isDrawScroll = true;
             }
@@ -492,7 +492,7 @@ namespace IMPP.Client.Business.CustomEffigy.Controls
             this._rcScroll = rcScroll;
 
             // Applied last, so only the grid drawn afterwards scrolls and the bar stays fixed.
-            int delta = _totalHeight * _scrollPos / this.Height;
+            int delta = _totalHeight * _scrollPos / (this.Height - 33);
             g.TranslateTransform(0, -delta);
         }
 
@@ -528,6 +528,12 @@ namespace IMPP.Client.Business.CustomEffigy.Controls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                _timer.Tick -= new EventHandler(_timer_Tick);
+                GlobalMessageHandler.RemoveMessageFilter(this._globalMessageHandler);
+                _timer.Dispose();
             }
             base.Dispose(disposing);
         }
