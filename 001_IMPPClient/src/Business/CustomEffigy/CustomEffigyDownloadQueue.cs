@@ -77,7 +77,7 @@ namespace IMPP.Client.Business.CustomEffigy
         /// <param name="customManager"></param>
         public void Add(IMPP.Common.UserInfo userInfo, CustomEffigyType customType, CustomEffigyManager customManager)
         {
-            _queue.Enqueue(new QueueParameter(userInfo, customType, customManager));
+            lock (_queue) { _queue.Enqueue(new QueueParameter(userInfo, customType, customManager)); }
             // Wakes the worker if it is waiting on an empty queue.
             _event.Set();
         }
@@ -113,7 +113,7 @@ namespace IMPP.Client.Business.CustomEffigy
 
                     try
                     {
-                        para = _queue.Dequeue();
+                        lock (_queue) { para = _queue.Dequeue(); }
                         if (para != null)
                         {
                             para.CustomManager.DownloadCustomEffigy(para.CustomUserInfo, para.CustomType);
