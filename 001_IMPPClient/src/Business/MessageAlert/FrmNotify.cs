@@ -290,10 +290,10 @@ namespace IMPP.Client.Business.MessageAlert
                     {
                         FrmStacking.ClearMessage(info);
                         // The chat comes from the message center's last chat, not from
-                        // info.ChatObject, and is cast to P2PChat before the null check below, so
-                        // a chat of another type throws here.
+                        // info.ChatObject; a chat of another type gives a null P2PChat, which
+                        // the null check below skips.
                         Chat chat = IMPPManager.Instance.GetMessageCenter().GetLastChat();
-                        P2PChat p2pChat = (P2PChat)chat;
+                        P2PChat p2pChat = chat as P2PChat;
                         MessageReadBurnManage.GetInstance().ConsumReadBurnNotify();
                         IMPPManager.Instance.GetMessageCenter().MessageConsume(chat);
                         // Drains the chat's queue by taking items; whenever a read-after-burn
