@@ -129,6 +129,36 @@ namespace IMPP.Tests
         }
 
         /// <summary>
+        /// A text that starts with the picture mark but has no closing mark reaches the other user, and its new-message
+        /// notice (MessageResolver, as the notice stack reads it) shows the text as typed.
+        /// </summary>
+        [Fact]
+        public void TextStartingWithThePictureMark_IsNoticedAsTyped()
+        {
+            Smack alice = Login("alice", "alice123", "mark");
+            Smack bob = Login("bob", "bob123", "mark");
+            try
+            {
+                BlockingCollection<XmppMessage> got = new BlockingCollection<XmppMessage>();
+                P2PChat bobChat = (P2PChat)bob.P2PChatManager.GetChat(bob.Connection, "alice@im.local");
+                bobChat.OnMessageProcessing += m => got.Add(m);
+                XmppMessage message = new XmppMessage(Guid.NewGuid().ToString(), alice.Connection.Jid.ToString(), "bob@im.local", "chat");
+                message.body.text = "#img# marks a picture#font#n=Arial;b=False;i=False;u=False;s=9;st=False;v=False;c=Black#/font#";
+                alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local").SendXmppMessage(message);
+
+                XmppMessage arrived;
+                Assert.True(got.TryTake(out arrived, 10000));
+                var resolver = new IMPP.Client.Business.MessageAlert.MessageResolver(bobChat, arrived);
+                Assert.Equal("#img# marks a picture", resolver.Message.AlertMessage);
+            }
+            finally
+            {
+                alice.Connection.Close();
+                bob.Connection.Close();
+            }
+        }
+
+        /// <summary>
         /// Job 1: the receiving window draws a message in the sender's font: the text before the #font# block, its
         /// face, style, size and colour (FrmUtils, as frmP2PChat's display reads the body).
         /// </summary>

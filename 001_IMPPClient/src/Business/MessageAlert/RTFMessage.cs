@@ -105,6 +105,13 @@ namespace IMPP.Client.Business.MessageAlert
                 if (orgContent.StartsWith("#img#"))
                 {
                     string[] fileItems = regImg.Split(orgContent);
+                    if (fileItems.Length < 2)
+                    {
+                        // No complete tag: copy the character as plain text.
+                        realContent += orgContent[0];
+                        orgContent = orgContent.Substring(1);
+                        continue;
+                    }
                     // Split puts the captured name at index 1; names like Face_3.gif become the
                     // emoticon text, others "[图片]".
                     if (fileItems[1].StartsWith("Face_") && fileItems[1].EndsWith("gif"))
@@ -122,6 +129,12 @@ namespace IMPP.Client.Business.MessageAlert
                 else if (orgContent.StartsWith("#ftp#"))
                 {
                     string[] fileItems = regFile.Split(orgContent);
+                    if (fileItems.Length < 2)
+                    {
+                        realContent += orgContent[0];
+                        orgContent = orgContent.Substring(1);
+                        continue;
+                    }
                     realContent += "[图片]";
                     // Same 11-character tag length for "#ftp#" and "#/ftp#"; file tags also show
                     // as "[图片]".
