@@ -118,6 +118,14 @@ namespace IMPP.Client.Business.MessageFetchBack
                     {
                         return;
                     }
+                    //只处理由原发送方撤回的文件
+                    if (string.IsNullOrEmpty(tblGroupPersonmsg.SndPersonId) ||
+                        !string.Equals(new Jid(tblGroupPersonmsg.SndPersonId).getBareJid(),
+                                       new Jid(command.CommandSender).getBareJid(),
+                                       StringComparison.OrdinalIgnoreCase))
+                    {
+                        return;
+                    }
                     msgType = tblGroupPersonmsg.MsgType;
                     savePath = tblGroupPersonmsg.MsgText;
                     msgSource = MsgType.群聊;
