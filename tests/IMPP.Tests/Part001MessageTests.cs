@@ -505,6 +505,49 @@ namespace IMPP.Tests
             }
         }
 
+        /// <summary>bob's recall reaches alice while her chat window with him shows a history splitter and no message with
+        /// a recall label (FetchBackProcessor, FetchBackMessage.RecvMessageFileFetchBack): his stored message is replaced by
+        /// the recall notice.</summary>
+        [Fact]
+        public void Recall_Received_WhileTheChatShowsNoLabelledMessage_ReplacesTheStoredOne()
+        {
+            IMPPManager alice = _server.LoginClient("pc");
+            _server.UseWebService();
+            IMPPDAL dal = NewStore();
+            Smack bob = Login("bob", "bob123");
+            StubServerFixture.Online(alice);
+            StubServerFixture.Online(bob);
+            CommandDispatcher.GetInstance().Init();
+            FetchBackProcessor.GetInstance();
+            BaseConfig config = ClientConfig.BaseConfig;
+            ClientConfig.BaseConfig = new BaseConfig(new Dictionary<string, string>());
+            frmChatBase window = null;
+            try
+            {
+                string id = Guid.NewGuid().ToString();
+                SaveFromBob(dal, "take it back", DateTime.Now, id);
+                Pump(() => dal.GetPersonMessaeByID(id) != null, () => "stored");
+                window = UtilsForm.GetChatCreateForm(alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local", null, null));
+                // not shown: under a window manager its activation asks for the main window, which this test has none of
+                IntPtr handle = window.Handle;
+                window.BaseRtbRecvMessage.InsertControl(new IMPP.Client.Business.UnreadMsgDisplay.UCHistorySplitter());
+                var recall = new MessageFetchBackCommand(Guid.NewGuid().ToString(), bob.Connection.Jid.ToString(), "alice@im.local", "chat")
+                {
+                    body = new XmppMessage.Body("{\"AppId\":\"cmdsender@imserver108\",\"Title\":\"\",\"Body\":{\"command\":\"MESSAGEBACK\",\"args\":{\"Messageid\":\"" + id + "\"},\"commandSender\":\"bob@im.local\"},\"IsPlugin\":\"false\",\"nodify\":\"false\"}")
+                };
+                bob.Connection.send(recall.toXML());
+                Pump(() => dal.GetPersonMessaeByID(id).MsgText == "对方已撤回了这条消息", () => dal.GetPersonMessaeByID(id).MsgText);
+            }
+            finally
+            {
+                window?.Close();
+                ClientConfig.BaseConfig = config;
+                ServiceManager.webService = null;
+                bob.Connection.Close();
+                alice.Connection.Close();
+            }
+        }
+
         [Fact]
         public void SystemNotice_TitledMessage_IsKeptInTheAlertLog_OtherTitlesAreNot()
         {

@@ -214,7 +214,7 @@ namespace IMPP.Client.Business.MessageFetchBack
 
                     for (int i = 0; i < Object.Count; i++)
                     {
-                        if (tempObject[0].cp == Object[i].cp)
+                        if (tempObject.Count > 0 && tempObject[0].cp == Object[i].cp)
                         {
                             for (int j = 0; j < Object.Count; j++)
                             {
@@ -415,7 +415,10 @@ namespace IMPP.Client.Business.MessageFetchBack
                         }
                     }
 
-                    tempfetchbacklabel.MessageId = "HasBack";
+                    if (tempfetchbacklabel.MessageId == Messageid)
+                    {
+                        tempfetchbacklabel.MessageId = "HasBack";
+                    }
                 }));
             }
 
@@ -700,7 +703,7 @@ namespace IMPP.Client.Business.MessageFetchBack
                     }
                     for (int i = 0; i < Object.Count; i++)
                     {
-                        if (tempObject[0].cp == Object[i].cp)
+                        if (tempObject.Count > 0 && tempObject[0].cp == Object[i].cp)
                         {
                             for (int j = 0; j < Object.Count; j++)
                             {
@@ -830,7 +833,10 @@ namespace IMPP.Client.Business.MessageFetchBack
                             }
                         }
                     }
-                    fetchbacklabel.MessageId = "HasBack";
+                    if (fetchbacklabel.MessageId == MessageId)
+                    {
+                        fetchbacklabel.MessageId = "HasBack";
+                    }
                 }));
             }
             ChatRecordDbHelper.FetchBackFileMessage(MessageId, "对方已撤回了这条消息", MsgType.GroupChat);
