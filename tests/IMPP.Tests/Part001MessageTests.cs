@@ -241,6 +241,36 @@ namespace IMPP.Tests
             });
         }
 
+        /// <summary>The manager's system records, one button a kind: scrolled to the bottom, the list is read again and each
+        /// kind stays listed once.</summary>
+        [Fact]
+        public void MessageManager_SystemRecords_ScrolledToTheBottom_AreListedOnce()
+        {
+            IMPPManager alice = _server.LoginClient("pc");
+            IMPPDAL dal = NewStore();
+            dal.AddSyetemMessageTime(DateTime.Now.AddMinutes(-1), new SystemMessageRecord(null, "WORK", "server down at noon"));
+            Pump(() => dal.SearchSysList(null, null).Count == 1, () => "saved");
+            InTheMessageManagersContext(alice, () =>
+            {
+                var form = new frmMsgView { TypeArray = new[] { "btnSys", null } };
+                try
+                {
+                    form.Show();
+                    Control list = form.Controls.Find("panelC", true)[0];
+                    var search = (System.ComponentModel.BackgroundWorker)typeof(frmMsgView).GetField("_searchBw_MsgSource", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    Pump(() => list.Controls.Count == 1 && !search.IsBusy, () => "listed " + list.Controls.Count);
+                    typeof(frmMsgView).GetMethod("PanelC_MouseWheel", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { list, new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120) });
+                    Assert.True(search.IsBusy);
+                    Pump(() => !search.IsBusy);
+                    Assert.Equal(new[] { "WORK" }, list.Controls.Cast<Control>().Select(c => c.Name));
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
+        }
+
         /// <summary>Runs the body as the message manager runs in the client, then puts things back and logs the client out:
         /// the contacts' names come from the stand-in's web service, the form's queries finish on this thread, as on the
         /// client's window thread.</summary>

@@ -804,6 +804,11 @@ namespace IMPP.Client.Business.MessageManage.WindowForm
                                         btnTalkObj.Name = item.MsgType;
                                         btnTalkObj.Tag = item;
                                         num += item.MsgCount;
+                                        if (this.panelC.Controls.ContainsKey(item.MsgType))
+                                        {
+                                            btnTalkObj.Dispose();
+                                            continue;
+                                        }
 
                                         btnTalkObj.Text = " " + RegValue.CutByteString(Operation.GetSysShowTypeName(item.MsgType), 12, "...");
                                         btnTalkObj.MouseDown += new MouseEventHandler(this.btnTalkObj_MouseDown);
