@@ -21,7 +21,7 @@ namespace IMPP.Client.Business.MessageReadBurned.Classes
         {
             _msgId = msgId;
             _recvJid = recvJid;
-            OnShowDetail(_bodyText);
+            OnShowDetail(bodyText);
             SendReceiptMsg(_msgId, _recvJid);
         }
 
@@ -64,6 +64,10 @@ namespace IMPP.Client.Business.MessageReadBurned.Classes
             if (SELTEVIK.IMPP.DAL.IMPPDAL.Instance.GetUnBurnedMessageRecordCount(IMPPManager.Instance.UserInfo.Jid, _recvJid) == 0)
             {
                 string remoteBareJid = new com.vision.smack.Jid(Message.from).getBareJid();
+                if (remoteBareJid == IMPPManager.Instance.UserInfo.Jid)
+                {
+                    remoteBareJid = new com.vision.smack.Jid(Message.to).getBareJid();
+                }
                 //刷新列表
                 MessageReadBurnManage.GetInstance().MsgReadBurnRefreshList(remoteBareJid);
             }
