@@ -462,6 +462,20 @@ namespace IMPP.Tests
             }
         }
 
+        /// <summary>A read-and-burn text with an image's opening tag and no closing one, as a user may type it, is drawn as
+        /// its characters (MessageBurnedChatRecord, which UC_MessageReadBurned parses its body with).</summary>
+        [Fact]
+        public void ReadAndBurn_TextWithAnUnclosedImageTag_IsDrawnAsItsCharacters()
+        {
+            using (var bitmap = new System.Drawing.Bitmap(1, 1))
+            using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
+            {
+                var record = new MessageBurnedChatRecord(graphics);
+                record.TranslateMessage("see #img#notes#font#n=Arial;s=9#/font#");
+                Assert.Equal("see #img#notes", string.Concat(record.ListItem.Select(item => item.Str)));
+            }
+        }
+
         [Fact]
         public void Recall_WithinTheLimitSendsTheCommandAndAfterItIsRefused()
         {

@@ -203,7 +203,7 @@ namespace IMPP.Client.Business.MessageReadBurned.Classes
                 {
                     break;
                 }
-                else if (str2.StartsWith("#img#"))
+                else if (str2.StartsWith("#img#") && Regex.IsMatch(str2, @"^#img#[^#]*#/img#"))
                 {
                     // Because str2 starts with "#img#", index 0 is "" and index 1 is the path.
                     // This needs a closing #/img#, and the path cannot contain '#'.
@@ -214,11 +214,21 @@ namespace IMPP.Client.Business.MessageReadBurned.Classes
                     if (imgStrArray[1].StartsWith("Face_") && imgStrArray[1].EndsWith("gif") && imgStrArray[1].IndexOfAny(new[] { '/', '\\', ':' }) < 0)
                     {
                         //判断是否表情类型的图片
-                        var image = GetFaceImage(imgStrArray[1]);
-                        item.Type = RTFItemType.Face;
-                        item.Rect = new RectangleF(0, 0, image.Width, image.Height);
-                        item.Face = image;
-                        ListItem.Add(item);
+                        try
+                        {
+                            var image = GetFaceImage(imgStrArray[1]);
+                            item.Type = RTFItemType.Face;
+                            item.Rect = new RectangleF(0, 0, image.Width, image.Height);
+                            item.Face = image;
+                            ListItem.Add(item);
+                        }
+                        catch (Exception ex)
+                        {
+                            Loger.Error(ex);
+                            item.Type = RTFItemType.Image;
+                            item.image = ResManager<Image>.Resource("no_img");
+                            ListItem.Add(item);
+                        }
                     }
                     else
                     {
