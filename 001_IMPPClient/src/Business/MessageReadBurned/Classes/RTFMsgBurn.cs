@@ -29,6 +29,7 @@ namespace IMPP.Client.Business.MessageReadBurned.Classes
         {
             _msgId = msgId;
             _recvJid = recvJid;
+            _bodyText = bodyText;
             OnShowDetail(_bodyText);
 
             SendReceiptMsg(_msgId, _recvJid);
