@@ -113,7 +113,7 @@ namespace IMPP.Client.Business.MessageReadBurned.Controls
 
             // With nothing selected, only the notification consume and the queue drain take
             // effect.
-            if (this.SelectItem == null)
+            if (this.SelectSubItem == null)
                 return;
 
             // Tag holds the contact jid set in CreateSubItem.
@@ -364,6 +364,12 @@ namespace IMPP.Client.Business.MessageReadBurned.Controls
             this.MouseEnterSubItemText -= UCChatRoomMember_MouseEnterDisplayName;
             this.MouseLeaveSubItemContains -= UCRoster_MouseLeaveContains;
             this._timerShowTip.Tick -= new EventHandler(this.timerTip_Tick);
+            if (disposing)
+            {
+                this._timerShowTip.Dispose();
+                this.hiddenTipFrm();
+            }
+            base.Dispose(disposing);
         }
         #endregion
 
