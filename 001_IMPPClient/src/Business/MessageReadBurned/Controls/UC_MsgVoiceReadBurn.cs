@@ -223,6 +223,7 @@ namespace IMPP.Client.Business.MessageReadBurned.Controls
                 // The timer polls the player state every 100 ms.
                 _timer = new System.Timers.Timer();
                 _timer.Interval = 100;
+                _timer.SynchronizingObject = this;
 
                 _timer.Elapsed += timer_Tick;
 
