@@ -98,6 +98,7 @@ namespace IMPP.Client.Business.MessageReadBurned.WindowFrom
         protected override void OnClosed(EventArgs e)
         {
             base.OnClosed(e);
+            MessageReadBurnManage.GetInstance().OnMsgReadBurnRefreshList -= FrmMessageReadBurnedEntrance_OnMsgReadBurnRefreshList;
             // Without this, GetInstance would keep returning the closed form.
             _instance = null;
         }
