@@ -1675,14 +1675,20 @@ namespace IMPP.Client.Business.MessageReadBurned.WindowFrom
         private void MessageBurn(XmppMessage message)
         {
             List<REOBJECT> list = this.rtbRecvMessage.RichEditOle.GetAllREOBJECT();
+            int skipped = 0;
 
             for (int i = 0; i < list.Count; i++)
             {
-                // Object i sits on line 2i+1, counting from zero, because each message is a
-                // timestamp line plus a control line. For example, i=0 gives 1, and i=2 gives 5.
-                int scrollToLinePosition = i + (i + 1);
-
                 object tETypeObj = Marshal.GetObjectForIUnknown(list[i].poleobj);
+                if (tETypeObj is UCfetchBackLabel)
+                {
+                    skipped++;
+                }
+
+                // Object i, not counting state labels, sits on line 2i+1, counting from zero,
+                // because each message is a timestamp line plus a control line. For example, i=0
+                // gives 1, and i=2 gives 5.
+                int scrollToLinePosition = (i - skipped) + (i - skipped + 1);
                 if (tETypeObj.GetType() == typeof(UC_MessageReadBurned))
                 {
                     UC_MessageReadBurned msg = (UC_MessageReadBurned)tETypeObj;
