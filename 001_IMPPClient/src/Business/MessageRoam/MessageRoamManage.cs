@@ -109,6 +109,8 @@ namespace IMPP.Client.Business.MessageRoam
             string jid = IMPPManager.Instance.Connection.Jid.getBareJid();
             var Sender = UserInfoManager.getUserInfo(item.senderJID, true);
             var Recevier = UserInfoManager.getUserInfo(item.receiverJID, true);
+            // Returns null when the sender or receiver is unknown. Callers have to skip that record.
+            if (Sender == null || Recevier == null) return null;
             personMessageItem.Id = item.msgid;
             personMessageItem.SndPerson = Sender.Name;
             personMessageItem.SndPersonId = Sender.Jid;
