@@ -755,7 +755,7 @@ namespace IMPP.Client.Business.MultiAVManage.Classes
                 {
                     //终止媒体流
                     CloseLocalDevice();
-                    RefuseChannel(frmMultiplayerAV);
+                    RefuseChannel(roomInfo);
 
                     if (roomInfo.Pattern == PatternEnum.Video && frmMultiplayerAV.MultiVideoPanel != null)
                     {
