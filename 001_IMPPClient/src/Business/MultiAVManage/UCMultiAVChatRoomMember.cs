@@ -1312,7 +1312,17 @@ namespace IMPP.Client.Business.MultiAVManage
                     return;
                 }
 
-                UserInfo userInfo = (UserInfo)chatListSubItem.Tag;
+                if (chatListSubItem.Tag is ChildGroup)
+                {
+                    var childChat = IMPPManager.Instance.MucManager.GetChat((chatListSubItem.Tag as ChildGroup).Jid);
+                    if (childChat != null && childChat is ChatRoom)
+                    {
+                        UtilsForm.ShowChatFrmLevel(childChat, false);
+                    }
+                    return;
+                }
+
+                UserInfo userInfo = chatListSubItem.Tag as UserInfo;
                 // An item opens a chat only when it has a CompanyID and chatAble is not "0". A jid
                 // with the "reserved_" prefix opens the child room instead of a one-to-one chat.
                 if (userInfo == null || string.IsNullOrWhiteSpace(userInfo.CompanyID) || userInfo.chatAble == "0")
@@ -2146,7 +2156,7 @@ namespace IMPP.Client.Business.MultiAVManage
                     // The description is cut to 6 with "..." appended. It is taken from the cached
                     // MucInfo when there is no open chat for the group, and from the child room
                     // otherwise.
-                    item.NicName = chat == null ? (!string.IsNullOrEmpty(mucInfo.description) ? RegValue.CutByteString(mucInfo.description, 6, "...") : "") : (!string.IsNullOrEmpty(childRoom.description) ? RegValue.CutByteString(childRoom.description, 6, "...") : "");
+                    item.NicName = chat == null ? (mucInfo != null && !string.IsNullOrEmpty(mucInfo.description) ? RegValue.CutByteString(mucInfo.description, 6, "...") : "") : (!string.IsNullOrEmpty(childRoom.description) ? RegValue.CutByteString(childRoom.description, 6, "...") : "");
                     item.OnlyGuid = group.Jid;
                     item.OwnerListItem = this._chatGroupItem;
                     item.Parent = (Control)this;
