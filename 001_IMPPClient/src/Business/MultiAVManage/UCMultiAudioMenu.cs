@@ -210,9 +210,10 @@ namespace IMPP.Client.Business.MultiAVManage
                     {
                         if (MessageBoxEx.Show((int)joinRoot.Pattern == (int)PatternEnum.Video ? "你正在进行视频通话，是否退出并加入新的通话？" : "你正在进行语音通话，是否退出并加入新的通话？", "信息提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.OK)
                         {
-                            // Unlike the direct call, no deferred room is stored here and local
-                            // devices are not closed on leaving a group room, so after switching
-                            // no create request is sent below.
+                            // Unlike the direct call, the new room is known only after members
+                            // are chosen below: it is created then if the old call has already
+                            // ended, and deferred otherwise. Local devices are not closed on
+                            // leaving a group room.
                             if (joinRoot.ChatRoomType == ChatRoomTypeEnum.P2P)
                             {
                                 VideoChatUtil.HangedUpP2PChatByRoom(joinRoot.RoomID, joinRoot.Pattern);
@@ -256,9 +257,13 @@ namespace IMPP.Client.Business.MultiAVManage
                 string roomName = Guid.NewGuid().ToString() + "@" + roomDomain;
 
                 _parentChatRoom.OpenMultiAudioChatPanel(true);
-                if (!joinVideoChatState)
+                if (!joinVideoChatState || string.IsNullOrEmpty(AVRoomManager.Instance.JoinRoomID))
                 {
                     AVRoomManager.Instance.CreateRoomRequest(roomName, _parentChatRoom._chatRoom.ChatRoomJid.getBareJid(), userNames, PatternEnum.Voice, ChatRoomTypeEnum.Reserve);
+                }
+                else
+                {
+                    DelayedTimeProcessing.Instance.DelayedTimeAVRoom = new DelayedTimeAVRoom(roomName, _parentChatRoom._chatRoom.ChatRoomJid.getBareJid(), userNames, PatternEnum.Voice, ChatRoomTypeEnum.Reserve, OperationTypeEnum.Create);
                 }
             }
         }
