@@ -167,13 +167,17 @@ namespace IMPP.Client.Business.MultiAVManage
                 // responses arrive.
                 this._parentChatRoom.OpenMultiVideoTabPage();
 
-                // When an existing call was just left (isCreateNewRoom is true), no creation
-                // request is sent here. Unlike the whole-group path, this path also queues no
-                // DelayedTimeAVRoom, so the selected members are only used when no other call was
-                // active.
-                if (!isCreateNewRoom)
+                // When an existing call was just left (isCreateNewRoom is true) and has not ended
+                // yet, no creation request is sent here. Like the whole-group path, this path then
+                // queues a DelayedTimeAVRoom with the selected members instead.
+                if (!isCreateNewRoom || string.IsNullOrEmpty(AVRoomManager.Instance.JoinRoomID))
                 {
                     AVRoomManager.Instance.CreateRoomRequest(guidString, this._parentChatRoom._chatRoom.ChatRoomJid.getBareJid(), userInfoList, PatternEnum.Video, ChatRoomTypeEnum.Reserve);
+                }
+                else
+                {
+                    DelayedTimeProcessing.Instance.DelayedTimeAVRoom = new DelayedTimeAVRoom(guidString, this._parentChatRoom._chatRoom.ChatRoomJid.getBareJid(), userInfoList,
+                     PatternEnum.Video, ChatRoomTypeEnum.Reserve, OperationTypeEnum.Create);
                 }
             }
         }
