@@ -142,7 +142,9 @@ namespace IMPP.Client.Business.MultiAVManage
         /// </summary>
         public void JoinInChatRoom(MultiplayerAVRoom roomInfo,bool isCompere)
         {
-            MemberInfo member = roomInfo.MemberDictionary[_myInfo.Jid];
+            MemberInfo member = roomInfo.MemberDictionary.ContainsKey(_myInfo.Jid)
+                ? roomInfo.MemberDictionary[_myInfo.Jid]
+                : null;
             if (member == null)
             {
                 return;
