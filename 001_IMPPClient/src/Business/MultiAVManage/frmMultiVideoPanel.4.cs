@@ -27,8 +27,8 @@ namespace IMPP.Client.Business.MultiAVManage
                 // The indexer throws if JoinRoomID is not in RoomDictionary; the empty catch then
                 // makes the whole method a no-op, leaving the stream running.
                 MultiplayerAVRoom room = AVRoomManager.Instance.RoomDictionary[AVRoomManager.Instance.JoinRoomID];
-                // Only one stream is stopped per call: camera first if it is still open, otherwise
-                // desktop sharing, so a second call is needed to stop both.
+                // Both streams are handled in one call: camera first if it is still open, then
+                // desktop sharing if it is still open.
                 if (!_isVideoClosed && Define.Instance.LocalComputer.VideoChannel > 0)
                 {
                     // _channelDictionary is guarded by _lock; the tile reset and removal happen
@@ -59,7 +59,7 @@ namespace IMPP.Client.Business.MultiAVManage
                     skinPicVideo.Image = ResManager<Image>.Resource("multivideo_video_banned");
                     _isVideoClosed = true;
                 }
-                else if (!_isShareDeskClosed && Define.Instance.LocalComputer.DeskChannel > 0)
+                if (!_isShareDeskClosed && Define.Instance.LocalComputer.DeskChannel > 0)
                 {
                     lock (_lock)
                     {
@@ -164,9 +164,9 @@ namespace IMPP.Client.Business.MultiAVManage
                 MemberInfo memberInfo = new MemberInfo(IMPPManager.Instance.UserInfo.Jid);
                 memberInfo.Camera = 0;
                 skinShareDesk.Image = ResManager<Image>.Resource("share_desk_closed_normal");
-                // This sets _isVideoClosed, not _isShareDeskClosed, so after this call
-                // SetBannedVideo can still enter its desktop branch.
-                _isVideoClosed = true;
+                // This sets _isShareDeskClosed, so after this call SetBannedVideo skips its
+                // desktop branch.
+                _isShareDeskClosed = true;
             }
             catch (Exception ex)
             {
