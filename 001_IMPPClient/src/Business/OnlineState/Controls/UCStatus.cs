@@ -122,7 +122,7 @@ namespace IMPP.Client.Business.OnlineState.Controls
                         Graphics graph = Graphics.FromImage(new Bitmap(1,1));
                         if ((int)graph.MeasureString(uctextShowTip, font).Width + 1 >= 236)
                         {
-                            content = IMPP.Common.UtilsText.GetShowMsg(uctextShowTip, 236, font, "Environment.NewLine");
+                            content = IMPP.Common.UtilsText.GetShowMsg(uctextShowTip, 236, font, Environment.NewLine);
                         }
                         else
                         {
