@@ -35,7 +35,7 @@ namespace IMPP.Client.Business.ResourceManage
             catch (Exception ex)
             {
                 Loger.Error("ResManager:GetResource", ex);
-                return (T)new object();
+                return default(T);
             }
         }
 
