@@ -395,14 +395,17 @@ namespace IMPP.Client.Business.RosterContacts
                     _selectNum--;
                 }
 
-                // Removing from Controls while enumerating it changes the collection being
-                // iterated; at most the first matching control can be relied on to be removed in
-                // one pass.
-                foreach (UC_Person item in panelFlow.Controls)
+                // A copy of Controls is enumerated so matching controls can be removed in one
+                // pass.
+                foreach (Control ctrl in panelFlow.Controls.Cast<Control>().ToList())
                 {
-                    if (e.Tag == item.Tag)
+                    UC_Person item = ctrl as UC_Person;
+                    if (item != null && e.Tag == item.Tag)
                     {
+                        item.FileRetransmssionDeleteEvent -= new UC_Person.FileSendForwardingDeleteHandler(fileRetran_FileRetransmssionDeleteEvent);
+                        item.SetFocusDelegateEvent -= new UC_Person.SetFocusDelegate(fileRetran_SetFocusDelegateEvent);
                         panelFlow.Controls.Remove(item);
+                        item.Dispose();
                     }
                 }
             }
@@ -533,7 +536,7 @@ namespace IMPP.Client.Business.RosterContacts
             // rather than matching controls one by one.
             if (deleteCount > 0)
             {
-                panelFlow.Controls.Clear();
+                PersonControlsDipose();
             }
 
             DisplayCountFormat();
@@ -543,6 +546,7 @@ namespace IMPP.Client.Business.RosterContacts
                 btnOK.ForeColor = _foreColorTrue;
             }
             IsDrawPersonControls();
+            AddGroupControls();
             return true;
         }
         #endregion
@@ -597,15 +601,27 @@ namespace IMPP.Client.Business.RosterContacts
                 }
 
                 List<UC_Person> removeUC_Person = new List<UC_Person>();
-                foreach (UC_Person uc_person in panelFlow.Controls)
+                foreach (Control ctrl in panelFlow.Controls.Cast<Control>().ToList())
                 {
+                    if (ctrl is UC_Group)
+                    {
+                        UC_Group ucGroup = (UC_Group)ctrl;
+                        ucGroup.GroupDeletedEvent -= new GroupDeletedHandler(ucGroup_GroupDeletedEvent);
+                        ucGroup.SetFocusEvent -= new Action(ucGroup_SetFocusEvent);
+                        panelFlow.Controls.Remove(ucGroup);
+                        ucGroup.Dispose();
+                        continue;
+                    }
+                    UC_Person uc_person = ctrl as UC_Person;
                     // Preselected controls were given CtrlType None when drawn, so every other
                     // control is removed, including work group controls.
-                    if (uc_person.CtrlType != FileForwardingCtrlType.None)
+                    if (uc_person != null && uc_person.CtrlType != FileForwardingCtrlType.None)
                     {
                         removeUC_Person.Add(uc_person);
                     }
                 }
+                _selectedGroupList.Clear();
+                SelectedGroupList.Clear();
                 if (removeUC_Person.Count > 0)
                 {
                     foreach (UC_Person rpUcp in removeUC_Person)
@@ -877,7 +893,18 @@ namespace IMPP.Client.Business.RosterContacts
                 // department node counts as two entries.
                 if (!_selectRosterList.Exists(p => p.RosterJid.getBareJid() == roster.RosterJid.getBareJid() && p.Tag == roster.Tag))
                 {
-                    addCount++;
+                    if (_checkBoxes && roster.Tag is ConfigRootModel)
+                    {
+                        addCount += GetConfigRoolModelPersonNum(roster);
+                    }
+                    else if (_checkBoxes && roster.Tag is DepartmentDTO)
+                    {
+                        addCount += Convert.ToInt32(((DepartmentDTO)roster.Tag).countUser);
+                    }
+                    else
+                    {
+                        addCount++;
+                    }
                 }
             }
             return addCount;
