@@ -718,13 +718,17 @@ namespace IMPP.Client.Business.RosterContacts
                     searchPage++;
                     bool complate = false;
                     UserInfoDTO_[] userInfoList = UtilsPweb.GetUserInfoListBySearch(this._deptid, e.Argument.ToString(), searchPage, ref complate);
+                    // A page for text that a newer search has replaced is dropped; the newer
+                    // search is started when this worker completes.
+                    bool stale = e.Argument.ToString() != _searchContent;
+                    e.Result = stale;
                     // The ref flag marks the last page. Once it is set, backSearchData sends
                     // nothing more until a new search clears it.
-                    if (complate)
+                    if (complate && !stale)
                         this._searchFinished = true;
                     // Cancellation is checked only after the request returns, so a page fetched
                     // during disposal is dropped instead of shown.
-                    if (!backSearchWorker.CancellationPending)
+                    if (!backSearchWorker.CancellationPending && !stale)
                     {
                         if (userInfoList != null && userInfoList.Length > 0)
                         {
@@ -824,6 +828,7 @@ namespace IMPP.Client.Business.RosterContacts
             _myUserInfo = IMPPManager.Instance.UserInfo;
             _deptid = Config.OrganizeID;
             backSearchWorker.DoWork += new DoWorkEventHandler(backSearchWorker_DoWork);
+            backSearchWorker.RunWorkerCompleted += backSearchWorker_RunWorkerCompleted;
             backSearchWorker.WorkerSupportsCancellation = true;
             //搜索列表
             if (_oldRosterTransfor)
@@ -875,8 +880,8 @@ namespace IMPP.Client.Business.RosterContacts
 
             backInitWorker.DoWork += new DoWorkEventHandler(backInitWorker_DoWork);
             backInitWorker.WorkerSupportsCancellation = true;
-            // The two workers run in parallel: one fills the company list and the contact tab, the
-            // other loads the organisation tree. Each checks CancellationPending only between
+            // The two workers each hand their loading to the UI thread: one fills the company list
+            // and the contact tab, the other loads the organisation tree. Each checks CancellationPending only between
             // steps, so disposal cannot stop a step already in progress.
             backInitWorker.RunWorkerAsync();
 
@@ -901,18 +906,42 @@ namespace IMPP.Client.Business.RosterContacts
         private void BackOrganizationWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             if (this._isOrganization)
-                InitOrganization();
+                RunOnUiThread(InitOrganization);
+        }
+
+        private void RunOnUiThread(Action action)
+        {
+            // ucDepartment's handle is created in the constructor, so it can marshal to the UI thread.
+            if (ucDepartment != null && ucDepartment.InvokeRequired)
+            {
+                ucDepartment.Invoke(action);
+            }
+            else
+            {
+                action();
+            }
+        }
+
+        private void backSearchWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (!this.IsDisposed && e.Error == null && e.Result is bool && (bool)e.Result)
+            {
+                backSearchData();
+            }
         }
 
         #endregion
 
         private void backInitWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            this.InitDropList();
-            if (this._isRosterContacts)
+            RunOnUiThread(() =>
             {
-                InitContacts();
-            }
+                this.InitDropList();
+                if (this._isRosterContacts)
+                {
+                    InitContacts();
+                }
+            });
         }
 
         #region 写下拉列表
