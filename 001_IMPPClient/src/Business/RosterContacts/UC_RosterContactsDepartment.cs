@@ -369,10 +369,13 @@ namespace IMPP.Client.Business.RosterContacts
                 if (InvokeRequired) Invoke(new Action(() => Nodes.AddRange(rootNodes)));
                 else Nodes.AddRange(rootNodes);
                 // The company whose Propery is "Local" is selected and opened straight away; if
-                // none matches, currentId is null, the search finds nothing and no branch loads.
+                // none matches, currentId is null, no search is made and no branch loads.
                 var currentId = Config.Companys.Where(c => c.Propery == "Local").Select(c => c.ID).FirstOrDefault();
-                SelectedNode = Nodes.Find(currentId, true).Select(c => c).FirstOrDefault();
-                if (SelectedNode != null) OpenNode();
+                if (!string.IsNullOrEmpty(currentId))
+                {
+                    SelectedNode = Nodes.Find(currentId, true).Select(c => c).FirstOrDefault();
+                    if (SelectedNode != null) OpenNode();
+                }
 
                 for (var i = 0; i < Config.Companys.Count(); i++)
                 {
@@ -1136,7 +1139,7 @@ namespace IMPP.Client.Business.RosterContacts
                 new Thread(new ParameterizedThreadStart(LoadNode))
                 {
                     IsBackground = true
-                }.Start(varCompanyId);
+                }.Start(Tuple.Create(SelectedNode, varCompanyId));
             }
         }
 
@@ -1144,11 +1147,12 @@ namespace IMPP.Client.Business.RosterContacts
         {
             try
             {
-                // SelectedNode is read again on the worker thread, so a selection change before it
-                // runs loads under the new node. People are loaded before departments, so they are
+                // The node selected when the load started is passed in, so a later selection
+                // change does not move the load. People are loaded before departments, so they are
                 // listed first.
-                LoadNodeUser(SelectedNode, varCompanyId.ToString());
-                LoadNodeDepart(SelectedNode, varCompanyId.ToString());
+                var args = (Tuple<TreeNode, string>)varCompanyId;
+                LoadNodeUser(args.Item1, args.Item2);
+                LoadNodeDepart(args.Item1, args.Item2);
             }
 
             catch (Exception ex)
