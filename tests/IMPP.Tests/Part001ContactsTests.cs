@@ -168,6 +168,39 @@ namespace IMPP.Tests
             Assert.Empty(UtilsPweb.GetUserInfoListBySearch("10001", "zz", 1, ref finished));
         }
 
+        /// <summary>The search results of the pick-a-contact list (UC_RosterContacts), with its user's click.</summary>
+        private class SearchResults : IMPP.Client.Business.RosterContacts.UC_RosterContacts_SearchResult
+        {
+            public void Click(int x, int y)
+            {
+                MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+                OnMouseDown(e);
+                OnMouseUp(e);
+                OnMouseClick(e);
+            }
+        }
+
+        /// <summary>Job 3: in the search results a click on a person picks him; after a new search a click beside the entries picks no one.</summary>
+        [Fact]
+        public void SearchResults_AClickPicksThePerson_AndBesideTheEntriesOfANewSearchNoOne()
+        {
+            LoginAlice();
+            bool finished = false;
+            SearchResults results = new SearchResults { Size = new System.Drawing.Size(200, 300) };
+            List<string> picked = new List<string>();
+            results.SelectedEvent += u => picked.Add(u.Jid);
+            results.ShowResult(UtilsPweb.GetUserInfoListBySearch("10001", "bo", 1, ref finished));
+            results.Click(50, 10);
+            Assert.Equal(new[] { "bob@im.local" }, picked);
+
+            results.ClearItems();
+            results.ShowResult(UtilsPweb.GetUserInfoListBySearch("10001", "car", 1, ref finished));
+            results.Click(50, 280);
+            Assert.Equal(new[] { "bob@im.local" }, picked);
+            results.Click(50, 10);
+            Assert.Equal(new[] { "bob@im.local", "carol@im.local" }, picked);
+        }
+
         /// <summary>Job 5: a chat's unread messages are counted until they are read (here by removing the recent entry).</summary>
         [Fact]
         public void Unread_CountsEachArrivedMessage_UntilTheChatIsRead()

@@ -182,7 +182,7 @@ namespace IMPP.Client.Business.RosterContacts
         protected override void OnKeyDown(KeyEventArgs e)
         {
             // Enter reports the current selection the same way a mouse click does.
-            if (e.KeyCode == Keys.Enter && this.SelectItem != null)
+            if (e.KeyCode == Keys.Enter && this.SelectSubItem != null)
             {
                 TriggerEvent(this.SelectSubItem.Tag);
             }
@@ -190,7 +190,7 @@ namespace IMPP.Client.Business.RosterContacts
 
         protected override void OnMouseClick(MouseEventArgs e)
         {
-            if (this.SelectItem != null)
+            if (this.SelectSubItem != null)
             {
                 TriggerEvent(this.SelectSubItem.Tag);
             }
