@@ -344,7 +344,12 @@ namespace IMPP.Client.Business.RosterContacts
         {
             if (_flowPanel != null)
             {
+                Control[] rows = _flowPanel.Controls.Cast<Control>().ToArray();
                 _flowPanel.Controls.Clear();
+                foreach (Control row in rows)
+                {
+                    row.Dispose();
+                }
                 _flowPanel.Dispose();
                 this.Controls.Remove(_flowPanel);
                 _flowPanel = null;
