@@ -30,7 +30,8 @@ namespace IMPP.Client.Business.RosterManager
         /// <returns></returns>
         public string GetUserRoleName(com.vision.smack.Jid jid)
         {
-            return IMPP.Common.UserInfoManager.getUserInfo(jid.getBareJid(), true).GetExpansion(RoleKey);
+            var userInfo = IMPP.Common.UserInfoManager.getUserInfo(jid.getBareJid(), true);
+            return userInfo == null ? string.Empty : userInfo.GetExpansion(RoleKey);
         }
 
         /// <summary>
@@ -40,7 +41,8 @@ namespace IMPP.Client.Business.RosterManager
         /// <returns></returns>
         private string GetUserDutyName(com.vision.smack.Jid jid)
         {
-            return IMPP.Common.UserInfoManager.getUserInfo(jid.getBareJid(), true).Duty;
+            var userInfo = IMPP.Common.UserInfoManager.getUserInfo(jid.getBareJid(), true);
+            return userInfo == null ? string.Empty : userInfo.Duty;
         }
 
         /// <summary>
