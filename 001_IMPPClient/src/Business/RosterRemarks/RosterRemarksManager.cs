@@ -49,6 +49,7 @@ namespace IMPP.Client.Business.RosterRemarks
                     //联系人的备注
                     MyRoster _myRosters = RosterRemarksManager.GetRosterByJid(jid);
                     RosterRemarks(_myRosters, _rosterUserInfo, jid);//备注名
+                    return _rosterRemarksText;
                 }
             }
             catch (Exception ex)
@@ -56,11 +57,11 @@ namespace IMPP.Client.Business.RosterRemarks
                 Utilities.Lib.Base.NLog.Loger.Error(ex);
                 if (_rosterUserInfo != null)
                 {
-                    _rosterRemarksText = _rosterUserInfo.Name;
+                    return _rosterRemarksText = _rosterUserInfo.Name;
                 }
                 else
                 {
-                    _rosterRemarksText = new Jid(jid).Name;
+                    return _rosterRemarksText = new Jid(jid).Name;
                 }
             }
             return _rosterRemarksText;
