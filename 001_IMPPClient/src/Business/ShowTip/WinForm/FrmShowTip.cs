@@ -66,8 +66,9 @@ namespace IMPP.Client.Business.ShowTip.WinForm
 		{
 			_timer = new Timer();
 			_timer.Interval = 5000.0;
-			// No SynchronizingObject is set, so Elapsed and the Close call run on a thread-pool
+			// SynchronizingObject is this form, so Elapsed and the Close call run on the UI
 			// thread.
+			_timer.SynchronizingObject = this;
 			_timer.Elapsed += CloseTipFrm;
 			_timer.Enabled = true;
 		}
