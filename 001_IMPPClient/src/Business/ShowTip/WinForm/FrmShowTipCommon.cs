@@ -190,6 +190,7 @@ namespace IMPP.Client.Business.ShowTip.WinForm
         {
             this._timer = new System.Timers.Timer();
             this._timer.Interval = 5000.0;
+            this._timer.SynchronizingObject = this;
             this._timer.Elapsed += new ElapsedEventHandler(this.CloseTipFrm);
             this._timer.Enabled = true;
         }
