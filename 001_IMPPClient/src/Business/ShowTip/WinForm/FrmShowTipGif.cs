@@ -160,6 +160,7 @@ namespace IMPP.Client.Business.ShowTip.WinForm
         {
             this._timer = new System.Timers.Timer();
             this._timer.Interval = 5000.0;
+            this._timer.SynchronizingObject = this;
             this._timer.Elapsed += new ElapsedEventHandler(this.CloseTipFrm);
             this._timer.Enabled = true;
         }
@@ -168,6 +169,7 @@ namespace IMPP.Client.Business.ShowTip.WinForm
         {
             this._timerGif = new System.Timers.Timer();
             this._timerGif.Interval = 100.0;
+            this._timerGif.SynchronizingObject = this;
             this._timerGif.Elapsed += new ElapsedEventHandler(this.CloseFrmGif);
             this._timerGif.Enabled = true;
         }
