@@ -268,7 +268,7 @@ namespace IMPP.Client.Business.SystemMessage
 			string empty2 = string.Empty;
 			// Member JIDs beginning with "reserved_" get an empty display name rather than a
 			// roster remark.
-			empty2 = ((!message.MemberJid.StartsWith("RESERVED".ToLower() + "_")) ? RosterRemarksManager.GetRosterRemarksByJid(message.MemberJid) : string.Empty);
+			empty2 = ((message.MemberJid != null && !message.MemberJid.StartsWith("RESERVED".ToLower() + "_")) ? RosterRemarksManager.GetRosterRemarksByJid(message.MemberJid) : string.Empty);
 			switch (message.GroupEvent)
 			{
 			case SystemMessageType.Invitation:
