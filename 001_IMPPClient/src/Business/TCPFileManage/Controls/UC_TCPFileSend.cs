@@ -93,7 +93,8 @@ namespace IMPP.Client.Business.TCPFileManage.Controls
             FileType = fileType;
 
             picFileTransferState.Image = ResManager<Image>.Resource("file_transfer_send");
-            // ShowFileName has not been set yet, so it is null here and CaptureFileName gets null.
+            // ShowFileName is taken from the last part of the path.
+            ShowFileName = System.IO.Path.GetFileName(filePath);
             var filename = ShowFileName;
             var showFileName = IMPP.Common.UtilsText.CaptureFileName(filename, 15, true);
             lblFileName.Text = showFileName;
