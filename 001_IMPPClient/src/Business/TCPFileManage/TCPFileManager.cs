@@ -468,6 +468,12 @@ namespace IMPP.Client.Business.TCPFileManage
                         TCPFileManager.CurIPv4 = TCPFileManager.GetClientLocalIPv4Address();
                     }
 
+                    if (TCPFileManager.TcpSocket != IntPtr.Zero && !string.IsNullOrEmpty(TCPFileManager.CurIPv4))
+                    {
+                        return new IPEndPoint(IPAddress.Parse(
+                            TCPFileManager.CurIPv4), TCPFileManager.CurPort);
+                    }
+
                     if (!string.IsNullOrEmpty(TCPFileManager.CurIPv4))
                     {
                         TCPFileManager.CurPort = TCPFileManager.FindFreeTCPPort();
@@ -493,6 +499,8 @@ namespace IMPP.Client.Business.TCPFileManage
                             }
                             else
                             {
+                                TCPFileManager.DeleteTcpInstrance(TCPFileManager.TcpSocket);
+                                TCPFileManager.TcpSocket = IntPtr.Zero;
                                 return null;
                             }
                         }
