@@ -246,6 +246,9 @@ namespace IMPP.Client.Business.UserRegistration
         {
             // RegisterSet runs on the worker thread, so control updates must be marshalled back to
             // the UI thread through Invoke.
+            if (this.IsDisposed || !this.IsHandleCreated) return;
+            try
+            {
             this.Invoke(new Action(() =>
             {
                 // Only "success", "error1" and "error2" change the window. Any other reply,
@@ -293,6 +296,14 @@ namespace IMPP.Client.Business.UserRegistration
                         }
                 }
             }));
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+            catch (InvalidOperationException)
+            {
+                if (!this.IsDisposed && this.IsHandleCreated) throw;
+            }
            
         }
         #endregion
