@@ -84,7 +84,7 @@ namespace IMPP.Client.Business.VirtualGroup.Controls
 
                 var q2 = (from REOBJECT label in labelcontrol
                           let s = Marshal.GetObjectForIUnknown(label.poleobj)
-                          where s != null && s.GetType() == typeof(UCGroupCard) && (s as UCGroupCard).Messgae.id == id
+                          where s != null && s.GetType() == typeof(UCGroupCard) && (s as UCGroupCard).Messgae != null && (s as UCGroupCard).Messgae.id == id
                           select s).ToList();
 
                 return q2 != null && q2.Count > 0;
@@ -103,7 +103,7 @@ namespace IMPP.Client.Business.VirtualGroup.Controls
 
                 var q = (from REOBJECT label in labelcontrol
                          let s = Marshal.GetObjectForIUnknown(label.poleobj)
-                         where s != null && s.GetType() == typeof(UCGroupCard) && (s as UCGroupCard).Messgae.id == id
+                         where s != null && s.GetType() == typeof(UCGroupCard) && (s as UCGroupCard).Messgae != null && (s as UCGroupCard).Messgae.id == id
                          select s).ToList();
 
                 return q != null && q.Count > 0;
@@ -210,7 +210,7 @@ namespace IMPP.Client.Business.VirtualGroup.Controls
                         // i is the number of trailing characters moved to the second line. When i
                         // reaches the full length, the first line is empty and the whole name goes
                         // on the second.
-                        for (int i = 1; i <= tempName.Length; i++)
+                        for (int i = 1; i <= this._groupName.Length; i++)
                         {
                             tempName = this._groupName.Substring(0, this._groupName.Length - i);
                             if ((g.MeasureString(tempName, font13_regular).Width + GroupName.X + 10) < this.Width)
@@ -440,9 +440,9 @@ namespace IMPP.Client.Business.VirtualGroup.Controls
                     {
                         // This is refused only when neither the local room nor the server's
                         // INTERCONN entry marks the group as interconnected and the owner's
-                        // CompanyID differs from Config.OrganizeID. It relies on _chatRoomOwner
-                        // having been filled in by DoWork.
-                        if (!this._chatRoom.IsInterconnectGroup && _chatRoomOwner.CompanyID != Config.OrganizeID && !isInterconn)
+                        // CompanyID differs from Config.OrganizeID. It is skipped when DoWork
+                        // did not find the owner.
+                        if (!this._chatRoom.IsInterconnectGroup && _chatRoomOwner != null && _chatRoomOwner.CompanyID != Config.OrganizeID && !isInterconn)
                         {
                             MessageBoxEx.Show("工作组中不能添加其他企业人员，请选择互联组加入！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return;
