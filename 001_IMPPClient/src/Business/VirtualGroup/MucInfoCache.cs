@@ -111,10 +111,13 @@ namespace IMPP.Client.Business.VirtualGroup
         {
             if (_objectDictionary.Keys.Contains(cacheKey))
             {
-                if (_waitRequestList.Contains(cacheKey)
-                        && !_getQueue.Contains(cacheKey))
+                lock (asyncLock)
                 {
-                    _getQueue.Enqueue(cacheKey);
+                    if (_waitRequestList.Contains(cacheKey)
+                            && !_getQueue.Contains(cacheKey))
+                    {
+                        _getQueue.Enqueue(cacheKey);
+                    }
                 }
                 return _objectDictionary[cacheKey];
             }
@@ -157,10 +160,19 @@ namespace IMPP.Client.Business.VirtualGroup
         {
             do
             {
-                if (_getQueue.Count > 0)
+                string jid = null;
+                bool waiting = false;
+                lock (asyncLock)
                 {
-                    string jid = _getQueue.Dequeue();
-                    if (_waitRequestList.Contains(jid))
+                    if (_getQueue.Count > 0)
+                    {
+                        jid = _getQueue.Dequeue();
+                        waiting = _waitRequestList.Contains(jid);
+                    }
+                }
+                if (jid != null)
+                {
+                    if (waiting)
                     {
                         try
                         {
@@ -170,7 +182,10 @@ namespace IMPP.Client.Business.VirtualGroup
                             // leaves the key waiting, so the next read queues it again.
                             if (info != null && _objectDictionary.Keys.Contains(jid))
                             {
-                                _waitRequestList.Remove(jid);
+                                lock (asyncLock)
+                                {
+                                    _waitRequestList.Remove(jid);
+                                }
                                 AddCache(jid, info);
                             }
                         }
