@@ -106,7 +106,7 @@ namespace IMPP.Client.Business.VirtualGroup
             base.SetStyle(ControlStyles.StandardDoubleClick, false);
             base.SetStyle(ControlStyles.Selectable, true);
             // The tile is 7 narrower than requested. _controlWidth and _controlHeight are static,
-            // so each new tile overwrites the values that every tile uses in CalculateCanvas.
+            // so each new tile overwrites them; CalculateCanvas sets them again from its own tile.
             base.Width = width - 7;
             UC_Group._controlWidth = base.Width;
             UC_Group._controlHeight = base.Height;
@@ -275,6 +275,8 @@ namespace IMPP.Client.Business.VirtualGroup
         /// </summary>
         private string CalculateCanvas(Graphics g)
         {
+            UC_Group._controlWidth = base.Width;
+            UC_Group._controlHeight = base.Height;
             if (!string.IsNullOrWhiteSpace(this._displayCount))
             {
                 // The account number is wrapped in full-width brackets, e.g. "1001" becomes
