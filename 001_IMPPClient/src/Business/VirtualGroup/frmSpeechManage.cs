@@ -122,12 +122,12 @@ namespace IMPP.Client.Business.VirtualGroup
                 var childGroupJid = _chatRoom.ChatRoomJid.getBareJid();
                 var childGroupName = _chatRoom.Name;
                 // childMembers is a one-element JSON array built by hand, so the member's Jid and
-                // Name go into it as they are.
-                var childMembers = "[{\"childMemberJid\":\"" + user.Jid + "\",\"childMemberName\":\"" + user.Name + "\"}]";
+                // Name are escaped before they go into it.
+                var childMembers = "[{\"childMemberJid\":\"" + EscapeJsonString(user.Jid) + "\",\"childMemberName\":\"" + EscapeJsonString(user.Name) + "\"}]";
                 var operatorJid = IMPPManager.Instance.UserInfo.Jid + "/" + IMPPManager.Instance.Connection.Resource;
                 var operatorName = IMPPManager.Instance.UserInfo.Name;
                 var param = string.Format("parentGroupJid={0}&parentGroupName={1}&childGroupJid={2}&childGroupName={3}&childMembers={4}&operatorJid={5}&operatorName={6}",
-                    parentGroupJid, parentGroupName, childGroupJid, childGroupName, childMembers, operatorJid, operatorName);
+                    parentGroupJid, parentGroupName, childGroupJid, childGroupName, Uri.EscapeDataString(childMembers), operatorJid, operatorName);
 
                 HttpItem httpItem = ServiceManager.GetHttpItem(url, "POST", param);
                 HttpHelper httpHelper = new HttpHelper();
@@ -492,13 +492,22 @@ namespace IMPP.Client.Business.VirtualGroup
         }
 
         /// <summary>
-        /// Loads the list on a separate thread, so the HTTP query in QueryHasSpeechAuthMembers does
-        /// not block opening the window. The callback marshals its work back to the UI through
-        /// Invoke.
+        /// Queues the list load on the UI thread, so it runs after the load handler returns and
+        /// the grid is only touched from the UI thread. The callback marshals its work back to the
+        /// UI through Invoke.
         /// </summary>
         private void frmSpeechManage_Load(object sender, EventArgs e)
         {
-            new Thread(() => SerchGroupMember(null, SerchGroupMemberCallBack)).Start();
+            BeginInvoke(new Action(() => SerchGroupMember(null, SerchGroupMemberCallBack)));
+        }
+
+        private static string EscapeJsonString(string value)
+        {
+            if (value == null)
+            {
+                return string.Empty;
+            }
+            return value.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
         #endregion
 
@@ -900,11 +909,15 @@ namespace IMPP.Client.Business.VirtualGroup
         }
 
         /// <summary>
-        /// Same layout rules as SerchGroupMemberCallBack, but for the selected row. It needs a
-        /// selected row, so callers run it only after a click or an arrow key.
+        /// Same layout rules as SerchGroupMemberCallBack, but for the selected row. It does nothing
+        /// when no row is selected.
         /// </summary>
         private void PitchOn()
         {
+            if (dgvGroupInfo.SelectedRows.Count <= 0)
+            {
+                return;
+            }
             var memberInfo = (GroupMemberInfo)dgvGroupInfo.SelectedRows[0].Tag;
             if (memberInfo.Affiliation == "owner")
             {
