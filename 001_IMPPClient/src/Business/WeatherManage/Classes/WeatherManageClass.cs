@@ -75,9 +75,13 @@ namespace IMPP.Client.Business.WeatherManage.Classes
                 // Stops at Length - 1, so the segment after the last '|' is never read. Record i
                 // overwrites element i in place, so the push must list cities in the same order as
                 // the earlier query result.
-                for (int i = 0; i < strWeatherMes.Length - 1; i++)
+                for (int i = 0; i < strWeatherMes.Length - 1 && i < cityWether.Length; i++)
                 {
                     string[] arrWeather = strWeatherMes[i].Split('*');
+                    if (arrWeather.Length < 10)
+                    {
+                        continue;
+                    }
                     cityWether[i].air = arrWeather[0];
                     cityWether[i].id = arrWeather[1];
                     cityWether[i].citycn = arrWeather[2];
