@@ -51,10 +51,15 @@ namespace IMPP.Client.Business.WeatherManage
         private void inputTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             inputTimer.Stop();
-            skinLBCity.Visible = false;
-            skinLBCity.Items.Clear();
-            this.skinLBCity.DrawMode = DrawMode.OwnerDrawFixed;//最关键的属性。
-            searchcity = IMPP.Client.Business.WeatherManage.Classes.WeatherManageClass.GetInstance().QueryCity(skinWTxtCity.Text);
+            string queryText = null;
+            base.Invoke(new Action(() =>
+                {
+                    skinLBCity.Visible = false;
+                    skinLBCity.Items.Clear();
+                    this.skinLBCity.DrawMode = DrawMode.OwnerDrawFixed;//最关键的属性。
+                    queryText = skinWTxtCity.Text;
+                }));
+            searchcity = IMPP.Client.Business.WeatherManage.Classes.WeatherManageClass.GetInstance().QueryCity(queryText);
             // Only the marshalled branch fills the list, so results appear only when this handler
             // runs off the UI thread.
             if (base.InvokeRequired)
