@@ -168,6 +168,7 @@ namespace IMPP.Client.Business.WorkGroupFileShare
                     // The path is joined as FilePath + "\" + FileName. Save As copies from this
                     // full path.
                     lbtnSaveAs.Tag = record.FilePath + "\\" + record.FileName;
+                    lbtnDownload.Tag = record.FilePath + "\\" + record.FileName;
                 }
                 else if (_myUserInfo.Jid == currentJid)  //当已接收到文件中断重连后，重连IMPP Server会拉取到自己的消息，虽未接收消息，但文件record为空的情况
                 {
@@ -458,10 +459,10 @@ namespace IMPP.Client.Business.WorkGroupFileShare
                         saveFileDialog.Title = "另存为";
                         saveFileDialog.Filter = "所有文件(*.*)|*.*";
                         saveFileDialog.FileName = _fileName;
-                        saveFileDialog.OverwritePrompt = false;
+                        saveFileDialog.OverwritePrompt = true;
                         if (saveFileDialog.ShowDialog() == DialogResult.OK)
                         {
-                            File.Copy(filePath, saveFileDialog.FileName);
+                            File.Copy(filePath, saveFileDialog.FileName, true);
                             return;
                         }
                     }
@@ -668,6 +669,12 @@ namespace IMPP.Client.Business.WorkGroupFileShare
                         break;
                 }
                 chatForm = UtilsForm.ShowChatFrmAll(jid.getBareJid(), chatType, null);
+                if (chatForm == null)
+                {
+                    _fileDownloadState = false;
+                    ClearEvent(true);
+                    return;
+                }
                 if (chatForm != null)
                 {
                     // Removes the handlers before adding them. Removing a handler that is not
@@ -710,7 +717,8 @@ namespace IMPP.Client.Business.WorkGroupFileShare
                 ClearEvent(true);
             }
             //更改离线文件数据库接收状态   
-            IMPPDAL.Instance.UpdateFileRoamState(_msgType, _messageId);
+            if (fileReceiveControl != null && fileReceiveControl.MessageGuid == _messageId)
+                IMPPDAL.Instance.UpdateFileRoamState(_msgType, _messageId);
         }
         #endregion
     }
