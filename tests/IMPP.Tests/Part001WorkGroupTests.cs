@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using com.vision.smack;
 using com.vision.smack.muc;
 using com.vision.smack.packet;
 using IMPP.Client;
+using IMPP.Client.Business.ChatManager.WorkGroup;
+using IMPP.Client.Business.WorkGroupFileShare;
 using IMPP.Client.Business.WorkGroupManage;
 using IMPP.Client.control;
 using IMPP.Common;
@@ -69,6 +73,34 @@ namespace IMPP.Tests
 
             manager.DeleteFile("fs-b", "im.local", true);
             Assert.Equal(new[] { "fs-c", "fs-a" }, manager.GetShareFileList(_group, "sendertime", "desc", 0, 20, out error).Select(f => f.fileid));
+        }
+
+        [Fact]
+        public void ShareList_ByUploader_EachMorePageShowsOnlyItsOwnFiles()
+        {
+            IMPPManager client = _server.LoginClient("a4");
+            IMPPDAL.Init(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db"), "alice", "im.local");
+            ChatRoom room = (ChatRoom)client.MucManager.GetChat(client.Connection, _group, "Files", ChatRoom.CHATROOM_RESERVED);
+            var window = new frmReserveChatRoom(room, null);
+            var list = new UC_WorkGroupFileList { Width = 400 };
+            Func<string, string, FileInfoDTO> file = (id, name) => new FileInfoDTO { fileid = id, name = id + ".txt", sender = name.ToLower() + "@im.local", senderName = name, sendertime = new DateTime(2024, 5, 1) };
+            try
+            {
+                // the share window grouped by uploader: its first page, then two more pages as the list is scrolled down
+                list.SetDataSource(room, window, new List<FileInfoDTO> { file("f1", "Alice"), file("f2", "Bob") }, false, false, 10, "sender", false);
+                list.SetDataSource(room, window, new List<FileInfoDTO> { file("f3", "Bob") }, true, false, 10, "sender", false);
+                list.SetDataSource(room, window, new List<FileInfoDTO> { file("f4", "Alice") }, true, false, 10, "sender", false);
+
+                Func<Control, IEnumerable<UC_WorkGroupFileDownload>> rows = null;
+                rows = c => c.Controls.Cast<Control>().SelectMany(k => k is UC_WorkGroupFileDownload ? new[] { (UC_WorkGroupFileDownload)k } : rows(k));
+                Assert.Equal(new[] { "f1", "f2", "f3", "f4" }, rows(list).Select(r => r.ServerFileInfo.fileid).OrderBy(id => id));
+            }
+            finally
+            {
+                list.Dispose();
+                window.Dispose();
+                client.Connection.Close();
+            }
         }
 
         [Fact]

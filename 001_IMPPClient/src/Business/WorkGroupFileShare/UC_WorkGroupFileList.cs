@@ -216,7 +216,7 @@ namespace IMPP.Client.Business.WorkGroupFileShare
             }
             catch
             {
-                if (IsDisposed || components == null)
+                if (IsDisposed)
                 {
                     return;
                 }
@@ -435,9 +435,15 @@ namespace IMPP.Client.Business.WorkGroupFileShare
         {
             _byParam = byParam;
 
+            if (_parentChatRoom != null)
+            {
+                _parentChatRoom.SyncDeleteFileCompletedEvent -= _parentChatRoom_SyncDeleteFileCompletedEvent;
+                _parentChatRoom.SyncDownLoadFileCompletedEvnet -= _parentChatRoom_SyncDownLoadFileCompletedEvnet;
+            }
             _parentChatRoom = parentChatRoom;
+            _parentChatRoom.SyncDeleteFileCompletedEvent -= _parentChatRoom_SyncDeleteFileCompletedEvent;
             _parentChatRoom.SyncDeleteFileCompletedEvent += new SyncDeleteFileHandler(_parentChatRoom_SyncDeleteFileCompletedEvent);
-            _parentChatRoom.SyncDeleteFileCompletedEvent += new SyncDeleteFileHandler(_parentChatRoom_SyncDeleteFileCompletedEvent);
+            _parentChatRoom.SyncDownLoadFileCompletedEvnet -= _parentChatRoom_SyncDownLoadFileCompletedEvnet;
             _parentChatRoom.SyncDownLoadFileCompletedEvnet += new SyncDownLoadFileHandler(_parentChatRoom_SyncDownLoadFileCompletedEvnet);
             _chatRoom = chatRoom;
 
@@ -451,6 +457,13 @@ namespace IMPP.Client.Business.WorkGroupFileShare
             if (_groupPanelList == null)
             {
                 _groupPanelList = new List<WorkGroupPanel>();
+            }
+            if (isPagingQuery)
+            {
+                foreach (var item in _groupPanelList)
+                {
+                    item.FileInfoListPaging = null;
+                }
             }
             if (!isPagingQuery)
             {
@@ -660,10 +673,13 @@ namespace IMPP.Client.Business.WorkGroupFileShare
                     {
                         Invoke(new Action(() =>
                         {
-                            item.GroupFlowPanel.Height -= fileDownload.Height;
+                            if (!item.Collapse)
+                            {
+                                item.GroupFlowPanel.Height -= fileDownload.Height;
+                            }
                         }));
                     }
-                    else
+                    else if (!item.Collapse)
                     {
                         item.GroupFlowPanel.Height -= fileDownload.Height;
                     }
