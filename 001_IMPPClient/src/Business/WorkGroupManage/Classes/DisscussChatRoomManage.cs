@@ -74,6 +74,10 @@ namespace IMPP.Client.Business.WorkGroupManage.Classes
             {
                 Loger.Error("CreateDiscussWorker_DoWork", ex);
             }
+            finally
+            {
+                IMPPManager.Instance.MucManager.SyncGroupLock.Set();
+            }
         }
 
         private void CreateDiscussWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
