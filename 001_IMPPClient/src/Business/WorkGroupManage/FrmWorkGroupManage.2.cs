@@ -181,10 +181,9 @@ namespace IMPP.Client.Business.WorkGroupManage
                 stbChilds.Append("[");
                 foreach (ChatRoom child in memberList)
                 {
-                    // The group JID and name are concatenated in unescaped, so a quote or
-                    // backslash in a name changes the JSON array's shape. Each entry ends with a
-                    // comma that the step after the loop strips.
-                    string childInfo = "{\"childGroupJid\": \"" + child.ChatRoomJid.getBareJid() + "\",\"childGroupName\": \"" + child.Name + "\"},";
+                    // The group JID and name are escaped as JSON string content. Each entry ends
+                    // with a comma that the step after the loop strips.
+                    string childInfo = "{\"childGroupJid\": \"" + JsonEscape(child.ChatRoomJid.getBareJid()) + "\",\"childGroupName\": \"" + JsonEscape(child.Name) + "\"},";
                     stbChilds.Append(childInfo);
                 }
                 // Drops the trailing comma of the last entry. With an empty list only "[" is
@@ -194,10 +193,10 @@ namespace IMPP.Client.Business.WorkGroupManage
                 stbChilds.Append("]");
                 string operatorJid = IMPPManager.Instance.UserInfo.Jid;
                 string operateType = "addChild";
-                // The values are not URL-encoded, so an '&' or '=' in a group name or in the JSON
-                // array splits or corrupts the form fields the server receives.
+                // The values are URL-encoded, so an '&' or '=' in a group name or in the JSON
+                // array stays inside its own form field.
                 string paraString = string.Format("parentGroupJid={0}&parentGroupName={1}&childGroups={2}&operatorJid={3}&operateType={4}",
-                    parentGroupJid, parentGroupName, stbChilds.ToString(), operatorJid, operateType);
+                    FormEncode(parentGroupJid), FormEncode(parentGroupName), FormEncode(stbChilds.ToString()), FormEncode(operatorJid), FormEncode(operateType));
                 var item = ServiceManager.GetHttpItem(url, "POST", paraString);
                 var result = new HttpHelper().GetHtml(item);
                 dynamic jsonObj = IMPP.Client.utils.JSON.DynamicParse(result.Html);
@@ -246,11 +245,11 @@ namespace IMPP.Client.Business.WorkGroupManage
                 string parentGroupName = _chatRoom.Name;
                 GroupMemberInfo childGroup = (GroupMemberInfo)e.Argument;
                 // The array holds exactly one child, built from the selected row's Jid and Name
-                // with the same unescaped concatenation used when adding.
-                string childInfo = "[{\"childGroupJid\":\"" + childGroup.Jid + "\",\"childGroupName\":\"" + childGroup.Name + "\"}]";
+                // with the same JSON escaping used when adding.
+                string childInfo = "[{\"childGroupJid\":\"" + JsonEscape(childGroup.Jid) + "\",\"childGroupName\":\"" + JsonEscape(childGroup.Name) + "\"}]";
                 string operatorJid = IMPPManager.Instance.UserInfo.Jid;
                 string paraString = string.Format("parentGroupJid={0}&parentGroupName={1}&childGroups={2}&operatorJid={3}&operateType=remove",
-                    parentGroupJid, parentGroupName, childInfo, operatorJid);
+                    FormEncode(parentGroupJid), FormEncode(parentGroupName), FormEncode(childInfo), FormEncode(operatorJid));
                 var item = ServiceManager.GetHttpItem(url, "POST", paraString);
                 var result = new HttpHelper().GetHtml(item);
                 // Parses with IMPP.Common.Json.Json, while the add path uses
@@ -280,6 +279,24 @@ namespace IMPP.Client.Business.WorkGroupManage
             {
                 MessageBoxEx.Show("移除子群失败！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
+        }
+
+        private static string JsonEscape(string value)
+        {
+            if (value == null) return string.Empty;
+            StringBuilder sb = new StringBuilder();
+            foreach (char c in value)
+            {
+                if (c == '"' || c == '\\') sb.Append('\\').Append(c);
+                else if (c < ' ') sb.AppendFormat("\\u{0:x4}", (int)c);
+                else sb.Append(c);
+            }
+            return sb.ToString();
+        }
+
+        private static string FormEncode(string value)
+        {
+            return value == null ? string.Empty : Uri.EscapeDataString(value);
         }
         #endregion
 
