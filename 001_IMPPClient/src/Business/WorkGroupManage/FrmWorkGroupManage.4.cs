@@ -61,16 +61,13 @@ namespace IMPP.Client.Business.WorkGroupManage
 				var member = new Bitmap(ResourceManage.ResManager<Image>.Resource("chatroom_member_member"));
 				foreach (var user in groupMemberInfo)
 				{
-					// The row is added before the null check, so every entry, even a null one,
-					// takes a row.
-					var iIndex = dgvGroupInfo.Rows.Add();
-					// A null entry discards every row added so far, including the blank row just
-					// added for it, and skips the callback, so the grid ends up empty.
+					// A null entry is skipped before a row is added, so it takes no row and the
+					// other members are still shown.
 					if (user == null)
 					{
-						dgvGroupInfo.Rows.Clear();
-						return;
+						continue;
 					}
+					var iIndex = dgvGroupInfo.Rows.Add();
 					if (user.Affiliation == "owner")
 					{
 						dgvGroupInfo.Rows[iIndex].Cells[0].Value = owner;
