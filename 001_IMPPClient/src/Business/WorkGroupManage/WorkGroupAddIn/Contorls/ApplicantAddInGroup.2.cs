@@ -255,7 +255,8 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
                         // userInfo is taken from UserInfoManager, and its Name is replaced with
                         // the roster remark. This happens before the picture is built after the
                         // switch.
-                        userInfo.Name = _rosterRemarksText;
+                        if (null != userInfo)
+                            userInfo.Name = _rosterRemarksText;
                         lblApplicantPerson.Text = RegValue.CutByteString(_rosterRemarksText, _subStringNumber, "...");
                         lblApplicantPerson.Tag = fromJid;
                     }
