@@ -24,6 +24,10 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
         /// </summary>
         public delegate void RecentlyMessageClickHandler(bool IsClick, bool HasGroup);
 
+        private bool hasGroup;
+
+        private bool resultHandlersHooked;
+
         public ApplicantAddInGroup()
         {
             InitializeComponent();
@@ -40,7 +44,6 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
             // the search side in view.
             leftRightGroupPanels1.CurrentVisiblePanel = LeftRightGroupPanels.ActivePanel.Left;
 
-            bool hasGroup = false;
             string key = txtAddFrientKey.Text.Trim();
             // Whitespace-only input counts as empty. The hint is centred across groupBox1 and no
             // search runs.
@@ -94,6 +97,11 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
 
             // A press on the grid or its view sets hasGroup, and a later click on conFindResult
             // reports it through RecentlyMessageClick.
+            hasGroup = false;
+            if (resultHandlersHooked)
+                return;
+            resultHandlersHooked = true;
+
             conFindResult.gridControlEx1.MouseDown += (s, es) =>
             {
                 hasGroup = true;
@@ -207,9 +215,12 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
 
             Task.Factory.StartNew(() =>
             {
-                if (bw2.IsBusy)
-                    bw2.CancelAsync();
-                bw2.RunWorkerAsync();
+                this.SynchronizeInvoke(new Action(() =>
+                {
+                    if (bw2.IsBusy)
+                        bw2.CancelAsync();
+                    bw2.RunWorkerAsync();
+                }));
             });
 
             // Places the hint 50 px up and left of the panel centre.
