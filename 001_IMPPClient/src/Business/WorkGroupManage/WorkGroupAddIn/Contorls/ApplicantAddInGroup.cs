@@ -119,9 +119,10 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
             // anything again.
             if (IMPPDAL.Instance.HandleSysMsg(this.Tag.ToString(), out action))
             {
-                // Any stored action other than AskforAgree counts as a refusal, so the label is
-                // switched to the refused text.
-                if (action.ToUpper() != GroupAuthType.AskforAgree.ToString().ToUpper())
+                // Any stored action other than AskforAgree or InviteAgree counts as a refusal, so
+                // the label is switched to the refused text.
+                if (action.ToUpper() != GroupAuthType.AskforAgree.ToString().ToUpper()
+                    && action.ToUpper() != GroupAuthType.InviteAgree.ToString().ToUpper())
                 {
                     lblchange.Text = "已拒绝";
                 }
@@ -215,8 +216,21 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
                     {
                         // This runs on a thread-pool thread, so CheckMucMemberIsLimit is entered
                         // off the UI thread. That is why it marshals its UI work with Invoke.
-                        var check = ServiceManager.MUCWService.checkMucMemberIsLimit(this.lblApplicantGroup.Tag.ToString());
-                        this.CheckMucMemberIsLimit(check);
+                        try
+                        {
+                            var check = ServiceManager.MUCWService.checkMucMemberIsLimit(this.lblApplicantGroup.Tag.ToString());
+                            this.CheckMucMemberIsLimit(check);
+                        }
+                        catch (Exception ex)
+                        {
+                            Loger.Error("CheckMucMemberIsLimit", ex);
+                            this.BeginInvoke(new Action(() =>
+                            {
+                                lblchange.Visible = false;
+                                MessageBoxEx.Show(@"同意加入工作组失败！", @"信息提示",
+                                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            }));
+                        }
                     });
                 }
             }
@@ -420,7 +434,8 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
             // Another administrator may have decided already: only that decision is shown.
             if (IMPPDAL.Instance.HandleSysMsg(this.Tag.ToString(), out action))
             {
-                if (action.ToUpper() == GroupAuthType.AskforAgree.ToString().ToUpper())
+                if (action.ToUpper() == GroupAuthType.AskforAgree.ToString().ToUpper()
+                    || action.ToUpper() == GroupAuthType.InviteAgree.ToString().ToUpper())
                 {
                     lblchange.Text = "已同意";
                 }
