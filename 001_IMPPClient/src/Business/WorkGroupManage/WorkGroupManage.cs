@@ -78,9 +78,9 @@ namespace IMPP.Client.Business.WorkGroupManage
             ChatRoomAffiliation result = ChatRoomAffiliation.member;
             if (chatRoom != null)
             {
-                // When the room has an owner Jid, only ownership is checked: a non-owner is
-                // reported as member even if the occupant list marks them admin.
-                if (!string.IsNullOrEmpty(chatRoom.OwnerJid)) 
+                // When the room's owner Jid matches the user, the user is owner; otherwise the
+                // occupant list decides.
+                if (!string.IsNullOrEmpty(chatRoom.OwnerJid) && chatRoom.OwnerJid == userJid) 
                 {
                     if (chatRoom.OwnerJid == userJid)
                     {
