@@ -126,7 +126,7 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupOperate.Operate
         /// <param name="members">成员列表。不包含自己</param>
         public DefaultReturnValue AddMembers(string groupId, List<string> members)
         {
-            Task.Factory.StartNew(delegate ()
+            var task = Task.Factory.StartNew(delegate ()
             {
                 HttpItem hi = ServiceManager.GetAuthHttpItem();
                 hi.ContentType = @"application/json";
@@ -146,7 +146,7 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupOperate.Operate
                 var result = new HttpHelper().GetHtml(hi).Html;
                 return result.ParseToObject<DefaultReturnValue>();
             });
-            return null;
+            return task.GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -226,7 +226,7 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupOperate.Operate
             hi.Header.Add("user", IMPPManager.Instance.UserInfo.Jid);
             hi.Header.Add("_im_api_v", _im_api_v);
             hi.Method = @"POST";
-            hi.URL = $@"{Address}/ifim/group/ upgrade";
+            hi.URL = $@"{Address}/ifim/group/upgrade";
             // This reuses the add-members payload shape, with the chat id as id.
             var postdata = new ParamAddMembers
             {
