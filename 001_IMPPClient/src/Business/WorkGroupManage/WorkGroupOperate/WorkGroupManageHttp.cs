@@ -71,7 +71,7 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupOperate
             HttpHelper hepler = new HttpHelper();
             GetGroupMember member = hepler.GetHtml(item).Html.ParseToObject<GetGroupMember>();
             // Any state other than "1" returns null rather than an empty list.
-            if (member.state != "1")
+            if (member == null || member.state != "1")
             {
                 return null;
             }
@@ -118,16 +118,16 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupOperate
             // non-blank, and maxusers only when above zero. For example, ("A", "discussion", null,
             // null, 0) gives "name=A&type=discussion".
             StringBuilder sb = new StringBuilder();
-            sb.Append("name=" + name);
+            sb.Append("name=" + Uri.EscapeDataString(name ?? string.Empty));
 
             if (!string.IsNullOrWhiteSpace(type))
-                sb.Append("&type=" + type);
+                sb.Append("&type=" + Uri.EscapeDataString(type));
 
             if (!string.IsNullOrWhiteSpace(desc))
-                sb.Append("&desc=" + desc);
+                sb.Append("&desc=" + Uri.EscapeDataString(desc));
 
             if (!string.IsNullOrWhiteSpace(icon))
-                sb.Append("&icon=" + icon);
+                sb.Append("&icon=" + Uri.EscapeDataString(icon));
 
             if (maxusers != null && maxusers > 0)
                 sb.Append("&maxusers=" + maxusers);
@@ -157,7 +157,8 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupOperate
 
             HttpHelper hepler = new HttpHelper();
             // state is not checked here; data is returned whatever the state.
-            return hepler.GetHtml(item).Html.ParseToObject<GetGroupInfomation>().data;
+            GetGroupInfomation info = hepler.GetHtml(item).Html.ParseToObject<GetGroupInfomation>();
+            return info == null ? null : info.data;
         }
 
         /// <summary>
