@@ -78,10 +78,11 @@ namespace IMPP.Client.Business.WorkGroupManage
         {
             try
             {
-                string queryFileName = RegValue.ReplaceIllegalChat(this.skinAlphaTxt.Text.Trim());
+                string inputText = (string)this.Invoke(new Func<string>(() => this.skinAlphaTxt.Text.Trim()));
+                string queryFileName = RegValue.ReplaceIllegalChat(inputText);
                 // Searches only when sanitising left the text unchanged. Otherwise e.Result stays
                 // null.
-                if (queryFileName.Equals(this.skinAlphaTxt.Text.Trim()))
+                if (queryFileName.Equals(inputText))
                 {
                     IFileWebService fileWebClient =  ServiceManager.WorkGroupService;
                     string jinfo = _parentChatRoom._chatRoom.ChatRoomJid.getBareJid();
