@@ -186,9 +186,9 @@ namespace IMPP.Client.Business.WorkGroupManage
                 }
             }
 
-            // The load-more panel is added only when this batch holds more than _queryCount items,
-            // e.g. 21. A batch of 20 or fewer does not add it.
-            if (fileList.Count > _queryCount)
+            // The load-more panel is added only when this batch holds at least _queryCount items,
+            // e.g. a full page of 20. A smaller batch does not add it.
+            if (fileList.Count >= _queryCount)
             {
                 LoadMoreDataPanel();
             }
