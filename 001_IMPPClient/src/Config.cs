@@ -261,9 +261,18 @@ namespace IMPP.Client
                 Companys = Local.LoadFriendCompany();
                 company = Companys.Find(p => p.ID == orgaID);
             }
-            OrganizeID = company.ID;
-            OrganizeName = company.Name;
-            DNS = company.MessageDNS;
+            if (company != null)
+            {
+                OrganizeID = company.ID;
+                OrganizeName = company.Name;
+                DNS = company.MessageDNS;
+            }
+            else
+            {
+                OrganizeID = "";
+                OrganizeName = "";
+                DNS = "";
+            }
             if(IMPPManager.Instance.Connection!=null)
                 IMPPManager.Instance.Connection.CompanyID = OrganizeID;
 
