@@ -611,14 +611,16 @@ namespace IMPP.Client
 				}
 				catch (System.Net.WebException net)
 				{
+					configList = null;
 					Loger.Error(net);
 				}
                 catch (Exception ex)
                 {
                     // On a ticket validation failure a new service ticket is requested and the
                     // retry count is increased. The user is told to log in again once the count
-                    // exceeds the allowed number of attempts. The list gathered so far is still
-                    // returned.
+                    // exceeds the allowed number of attempts. The list gathered so far is
+                    // discarded and null is returned.
+                    configList = null;
                     if (ex.Message.Contains("票据验证失败"))
                     {
                         Tickets.StCount++;
