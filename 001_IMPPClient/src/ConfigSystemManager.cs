@@ -236,10 +236,9 @@ namespace IMPP.Client
                     try
                     {
                         // Neither format could be read: the file is deleted so the next load
-                        // rebuilds defaults. The result of the recursive call is discarded and
-                        // null is returned.
+                        // rebuilds defaults. The result of the recursive call is returned.
                         UtilsFile.DeleteFile(ConfigPath.User.UserConfigFilePath, false);
-                        GetSettings(null);
+                        return GetSettings(null);
                     }
                     catch
                     {
