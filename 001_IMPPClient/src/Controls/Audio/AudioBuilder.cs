@@ -84,8 +84,18 @@ namespace IMPP.Client.Controls.Audio
 					trans_DownloadErrorEvent(e.ErrorInfo.Exception, this._localFilePath);
 				}
 			}
-			catch (Exception)
-			{ }
+			catch (Exception ex)
+			{
+				Utilities.Lib.Base.NLog.Loger.Error("downloadPara_FileTransferNodity:", ex);
+				try
+				{
+					trans_DownloadErrorEvent(ex, this._localFilePath);
+				}
+				catch (Exception inner)
+				{
+					Utilities.Lib.Base.NLog.Loger.Error("downloadPara_FileTransferNodity:", inner);
+				}
+			}
 		}
 
 		private void trans_DownloadCompletedEvent(string saveedFileName)
@@ -144,9 +154,8 @@ namespace IMPP.Client.Controls.Audio
 				}
 				else
 				{
-					// Thrown from the transfer notification handler, whose empty catch swallows
-					// it, so a failed conversion raises no ReceiveCompleted or
-					// MsgBurnReceiveCompleted event.
+					// Thrown to the transfer notification handler, whose catch logs it and
+					// reports it through the download failure event.
 					throw new Exception("自定义错误：音频转码失败。");
 				}
 			}
