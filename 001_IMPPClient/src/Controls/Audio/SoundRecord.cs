@@ -44,6 +44,8 @@ namespace IMPP.Client.Controls.Audio
 		private Thread mNotifyThread;
 		//激发线程执行录音操作的事件
 		private AutoResetEvent mNotificationEvent;
+		//保护录音数据拷贝的锁
+		private readonly object mCaptureLock = new object();
 
         private bool _isFree = true;
         public bool IsFree
@@ -80,8 +82,11 @@ namespace IMPP.Client.Controls.Audio
             mCapDev = null;
             mRecBuffer = null;
             mNotify = null;
+            AutoResetEvent oldEvent = mNotificationEvent;
             mNotifyThread = null;
             mNotificationEvent = null;
+            if (oldEvent != null)
+                oldEvent.Set();
 
             //初始化声卡基本信息
             InitCaptureDevice();
@@ -172,7 +177,8 @@ namespace IMPP.Client.Controls.Audio
                 //停止录音设备
                 mRecBuffer.Stop();    
                 //得到所录制的声音
-                this.RecordCapturedData();
+                lock (mCaptureLock)
+                    this.RecordCapturedData();
                 //写录音数据的长度信息
                 mWriter.Seek(4, SeekOrigin.Begin);
                 // The RIFF size at offset 4 counts everything after its own 8 bytes: the 36 header
@@ -341,7 +347,8 @@ namespace IMPP.Client.Controls.Audio
             }
             catch (Exception)
             {
-                Thread.CurrentThread.Abort();
+                if (Thread.CurrentThread == mNotifyThread)
+                    Thread.CurrentThread.Abort();
                 throw new Exception("自定义错误：音频设备出现故障，请检查设备是否已经正确连接。");
             }
 
@@ -367,13 +374,17 @@ namespace IMPP.Client.Controls.Audio
 		/// </summary>
         private void WaitThread()
         {
+            AutoResetEvent notificationEvent = mNotificationEvent;
             while (true)
             {
-                // Waits with no timeout; the thread only proceeds when a notification or RecStop
-                // signals it.
-                mNotificationEvent.WaitOne(-1, true);
+                // Waits with no timeout; the thread only proceeds when a notification, RecStop or
+                // a new RecStart signals it.
+                notificationEvent.WaitOne(-1, true);
+                if (notificationEvent != mNotificationEvent)
+                    return;
 
-                this.RecordCapturedData();
+                lock (mCaptureLock)
+                    this.RecordCapturedData();
             }
         }
 		
