@@ -182,12 +182,16 @@ namespace IMPP.Client.Controls
                             IMPPManager.Instance.chatItem.SubItems.Clear();
 
                             #region 后台检索
-                            // If the previous search is still running, this pause produces no
-                            // search. The timer has already stopped and only the next keystroke
-                            // restarts it.
+                            // If the previous search is still running, it is cancelled and the
+                            // timer keeps polling until the worker is free to search again.
                             if (!IMPPManager.Instance.searchCanceled && !backSearchWorker.IsBusy)
                             {
                                 backSearchWorker.RunWorkerAsync();
+                            }
+                            else if (!IMPPManager.Instance.searchCanceled)
+                            {
+                                backSearchWorker.CancelAsync();
+                                _inputTimer.Start();
                             }
                             #endregion
                         }));
@@ -231,6 +235,7 @@ namespace IMPP.Client.Controls
             {
                 IMPPManager.Instance.searchCanceled = true;
                 _inputTimer.Stop();
+                backSearchWorker.CancelAsync();
                 _chatList.Items.Clear();
                 _chatList.Visible = false;
                 _chatList.SelectSubItem = null;
