@@ -44,6 +44,8 @@ namespace IMPP.Client.Controls.Robot
 
         private BackgroundWorker _bgwDownFile = new BackgroundWorker();
 
+        private readonly Queue<Tuple<string, ChatRichTextBox, P2PChat>> _pendingDownloads = new Queue<Tuple<string, ChatRichTextBox, P2PChat>>();
+
         private void _bgwDownFile_DoWork(object sender, DoWorkEventArgs e)
         {
             // With no argument, e.Result stays null and the completed handler's
@@ -79,7 +81,11 @@ namespace IMPP.Client.Controls.Robot
         {
             // RunWorkerCompleted is raised on the UI thread, so the chat box can be updated here
             // without Invoke.
-            if (File.Exists(e.Result.ToString()))
+            if (e.Error != null)
+            {
+                Loger.Error(e.Error);
+            }
+            else if (File.Exists(e.Result.ToString()))
             {
                 var sr = new StreamReader(e.Result.ToString());
                 var strJson = sr.ReadToEnd();
@@ -87,14 +93,22 @@ namespace IMPP.Client.Controls.Robot
                 if (!string.IsNullOrWhiteSpace(strJson))
                 {
                     var model = BuildModelByJson(strJson);
-                    // Uses the box and chat stored when the download started; a later download
-                    // started for another chat overwrites them before this runs.
+                    // Uses the box and chat stored when the download started; queued downloads
+                    // start only after this runs.
                     ShowJson(model, _rtbBox, _chat);
                 }
 
                 // Old definitions are removed only after a download whose file now exists, not
                 // after a cache hit.
                 DeleteOldFile(e.Result.ToString());
+            }
+
+            if (_pendingDownloads.Count > 0)
+            {
+                var next = _pendingDownloads.Dequeue();
+                _rtbBox = next.Item2;
+                _chat = next.Item3;
+                _bgwDownFile.RunWorkerAsync(next.Item1);
             }
         }
 
@@ -144,11 +158,18 @@ namespace IMPP.Client.Controls.Robot
                     }
                     else
                     {
-                        _rtbBox = rtbBox;
-                        _chat = chat;
-                        // RunWorkerAsync throws if a previous download is still running, so a
-                        // second getcmd arriving before it completes fails here.
-                        _bgwDownFile.RunWorkerAsync(url);
+                        // A getcmd arriving while a previous download is still running is queued
+                        // and started when that download completes.
+                        if (_bgwDownFile.IsBusy)
+                        {
+                            _pendingDownloads.Enqueue(Tuple.Create(url, rtbBox, chat));
+                        }
+                        else
+                        {
+                            _rtbBox = rtbBox;
+                            _chat = chat;
+                            _bgwDownFile.RunWorkerAsync(url);
+                        }
                     }
                 }
 
