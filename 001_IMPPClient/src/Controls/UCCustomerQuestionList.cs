@@ -471,6 +471,10 @@ namespace IMPP.Client.Controls
             {
                 components.Dispose();
             }
+            if (disposing && _parent != null)
+            {
+                _parent.ChatFormTransferEvent -= _parent_ChatFormTransferEvent;
+            }
             base.Dispose(disposing);
         }
 
