@@ -234,7 +234,7 @@ namespace IMPP.Client.Controls
                         }
                         else
                         {
-                            imagePath = msgs[@as];
+                            imagePath = ConfigPath.User.ImagesPath + Path.GetFileName(msgs[@as]);
                         }
                         var fileInfo = new FileInfo(imagePath);
                         var fileInfo0 = new FileInfo(ConfigPath.User.ImagesPath +
