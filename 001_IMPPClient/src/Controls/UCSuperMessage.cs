@@ -895,8 +895,8 @@ namespace IMPP.Client.Controls
 
                     HttpHelper h = new HttpHelper();
 
-                    // Runs on a pool thread; any exception is only logged, and then the loading
-                    // state is never cleared.
+                    // Runs on a pool thread; any exception is logged and reported as a failed
+                    // result, which also clears the loading state.
                     HttpResult httpResult = h.GetHtml(item);
 
                     HandResult handResult = IMPP.Common.Json.Json.ParseToObject<HandResult>(httpResult.Html);
@@ -906,6 +906,7 @@ namespace IMPP.Client.Controls
                 catch (Exception ex)
                 {
                     Loger.Error(ex);
+                    ShowOperateResult(null, button);
                 }
             });
         }
@@ -925,6 +926,7 @@ namespace IMPP.Client.Controls
                 return;
             }
             _isLoading = false;
+            this.Invalidate();
             if (result != null)
             {
                 // State 1 means success; 0, -1, -2 and a null result all show the same connection
