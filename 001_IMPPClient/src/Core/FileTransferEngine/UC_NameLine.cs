@@ -43,6 +43,11 @@ namespace IMPP.Client.Core.FileTransferEngine
                 CalculateCanvas(this.CreateGraphics());
             }
 
+            if (_bmpContent == null)
+            {
+                return;
+            }
+
             // Each paint redraws the cached bitmap and then copies it onto the control in one
             // call.
             Graphics g = Graphics.FromImage(_bmpContent);
