@@ -235,6 +235,7 @@ namespace IMPP.Client.Core.FileTransferEngine
 
                 sb2.Dispose();
                 sb1.Dispose();
+                g.Dispose();
             }
             catch (NullReferenceException ex)
             {
