@@ -329,6 +329,8 @@ namespace IMPP.Client.Core.FileTransferEngine
 
             try
             {
+                string messageText = this.InvokeRequired ? (string)this.Invoke(new Func<string>(() => txtMessageText.Text.Trim())) : txtMessageText.Text.Trim();
+
                 foreach (FileTransferArgs fileArgs in sendList)
                 {
                     foreach (RosterContactsArgs rosterArgs in fileArgs.FileSendGroupArgs.RosterContactsArgsList)
@@ -337,7 +339,7 @@ namespace IMPP.Client.Core.FileTransferEngine
                         com.vision.smack.packet.XmppMessage xMessage = MessageScheduling.SendFileMessage(rosterArgs, fileArgs);
 
                         //发送文本
-                        com.vision.smack.packet.XmppMessage xmppMessage = MessageScheduling.SendChatMessage(rosterArgs, com.vision.smack.packet.XmppMessageType.Chat, txtMessageText.Text.Trim());
+                        com.vision.smack.packet.XmppMessage xmppMessage = MessageScheduling.SendChatMessage(rosterArgs, com.vision.smack.packet.XmppMessageType.Chat, messageText);
 
                         AddOpenedChatForm(fileArgs, rosterArgs, xmppMessage, xMessage);
 
@@ -379,8 +381,19 @@ namespace IMPP.Client.Core.FileTransferEngine
                     FileForwardCompleted.Invoke(this.SendRosterList, System.IO.Path.GetFileNameWithoutExtension(_filePath));
                 }
 
-                btnSend.Enabled = true;
-                lblUserCount.Text = "转发给以下联系人(0)";
+                if (this.InvokeRequired)
+                {
+                    this.Invoke(new Action(() =>
+                    {
+                        btnSend.Enabled = true;
+                        lblUserCount.Text = "转发给以下联系人(0)";
+                    }));
+                }
+                else
+                {
+                    btnSend.Enabled = true;
+                    lblUserCount.Text = "转发给以下联系人(0)";
+                }
             }
             catch (NullReferenceException nre)
             {
@@ -467,14 +480,14 @@ namespace IMPP.Client.Core.FileTransferEngine
                 this.Invoke(new Action(() =>
                 {
                     ShowForwardingResult();
+                    ShowOrHideMaskLayer(false);
                 }));
             }
             else
             {
                 ShowForwardingResult();
+                ShowOrHideMaskLayer(false);
             }
-
-            ShowOrHideMaskLayer(false);
         }
        
         #region 发送中视图处理
