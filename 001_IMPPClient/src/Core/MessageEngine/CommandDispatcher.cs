@@ -52,6 +52,7 @@ namespace IMPP.Client.Core.MessageEngine
             {
                 _cmdMsgManager.CommandArrived += OnCommandArrived;
                 _Thread = new Thread(DispatchCommand);
+                _Thread.IsBackground = true;
                 _Thread.Start();
             }
             else
@@ -154,7 +155,7 @@ namespace IMPP.Client.Core.MessageEngine
                         // another thread waits.
                         lock (_commandListenerList.SyncRoot)
                         {
-                            foreach (ICommandProcessor processor in _commandListenerList)
+                            foreach (ICommandProcessor processor in _commandListenerList.ToArray())
                             {
                                 processor.ProcessCommand(command);
                             }
