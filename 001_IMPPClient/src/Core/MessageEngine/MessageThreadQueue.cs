@@ -126,9 +126,8 @@ namespace IMPP.Client.Core.MessageEngine
                     string errorInfo;
                     if (xmppMessage!=null)
                     {
-                        // body.text is read without a null check, so a message with a null body
-                        // makes the logging itself throw out of the catch and end the thread.
-                        errorInfo = string.Format("消息存储到小数据库错误from:{0};to:{1},body:{2}", xmppMessage.from, xmppMessage.to, xmppMessage.body.text);
+                        // body may be null, so its text is only read when a body is present.
+                        errorInfo = string.Format("消息存储到小数据库错误from:{0};to:{1},body:{2}", xmppMessage.from, xmppMessage.to, xmppMessage.body != null ? xmppMessage.body.text : null);
                     }
                     else
                     {
