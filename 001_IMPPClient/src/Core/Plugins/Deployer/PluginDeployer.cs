@@ -120,6 +120,11 @@ namespace IMPP.Client.Core.Plugins.Deployer
             if (localPLugin == null)
             {
                 PluginLog.AddLocalPluginFail(pluginID);
+                RemoveDownloader(pluginID);
+                PluginDownloadErrorEventArgs eve = new PluginDownloadErrorEventArgs();
+                eve.PluginID = pluginID;
+                eve.Exception = new Exception(_pluginXMLFileName + " load failed: " + pluginID);
+                CallPluginDownloadErrorEvent(eve);
                 return;
             }
 
