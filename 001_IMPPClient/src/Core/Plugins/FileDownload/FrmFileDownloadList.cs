@@ -121,7 +121,7 @@ namespace IMPP.Client.Core.Plugins.FileDownload
                 // control is in the panel, so progress has somewhere to show.
                 callback.Continue(download.FileDownloadArgs.LocalPath, false);
             }
-            this.Activate();
+            if (InvokeRequired) Invoke(new Action(this.Activate)); else this.Activate();
         }
         #endregion
 
