@@ -347,8 +347,11 @@ namespace IMPP.Client.Core.Plugins.Manager
             deployer.PluginDownloadProgress -= new PluginDownloadProgressHandler(deployer_PluginDownloadProgress);
             deployer.PluginInstallComplete -= new PluginEventHandler(deployer_PluginInstallComplete);
             deployer.PluginDelete -= new PluginEventHandler(deployer_PluginDelete);
+            deployer.PluginDownloadError -= new PluginDownloadErrorHandler(deployer_PluginDownloadError);
+            PluginManager.GetInstance().PluginUpdateEnableStatus -= PluginInstance_PluginUpdateEnableStatus;
             _pluginService.RequestPluginStoreListComplete -= new RequestPluginStoreEventHandler(pluginService_RequestPluginStoreListComplete);
             Application.RemoveMessageFilter(_globalMessageHandler);
+            base.OnClosed(e);
         }
         #endregion
 
@@ -929,6 +932,7 @@ namespace IMPP.Client.Core.Plugins.Manager
 
             // A fresh popup window is created for each hover. The timer is stopped afterwards, so
             // each Start shows at most one popup.
+            _frmInfo.Close();
             _frmInfo = new FrmPluginInfo();
             _frmInfo.Location = pt;
             _frmInfo.PluginName = plugin.Name;
@@ -1017,6 +1021,11 @@ namespace IMPP.Client.Core.Plugins.Manager
             catch (Exception ex)
             {
                 PluginLog.AppStoreDownloadError(ex);
+                PluginAuthInfo failed = e.Argument as PluginAuthInfo;
+                if (failed != null)
+                {
+                    e.Result = "|" + failed.PluginID;
+                }
             }
         }
 
@@ -1029,7 +1038,7 @@ namespace IMPP.Client.Core.Plugins.Manager
         {
             //接收返回值
             string returnValue = "";
-            // If the worker threw, Result is null. "null" splits into one part, so the handler
+            // If no result was set, Result is null. "null" splits into one part, so the handler
             // below logs it and returns without touching any plugin state.
             if (e.Result == null)
             {
@@ -1071,6 +1080,13 @@ namespace IMPP.Client.Core.Plugins.Manager
             {
                 plugin.IsInstalling = false;
                 this.Controls.Remove(plugin.PicBox);
+            }
+
+            if (String.IsNullOrEmpty(limit))
+            {
+                plugin.DownloadError = true;
+                DrawClient();
+                return;
             }
 
             // The value returned by SubscribeAndInstallPlugin becomes the plugin's limit. A
@@ -1118,18 +1134,23 @@ namespace IMPP.Client.Core.Plugins.Manager
         /// <param name="e"></param>
         void deployer_PluginDownloadError(object sender, PluginDownloadErrorEventArgs e)
         {
-            PluginAppStoreUIInfo plugin = _pluginUIInfoList.Find(p => p.PluginID.Equals(e.PluginID, StringComparison.OrdinalIgnoreCase));
-            if (plugin == null)
+            Invoke(new Action(() =>
             {
-                return;
-            }
+                PluginAppStoreUIInfo plugin = _pluginUIInfoList.Find(p => p.PluginID.Equals(e.PluginID, StringComparison.OrdinalIgnoreCase));
+                if (plugin == null)
+                {
+                    return;
+                }
 
-            if (plugin.IsInstalling)
-            {
-                plugin.IsInstalling = false;
-                this.Controls.Remove(plugin.PicBox);
-                plugin.DownloadError = true;
-            }
+                if (plugin.IsInstalling)
+                {
+                    plugin.IsInstalling = false;
+                    this.Controls.Remove(plugin.PicBox);
+                    plugin.DownloadError = true;
+                }
+
+                DrawClient();
+            }));
         }
         #endregion
 
@@ -1235,8 +1256,8 @@ namespace IMPP.Client.Core.Plugins.Manager
                         p.IsInstalling = false;
                         p.Progress = 0;
                         p.Type = plugin.appType;
-                        // A non-numeric version makes Convert.ToInt32 throw. The outer catch only
-                        // logs it, so the status switch at the end does not run.
+                        // A non-numeric version makes Convert.ToInt32 throw. The outer catch logs
+                        // it and shows the error view.
                         p.Version = Convert.ToInt32(plugin.version);
                         p.DownloadPath = plugin.url;
                         p.SetupPath = ConfigPath.Plugins.PluginsPath + plugin.appMark;
@@ -1377,10 +1398,12 @@ namespace IMPP.Client.Core.Plugins.Manager
                 catch (NullReferenceException ex)
                 {
                     Loger.Error(ex);
+                    SwitchFormLoadStatus(PluginFormStatus.Error);
                 }
                 catch (Exception ex)
                 {
                     Loger.Error(ex);
+                    SwitchFormLoadStatus(PluginFormStatus.Error);
                 }
             }));
         }
