@@ -213,15 +213,15 @@ namespace IMPP.Client.Core.Plugins.Manager
 
         #region 鼠标事件
         /// <summary>
-        /// The OK rectangle is still hit-tested when it is hidden for a default plugin, so pressing
-        /// there sets _isOKDown and it then paints in the pressed colour.
+        /// The OK rectangle is hit-tested only when it is shown, so for a default plugin pressing
+        /// there never sets _isOKDown.
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
 
             // 确定按钮
-            if (_rcOK.Contains(e.X, e.Y))
+            if (!_isDefault && _rcOK.Contains(e.X, e.Y))
             {
                 _isOKDown = true;
 
