@@ -284,7 +284,7 @@ namespace IMPP.Client.Core.Plugins.Manager
                 g.FillRectangle(brushBg, 0, 0, _controlWidth, _controlHeight);
 
                 //未选中的灰度
-                Font normalFont = new Font("微软雅黑", 9f);
+                Font normalFont = null;
                 try
                 {
                     // The font size is divided by the DPI rate so that text keeps the same
@@ -315,6 +315,7 @@ namespace IMPP.Client.Core.Plugins.Manager
                         // 34-pixel-high strip.
                         Rectangle rcTab = new Rectangle(info.RCClient.X, 32, info.RCClient.Width, 3);
                         g.FillRectangle(brTab, rcTab);
+                        brTab.Dispose();
                     }
 
                     g.DrawImage(info.Img, info.RCImg);
@@ -376,6 +377,13 @@ namespace IMPP.Client.Core.Plugins.Manager
                 }
 
                 e.Graphics.DrawImage(_bmpContent, 0, 0);
+                g.Dispose();
+                brushAlpha.Dispose();
+                brushBg.Dispose();
+                normalFont.Dispose();
+                normalTextBrush.Dispose();
+                strFmtNormal.Dispose();
+                pn.Dispose();
             }
             catch (NullReferenceException nullErr)
             {
@@ -467,7 +475,14 @@ namespace IMPP.Client.Core.Plugins.Manager
                 // close-button path. The home tab is excluded.
                 if (rc.Contains(e.X, e.Y) && plugin.PluginID != _pluginHoemID)
                 {
-                    PluginManager.GetInstance().ClosePlugin(plugin.PluginID);
+                    if (plugin.PluginID.IndexOf('|') >= 0) //插件的指定窗体
+                    {
+                        ClosePluginTabPage(plugin);
+                    }
+                    else
+                    {
+                        PluginManager.GetInstance().ClosePlugin(plugin.PluginID);
+                    }
                     break;
                 }
             }
@@ -540,6 +555,11 @@ namespace IMPP.Client.Core.Plugins.Manager
         /// <param name="plugin"></param>
         private void ClosePluginTabPage(PluginTabPageUIInfo plugin)
         {
+            if (base.InvokeRequired)
+            {
+                base.Invoke((Action)(() => ClosePluginTabPage(plugin)));
+                return;
+            }
             string pluginIDNeedToSelect = "";
             // Picks the tab to select after the close before the list shrinks: the next tab if
             // there is one, otherwise the previous one. The home tab is added first and has no
