@@ -1799,8 +1799,11 @@ namespace IMPP.Client.Core.Plugins.Manager
             // without creating one.
             Dictionary<string, string> param = _pluginDeployer.PluginAuth.GetAppParameters(plugin.PluginID);
 
-            // param is dereferenced without a null check. If GetAppParameters returns null here,
-            // LoadPlugin aborts for this add-on.
+            // If GetAppParameters returns null here, no floating button is created.
+            if (param == null)
+            {
+                return;
+            }
             KeyValuePair<string, string> hasLink = param.Where(p => p.Key == "linkurl").FirstOrDefault();
 
             if (hasLink.Key == null)
