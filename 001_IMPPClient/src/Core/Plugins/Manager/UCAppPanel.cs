@@ -57,6 +57,7 @@ namespace IMPP.Client.Core.Plugins.Manager
         /// </summary>
         private Bitmap _bmpContent = new Bitmap(_controlWidth, _controlHeight);
         private List<PluginPanelUIInfo> _pluginUIInfo = new List<PluginPanelUIInfo>();
+        private readonly object _pluginUIInfoLock = new object();
         private List<PluginTypeUIInfo> _pluginTypeUIInfo = new List<PluginTypeUIInfo>();
         private Rectangle _rcAdd = new Rectangle(_controlWidth - 90, _controlHeight - 45, 40, 40);
         private Rectangle _rcDel = new Rectangle(_controlWidth - 50, _controlHeight - 45, 40, 40);
@@ -479,11 +480,11 @@ namespace IMPP.Client.Core.Plugins.Manager
                         {
                             if (rcScroll.Y + rcScroll.Height < e.Y)
                             {
-                                ScrollWindow(_pluginRegion);
+                                ScrollWindow(_scrollHeight);
                             }
                             else
                             {
-                                ScrollWindow(-_pluginRegion);
+                                ScrollWindow(-_scrollHeight);
                             }
                         }
                         var rcUp = GetScrollUpButtonRectangle();
@@ -587,8 +588,11 @@ namespace IMPP.Client.Core.Plugins.Manager
         /// </summary>
         private void DrawClient()
         {
-            PaintEventArgs eventArgs = new PaintEventArgs(this.CreateGraphics(), new Rectangle(0, 0, 0, 0));
-            this.OnPaint(eventArgs);
+            using (Graphics graphics = this.CreateGraphics())
+            {
+                PaintEventArgs eventArgs = new PaintEventArgs(graphics, new Rectangle(0, 0, 0, 0));
+                this.OnPaint(eventArgs);
+            }
         }
 
         private void DrawNormalClient(Graphics g)
@@ -912,26 +916,26 @@ namespace IMPP.Client.Core.Plugins.Manager
                 int markWidth = (Width - startX) / _pluginNumberInEachRow;
                 int pluginHeight = 75;
                 int pluginTypeHeight = 25;
-                lock (_pluginUIInfo)
+                lock (_pluginUIInfoLock)
                 {
-                    _pluginUIInfo = new List<PluginPanelUIInfo>();
+                    var pluginUIInfo = new List<PluginPanelUIInfo>();
                     // The plugin being unloaded is left out, because this runs before the manager
                     // has removed it.
                     var _pluginList = PluginManager.GetInstance().GetPluginList().Where(p => p.PluginID != unloadPluginID && p.Visable);
-                    _pluginTypeUIInfo = new List<PluginTypeUIInfo>();
+                    var pluginTypeUIInfo = new List<PluginTypeUIInfo>();
                     foreach (var type in _pluginType)
                     {
                         var grouplist = _pluginGroupInfo.Where(p => p.appType != null && p.appType.Equals(type));
                         // Apps appear only under categories in the store list, and each app is
                         // matched by comparing its app mark with the plugin ID, ignoring case. A
                         // plugin with no matching category is not shown at all.
-                        var _prueplugin = _pluginList.Where(p => grouplist.Any(g => g.appType != null && g.appMark.Equals(p.PluginID, StringComparison.OrdinalIgnoreCase)));
+                        var _prueplugin = _pluginList.Where(p => grouplist.Any(g => g.appMark != null && g.appMark.Equals(p.PluginID, StringComparison.OrdinalIgnoreCase)));
                         if (_prueplugin.Count() != 0)
                         {
                             PluginTypeUIInfo pluginType = new PluginTypeUIInfo();
                             pluginType.Type = type;
                             pluginType.RCType = new Rectangle(10, startY, 200, 20);
-                            _pluginTypeUIInfo.Add(pluginType);
+                            pluginTypeUIInfo.Add(pluginType);
                             // A category header takes 25 pixels, and only categories with at least
                             // one visible app get one.
                             startY += pluginTypeHeight;
@@ -961,7 +965,7 @@ namespace IMPP.Client.Core.Plugins.Manager
                             pp.IsExtended = plugin.IsExtended;
                             pp.Enable = plugin.Enable;
                             gap++;
-                            _pluginUIInfo.Add(pp);
+                            pluginUIInfo.Add(pp);
                         }
                         if (_prueplugin.Count() != 0)
                         {
@@ -969,6 +973,8 @@ namespace IMPP.Client.Core.Plugins.Manager
                             startY += pluginHeight;
                         }
                     }
+                    _pluginUIInfo = pluginUIInfo;
+                    _pluginTypeUIInfo = pluginTypeUIInfo;
                 }
                 // The final Y is the total content height, which sets the scroll metrics and is
                 // kept for recalculation when the control is resized.
