@@ -151,11 +151,11 @@ namespace IMPP.Client.Core.Plugins.Manager
                     object tuUrl = null;
                     string postData = string.Format("{0}={1}&{2}={3}&{4}={5}",
                         FloatingBtn.UserKey,
-                        user,
+                        Uri.EscapeDataString(user ?? string.Empty),
                         FloatingBtn.RiddleKey,
-                        riddle,
+                        Uri.EscapeDataString(riddle ?? string.Empty),
                         FloatingBtn.TargetKey,
-                        targetUrl);
+                        Uri.EscapeDataString(targetUrl ?? string.Empty));
                     byte[] data = Encoding.UTF8.GetBytes(postData);
                     object missingValue = null;
                     object headers = "Content-Type: application/x-www-form-urlencoded\r\n";
