@@ -127,7 +127,10 @@ namespace IMPP.Client.Core.Plugins.Manager
                 Rectangle rcRightArror = GetRightArrorRectangle();
                 memoryGraphics.DrawImage(ResManager<Image>.Resource("plugin_ios_next_normal"), rcRightArror);
 
-                this.CreateGraphics().DrawImage(_bmpContent, 0, 0);
+                using (Graphics screenGraphics = this.CreateGraphics())
+                {
+                    screenGraphics.DrawImage(_bmpContent, 0, 0);
+                }
             }
             catch (NullReferenceException nullEx)
             {
