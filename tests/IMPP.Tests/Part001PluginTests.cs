@@ -133,6 +133,21 @@ namespace IMPP.Tests
             }
         }
 
+        [Fact]
+        public void Workbench_APageThatFailsToLoad_ShowsTheErrorPage()
+        {
+            ServiceManager.InitUnifiedAuthentication("alice123", "alice", "10001");
+            using (var workbench = new FrmCefHomePage())
+            {
+                workbench.Show();
+                workbench.Url = _server.BaseUrl + "/plugin-workbench/pc/missing.html?cn=alice";
+                var frame = workbench.Controls.Find("winCefBrowser1", true).OfType<IMPP.Cef4CSharp.Win.WinCefBrowser>().Single().Browser.GetMainFrame();
+                for (var until = DateTime.Now.AddSeconds(10); !frame.Url.EndsWith("ErrorPage.html") && DateTime.Now < until; System.Threading.Thread.Sleep(20))
+                    Application.DoEvents();
+                Assert.EndsWith("\\Files\\html\\LoadError\\ErrorPage.html", frame.Url);
+            }
+        }
+
         /// <summary>The assistant's 永久关闭 and the settings' 登录后显示悬浮球 as the client reads them back (RaldeRiaManage).</summary>
         [Fact]
         public void DesktopAssistant_CloseForGood_IsReadBackAsWritten()

@@ -139,7 +139,7 @@ namespace IMPP.Client.Core.Plugins.Manager.WindowForm
 
         private void CefBrowser_LoadEnd(object sender, LoadEndEventArgs e)
         {
-            if (e.HttpStatusCode != 200 && e.Frame.Url == _url)
+            if (e.HttpStatusCode != 200 && e.Frame.Url.StartsWith(_url))
             {
                 winCefBrowser1.NavigateTo(string.Format("{0}\\Files\\html\\LoadError\\ErrorPage.html", Environment.CurrentDirectory));
             }            
