@@ -414,7 +414,14 @@ namespace IMPP.Client.Forms
                                                   // back onto the UI thread through Invoke, so the
                                                   // thread mainly hands the work off from the click
                                                   // handler.
-                                                  getMucexpansion(_mucRoomVO, _MucInfo);
+                                                  try
+                                                  {
+                                                      getMucexpansion(_mucRoomVO, _MucInfo);
+                                                  }
+                                                  catch (Exception ex)
+                                                  {
+                                                      Loger.Error(ex);
+                                                  }
                                               };
                 }
 
