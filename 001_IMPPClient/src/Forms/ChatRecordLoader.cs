@@ -168,6 +168,10 @@ namespace IMPP.Client.Forms
             rchEdit.VScroll -= rchEdit_VScroll;
 
             this.toolSettings.Click -= new EventHandler(toolSettings_Click);
+            if (IMPPManager.Instance.SetRoamMessage != null)
+            {
+                IMPPManager.Instance.SetRoamMessage.BeginLoadRoamMessage -= SetRoamMessage_BeginLoadRoamMessage;
+            }
         }
         /// <summary>
         /// 根据配置加载消息界面
@@ -699,6 +703,7 @@ namespace IMPP.Client.Forms
             }
             // The roam settings object is shared and created only once. This handler reloads the
             // page when a roam load begins.
+            IMPPManager.Instance.SetRoamMessage.BeginLoadRoamMessage -= SetRoamMessage_BeginLoadRoamMessage;
             IMPPManager.Instance.SetRoamMessage.BeginLoadRoamMessage += SetRoamMessage_BeginLoadRoamMessage;
             MessageRoamManage.OpenSetRoamMessageForm(msgType, new Jid(objID).getBareJid(), IMPPManager.Instance.Connection.Jid.getBareJid());
         }
