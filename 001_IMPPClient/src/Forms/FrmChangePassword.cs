@@ -261,7 +261,7 @@ namespace IMPP.Client.Forms
                 labNewPassword.Text = "长度不能小于8个字符";
                 btnKeep.Enabled = false;
             }
-            else if (!Regex.IsMatch(txtNewPassword.Text, @"^(?=.*[a-z])(?=.*[A-Z])(?=.*\d)[a-zA-Z\d]{8,}$"))
+            else if (!Regex.IsMatch(txtNewPassword.Text, @"^(?=.*[a-z])(?=.*[A-Z])(?=.*\d).{8,}$"))
             {
                 labNewPassword.Image = null;
                 labNewPassword.ForeColor = Color.Red;
@@ -491,11 +491,12 @@ namespace IMPP.Client.Forms
             // The main window is closed about one second later, from a timer, rather than inside
             // this handler. The timer stops and disposes itself on its first tick, so it fires
             // only once.
-            if (IMPPManager.Instance.frmMain._Quit_Type == frmMain.QuitType.ReLogon)
+            if (IMPPManager.Instance.frmMain != null && IMPPManager.Instance.frmMain._Quit_Type == frmMain.QuitType.ReLogon)
             {
                 System.Timers.Timer timerCloseMain = new System.Timers.Timer();
 
                 timerCloseMain.Interval = 1000;
+                timerCloseMain.SynchronizingObject = IMPPManager.Instance.frmMain;
 
                 timerCloseMain.Elapsed += (obj, args) =>
                 {
