@@ -161,6 +161,13 @@ namespace IMPP.Client.Forms
                 btnQuickMark.Visible = false;
                 _isTempChat = true;
             }
+            else
+            {
+                lbl_GroupNote.Visible = true;
+                lbl_GroupNote_Name.Visible = true;
+                btnQuickMark.Visible = true;
+                _isTempChat = false;
+            }
             #endregion
 
 
@@ -218,6 +225,7 @@ namespace IMPP.Client.Forms
             // 设置互联互通标识
             try
             {
+                pnlInterconnect.Visible = false;
                 if (chatRoom.IsInterconnectGroup)
                 {
                     var img = ResManager<Image>.LocalImage("interconnectGroup");
