@@ -76,8 +76,12 @@ namespace IMPP.Client.Forms
             if (ex != null && ex.Data != null && ex.Data.Count > 0)
             {
                 // A CustomException entry in ex.Data replaces the default text. If Data has
-                // entries but none with that key, First throws.
-                errContent = ex.Data.AsParallel().Cast<DictionaryEntry>().First(p => (ExceptionType)p.Key == ExceptionType.CustomException).Value.ToString();
+                // entries but none with that key, the default text is kept.
+                DictionaryEntry customEntry = ex.Data.Cast<DictionaryEntry>().FirstOrDefault(p => p.Key is ExceptionType && (ExceptionType)p.Key == ExceptionType.CustomException);
+                if (customEntry.Value != null)
+                {
+                    errContent = customEntry.Value.ToString();
+                }
             }
             // Shown as the current user's own message, and the send control is removed afterwards.
             this.DisplayMessage(string.Empty, showTime, ConfigSystemManager.ChatForm_UserName_Color, errContent);
