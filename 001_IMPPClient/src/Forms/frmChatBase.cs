@@ -481,7 +481,7 @@ namespace IMPP.Client.Forms
             {
                 string filePath = directoryPath;
                 FileInfo fiInfo = new FileInfo(filePath);
-                if (fiInfo.Attributes == FileAttributes.Directory)
+                if ((fiInfo.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
                 {
                     //文件夹压缩成.zip文件
                     filePath = Path.GetTempPath().TrimEnd('\\') + "\\" + directoryPath.Split('\\').Last() + ".zip";
