@@ -74,7 +74,7 @@ namespace IMPP.Client.Forms
                         linkBtn.Size = new Size(itemWidth, (int)controlBaseWidthStr.Height);
 
                         //计算List显示控件的大小
-                        if (linkBtn.Bottom > Height)
+                        if (linkBtn.Bottom > pnlMain.ClientSize.Height)
                         {
                             _startX += ctrlMaxWidth + _offset;
                             index = 0;
