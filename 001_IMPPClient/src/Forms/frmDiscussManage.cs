@@ -224,21 +224,19 @@ namespace IMPP.Client.Forms
         /// </summary>
         private void UpdateUserGroupSet(FrmWorkGroupManage.CallBack sendMessage)
         {
-            string groupName = this.skinWtbGroupName.Text.Trim();
+            string groupName = (string)this.Invoke(new Func<string>(() => this.skinWtbGroupName.Text.Trim()));
 
             if (string.IsNullOrEmpty(groupName))
             {
                 MessageBoxEx.Show("讨论组名称不能为空，请输入！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                this.skinWtbGroupName.Focus();
-                this.btnSave.Enabled = true;
+                this.Invoke(new Action(() => { this.skinWtbGroupName.Focus(); this.btnSave.Enabled = true; }));
 
                 return;
             }
             else if (RegValue.GroupRegStr(groupName))
             {
                 MessageBoxEx.Show("讨论组名称中不得含有特殊字符！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                this.skinWtbGroupName.Focus();
-                this.btnSave.Enabled = true;
+                this.Invoke(new Action(() => { this.skinWtbGroupName.Focus(); this.btnSave.Enabled = true; }));
 
                 return;
             }
@@ -251,12 +249,18 @@ namespace IMPP.Client.Forms
             if (keyContent.Length > 0)
             {
                 MessageBoxEx.Show("讨论组名称中包含敏感词：" + keyContent + "！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                this.skinWtbGroupName.Focus();
-                this.btnSave.Enabled = true;
+                this.Invoke(new Action(() => { this.skinWtbGroupName.Focus(); this.btnSave.Enabled = true; }));
 
                 return;
             }
             
+            if (GroupInformation == null)
+            {
+                MessageBoxEx.Show("讨论组信息尚未加载完成，请稍后重试！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                this.Invoke(new Action(() => { this.btnSave.Enabled = true; }));
+                return;
+            }
+
             GroupInformation.naturalname = groupName;
             GroupInformation.name = WorkGroupManage.getChatRoomJid(_chatRoom);
             GroupInformation.description = "";
@@ -271,6 +275,7 @@ namespace IMPP.Client.Forms
                 }
             }
 
+            SaveResult = false;
             try
             {
                 SaveResult = ServiceManager.MUCWService.updateMUCInfo(GroupInformation);//更新群组信息
@@ -281,7 +286,7 @@ namespace IMPP.Client.Forms
                 // Each such failure raises Tickets.StCount, and the user sees the re-login prompt
                 // only once the count passes ServiceTicket.CASRequestCount(). For example, with a
                 // limit of 3, the fourth failure shows the message. Either way the save still
-                // counts as failed, because SaveResult keeps its earlier value.
+                // counts as failed, because SaveResult stays false.
                 if (e.Message.Contains("票据验证失败"))
                 {
                     Tickets.StCount = Tickets.StCount + 1;
@@ -425,7 +430,7 @@ namespace IMPP.Client.Forms
                     }
                 }));
             }
-            catch (Exception) { }
+            catch (Exception e) { Loger.Error("GetGroupInfo", e); }
         }
         #endregion
 
