@@ -223,6 +223,7 @@ namespace IMPP.Client.Forms
             _imageIndex++;
             DrawImage();
             ((Form)this).ShowDialog();
+            Dispose();
         }
 
         /// <summary>
@@ -299,7 +300,7 @@ namespace IMPP.Client.Forms
             int length = (int)myStream.Length;
             byte[] photo = new byte[length];
             myStream.Read(photo, 0, length);
-            Image img = Image.FromStream(myStream);
+            Image img = Image.FromStream(new MemoryStream(photo));
             myStream.Close();
             return new Bitmap(img);
         }
