@@ -121,9 +121,7 @@ namespace IMPP.Client.Forms
                     return;
                 }
                 // All hotkeys are unregistered before re-registering so the old bindings don't
-                // block the new ones. From this point on, a return on Cancel below leaves whatever
-                // the three Register calls managed to bind, while the stored settings still hold
-                // the old keys.
+                // block the new ones. A return on Cancel below binds the stored old keys again.
                 HotKeyManager.hotKeyManager.UnRegisterHotkey();
                 bool isSuccess = true;
                 bool isMegSuccess = true;
@@ -150,6 +148,10 @@ namespace IMPP.Client.Forms
                     // not with "、".
                     if (MessageBoxEx.Show(string.Format("{0}{1}{2}热键被占用，是否继续保存？", isSuccess ? string.Empty : "截取屏幕", isMegSuccess ? string.Empty : "、提取消息", isLockSuccess ? string.Empty : "、锁定系统").Trim(new char[] { '、' }), "信息提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.Cancel)
                     {
+                        HotKeyManager.hotKeyManager.UnRegisterHotkey();
+                        HotKeyManager.hotKeyManager.RegisterHotkey(settingsInstance.ScreenShotHotKey, "Screen", this._frmmain.Handle);
+                        HotKeyManager.hotKeyManager.RegisterHotkey(settingsInstance.MegShotHotKey, "Meg", this._frmmain.Handle);
+                        HotKeyManager.hotKeyManager.RegisterHotkey(settingsInstance.LockShotHotKey, "Lock", this._frmmain.Handle);
                         return;
                     }
                 }
