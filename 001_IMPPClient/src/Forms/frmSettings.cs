@@ -491,6 +491,11 @@ namespace IMPP.Client.Forms
         /// </summary>
         void InitMultiAVWorker_DoWork(object sender, DoWorkEventArgs e)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action(() => InitMultiAVWorker_DoWork(sender, e)));
+                return;
+            }
             // The as-cast yields null if the argument is not a ConfigSystemModel.
             ConfigSystemModel t_ConfigSystemInfo = e.Argument as ConfigSystemModel;
 
