@@ -202,6 +202,7 @@ namespace IMPP.Client.Forms
 			: base(p_chatRoom)
 		{
 			InitializeComponent();
+            InitAuthority();
 
             _isHintOfflineMember = isHintOfflineMember;
 
@@ -302,8 +303,8 @@ namespace IMPP.Client.Forms
 
             ucMultiAVMenu.GetParentChatRoom(this);
 
-            // This handler is attached to a singleton and is not detached in the shown teardown,
-            // so it filters every event by chat room JID and handle state.
+            // This handler is attached to a singleton and is detached in Disposed. It filters
+            // every event by chat room JID and handle state.
             AVRoomManager.Instance.OnAVRoomStateChange += Instance_OnAVRoomStateChange;
             _pluginInfo = pluginInfo;
 
@@ -1066,6 +1067,7 @@ namespace IMPP.Client.Forms
             ucChatRoomMembers.MemberListLoaded -= ucChatRoomMembers_MemberListLoaded;
             ucChatRoomMembers.MemberAdded -= ucChatRoomMember_MemberAdded;
             IMPPManager.Instance.MucManager.GroupNameChanged -= ChatRoom_GroupNameChanged;
+            AVRoomManager.Instance.OnAVRoomStateChange -= Instance_OnAVRoomStateChange;
         }
         #endregion
 
@@ -1393,9 +1395,8 @@ namespace IMPP.Client.Forms
         //Ctrl+C复制聊天框中图片或表情
         private void rtbRecvMessage_KeyDown(object sender, KeyEventArgs e)
         {
-            // With Ctrl held, only Ctrl+C is handled here. Keys pressed without Ctrl still fall
-            // through to the copy code.
-            if (e.Control && e.KeyCode != Keys.C) return;
+            // Only Ctrl+C is handled here. Every other key returns without copying.
+            if (!(e.Control && e.KeyCode == Keys.C)) return;
             if (rtbRecvMessage.SelectionType == RichTextBoxSelectionTypes.Object)
             {
                 int pos = rtbRecvMessage.SelectionStart;
