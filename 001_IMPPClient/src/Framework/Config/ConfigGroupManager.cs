@@ -18,9 +18,9 @@ namespace IMPP.Client.Framework.Config
         {
             get
             {
-                if (groupPath == null)
+                if (groupPath != ConfigPath.User.GroupConfigFilePath)
                 {
-                    // Resolved on first use and cached, so a later change of user path is not
+                    // Re-resolved whenever the user path changes, so a later change of user path is
                     // picked up.
                     groupPath = ConfigPath.User.GroupConfigFilePath;
                 }
