@@ -93,9 +93,15 @@ namespace IMPP.Client.Framework.Configuration
             {
                 if (_getQueue.Count > 0)
                 {
-                    string jid = _getQueue.Dequeue();
+                    string jid;
+                    bool isWaiting;
+                    lock (asyncLock)
+                    {
+                        jid = _getQueue.Dequeue();
+                        isWaiting = _waitRequestList.Contains(jid);
+                    }
 
-                    if (_waitRequestList.Contains(jid))
+                    if (isWaiting)
                     {
                         try
                         {
@@ -105,7 +111,10 @@ namespace IMPP.Client.Framework.Configuration
                             if (userInfoDTO != null && !string.IsNullOrEmpty(userInfoDTO.jid) && _objectDictionary.Keys.Contains(userInfoDTO.jid))
                             {
                                 UserInfo userInfo = new UserInfo(userInfoDTO);
-                                _waitRequestList.Remove(userInfo.Jid);
+                                lock (asyncLock)
+                                {
+                                    _waitRequestList.Remove(userInfo.Jid);
+                                }
                                 AddCache(userInfo.Jid, userInfo);
                             }
                         }
@@ -189,9 +198,12 @@ namespace IMPP.Client.Framework.Configuration
             {
                 // Only a jid whose time has run out and is not already queued is queued for
                 // refresh, so reads do not queue it twice.
-                if (_waitRequestList.Contains(cacheKey) && !_getQueue.Contains(cacheKey))
+                lock (asyncLock)
                 {
-                    _getQueue.Enqueue(cacheKey);
+                    if (_waitRequestList.Contains(cacheKey) && !_getQueue.Contains(cacheKey))
+                    {
+                        _getQueue.Enqueue(cacheKey);
+                    }
                 }
                 return _objectDictionary[cacheKey];
             }
