@@ -393,5 +393,28 @@ namespace IMPP.Tests
                 client.Connection.Close();
             }
         }
+
+        [Fact]
+        public void TheGroupList_LoadedAgainAsAReconnectDoes_HoldsEachGroupOnce()
+        {
+            IMPPManager client = _server.LoginClient("a4r");
+            _server.UseWebService();
+            ServiceManager.InitUnifiedAuthentication("alice123", "alice", "10001");
+            client.UpdateUserInfo(UserInfoManager.getUserInfo("alice@im.local", false));
+            IMPPDAL.Init(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db"), "alice", "im.local");
+            IMPP.Client.Config.ServerInfo = new ServerInfo { GateWayServer = new Server { IP = "127.0.0.1", Port = _server.Server.HttpPort.ToString(), Protocol = "http" } };
+            try
+            {
+                bool loaded;
+                IMPP.Client.Framework.Utils.UtilsChat.GetLoginChatRoomList(out loaded);
+                var rooms = IMPP.Client.Framework.Utils.UtilsChat.GetLoginChatRoomList(out loaded);
+                Assert.True(loaded);
+                Assert.Single(rooms, r => r.ChatRoomJid.getBareJid() == "reserved10001@conference.im.local");
+            }
+            finally
+            {
+                client.Connection.Close();
+            }
+        }
     }
 }

@@ -26,8 +26,8 @@ namespace IMPP.Client.Framework.Utils
     public class UtilsChat
     {
         /// <summary>
-        /// Grows across calls to GetLoginChatRoomList with no clearing or duplicate check, so
-        /// loading twice can list the same room twice. GetChatRoomList checks by bare JID before
+        /// Grows across calls to GetLoginChatRoomList with no clearing, but a room already listed
+        /// by bare JID is not added again. GetChatRoomList checks by bare JID before
         /// adding and also prunes.
         /// </summary>
         private static List<ChatRoom> _chatRoomList = new List<ChatRoom>();
@@ -65,7 +65,8 @@ namespace IMPP.Client.Framework.Utils
                             if (item.roomExt != null && item.roomExt.INTERCONN != null) {
                                 chatrom.IsInterconnectGroup = item.roomExt.INTERCONN == "true";
                             }
-                            _chatRoomList.Add(chatrom);
+                            if (!_chatRoomList.Exists(p => p.ChatRoomJid.getBareJid() == chatrom.ChatRoomJid.getBareJid()))
+                                _chatRoomList.Add(chatrom);
 
                             groupJidStr.Append(item.jid + ",");
                             chatrom.IsMyOwnGroup = true;
@@ -91,7 +92,8 @@ namespace IMPP.Client.Framework.Utils
                             // reserved.
                             var groupType = item.Jid.StartsWith("tmp") ? "INSTANT" : "RESERVED";
                             var chatrom = (ChatRoom)IMPPManager.Instance.MucManager.GetChat(IMPPManager.Instance.Connection, item.Jid, string.IsNullOrWhiteSpace(item.Name) ? robotName : item.Name, groupType);
-                            _chatRoomList.Add(chatrom);
+                            if (!_chatRoomList.Exists(p => p.ChatRoomJid.getBareJid() == chatrom.ChatRoomJid.getBareJid()))
+                                _chatRoomList.Add(chatrom);
                             chatrom.IsMyOwnGroup = true;
                             IMPPDAL.Instance.SaveGroupInfomation(new Jid(item.Jid), groupType, false);
                         }
