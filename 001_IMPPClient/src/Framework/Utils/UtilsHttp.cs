@@ -30,10 +30,14 @@ namespace IMPP.Client.Framework.Utils
                 {
                     request.Timeout = timeout;
                 }
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                Encoding encode = Encoding.GetEncoding("UTF-8");
-                StreamReader streamReader = new StreamReader(response.GetResponseStream(), encode);
-                html = streamReader.ReadToEnd();
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                {
+                    Encoding encode = Encoding.GetEncoding("UTF-8");
+                    using (StreamReader streamReader = new StreamReader(response.GetResponseStream(), encode))
+                    {
+                        html = streamReader.ReadToEnd();
+                    }
+                }
                 return html;
             }
             catch (Exception ex)
@@ -93,10 +97,15 @@ namespace IMPP.Client.Framework.Utils
                 {
                     request.Timeout = timeout;
                 }
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                Encoding encode = Encoding.GetEncoding("UTF-8");
-                StreamReader streamReader = new StreamReader(response.GetResponseStream(), encode);
-                string html = streamReader.ReadToEnd();
+                string html;
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                {
+                    Encoding encode = Encoding.GetEncoding("UTF-8");
+                    using (StreamReader streamReader = new StreamReader(response.GetResponseStream(), encode))
+                    {
+                        html = streamReader.ReadToEnd();
+                    }
+                }
 
                 return html;
             }
@@ -121,7 +130,11 @@ namespace IMPP.Client.Framework.Utils
                 request.Method = "DELETE";
                 // Turns off the Expect: 100-continue handshake for this host's ServicePoint.
                 request.ServicePoint.Expect100Continue = false;
-                html = new StreamReader(request.GetResponse().GetResponseStream()).ReadToEnd();
+                using (WebResponse response = request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                {
+                    html = reader.ReadToEnd();
+                }
             }
             catch (Exception)
             {
