@@ -177,7 +177,11 @@ namespace IMPP.Client
                     if (MessageBoxEx.Show(tip, "信息提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.Cancel)
                         return;
 
-                    var joinChat = IMPPManager.Instance.MucManager.GetChat(_chatRoomJid);
+                    com.vision.smack.Chat joinChat = IMPPManager.Instance.MucManager.GetChat(_chatRoomJid);
+                    if (joinChat == null)
+                    {
+                        joinChat = UtilsChat.GetChat(_chatRoomJid, UtilsEnum.ChatType.GroupChat);
+                    }
                     SetMultiAVStatus(true, joinChat);
                 }
                 frmExit(null, null);
@@ -214,6 +218,7 @@ namespace IMPP.Client
             InitializeComponent();
             _myInfo = IMPPManager.Instance.UserInfo;
 
+            _promoterJid = jid;
             _roomJid = roomJID;
             _chatRoomJid = chatRoomJID;
             _avType = avType;
@@ -387,6 +392,7 @@ namespace IMPP.Client
                         cmChat = UtilsChat.GetChat(chatRoomInfo.ChatRoomJID, UtilsEnum.ChatType.GroupChat);
                     }
                     OpenForm(cmChat);
+                    return;
                 }
                 else
                     return;
