@@ -51,9 +51,12 @@ namespace IMPP.Client
         /// <param name="hWnd"></param>
         public uint RegisterHotkey(string hotkey, string keyType, IntPtr hWnd)
         {
-            // A new helper is created on each call and replaces the static one. UnRegisterHotkey
-            // only reaches the helper from the last registration.
-            hotkeyHelper = new HotkeyHelper(hWnd);
+            // The helper is created on the first call after UnRegisterHotkey and reused until the
+            // next one, so UnRegisterHotkey reaches every registration.
+            if (hotkeyHelper == null)
+            {
+                hotkeyHelper = new HotkeyHelper(hWnd);
+            }
             // The hotkey text must be the name of a Keys member. Any other text makes Enum.Parse
             // throw, and nothing is registered.
             Keys hotkeys = (Keys)Enum.Parse(typeof(Keys), hotkey);
@@ -262,6 +265,7 @@ namespace IMPP.Client
         public void UnRegisterHotkey()
         {
             hotkeyHelper.UnregisterHotkeys();
+            hotkeyHelper = null;
         }
 
         #region 截图后消息处理
