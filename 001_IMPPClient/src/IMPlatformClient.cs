@@ -419,13 +419,13 @@ namespace IMPP.Client
 
                 return Convert.ToBase64String(mStream.ToArray());
             }
-            catch (NullReferenceException err)
+            catch (NullReferenceException)
             {
-                return (err.Message);
+                throw;
             }
-            catch (Exception err)
+            catch (Exception)
             {
-                return err.Message;
+                throw;
             }
         }
 
