@@ -39,6 +39,11 @@ namespace IMPP.Client.MultiplayerAV.AVRoom
                 // timer, whose Elapsed still fires later.
                 if (value)
                 {
+                    if (_delayedTimer != null)
+                    {
+                        _delayedTimer.Stop();
+                        _delayedTimer.Dispose();
+                    }
                     _delayedTimer = new Timer();
                     // System.Timers.Timer repeats by default, so the handler stops it to make it
                     // fire once.
@@ -59,10 +64,14 @@ namespace IMPP.Client.MultiplayerAV.AVRoom
         /// </summary>
         void _delayedTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            _delayedPrompt = false;
-            _delayedTimer.Stop();
-            _delayedTimer.Dispose();
-            _delayedTimer = null;
+            Timer timer = (Timer)sender;
+            if (timer == _delayedTimer)
+            {
+                _delayedPrompt = false;
+                _delayedTimer = null;
+            }
+            timer.Stop();
+            timer.Dispose();
         }
     }
 
