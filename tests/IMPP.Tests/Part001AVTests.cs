@@ -242,6 +242,37 @@ namespace IMPP.Tests
             }
         }
 
+        /// <summary>Job 3: a device report sent from a phone (not a PC session) that lists the local user first still
+        /// updates the members after it, as the client's room message center reads it.</summary>
+        [Fact]
+        public void MultiPartyRoom_APhonesDeviceReportListingMeFirst_StillOpensTheOthersDevices()
+        {
+            IMPPManager.Instance.Init();
+            IMPPManager.Instance.UpdateUserInfo(new UserInfo { Id = "alice", Jid = "alice@im.local", Name = "Alice" });
+            // the center hooks the room messages of the client's managers as they are when it is made (frmLogin's)
+            typeof(IMPP.Client.MultiplayerAV.AVRoomMessage.AVRoomMessageCenter).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            Assert.NotNull(IMPP.Client.MultiplayerAV.AVRoomMessage.AVRoomMessageCenter.Instance);
+            string roomID = Guid.NewGuid() + "@conference.im.local", chat = "tmp_" + Guid.NewGuid().ToString("N") + "@conference.im.local";
+            var room = new IMPP.Client.MultiplayerAV.AVRoom.MultiplayerAVRoom(roomID, chat, IMPP.Client.MultiplayerAV.AVRoom.ChatRoomTypeEnum.Temp);
+            room.JoinRoom("alice@im.local", true);
+            room.JoinRoom("bob@im.local", true);
+            IMPP.Client.MultiplayerAV.AVRoom.AVRoomManager.Instance.RoomDictionary.Add(roomID, room);
+            try
+            {
+                var report = new DeviceAndChannelMessage(Guid.NewGuid().ToString(), "alice@im.local/imp_android", "AudioVideo@im.local", "chat", "audioStart") { RoomID = roomID, ChatRoomJID = chat };
+                report.MemberList.Add(new MessageMemberInfo { JID = "alice@im.local", DeviceType = "audio", Device = true, Channel = 3, Rate = "" });
+                report.MemberList.Add(new MessageMemberInfo { JID = "bob@im.local", DeviceType = "audio", Device = true, Channel = 7, Rate = "" });
+                IMPPManager.Instance.AVRoomMessageManager.ProccessPacket(report);
+                StubServerFixture.WaitFor(() => room.MemberDictionary["bob@im.local"].VoiceChannel == 7);
+                Assert.Equal(1, room.MemberDictionary["bob@im.local"].Mic);
+                Assert.Equal(0u, room.MemberDictionary["alice@im.local"].VoiceChannel);
+            }
+            finally
+            {
+                IMPP.Client.MultiplayerAV.AVRoom.AVRoomManager.Instance.RoomDictionary.Remove(roomID);
+            }
+        }
+
         /// <summary>Job 4: a request to control the other's desktop reaches it and is refused with the request's ID.</summary>
         [Fact]
         public void RemoteControlRequest_IsRefusedWithItsID()

@@ -66,24 +66,36 @@ namespace IMPP.Client.MultiplayerAV.AVRoomMessage
         
         private void AVRoomMessageManager_OnAVRoomMessageArrived(AVRoomMessageBase message)
         {
-            _messageQueue.Enqueue(message);
-            if (_queueTask == null || _queueTask.IsCompleted)
+            lock (_messageQueue)
             {
-                // A new task starts only when none exists or the last one has finished. A running
-                // task keeps dequeuing until the queue is empty, so messages are handled one at a
-                // time, in arrival order, off the UI thread.
-                _queueTask = Task.Factory.StartNew(() => 
-                    {
-                        ProccessMessage();
-                    });
+                _messageQueue.Enqueue(message);
+                if (_queueTask == null || _queueTask.IsCompleted)
+                {
+                    // A new task starts only when none exists or the last one has finished. A running
+                    // task keeps dequeuing until the queue is empty, so messages are handled one at a
+                    // time, in arrival order, off the UI thread.
+                    _queueTask = Task.Factory.StartNew(() => 
+                        {
+                            ProccessMessage();
+                        });
+                }
             }
         }
 
         private void ProccessMessage()
         {
-            while (_messageQueue.Count > 0)
+            while (true)
             {
-                AVRoomMessageBase message = _messageQueue.Dequeue();
+                AVRoomMessageBase message;
+                lock (_messageQueue)
+                {
+                    if (_messageQueue.Count == 0)
+                    {
+                        _queueTask = null;
+                        return;
+                    }
+                    message = _messageQueue.Dequeue();
+                }
                 // Null entries are dropped without logging.
                 if (message != null)
                 {
@@ -539,11 +551,10 @@ namespace IMPP.Client.MultiplayerAV.AVRoomMessage
                     deviceType = DeviceTypeEnum.Desk;
                 }
 
-                // This returns rather than continues. A non-PC message that lists the local user
-                // stops handling of every member after it in the list as well.
+                // A non-PC message that lists the local user skips only that entry.
                 if (!isPCOperation && memberInfo.JID == IMPPManager.Instance.UserInfo.Jid)
                 {
-                    return;
+                    continue;
                 }
 
                 if (msg == "passagewayinfo")
@@ -576,6 +587,11 @@ namespace IMPP.Client.MultiplayerAV.AVRoomMessage
                 }
 
                 if (deviceType == DeviceTypeEnum.Mic && msg == "videostart")//设备类型：音频 ；操作状态：video 开启
+                {
+                    continue;
+                }
+
+                if (!room.MemberDictionary.ContainsKey(memberInfo.JID))
                 {
                     continue;
                 }
@@ -639,8 +655,11 @@ namespace IMPP.Client.MultiplayerAV.AVRoomMessage
         /// <param name="bannedSpeak"></param>
         private void ProcessBannedSpeakMessage(BannedSpeakMessage bannedSpeak)
         {
-            // The room must already be registered, because the dictionary indexer throws for an
-            // unknown RoomID.
+            // A message for a room not registered locally is ignored.
+            if (!AVRoomManager.Instance.RoomDictionary.ContainsKey(bannedSpeak.RoomID))
+            {
+                return;
+            }
             MultiplayerAVRoom room = AVRoomManager.Instance.RoomDictionary[bannedSpeak.RoomID];
             if (room.MemberDictionary.Keys.Count == 0)//当前端因推送数据问题，在未收到聊天室成员信息的情况下。进而收到服务端的消息,则聊天室成员为0 ,此时不做处理
             {
@@ -679,6 +698,10 @@ namespace IMPP.Client.MultiplayerAV.AVRoomMessage
         /// <param name="bannedVideo"></param>
         private void ProcessBannedVideoMessage(BannedVideoMessage bannedVideo)
         {
+            if (!AVRoomManager.Instance.RoomDictionary.ContainsKey(bannedVideo.RoomID))
+            {
+                return;
+            }
             MultiplayerAVRoom room = AVRoomManager.Instance.RoomDictionary[bannedVideo.RoomID];
             if (room.MemberDictionary.Keys.Count == 0)//当前端因推送数据问题，在未收到聊天室成员信息的情况下。进而收到服务端的消息,则聊天室成员为0 ,此时不做处理
             {
@@ -791,7 +814,7 @@ namespace IMPP.Client.MultiplayerAV.AVRoomMessage
             FrmMultiAVChatTips tips = Application.OpenForms.OfType<FrmMultiAVChatTips>().Where(c => c.RoomJID == closeRoom.RoomID).FirstOrDefault();
             if (tips != null)
             {
-                tips.Close();
+                tips.Invoke(new Action(() => tips.Close()));
             }
             //操作延时处理：当前端因服务端尚未处理完上次的会议模式修改而发送本次变更延迟请求时  生成
             DelayedTimeAVRoom delayedTimeAVRoom = DelayedTimeProcessing.Instance.DelayedTimeAVRoom;
