@@ -35,6 +35,11 @@ namespace IMPP.Client.MultiplayerAV.Media
         /// </summary>
         private System.Timers.Timer _timer;
 
+        /// <summary>
+        /// Unset while a native release queued by Uninit is still running.
+        /// </summary>
+        private static readonly ManualResetEvent _releaseDone = new ManualResetEvent(true);
+
         public const int MEDIA_SERVER = 1;
 
         /// <summary>
@@ -444,7 +449,8 @@ namespace IMPP.Client.MultiplayerAV.Media
         public void Uninit()
         {
             // 停止并清理定时器
-            _timer.Stop();
+            if (_timer != null)
+                _timer.Stop();
             _timer = null;
 
             // 开启一个线程池线程，执行后台操作
@@ -452,6 +458,7 @@ namespace IMPP.Client.MultiplayerAV.Media
             man.DoWork += new DoWorkEventHandler(Worker_DoWork);
             // AVRelease runs on a thread-pool thread, so Uninit returns before the native release
             // has finished.
+            _releaseDone.Reset();
             man.RunWorkerAsync();
         }
         
@@ -471,6 +478,10 @@ namespace IMPP.Client.MultiplayerAV.Media
             catch(Exception ex)
             {
                 Loger.Error(ex);
+            }
+            finally
+            {
+                _releaseDone.Set();
             }
         }
 
@@ -494,10 +505,10 @@ namespace IMPP.Client.MultiplayerAV.Media
                     // for it.
                     if (!IsConnect)
                     {
-                        this._session = AVConnect(ip, port, 1);
                         // 1 marks a session created but not yet confirmed. Only OnEvent raises it
                         // to 2.
                         this._status = 1;
+                        this._session = AVConnect(ip, port, 1);
                     }
                 }
             }
@@ -824,6 +835,7 @@ namespace IMPP.Client.MultiplayerAV.Media
                 this.USBCallback = new USB_CAM_CB(OnUsbCamEvent);
                 // Both delegates are held in fields of the singleton so the garbage collector does
                 // not reclaim them while the native library can still call them.
+                _releaseDone.WaitOne();
                 AVInitialize(this.Callback, this.USBCallback);
                 this._status = 0;
                 // Both lists must be filled before SetDefalutDevice, which picks from them.
