@@ -276,7 +276,7 @@ namespace IMPP.Client
 
                         // Only the first line of the reply is compared. An empty body leaves
                         // strResult null, so the comparison throws and the catch raises
-                        // UploadErrorEvent. Any other text raises no event.
+                        // UploadErrorEvent. Any other text also raises UploadErrorEvent.
                         strResult = streamReader.ReadLine();
                         stopwatch.Stop();
                         Console.WriteLine("--------------------------------------------------文件传输完成后，请求服务端成功信息：【" + DateTime.Now.ToString() + "】 时长为：【" + stopwatch.Elapsed + "】");
@@ -374,6 +374,13 @@ namespace IMPP.Client
                             {
                                 UploadErrorEvent(new Exception("tokenfailure"));
                             }
+                        }
+                    }
+                    else
+                    {
+                        if (UploadErrorEvent != null)
+                        {
+                            UploadErrorEvent(new Exception("上传文件失败！"));
                         }
                     }
                 }
