@@ -232,9 +232,9 @@ namespace IMPP.Client
                 foreach (string item in fileNames)
                 {
                     System.IO.FileInfo fi = new System.IO.FileInfo(item);
-                    // Only an entry whose attributes equal Directory alone counts as a folder.
+                    // Any entry whose attributes include Directory counts as a folder.
                     // Every other entry is sent as a file.
-                    if (fi.Attributes == System.IO.FileAttributes.Directory)
+                    if ((fi.Attributes & System.IO.FileAttributes.Directory) == System.IO.FileAttributes.Directory)
                     {
                         folders.Add(item);
                     }
@@ -1646,7 +1646,7 @@ namespace IMPP.Client
                     }
                 }
 
-                if (clipboardData.GetDataPresent(DataFormats.Dif))
+                if (clipboardData.GetDataPresent(DataFormats.Dif) && Clipboard.ContainsImage())
                 {
                     rtbSendMessage.InsertImage(Clipboard.GetImage());
                     e.Handled = true;
