@@ -51,7 +51,7 @@ namespace IMPP.Client
                 {
                     if (arr != null && arr.Length > 0)
                     {
-                        SearchShow(arr);
+                        this.Invoke(new Action(() => SearchShow(arr)));
                     }
                     else
                         IMPPManager.Instance.searchFinished = true;
