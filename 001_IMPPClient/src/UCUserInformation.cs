@@ -333,6 +333,7 @@ namespace IMPP.Client.Business.ChatManager
                 com.vision.smack.status.StatusEntity gs = com.vision.smack.status.StatusCachePool.GetInstance().GetStatus(new com.vision.smack.Jid(jid).getBareJid());
                 if (gs != null)
                 {
+                    status = gs;
                     gs.StatusChanged += new com.vision.smack.status.StatusNotifyHandler(StatusChangedHandler);
                     StatusChangedHandler(gs);
                 }
