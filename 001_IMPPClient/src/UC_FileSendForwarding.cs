@@ -28,6 +28,7 @@ namespace IMPP.Client
 		private Color _borderColor = Color.FromArgb(221, 221, 221);
 		private List<OffLineFileSendForwarding> _offLineFileSendForwardingList;
 		private object _lockProgress = new object();
+		private object _lockGroup = new object();
 		private double _fileAllSize;
 		private double _sendAllSize;
 		private double _fileSize;
@@ -243,21 +244,24 @@ namespace IMPP.Client
 		/// <param name="fileArgs"></param>
 		private void _offLineFileSendForwarding_FileRelayUploadCompleted(FileTransferArgs fileArgs)
 		{
-			if (_groupList.Count > 0)
+			lock (_lockGroup)
 			{
-				foreach (var rosterArgs in fileArgs.FileSendGroupArgs.RosterContactsArgsList)
+				if (_groupList.Count > 0)
 				{
-					rosterArgs.SendState = FileSendState.Success;
+					foreach (var rosterArgs in fileArgs.FileSendGroupArgs.RosterContactsArgsList)
+					{
+						rosterArgs.SendState = FileSendState.Success;
+					}
+					_sendList.Add(fileArgs);
+					_groupList.Remove(fileArgs.FileSendGroupArgs);
 				}
-				_sendList.Add(fileArgs);
-				_groupList.Remove(fileArgs.FileSendGroupArgs);
-			}
-			// FileSendCompleted carries only the uploads that succeeded.
-			if (_groupList.Count == 0)
-			{
-				if (FileSendCompleted != null)
+				// FileSendCompleted carries only the uploads that succeeded.
+				if (_groupList.Count == 0)
 				{
-					FileSendCompleted(_sendList);
+					if (FileSendCompleted != null)
+					{
+						FileSendCompleted(_sendList);
+					}
 				}
 			}
 		}
@@ -275,23 +279,26 @@ namespace IMPP.Client
 
 		private void _offLineFileSendForwarding_FileRelayUploadError(Exception ex, FileTransferArgs fileArgs)
 		{
-			if (_groupList.Count > 0)
+			lock (_lockGroup)
 			{
-				foreach (var rosterArgs in fileArgs.FileSendGroupArgs.RosterContactsArgsList)
+				if (_groupList.Count > 0)
 				{
-					rosterArgs.SendState = FileSendState.Failed;
+					foreach (var rosterArgs in fileArgs.FileSendGroupArgs.RosterContactsArgsList)
+					{
+						rosterArgs.SendState = FileSendState.Failed;
+					}
+					//减少文件的总大小
+					_fileAllSize -= _fileSize;
+					_groupList.Remove(fileArgs.FileSendGroupArgs);
 				}
-				//减少文件的总大小
-				_fileAllSize -= _fileSize;
-				_groupList.Remove(fileArgs.FileSendGroupArgs);
-			}
-			// Whichever handler empties _groupList raises its event. The last group to finish
-			// decides whether completion or error is reported.
-			if (_groupList.Count == 0)
-			{
-				if (FileRelayUploadError != null)
+				// Whichever handler empties _groupList raises its event. The last group to finish
+				// decides whether completion or error is reported.
+				if (_groupList.Count == 0)
 				{
-					FileRelayUploadError(ex);
+					if (FileRelayUploadError != null)
+					{
+						FileRelayUploadError(ex);
+					}
 				}
 			}
 		}
