@@ -106,7 +106,10 @@ namespace IMPP.Client.VideoChat.ui
                 if (success == false)
                 {
                     this.ShowErrorMessage();
-                    this.Close();
+                    this.Invoke(new Action(() =>
+                    {
+                        this.Close();
+                    }));
                 }
                 else
                 {
