@@ -272,12 +272,12 @@ namespace IMPP.Client.control.ContextMenu
             else
             {
                 // Any room that is not RESERVED, or any member not chatable, comes here; only a
-                // room owner may remove members, and never another owner. mn and occupant are read
-                // without null checks.
+                // room owner may remove members, and never another owner. If either occupant entry
+                // is missing, no remove item is added.
                 Occupant mn = (Occupant)pChatRoom.Occupants[IMPPManager.Instance.Connection.Jid.getBareJid()];
                 Occupant occupant = (Occupant)pChatRoom.Occupants[new Jid(pUserInfo.Jid).getBareJid()];
                 IMPP.Client.control.ContextMenu.UserItem.DiscussRoomMemberRemoveItem memberRemove = new IMPP.Client.control.ContextMenu.UserItem.DiscussRoomMemberRemoveItem(pChatRoom, pUserInfo);
-                if ("owner" == mn.Affiliation)
+                if (mn != null && occupant != null && "owner" == mn.Affiliation)
                 {
                     if ("owner" == occupant.Affiliation)
                     {
