@@ -262,7 +262,14 @@ namespace IMPP.Client.control.ContextMenu.ChatRoomItem
                                                 frmChatBase f = UtilsForm.GetChatOpenForm(parentGroup);
                                                 if (f != null)
                                                 {
-                                                    f.Close();
+                                                    if (f.InvokeRequired)
+                                                    {
+                                                        f.BeginInvoke(new MethodInvoker(f.Close));
+                                                    }
+                                                    else
+                                                    {
+                                                        f.Close();
+                                                    }
                                                 }
                                             }
                                         }
