@@ -351,7 +351,7 @@ namespace IMPP.Client.control
 							}
 							else
 							{
-								if (this._lastIcon != null)
+								if (this._lastIcon != null && this._lastIcon != this.mydeviceIcon)
 								{
 									// GetHicon hands over an unmanaged handle that Icon.FromHandle
 									// does not own. The previous one must be freed here or each
@@ -397,7 +397,7 @@ namespace IMPP.Client.control
 									}
 									else
 									{
-										if (this._lastIcon != null)
+										if (this._lastIcon != null && this._lastIcon != this.mydeviceIcon)
 										{
 											DestroyIcon(_lastIcon.Handle);
 										}
