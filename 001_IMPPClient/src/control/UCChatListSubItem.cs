@@ -8,14 +8,22 @@ namespace IMPP.Client.control
     public class UCChatListSubItem : ChatListSubItem
     {
         private MonitoredObject mMonitorObject;
+        private DeptUserStatusChangedHandler mStatusHandler;
         /// <summary>
-        /// The subscription ties this item's lifetime to the monitored object, which holds a
-        /// reference to it through the event.
+        /// The subscription reaches this item only through a weak reference, so the monitored
+        /// object does not keep it alive.
         /// </summary>
         public UCChatListSubItem(MonitoredObject fMonitoredObject)
         {
             mMonitorObject = fMonitoredObject;
-            this.mMonitorObject.OnStatusChanged += new DeptUserStatusChangedHandler(mMonitorObject_OnStatusChanged);
+            System.WeakReference weakSelf = new System.WeakReference(this);
+            mStatusHandler = delegate(string status)
+            {
+                UCChatListSubItem item = weakSelf.Target as UCChatListSubItem;
+                if (item != null)
+                    item.mMonitorObject_OnStatusChanged(status);
+            };
+            this.mMonitorObject.OnStatusChanged += mStatusHandler;
         }
 
         void mMonitorObject_OnStatusChanged(string status)
@@ -32,12 +40,12 @@ namespace IMPP.Client.control
         }
 
         /// <summary>
-        /// Unsubscribing in a finalizer only runs once nothing references this item, and the event
-        /// subscription itself keeps it referenced while the monitored object is alive.
+        /// Unsubscribing in a finalizer only runs once nothing references this item; the event
+        /// subscription holds it only weakly.
         /// </summary>
         ~UCChatListSubItem()
         {
-            mMonitorObject.OnStatusChanged -= new DeptUserStatusChangedHandler(mMonitorObject_OnStatusChanged);
+            mMonitorObject.OnStatusChanged -= mStatusHandler;
         }
     }
 }
