@@ -156,6 +156,8 @@ namespace IMPP.Client.control
             if (this._chatRoom == null || this._chatRoom.Occupants == null)
                 return;
             Occupant occupant = (Occupant)this._chatRoom.Occupants[userInfo.Jid];
+            if (occupant == null)
+                return;
             Image image = CustomEffigyManager.GetInstance().GetCustomEffigyImage(userInfo, GetCustomEffigyType(occupant));
             if (this.InvokeRequired)
             {
@@ -963,7 +965,8 @@ namespace IMPP.Client.control
                 {
                     this.Invoke(new Action(() =>
                         {
-                            chatGroupItem.SubItems.Add(cacheItem);
+                            if (GetSubItemsByOnlyGuid(jid).Length == 0)
+                                chatGroupItem.SubItems.Add(cacheItem);
                             // Sorted after the add, because the reused item is appended at the end
                             // and would otherwise break the list order.
                             chatGroupItem.SubItems.Sort();
@@ -971,7 +974,8 @@ namespace IMPP.Client.control
                 }
                 else
                 {
-                    chatGroupItem.SubItems.Add(cacheItem);
+                    if (GetSubItemsByOnlyGuid(jid).Length == 0)
+                        chatGroupItem.SubItems.Add(cacheItem);
                     chatGroupItem.SubItems.Sort();
                 }
                 cacheItem.Parent = this;
