@@ -389,29 +389,34 @@ namespace IMPP.Client.control
                     varCompanyId = ((DepartmentDTO)this.SelectedNode.Tag).companyId;
                 }
 
-                // Branches load on a new foreground thread. LoadNode reads SelectedNode again when
-                // it runs, so a selection change before then loads the branch of the newly
-                // selected node.
-                new Thread(LoadNode).Start(varCompanyId);
+                // Branches load on a new foreground thread. The node selected now is passed along
+                // with the company ID, so a later selection change does not affect this load.
+                new Thread(LoadNode).Start(new object[] { this.SelectedNode, varCompanyId });
             }
         }
 
         private void LoadNode(object varCompanyId)
         {
+            object[] varArgs = (object[])varCompanyId;
+            TreeNode varNode = (TreeNode)varArgs[0];
+            string varId = varArgs[1].ToString();
             try
             {
                 //加载人员
-                LoadNodeUser(this.SelectedNode, varCompanyId.ToString());
+                LoadNodeUser(varNode, varId);
                 //加载部门
-                LoadNodeDepart(this.SelectedNode, varCompanyId.ToString());
-                this.SelectedNode.ImageIndex = 1;
-                this.SelectedNode.SelectedImageIndex = 1;
+                LoadNodeDepart(varNode, varId);
+                this.Invoke(new Action(() =>
+                {
+                    varNode.ImageIndex = 1;
+                    varNode.SelectedImageIndex = 1;
+                }));
             }
             catch (Exception)
             {
                 // The error message is shown only when the branch still has no children. A failure
                 // on a branch that already has children is ignored.
-                if (this.SelectedNode.Nodes.Count == 0)
+                if (varNode.Nodes.Count == 0)
                 {
                     MessageBoxEx.Show("无法加载数据，网络连接存在异常！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
