@@ -287,6 +287,44 @@ namespace IMPP.Tests
             }
         }
 
+        /// <summary>The notice bar as the group window holds it, with its user's click where the cursor is.</summary>
+        private class NoticeBar : UCGroupNotice
+        {
+            public void ClickHere()
+            {
+                OnMouseUp(new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 0, 0, 0));
+            }
+        }
+
+        /// <summary>The bar's number squares follow its notices: after one of three is deleted, the third square is gone.</summary>
+        [Fact]
+        public void TheNoticeBar_AfterADeletion_HasNoSquareForTheGoneNotice()
+        {
+            Smack alice = Login("alice", "alice123");
+            var form = new System.Windows.Forms.Form { StartPosition = System.Windows.Forms.FormStartPosition.Manual, Location = new System.Drawing.Point(50, 50) };
+            try
+            {
+                var bar = new NoticeBar { Size = new System.Drawing.Size(158, 154) };
+                form.Controls.Add(bar);
+                form.Show();
+                bar.ChatRoomNew = new ChatRoom(alice.Connection, _group, "Notices", ChatRoom.CHATROOM_RESERVED);
+                Func<int, GroupNoticeDTO[]> notices = n => Enumerable.Range(1, n).Select(i => new GroupNoticeDTO { noticeGuid = "n" + i, title = "T" + i, content = "C" + i }).ToArray();
+                bar.groupNoticeLoad(notices(3));
+                bar.DrawClient();
+                bar.groupNoticeLoad(notices(2));
+                bar.DrawClient();
+                // the third square is at x 47..63 of the bottom row
+                System.Windows.Forms.Cursor.Position = bar.PointToScreen(new System.Drawing.Point(55, bar.Height - 8));
+                bar.ClickHere();
+                Assert.Equal(0, bar.NoticeNumber);
+            }
+            finally
+            {
+                form.Dispose();
+                alice.Connection.Close();
+            }
+        }
+
         [Fact]
         public void AFileSentIntoTheGroup_IsOneOfItsSharedFiles()
         {

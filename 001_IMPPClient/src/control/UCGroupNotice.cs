@@ -80,12 +80,18 @@ namespace IMPP.Client.control
                 // through Invoke, because that method touches controls.
                 Task.Factory.StartNew(() =>
                 {
+                    try
+                    {
                     // The server keys notices by "groupId@domain" of the chat room JID.
-                    var queryGroupNoticeResult = ServiceManager.webService.queryGroupNotice(_groupId + "@" + _chatRoom.ChatRoomJid.Domain);
+                    var queryGroupNoticeResult = SearchGroupNotice(_groupId + "@" + _chatRoom.ChatRoomJid.Domain);
                        this.Invoke(new Action(() =>{
                            groupNoticeLoad(queryGroupNoticeResult);
                        }));
-                    
+                    }
+                    catch (Exception ex)
+                    {
+                        Loger.Error(ex);
+                    }
                 });
 
             }
@@ -234,10 +240,22 @@ namespace IMPP.Client.control
         /// </summary>
         public void DrawClient()
         {
+            if (_bitMap != null)
+            {
+                _bitMap.Dispose();
+            }
             _bitMap = new Bitmap(this.Width, this.Height);
             using (var g = Graphics.FromImage(_bitMap))
+            using (var backBrush = new SolidBrush(IMPPManager.SessionColor))
+            using (var numberFont = new Font("微软雅黑", 9f))
+            using (var numberBrush = new SolidBrush(Color.Black))
             {
-                g.FillRectangle(new SolidBrush(IMPPManager.SessionColor), new Rectangle(0, 0, this.Width, this.Height));
+                g.FillRectangle(backBrush, new Rectangle(0, 0, this.Width, this.Height));
+                _isDrawFirstNotice = false;
+                _isDrawSecondNotice = false;
+                _isDrawThirdNotice = false;
+                _isDrawFourthNotice = false;
+                _isDrawFifthNotice = false;
 
                 if (_noticeCount > 0)
                 {
@@ -249,31 +267,31 @@ namespace IMPP.Client.control
                             _isDrawFirstNotice = true;
                             // Number labels sit 2px right of their 16px hit squares: 7 vs 5, 28 vs
                             // 26, and so on.
-                            g.DrawString((i + 1).ToString(), new Font("微软雅黑", 9f), new SolidBrush(Color.Black),
+                            g.DrawString((i + 1).ToString(), numberFont, numberBrush,
                                 new PointF(7, this.Height - 16)); //工作组公告1
                         }
                         else if (i == 1)
                         {
                             _isDrawSecondNotice = true;
-                            g.DrawString((i + 1).ToString(), new Font("微软雅黑", 9f), new SolidBrush(Color.Black),
+                            g.DrawString((i + 1).ToString(), numberFont, numberBrush,
                                 new PointF(28, this.Height - 16)); //工作组公告2
                         }
                         else if (i == 2)
                         {
                             _isDrawThirdNotice = true;
-                            g.DrawString((i + 1).ToString(), new Font("微软雅黑", 9f), new SolidBrush(Color.Black),
+                            g.DrawString((i + 1).ToString(), numberFont, numberBrush,
                                 new PointF(49, this.Height - 16)); //工作组公告3
                         }
                         else if (i == 3)
                         {
                             _isDrawFourthNotice = true;
-                            g.DrawString((i + 1).ToString(), new Font("微软雅黑", 9f), new SolidBrush(Color.Black),
+                            g.DrawString((i + 1).ToString(), numberFont, numberBrush,
                                 new PointF(70, this.Height - 16)); //工作组公告4
                         }
                         else if (i == 4)
                         {
                             _isDrawFifthNotice = true;
-                            g.DrawString((i + 1).ToString(), new Font("微软雅黑", 9f), new SolidBrush(Color.Black),
+                            g.DrawString((i + 1).ToString(), numberFont, numberBrush,
                                 new PointF(91, this.Height - 16)); //工作组公告5
                         }
                     }
@@ -305,7 +323,10 @@ namespace IMPP.Client.control
                     }
                 }
             }
-            this.CreateGraphics().DrawImage(_bitMap, 0, 0);
+            using (var screen = this.CreateGraphics())
+            {
+                screen.DrawImage(_bitMap, 0, 0);
+            }
         }
 
         protected override void OnPaint(PaintEventArgs e)
