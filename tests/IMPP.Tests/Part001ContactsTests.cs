@@ -156,6 +156,33 @@ namespace IMPP.Tests
             Assert.Equal(new[] { "bob@im.local", "carol@im.local", "dave@im.local" }, alice.RosterUserInfoList.Select(u => u.Jid).OrderBy(j => j).ToArray());
         }
 
+        /// <summary>Job 2: a group added after a rename was left with Esc is a new group, and the other keeps its name.</summary>
+        [Fact]
+        public void Contacts_AGroupAddedAfterACancelledRename_IsANewGroup()
+        {
+            IMPPManager alice = LoginAlice();
+            UCPnlRoster panel = new UCPnlRoster();
+            UCRoster list = panel.GetUCRoster();
+            list.InitRoster();
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            Action<string, object> call = (name, arg) => typeof(UCPnlRoster).GetMethod(name, flags).Invoke(panel, new[] { typeof(UCPnlRoster).GetField("txtBox", flags).GetValue(panel), arg });
+            try
+            {
+                // 重命名 on "Development", Esc, then 添加分组 and leaving its box
+                list.SelectItem = list.GetChatListItemByText("Development");
+                call("tsmiGroupRename_Click", EventArgs.Empty);
+                call("txtBox_KeyPress", new KeyPressEventArgs((char)27));
+                call("toolAddGroup_Click", EventArgs.Empty);
+                call("txtBox_Leave", EventArgs.Empty);
+                Assert.Contains("Development", alice.RosterManager.Groups);
+                Assert.Contains("未命名", alice.RosterManager.Groups);
+            }
+            finally
+            {
+                alice.RosterManager.Groups.Remove("未命名");
+            }
+        }
+
         /// <summary>Job 3: the people search finds a person by part of the name; a text that matches nobody finds no one.</summary>
         [Fact]
         public void Search_FindsByPartOfTheName_AndNothingForAnUnknownName()

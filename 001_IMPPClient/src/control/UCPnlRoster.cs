@@ -232,7 +232,7 @@ namespace IMPP.Client.control
                     //启多线程，获取验证信息，为时间节省时间
                     new System.Threading.Thread(() =>
                     {
-                        this.sendVerifyInfo(_selectGroupItem, userInfoList);
+                        this.sendVerifyInfo(_selectGroupItem, rosterList);
                     }).Start();
                 }
                 catch (NullReferenceException ex)
@@ -448,6 +448,7 @@ namespace IMPP.Client.control
                     }
                     else
                     {
+                        updateList = false;
                         TextBox textBox = sender as TextBox;
                         if (textBox != null)
                         {
