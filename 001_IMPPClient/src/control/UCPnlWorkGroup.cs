@@ -126,6 +126,11 @@ namespace IMPP.Client.control
         {
             // This only ever shows the item, which the designer hides by default. A false result
             // leaves the current visibility as it is.
+            if (e.Error != null)
+            {
+                Utilities.Lib.Base.NLog.Loger.Error(e.Error);
+                return;
+            }
             if (e.Result is Boolean && (bool)e.Result)
             {
                 menuGroup_CreateInterconnectGroup.Visible = true;
