@@ -289,9 +289,8 @@ namespace IMPP.Client.control
             if (_deleteRecent == null)
                 return;
 
-            // The store delete runs on a thread-pool task. The fields set above are read there, so
-            // a second delete started before this one ends can overwrite them.
-            Task.Factory.StartNew(DeleteRecent, selectSubitem.Tag);
+            // The store delete runs on the calling UI thread. The fields set above are read there.
+            DeleteRecent(selectSubitem.Tag);
         }
 
         private void DeleteRecent(Object obj)
@@ -723,11 +722,10 @@ namespace IMPP.Client.control
                 foreach (ChatListSubItem subitem in thisChatItems.SubItems)
                 {
                     tblRecent tagRecentItem = (tblRecent)subitem.Tag;
-                    // This assignment writes _lastMsg onto every row it visits until the
-                    // verification row is found, not only onto that row.
-                    tagRecentItem.LastMsg = _lastMsg;
+                    // Only the verification row receives _lastMsg.
                     if (tagRecentItem._IsAuthInfo)
                     {
+                        tagRecentItem.LastMsg = _lastMsg;
                         authNode = subitem;
                         authNode.PersonalMsg = _lastMsg;
                         authNode.LastMessageDate = GetLastMessageDate(dt);
