@@ -802,9 +802,9 @@ namespace IMPP.Client.control
                 if (chat is ChatRoom)
                 {
                     var openDialog = UtilsForm.GetChatOpenForm((ChatRoom)chat);
-                    // Each open room window is told about the new contact. The cast assumes every
-                    // open room window is a frmReserveChatRoom.
-                    if (openDialog != null)
+                    // Each open reserved-room window is told about the new contact. Other room
+                    // windows are skipped.
+                    if (openDialog != null && openDialog is IMPP.Client.Business.ChatManager.WorkGroup.frmReserveChatRoom)
                     {
                         ((IMPP.Client.Business.ChatManager.WorkGroup.frmReserveChatRoom)openDialog).AddRostAddedListener(p_myRoster);
                     }
