@@ -955,8 +955,9 @@ namespace IMPP.Client
                                 Business.SafetyProtection.DESEncryptor.Encode(loginType, desKey, riv),
                                 riv);
 
-            string os = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"http\shell\open\command\").GetValue("").ToString();
-            os = !string.IsNullOrEmpty(os) ? os.Substring(1, os.Substring(1).IndexOf("\"")) : os;
+            RegistryKey cmdKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"http\shell\open\command\");
+            string os = cmdKey != null ? Convert.ToString(cmdKey.GetValue("")) : string.Empty;
+            os = !string.IsNullOrEmpty(os) && os.Substring(1).IndexOf("\"") >= 0 ? os.Substring(1, os.Substring(1).IndexOf("\"")) : os;
             if (File.Exists(os))
             {
                 Process.Start(url);
