@@ -65,28 +65,31 @@ namespace IMPP.Client
 
             // ToArray snapshots the open tip windows. Closing them while enumerating
             // Application.OpenForms directly would change that collection during the loop.
-            FrmMultiAVChatTips[] wins = (from win in Application.OpenForms.OfType<FrmMultiAVChatTips>()
-                                         select win).ToArray();
-
-            if (wins != null)
+            this.Invoke(new Action(() =>
             {
-                for (int i = 0; i < wins.Count(); i++)
+                FrmMultiAVChatTips[] wins = (from win in Application.OpenForms.OfType<FrmMultiAVChatTips>()
+                                             select win).ToArray();
+
+                if (wins != null)
                 {
-                    wins[i].Close();
+                    for (int i = 0; i < wins.Count(); i++)
+                    {
+                        wins[i].Close();
+                    }
                 }
-            }
+            }));
         }
 
         private void OnReConnectOk(XMPPConnection p_conn, long pSeconds)
         {
             try
             {
-                List<string> hyCompanyIds = Config.Server.GetFriendsCompany(IMPPManager.Instance.UserInfo.CompanyID).Select(n => n.ID).ToList();
-                List<string> diffCompanyIds = Config.Companys.Select(n => n.ID).ToList().Except(hyCompanyIds).ToList();
+                var friendsCompany = Config.Server.GetFriendsCompany(IMPPManager.Instance.UserInfo.CompanyID);
+                List<string> hyCompanyIds = friendsCompany == null ? null : friendsCompany.Select(n => n.ID).ToList();
+                List<string> diffCompanyIds = Config.Companys.Select(n => n.ID).ToList().Except(hyCompanyIds ?? new List<string>()).ToList();
 
                 bool isOneComp;
-                // Select(...).ToList() has already run on the result before this check, so a null
-                // server result would throw above and be caught below, not land here.
+                // A null server result leaves hyCompanyIds null and is handled here.
                 if (hyCompanyIds == null)//方法GetFriendsCompany服务器没返回结果
                 {
                     isOneComp = false;
@@ -97,8 +100,8 @@ namespace IMPP.Client
                 }
 
                 // The interconnection is restarted only for the first locally configured company
-                // that the server did not list. It only happens when the server listed at least
-                // one company.
+                // that the server did not list. It does not happen when the server returned an
+                // empty company list.
                 if (diffCompanyIds.Any() && !isOneComp)
                 {
                     this.InterConnectionManager_Restart(diffCompanyIds.FirstOrDefault());
