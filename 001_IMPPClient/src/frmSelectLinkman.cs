@@ -274,7 +274,7 @@ namespace IMPP.Client
                 catch (Exception ex)
                 {
                     HandleTicketError(ex);
-                    treeDepartCommon.Nodes.Clear();
+                    treeDepartQuick.Nodes.Clear();
                 }
 
                 return;
@@ -637,10 +637,10 @@ namespace IMPP.Client
                         if (this.deptSelName == Config.Companys[i].Name)
                             corpId = Config.Companys[i].ID;
                     }
-                    string searchKey = txtSearchQuick.Text.Trim();
+                    string searchKey = (string)this.Invoke(new Func<string>(() => txtSearchQuick.Text.Trim()));
                     if (RegValue.IsIllegalCharacter(searchKey))
                     {
-                        MessageBoxEx.Show("查询条件中不能包含非法字符！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        this.Invoke(new Action(() => MessageBoxEx.Show("查询条件中不能包含非法字符！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Warning)));
                         return;
                     }
                     bool result = false;
