@@ -116,7 +116,7 @@ namespace IMPP.Client
         /// Builds the card for an item in a chat list. For a one-to-one chat the user is resolved
         /// in this order: the signed-in user if the item's id matches, then the UserInfo stored in
         /// the item's Tag, then a lookup by id. Group and temp chats leave _userInfo unset, and
-        /// DrawClient reads _userInfo without checking it.
+        /// DrawClient then draws nothing.
         /// </summary>
         public frmUserInfoShow(ChatListSubItem Item, Point point, ChatType type)
         {
@@ -173,6 +173,10 @@ namespace IMPP.Client
         {
             this.pnlContent.MouseMove -= new MouseEventHandler(pnlContent_MouseMove);
             //注销Roster昵称改变的事件
+            if (_userInfo == null)
+            {
+                return;
+            }
             MyRoster roster = IMPPManager.Instance.RosterManager.GetRosterByJid(_userInfo.Jid);
             if (roster != null)
             {
@@ -699,6 +703,10 @@ namespace IMPP.Client
         private void DrawClient()
         {
             #region       //准备数据
+            if (_userInfo == null)
+            {
+                return;
+            }
             Point p = System.Windows.Forms.Control.MousePosition;
             p = this.pnlContent.PointToClient(p);
 
