@@ -330,6 +330,7 @@ namespace IMPP.Client
                 if (queryIsError)
                 {
                     this.LoadingEffect(LoadingStateType.OneLoadingError);
+                    this.SetSearchButtonState(true);
                     return;
                 }
                 //为null的时候是第一次进入使用的方法
@@ -345,6 +346,7 @@ namespace IMPP.Client
                     {
                         this.uC_WorkGroupFileList1.SetLoadingState(LoadingStateType.LoadingEmpty);
                     }
+                    this.SetSearchButtonState(true);
                     return;
                 }
                 this.LoadingEffect(LoadingStateType.OneLoadingEnd);
@@ -576,6 +578,8 @@ namespace IMPP.Client
         {
             // Both worker threads are stopped and their references cleared so that no further
             // query runs against a form that is closing.
+            this._parentChatRoom.FileUploadCompleted -= new frmChatRoom.FileUploadCompletedHandler(_parentChatRoom_FileUploadCompleted);
+            this._parentChatRoom.FileFetchBackCompleted -= new frmChatRoom.FileFetchBackCompletedHandler(_parentChatRoom_FileFetchBackCompleted);
             if(this.threadSearch != null)
             {
                 //这里看功能是最简单的，查看线程是否开启，开启则直接结束
