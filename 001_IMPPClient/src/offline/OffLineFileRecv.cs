@@ -49,7 +49,7 @@ namespace IMPP.Client.offline
                 long recvStartPoint = Convert.ToInt64(obj);
                 string domain = FileTransferManager.GetDomain(_chat, "remote");
                 // Index 0 is taken as the address and index 1 as the port, so a list with fewer
-                // than two entries throws and only gets logged.
+                // than two entries throws and is reported through FileDownloadError.
                 IList<string> fileServerIpAdessAndPort = Config.GetFileServerIPAddress(domain);
                 string fileServerIpAdess = fileServerIpAdessAndPort[0];
                 string fileServerPort = fileServerIpAdessAndPort[1];
@@ -66,10 +66,18 @@ namespace IMPP.Client.offline
             catch(NullReferenceException ex)
             {
                 Loger.Error(ex);
+                if (FileDownloadError != null)
+                {
+                    FileDownloadError(ex);
+                }
             }
             catch (Exception ex)
             {
                 Loger.Error(ex);
+                if (FileDownloadError != null)
+                {
+                    FileDownloadError(ex);
+                }
             }
         }
 
