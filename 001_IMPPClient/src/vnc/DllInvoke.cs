@@ -40,6 +40,7 @@ namespace IMPP.Client.vnc
 
         public bool FreeLib()
         {
+            GC.SuppressFinalize(this);
             return FreeLibrary(hLib);
         }
 
