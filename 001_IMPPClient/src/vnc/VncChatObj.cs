@@ -141,6 +141,8 @@ namespace IMPP.Client.vnc
 
         public void btnInviteCancel_Clicked()
         {
+            timer.Stop();
+            vncDamon.closeWinVNC();
             vncDamon.setInVncProcess(false);
 
             closeVncPanel();
@@ -602,6 +604,7 @@ namespace IMPP.Client.vnc
                 // Stops a pending server-start timeout so timer_Tick cannot later cancel a session
                 // that is already gone.
                 timer.Stop();
+                vncDamon.closeWinVNC();
                 closeVncPanel();
                 p2pChat.appendMessage("对方取消了远程控制请求");
                 vncDamon.setInVncProcess(false);
@@ -886,6 +889,8 @@ namespace IMPP.Client.vnc
                 // The server reported that it started in time, so the timeout is disarmed before
                 // the peer is told to connect.
                 timer.Stop();
+                if (curState == vncState.idle)
+                    return;
                 switch (_vncType)
                 {
                     case vncType.invite:
