@@ -788,6 +788,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
             catch (Exception ex)
             {
                 Loger.Error(ex);
+                ucChatSendMessageBox1.ShowEditControl();
             }
 
         }
