@@ -227,6 +227,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
             catch (Exception ex)
             {
                 Loger.Error("SendTxtMessage", ex);
+                this.ucChatSendMessageBox1.ShowEditControl();
             }
         }
 
