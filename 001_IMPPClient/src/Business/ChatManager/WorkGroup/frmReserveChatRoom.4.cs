@@ -29,7 +29,7 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
                 // The operator is identified by the full JID with the connection resource, not the
                 // bare user JID.
                 string str5 = IMPPManager.Instance.UserInfo.Jid + "/" + IMPPManager.Instance.Connection.Resource;
-                string postDataStr = string.Format("groupJid={0}&groupName={1}&operatorJid={2}", str3, str4, str5);
+                string postDataStr = string.Format("groupJid={0}&groupName={1}&operatorJid={2}", str3, Uri.EscapeDataString(str4 ?? string.Empty), str5);
                 HttpItem item = ServiceManager.GetHttpItem(uriString, "POST", postDataStr);
                 HttpResult result = new HttpHelper().GetHtml(item);
                 dynamic res = JSON.DynamicParse(result.Html);
