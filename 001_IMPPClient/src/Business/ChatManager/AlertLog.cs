@@ -111,6 +111,7 @@ namespace IMPP.Client.Business.ChatManager
                 g.DrawImage(ResManager<Image>.Resource("alert_logdetails_normal"), _rcBtn);
             }
             e.Graphics.DrawImage(_bmp, rc);
+            g.Dispose();
 
             f.Dispose();
             f1.Dispose();
