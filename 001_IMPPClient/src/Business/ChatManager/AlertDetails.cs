@@ -129,6 +129,7 @@ namespace IMPP.Client.Business.ChatManager
             g.DrawLine(Pens.LightGray, p, p1);
             g.DrawImage(ResManager<Image>.Resource("alert_overhaul_normal"), _rcBtn);
             e.Graphics.DrawImage(_bmp, rc);
+            g.Dispose();
 
             f.Dispose();
             f1.Dispose();
