@@ -359,6 +359,7 @@ namespace IMPP.Client.Business.MessageReadBurned.Controls
             // Detaches the handlers so the message center and this control's events no longer call
             // into it.
             IMPPManager.Instance.GetMessageCenter().OnMsgReadBurnArrive -= UCReadBurnRecentChat_OnMsgReadBurnArrive;
+            MessageReadBurnManage.GetInstance().OnMsgReadBurnedEntranceArrive -= MessageCenter_OnMsgReadBurnedEntranceArrive;
             this.DoubleClick -= UCReadBurnRecentChat_DoubleClick;
 
             this.MouseEnterSubItemText -= UCChatRoomMember_MouseEnterDisplayName;
