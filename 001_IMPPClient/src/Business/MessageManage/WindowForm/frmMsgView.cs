@@ -772,7 +772,7 @@ namespace IMPP.Client.Business.MessageManage.WindowForm
                                             msgGroupName = UtilsText.GetShowMsg(item.MsgGroupName,
                                                                                                        238,
                                                                                                        font,
-                                                                                                       "Environment.NewLine");
+                                                                                                       Environment.NewLine);
                                         }
                                         else
                                             msgGroupName = item.MsgGroupName;
