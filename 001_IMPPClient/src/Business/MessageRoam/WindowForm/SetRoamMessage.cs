@@ -92,7 +92,7 @@ namespace IMPP.Client.Business.MessageRoam.WindowForm
             }) { IsBackground = true }.Start();
         }
 
-        /// <summary>取回与对方 startTime 之后的单聊记录，存入本地库，返回条数</summary>
+        /// <summary>取回与对方 startTime 之后的单聊记录，存入本地库，返回条数（发送者或接收者不明的记录跳过）</summary>
         private static int RoamP2PMessage(string sendJid, string responseJid, DateTime startTime)
         {
             Ofmessageaudit[] list = ServiceManager.MessageService.msgRoaming4P2P(sendJid, responseJid, UtilsDateTime.getDTimeAll(startTime), 0);
@@ -101,6 +101,10 @@ namespace IMPP.Client.Business.MessageRoam.WindowForm
             foreach (Ofmessageaudit item in list ?? new Ofmessageaudit[0])
             {
                 tblPersonMsg msg = MessageRoamManage.Assign(item);
+                if (msg == null)
+                {
+                    continue;
+                }
                 IMPPDAL.Instance.SaveBasicMsgChat(new Jid(msg.SndPersonId), msg.SndPerson, msg.RecvPersonId, msg.RecvPerson, msg.MsgType,
                     msg.MsgText, msg.ActionTime, msg.FStatus, myJid, true, IMPPManager.Instance.UserInfo.CompanyID, string.Empty, msg.Id);
                 count++;
