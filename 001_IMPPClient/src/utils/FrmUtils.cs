@@ -849,7 +849,7 @@ namespace IMPP.Client.utils
             // "#img#Face_1.gif#/img#" becomes "[表情]".
             while (temp.Length > 0)
             {
-                if (temp.StartsWith("#img#"))
+                if (temp.StartsWith("#img#") && Regex.IsMatch(temp, @"^#img#[^#]*#/img#"))
                 {
                     // Because temp starts with the tag, Split returns "" at index 0 and the file
                     // name at index 1.
@@ -863,8 +863,8 @@ namespace IMPP.Client.utils
                         result += "[图片]";
                     }
                     // 11 is the length of "#img#" (5) plus "#/img#" (6), so this drops exactly one
-                    // tag and its file name. An opening tag with no matching close would make
-                    // index 1 absent.
+                    // tag and its file name. An opening tag with no matching close is copied as
+                    // plain text below.
                     temp = temp.Substring(11 + strArray[1].Length);
                 }
                 else
