@@ -279,7 +279,7 @@ namespace IMPP.Client.control
                 {
                     break;
                 }
-                if (temp.StartsWith("#img#"))
+                if (temp.StartsWith("#img#") && Regex.IsMatch(temp, @"^#img#[^#]*#/img#"))
                 {
                     // The text starts with #img#, so the split yields an empty first element and
                     // the captured image name at index 1.
