@@ -89,7 +89,7 @@ namespace IMPP.Client.Business.ChatManager.BaseControl
                         // Only member ids that start with the lower-case "reserved" stand for
                         // reserved child groups. Other dissolve or remove events skip this block
                         // and only show the reminder below.
-                        if (workGroupMsg.MemberJid.StartsWith("RESERVED".ToLower()))
+                        if (workGroupMsg.MemberJid != null && workGroupMsg.MemberJid.StartsWith("RESERVED".ToLower()))
                         {
                             // A missing key returns null here rather than throwing, so an unknown
                             // child group is ignored.
