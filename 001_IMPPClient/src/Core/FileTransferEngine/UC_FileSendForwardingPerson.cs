@@ -159,6 +159,7 @@ namespace IMPP.Client.Core.FileTransferEngine
                 e.Graphics.DrawImage(_bmpContent, 0, 0);
                 b.Dispose();
                 backgroundBrush.Dispose();
+                g.Dispose();
             }
             catch (NullReferenceException nullEx)
             {
