@@ -82,6 +82,7 @@ namespace IMPP.Client.Core.FileTransferEngine
             myPen.Dispose();
             sb4.Dispose();
             sb1.Dispose();
+            g.Dispose();
         }
 
         private void CalculateCanvas(Graphics g)
