@@ -225,6 +225,7 @@ namespace IMPP.Client.Core.Plugins.Manager
 
             // Copy back below the title. The x offset of 1 matches the form's 1 px left padding.
             e.Graphics.DrawImage(_bmpContent, 1, TITLEOFFSET, WIDTH, HEIGHT);
+            g.Dispose();
         }
         #endregion
 
