@@ -208,6 +208,7 @@ namespace IMPP.Client.Core.Plugins.Manager
             e.Graphics.DrawImage(_bmpContent, 1, TITLEOFFSET, _bmpContent.Width, _bmpContent.Height);
 
             fntText.Dispose();
+            mGraphics.Dispose();
         }
         #endregion
 
