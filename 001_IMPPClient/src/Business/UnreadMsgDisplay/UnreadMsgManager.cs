@@ -610,7 +610,7 @@ namespace IMPP.Client.Business.UnreadMsgDisplay
                                         }
                                         else
                                         {
-                                            filePath = ss[i];
+                                            filePath = downLoadPath + Path.GetFileName(ss[i]);
                                         }
                                         FileInfo fi = new FileInfo(filePath);
                                         FileInfo fi1 = new FileInfo(downLoadPath + Path.GetFileName(ss[i]));
