@@ -194,7 +194,7 @@ namespace RalreRio
                 else
                 {
                     string name = Path.GetFileName(reference.Contains(";") ? reference.Split(';')[1] : reference);
-                    string file = File.Exists(reference) ? reference : imgPath + name;
+                    string file = imgPath + name;
                     if (fStatus != "漫游" && File.Exists(file))
                     {
                         InsertImage(file, SelectionStart);
