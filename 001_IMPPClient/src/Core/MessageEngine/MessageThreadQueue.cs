@@ -55,7 +55,7 @@ namespace IMPP.Client.Core.MessageEngine
         /// </summary>
         private void Start()
         {
-            new Thread(this.ProccessThread).Start();
+            new Thread(this.ProccessThread) { IsBackground = true }.Start();
         }
 
         /// <summary>
