@@ -304,6 +304,7 @@ namespace IMPP.Client.Controls.Audio
             if (mNotifyThread == null)
             {
                 mNotifyThread = new Thread(new ThreadStart(this.WaitThread));
+                mNotifyThread.IsBackground = true;
                 mNotifyThread.Start();
             }
             BufferPositionNotify[] PositionNotify = new BufferPositionNotify[cNotifyNum + 1];
