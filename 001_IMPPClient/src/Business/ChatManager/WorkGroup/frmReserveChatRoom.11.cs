@@ -28,7 +28,7 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
         /// <summary>Ctrl+C on a picture copies it as the picture file (and as a bitmap for other programs).</summary>
         private void rtbRecvMessage_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Control && e.KeyCode != Keys.C) return;
+            if (!(e.Control && e.KeyCode == Keys.C)) return;
             if (rtbRecvMessage.SelectionType == RichTextBoxSelectionTypes.Object)
             {
                 Point p = rtbRecvMessage.GetPositionFromCharIndex(rtbRecvMessage.SelectionStart);
