@@ -46,31 +46,27 @@ namespace IMPP.Client.Business.WorkGroupManage
         /// </summary>
         private void UpdateUserGroupSet(CallBack sendMessage)
         {
-            string name = this.skinWtbGroupName.Text.Trim();
-            string description = this.skinWtbGroupDescription.Text.Trim();
+            string name = (string)this.Invoke(new Func<string>(() => this.skinWtbGroupName.Text.Trim()));
+            string description = (string)this.Invoke(new Func<string>(() => this.skinWtbGroupDescription.Text.Trim()));
             if (string.IsNullOrEmpty(name))
             {
                 MessageBoxEx.Show("工作组名称不能为空，请输入！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                this.skinWtbGroupName.Focus();
-                btnSave.Enabled = true;
+                this.Invoke(new Action(() => { this.skinWtbGroupName.Focus(); btnSave.Enabled = true; }));
             }
             else if (RegValue.GroupRegStr(name) && RegValue.GroupRegStr(description))
             {
                 MessageBoxEx.Show("工作组名称与描述不得含有特殊字符！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                this.skinWtbGroupName.Focus();
-                btnSave.Enabled = true;
+                this.Invoke(new Action(() => { this.skinWtbGroupName.Focus(); btnSave.Enabled = true; }));
             }
             else if (RegValue.GroupRegStr(name))
             {
                 MessageBoxEx.Show("工作组名称中不得含有特殊字符！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                this.skinWtbGroupName.Focus();
-                btnSave.Enabled = true;
+                this.Invoke(new Action(() => { this.skinWtbGroupName.Focus(); btnSave.Enabled = true; }));
             }
             else if (RegValue.GroupRegStr(description))
             {
                 MessageBoxEx.Show("工作组描述中不得含有特殊字符！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                this.skinWtbGroupDescription.Focus();
-                btnSave.Enabled = true;
+                this.Invoke(new Action(() => { this.skinWtbGroupDescription.Focus(); btnSave.Enabled = true; }));
             }
             else
             {
@@ -82,16 +78,14 @@ namespace IMPP.Client.Business.WorkGroupManage
                 if (sensitive.Length > 0)
                 {
                     MessageBoxEx.Show("工作组名称中包含敏感词：" + sensitive + "！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    this.skinWtbGroupName.Focus();
-                    btnSave.Enabled = true;
+                    this.Invoke(new Action(() => { this.skinWtbGroupName.Focus(); btnSave.Enabled = true; }));
                     return;
                 }
                 sensitive = KeywordsManager.CheckContent(description).Trim().TrimEnd(filler);
                 if (sensitive.Length > 0)
                 {
                     MessageBoxEx.Show("工作组描述中包含敏感词：" + sensitive + "！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    this.skinWtbGroupDescription.Focus();
-                    btnSave.Enabled = true;
+                    this.Invoke(new Action(() => { this.skinWtbGroupDescription.Focus(); btnSave.Enabled = true; }));
                     return;
                 }
 
@@ -136,11 +130,12 @@ namespace IMPP.Client.Business.WorkGroupManage
                     }
                 }
 
+                _updateInformationMsgSet = false;
+                _updateMsgOrompt = false;
                 try
                 {
                     // Both flags must be true for the callback to report success. If the first
-                    // call throws, the second is never attempted, and both flags keep their
-                    // previous values.
+                    // call throws, the second is never attempted, and both flags stay false.
                     _updateInformationMsgSet = ServiceManager.MUCWService.updateMUCInfo(GroupInformation);
                     _updateMsgOrompt = ServiceManager.MUCWService.updateMemberOptByMUCJID(MemberMessagePrompt);
                 }
