@@ -101,9 +101,11 @@ namespace IMPP.Client.Business.ServerLog
                 request.Method = "Get";
                 request.ContentType = "text/html;charset=UTF-8";
 
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                Encoding encoding = Encoding.GetEncoding("UTF-8");
-                return new StreamReader(response.GetResponseStream(), encoding).ReadToEnd();
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                {
+                    Encoding encoding = Encoding.GetEncoding("UTF-8");
+                    return new StreamReader(response.GetResponseStream(), encoding).ReadToEnd();
+                }
             }
             catch (Exception)
             {
