@@ -93,7 +93,7 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
                                             if (chatForm != null)
                                             {
                                                 //关闭父群聊天界面
-                                                chatForm.Close();
+                                                chatForm.BeginInvoke(new Action(chatForm.Close));
                                             }
                                         }
                                     }
