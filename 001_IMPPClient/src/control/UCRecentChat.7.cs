@@ -195,12 +195,9 @@ namespace IMPP.Client.control
                         {
                             _lastMsg = "指令消息";
                         }
-                        // This assignment runs for every entry visited before the match, not only
-                        // the matching one.
-                        ReTag.LastMsg = _lastMsg;
-
                         if (ReTag.PersonId == _sObjId && !ReTag._IsAuthInfo)
                         {
+                            ReTag.LastMsg = _lastMsg;
 
                             MyRoster roster = IMPPManager.Instance.RosterManager.GetRosterByJid(_sObjId);
                             if (_sObjId == IMPPManager.Instance.UserInfo.Jid)
