@@ -1038,7 +1038,10 @@ namespace IMPP.Client
 
             // The bitmap is copied straight onto the panel's window through CreateGraphics rather
             // than through the paint Graphics, so the picture lasts only until the next repaint.
-            this.pnlContent.CreateGraphics().DrawImage(bitmap, 0, 0);
+            using (Graphics screen = this.pnlContent.CreateGraphics())
+            {
+                screen.DrawImage(bitmap, 0, 0);
+            }
             graphics.Dispose();
             bitmap.Dispose();
         }
