@@ -369,6 +369,7 @@ namespace IMPP.Client
             }
             e.Graphics.DrawImage(_contentMap, 0, 0);
             brush.Dispose();
+            g.Dispose();
         }
 
         #endregion
