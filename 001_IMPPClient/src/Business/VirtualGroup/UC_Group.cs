@@ -209,6 +209,7 @@ namespace IMPP.Client.Business.VirtualGroup
                 e.Graphics.DrawImage(this._bmpContent, 0, 0);
                 brush2.Dispose();
                 brush.Dispose();
+                graphics.Dispose();
             }
             catch (NullReferenceException ex)
             {
