@@ -124,6 +124,7 @@ namespace IMPP.Client.Business.SystemMessage
 
             // Content is drawn below the title band.
             graphics.DrawImage(_bmpContent, 0, TITLEOFFSET, WIDTH, HEIGHT);
+            g.Dispose();
 
 
         }
@@ -153,6 +154,7 @@ namespace IMPP.Client.Business.SystemMessage
                 var font = new Font("微软雅黑", 9f);
                 Graphics new_g = Graphics.FromImage(new Bitmap(1, 1));
                 SizeF msg = new_g.MeasureString(info, font);
+                new_g.Dispose();
                 // Short messages drop 21 px instead of 15. The text is also moved 50 px right to
                 // clear the icon.
                 if ((int)msg.Width <= 245)
