@@ -141,6 +141,7 @@ namespace IMPP.Client.Core.Plugins.Manager
             e.Graphics.DrawImage(_bmpContent, 1, 1, WIDTH, HEIGHT);
 
             fntText.Dispose();
+            mGraphics.Dispose();
         }
         #endregion
 
