@@ -647,6 +647,7 @@ namespace IMPP.Client
             Size s = new Size(rtbSendMessage.Width, rtbSendMessage.Height);
             Graphics g = Graphics.FromImage(b);
             g.CopyFromScreen(p, new Point(0, 0), s, CopyPixelOperation.SourceCopy);
+            g.Dispose();
             picAvoidBlink.Image = b;
 
             //虚拟图像显示
