@@ -131,6 +131,7 @@ namespace IMPP.Client.Core.Plugins.Manager
                 {
                     screenGraphics.DrawImage(_bmpContent, 0, 0);
                 }
+                memoryGraphics.Dispose();
             }
             catch (NullReferenceException nullEx)
             {
