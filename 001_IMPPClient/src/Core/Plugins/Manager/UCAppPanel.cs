@@ -389,6 +389,7 @@ namespace IMPP.Client.Core.Plugins.Manager
                     case PluginFormStatus.NoApp: DrawNoAppClient(g); break;
                 }
                 e.Graphics.DrawImage(_bmpContent, 0, 0, _controlWidth, _controlHeight);
+                g.Dispose();
             }
             catch (NullReferenceException ex)
             {
