@@ -1348,16 +1348,19 @@ namespace IMPP.Client.Forms
             {
                 #region 发送文字和消息
                 // The edit controls are hidden during the send and shown again afterwards. A
-                // failure is logged and leaves them hidden.
+                // failure is logged and they are still shown again.
                 ucChatSendMessageBox1.HideEditControl();
                 SendMsgReadReceipt();
                 SendMessage();
-                ucChatSendMessageBox1.ShowEditControl();
                 #endregion
             }
             catch (Exception ex)
             {
                 Loger.Error(ex);
+            }
+            finally
+            {
+                ucChatSendMessageBox1.ShowEditControl();
             }
         }
 
