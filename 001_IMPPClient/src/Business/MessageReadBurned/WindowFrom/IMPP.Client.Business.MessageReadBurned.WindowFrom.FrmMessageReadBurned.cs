@@ -1288,6 +1288,7 @@ namespace IMPP.Client.Business.MessageReadBurned.WindowFrom
                 else
                 {
                     // Without a copied image nothing is sent or shown.
+                    this.ucChatSendMessageBox.ShowEditControl();
                     return;
                 }
 
@@ -1398,12 +1399,16 @@ namespace IMPP.Client.Business.MessageReadBurned.WindowFrom
 
                 // Sending goes first because SendMessage escapes ReadBurnText for XML.
                 // ShowTextMessage then works on the escaped text.
-                this.SendMessage(message);
-                this.ShowTextMessage(message);
-                ClearSendRtb();
-                
-
-                this.ucChatSendMessageBox.ShowEditControl();
+                try
+                {
+                    this.SendMessage(message);
+                    this.ShowTextMessage(message);
+                    ClearSendRtb();
+                }
+                finally
+                {
+                    this.ucChatSendMessageBox.ShowEditControl();
+                }
 
             }
             else
