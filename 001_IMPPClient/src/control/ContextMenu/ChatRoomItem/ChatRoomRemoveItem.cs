@@ -138,7 +138,7 @@ namespace IMPP.Client.control.ContextMenu.ChatRoomItem
                 string operatorJid = IMPPManager.Instance.UserInfo.Jid + "/" + IMPPManager.Instance.Connection.Resource;
                 //格式化所要发送的请求
                 string param = string.Format("groupJid={0}&groupName={1}&operatorJid={2}",
-                    groupJid, groupName, operatorJid);
+                    groupJid, Uri.EscapeDataString(groupName ?? string.Empty), operatorJid);
                 HttpItem item = ServiceManager.GetHttpItem(url, "POST", param);
                 //解析查询的结果
                 HttpResult html = new HttpHelper().GetHtml(item);
