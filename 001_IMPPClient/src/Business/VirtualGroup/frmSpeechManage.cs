@@ -127,7 +127,7 @@ namespace IMPP.Client.Business.VirtualGroup
                 var operatorJid = IMPPManager.Instance.UserInfo.Jid + "/" + IMPPManager.Instance.Connection.Resource;
                 var operatorName = IMPPManager.Instance.UserInfo.Name;
                 var param = string.Format("parentGroupJid={0}&parentGroupName={1}&childGroupJid={2}&childGroupName={3}&childMembers={4}&operatorJid={5}&operatorName={6}",
-                    parentGroupJid, parentGroupName, childGroupJid, childGroupName, Uri.EscapeDataString(childMembers), operatorJid, operatorName);
+                    parentGroupJid, Uri.EscapeDataString(parentGroupName ?? string.Empty), childGroupJid, Uri.EscapeDataString(childGroupName ?? string.Empty), Uri.EscapeDataString(childMembers), operatorJid, operatorName);
 
                 HttpItem httpItem = ServiceManager.GetHttpItem(url, "POST", param);
                 HttpHelper httpHelper = new HttpHelper();
@@ -222,7 +222,7 @@ namespace IMPP.Client.Business.VirtualGroup
                 var adminJid = IMPPManager.Instance.UserInfo.Jid + "/" + IMPPManager.Instance.Connection.Resource;
                 var adminName = IMPPManager.Instance.UserInfo.Name;
                 var param = string.Format("parentGroupJid={0}&parentGroupName={1}&childGroupJid={2}&childMemberJids={3}&childAdminJid={4}&childAdminName={5}",
-                    parentGroupJid, parentGroupName, childGroupJid, memberJid, adminJid, adminName);
+                    parentGroupJid, Uri.EscapeDataString(parentGroupName ?? string.Empty), childGroupJid, memberJid, adminJid, adminName);
 
                 HttpItem httpItem = ServiceManager.GetHttpItem(url, "POST", param);
                 HttpHelper httpHelper = new HttpHelper();
