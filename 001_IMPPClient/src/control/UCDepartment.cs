@@ -315,8 +315,9 @@ namespace IMPP.Client.control
 		                .FirstOrDefault();
 
 	                // Selects the company marked "Local" and opens it. Nodes.Find searches the
-	                // whole tree by Name, which holds the company ID.
-	                this.SelectedNode = this.Nodes.Find(connid, true).Select(c => c).FirstOrDefault();
+	                // whole tree by Name, which holds the company ID; with no such company nothing
+	                // is searched and no branch opens.
+	                this.SelectedNode = string.IsNullOrEmpty(connid) ? null : this.Nodes.Find(connid, true).Select(c => c).FirstOrDefault();
 
 	                if (this.SelectedNode != null)
                     {
