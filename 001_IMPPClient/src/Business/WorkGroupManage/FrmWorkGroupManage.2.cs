@@ -305,8 +305,11 @@ namespace IMPP.Client.Business.WorkGroupManage
         /// </summary>
         private void PitchOn()
         {
-            // Assumes at least one row is selected. SelectedRows[0] throws if nothing is selected,
-            // and the row's Tag must be a GroupMemberInfo.
+            // Does nothing when no row is selected. The row's Tag must be a GroupMemberInfo.
+            if (dgvGroupInfo.SelectedRows.Count <= 0)
+            {
+                return;
+            }
             GroupMemberInfo temp = (GroupMemberInfo)dgvGroupInfo.SelectedRows[0].Tag;
             if (temp.Affiliation == "owner")
             {
