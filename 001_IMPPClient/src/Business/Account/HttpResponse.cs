@@ -59,6 +59,7 @@ namespace IMPP.Client.Business.Account
                 Encoding utf = Encoding.GetEncoding("UTF-8");
                 StreamReader reader = new StreamReader(res.GetResponseStream(), utf);
                 string ret = reader.ReadToEnd();
+                res.Close();
                 return ret;
             }
             catch (Exception ex)
@@ -78,6 +79,7 @@ namespace IMPP.Client.Business.Account
                 Encoding utf = Encoding.GetEncoding("UTF-8");
                 StreamReader reader = new StreamReader(res.GetResponseStream(), utf);
                 string ret = reader.ReadToEnd();
+                res.Close();
                 return ret;
             }
             catch (Exception ex)
