@@ -118,7 +118,7 @@ namespace IMPP.Client.Business.MessageAlert
             // message; while visible, move the focus to the newly added message.
             if (this._isSelected)
             {
-                this.DrawClient(CreateGraphics());
+                using (Graphics g = CreateGraphics()) { this.DrawClient(g); }
             }
             else if (!Visible)
             {
@@ -228,7 +228,7 @@ namespace IMPP.Client.Business.MessageAlert
         /// </summary>
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            this.DrawClient(CreateGraphics());
+            using (Graphics g = CreateGraphics()) { this.DrawClient(g); }
 
             base.OnMouseMove(e);
         }
@@ -365,7 +365,7 @@ namespace IMPP.Client.Business.MessageAlert
 
             var info = this._uiMessagelist[this._curIndex];
             this.Text = info.SourceName;
-            this.DrawClient(CreateGraphics());
+            using (Graphics g = CreateGraphics()) { this.DrawClient(g); }
         }
 
         /// <summary>
