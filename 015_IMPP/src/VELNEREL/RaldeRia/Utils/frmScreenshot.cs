@@ -85,7 +85,7 @@ namespace IMPP.RaldeRia.Utils
         /// </summary>
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            DrawClient(CreateGraphics());
+            using (Graphics g = CreateGraphics()) { DrawClient(g); }
 
             base.OnMouseMove(e);
         }
@@ -109,7 +109,7 @@ namespace IMPP.RaldeRia.Utils
                 {
                     _imgList.RemoveAt(imgIdx);
 
-                    DrawClient(CreateGraphics());
+                    using (Graphics g = CreateGraphics()) { DrawClient(g); }
                 }
 
                 // Runs on every click, so both buttons stay disabled whenever the list is empty.
@@ -145,7 +145,7 @@ namespace IMPP.RaldeRia.Utils
             }
             catch (Exception ex) { NLog.Loger.Error("ProblemReport-SetImage", ex); }
 
-            DrawClient(CreateGraphics());
+            using (Graphics g = CreateGraphics()) { DrawClient(g); }
         }
         #endregion
 
