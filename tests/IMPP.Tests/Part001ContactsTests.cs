@@ -156,6 +156,33 @@ namespace IMPP.Tests
             Assert.Equal(new[] { "bob@im.local", "carol@im.local", "dave@im.local" }, alice.RosterUserInfoList.Select(u => u.Jid).OrderBy(j => j).ToArray());
         }
 
+        /// <summary>Job 2: a group added after a rename was left with Esc is a new group, and the other keeps its name.</summary>
+        [Fact]
+        public void Contacts_AGroupAddedAfterACancelledRename_IsANewGroup()
+        {
+            IMPPManager alice = LoginAlice();
+            UCPnlRoster panel = new UCPnlRoster();
+            UCRoster list = panel.GetUCRoster();
+            list.InitRoster();
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            Action<string, object> call = (name, arg) => typeof(UCPnlRoster).GetMethod(name, flags).Invoke(panel, new[] { typeof(UCPnlRoster).GetField("txtBox", flags).GetValue(panel), arg });
+            try
+            {
+                // 重命名 on "Development", Esc, then 添加分组 and leaving its box
+                list.SelectItem = list.GetChatListItemByText("Development");
+                call("tsmiGroupRename_Click", EventArgs.Empty);
+                call("txtBox_KeyPress", new KeyPressEventArgs((char)27));
+                call("toolAddGroup_Click", EventArgs.Empty);
+                call("txtBox_Leave", EventArgs.Empty);
+                Assert.Contains("Development", alice.RosterManager.Groups);
+                Assert.Contains("未命名", alice.RosterManager.Groups);
+            }
+            finally
+            {
+                alice.RosterManager.Groups.Remove("未命名");
+            }
+        }
+
         /// <summary>Job 3: the people search finds a person by part of the name; a text that matches nobody finds no one.</summary>
         [Fact]
         public void Search_FindsByPartOfTheName_AndNothingForAnUnknownName()
@@ -166,6 +193,39 @@ namespace IMPP.Tests
             Assert.Equal(new[] { "Bob" }, found.Select(u => u.name).ToArray());
             Assert.True(finished);
             Assert.Empty(UtilsPweb.GetUserInfoListBySearch("10001", "zz", 1, ref finished));
+        }
+
+        /// <summary>The search results of the pick-a-contact list (UC_RosterContacts), with its user's click.</summary>
+        private class SearchResults : IMPP.Client.Business.RosterContacts.UC_RosterContacts_SearchResult
+        {
+            public void Click(int x, int y)
+            {
+                MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+                OnMouseDown(e);
+                OnMouseUp(e);
+                OnMouseClick(e);
+            }
+        }
+
+        /// <summary>Job 3: in the search results a click on a person picks him; after a new search a click beside the entries picks no one.</summary>
+        [Fact]
+        public void SearchResults_AClickPicksThePerson_AndBesideTheEntriesOfANewSearchNoOne()
+        {
+            LoginAlice();
+            bool finished = false;
+            SearchResults results = new SearchResults { Size = new System.Drawing.Size(200, 300) };
+            List<string> picked = new List<string>();
+            results.SelectedEvent += u => picked.Add(u.Jid);
+            results.ShowResult(UtilsPweb.GetUserInfoListBySearch("10001", "bo", 1, ref finished));
+            results.Click(50, 10);
+            Assert.Equal(new[] { "bob@im.local" }, picked);
+
+            results.ClearItems();
+            results.ShowResult(UtilsPweb.GetUserInfoListBySearch("10001", "car", 1, ref finished));
+            results.Click(50, 280);
+            Assert.Equal(new[] { "bob@im.local" }, picked);
+            results.Click(50, 10);
+            Assert.Equal(new[] { "bob@im.local", "carol@im.local" }, picked);
         }
 
         /// <summary>Job 5: a chat's unread messages are counted until they are read (here by removing the recent entry).</summary>

@@ -241,6 +241,36 @@ namespace IMPP.Tests
             });
         }
 
+        /// <summary>The manager's system records, one button a kind: scrolled to the bottom, the list is read again and each
+        /// kind stays listed once.</summary>
+        [Fact]
+        public void MessageManager_SystemRecords_ScrolledToTheBottom_AreListedOnce()
+        {
+            IMPPManager alice = _server.LoginClient("pc");
+            IMPPDAL dal = NewStore();
+            dal.AddSyetemMessageTime(DateTime.Now.AddMinutes(-1), new SystemMessageRecord(null, "WORK", "server down at noon"));
+            Pump(() => dal.SearchSysList(null, null).Count == 1, () => "saved");
+            InTheMessageManagersContext(alice, () =>
+            {
+                var form = new frmMsgView { TypeArray = new[] { "btnSys", null } };
+                try
+                {
+                    form.Show();
+                    Control list = form.Controls.Find("panelC", true)[0];
+                    var search = (System.ComponentModel.BackgroundWorker)typeof(frmMsgView).GetField("_searchBw_MsgSource", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    Pump(() => list.Controls.Count == 1 && !search.IsBusy, () => "listed " + list.Controls.Count);
+                    typeof(frmMsgView).GetMethod("PanelC_MouseWheel", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { list, new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120) });
+                    Assert.True(search.IsBusy);
+                    Pump(() => !search.IsBusy);
+                    Assert.Equal(new[] { "WORK" }, list.Controls.Cast<Control>().Select(c => c.Name));
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
+        }
+
         /// <summary>Runs the body as the message manager runs in the client, then puts things back and logs the client out:
         /// the contacts' names come from the stand-in's web service, the form's queries finish on this thread, as on the
         /// client's window thread.</summary>
@@ -432,6 +462,20 @@ namespace IMPP.Tests
             }
         }
 
+        /// <summary>A read-and-burn text with an image's opening tag and no closing one, as a user may type it, is drawn as
+        /// its characters (MessageBurnedChatRecord, which UC_MessageReadBurned parses its body with).</summary>
+        [Fact]
+        public void ReadAndBurn_TextWithAnUnclosedImageTag_IsDrawnAsItsCharacters()
+        {
+            using (var bitmap = new System.Drawing.Bitmap(1, 1))
+            using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
+            {
+                var record = new MessageBurnedChatRecord(graphics);
+                record.TranslateMessage("see #img#notes#font#n=Arial;s=9#/font#");
+                Assert.Equal("see #img#notes", string.Concat(record.ListItem.Select(item => item.Str)));
+            }
+        }
+
         [Fact]
         public void Recall_WithinTheLimitSendsTheCommandAndAfterItIsRefused()
         {
@@ -500,6 +544,49 @@ namespace IMPP.Tests
             finally
             {
                 ClientConfig.BaseConfig = config;
+                bob.Connection.Close();
+                alice.Connection.Close();
+            }
+        }
+
+        /// <summary>bob's recall reaches alice while her chat window with him shows a history splitter and no message with
+        /// a recall label (FetchBackProcessor, FetchBackMessage.RecvMessageFileFetchBack): his stored message is replaced by
+        /// the recall notice.</summary>
+        [Fact]
+        public void Recall_Received_WhileTheChatShowsNoLabelledMessage_ReplacesTheStoredOne()
+        {
+            IMPPManager alice = _server.LoginClient("pc");
+            _server.UseWebService();
+            IMPPDAL dal = NewStore();
+            Smack bob = Login("bob", "bob123");
+            StubServerFixture.Online(alice);
+            StubServerFixture.Online(bob);
+            CommandDispatcher.GetInstance().Init();
+            FetchBackProcessor.GetInstance();
+            BaseConfig config = ClientConfig.BaseConfig;
+            ClientConfig.BaseConfig = new BaseConfig(new Dictionary<string, string>());
+            frmChatBase window = null;
+            try
+            {
+                string id = Guid.NewGuid().ToString();
+                SaveFromBob(dal, "take it back", DateTime.Now, id);
+                Pump(() => dal.GetPersonMessaeByID(id) != null, () => "stored");
+                window = UtilsForm.GetChatCreateForm(alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local", null, null));
+                // not shown: under a window manager its activation asks for the main window, which this test has none of
+                IntPtr handle = window.Handle;
+                window.BaseRtbRecvMessage.InsertControl(new IMPP.Client.Business.UnreadMsgDisplay.UCHistorySplitter());
+                var recall = new MessageFetchBackCommand(Guid.NewGuid().ToString(), bob.Connection.Jid.ToString(), "alice@im.local", "chat")
+                {
+                    body = new XmppMessage.Body("{\"AppId\":\"cmdsender@imserver108\",\"Title\":\"\",\"Body\":{\"command\":\"MESSAGEBACK\",\"args\":{\"Messageid\":\"" + id + "\"},\"commandSender\":\"bob@im.local\"},\"IsPlugin\":\"false\",\"nodify\":\"false\"}")
+                };
+                bob.Connection.send(recall.toXML());
+                Pump(() => dal.GetPersonMessaeByID(id).MsgText == "对方已撤回了这条消息", () => dal.GetPersonMessaeByID(id).MsgText);
+            }
+            finally
+            {
+                window?.Close();
+                ClientConfig.BaseConfig = config;
+                ServiceManager.webService = null;
                 bob.Connection.Close();
                 alice.Connection.Close();
             }

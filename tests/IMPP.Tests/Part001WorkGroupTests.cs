@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using com.vision.smack;
 using com.vision.smack.muc;
 using com.vision.smack.packet;
 using IMPP.Client;
+using IMPP.Client.Business.ChatManager.WorkGroup;
+using IMPP.Client.Business.WorkGroupFileShare;
 using IMPP.Client.Business.WorkGroupManage;
 using IMPP.Client.control;
 using IMPP.Common;
@@ -69,6 +73,34 @@ namespace IMPP.Tests
 
             manager.DeleteFile("fs-b", "im.local", true);
             Assert.Equal(new[] { "fs-c", "fs-a" }, manager.GetShareFileList(_group, "sendertime", "desc", 0, 20, out error).Select(f => f.fileid));
+        }
+
+        [Fact]
+        public void ShareList_ByUploader_EachMorePageShowsOnlyItsOwnFiles()
+        {
+            IMPPManager client = _server.LoginClient("a4");
+            IMPPDAL.Init(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db"), "alice", "im.local");
+            ChatRoom room = (ChatRoom)client.MucManager.GetChat(client.Connection, _group, "Files", ChatRoom.CHATROOM_RESERVED);
+            var window = new frmReserveChatRoom(room, null);
+            var list = new UC_WorkGroupFileList { Width = 400 };
+            Func<string, string, FileInfoDTO> file = (id, name) => new FileInfoDTO { fileid = id, name = id + ".txt", sender = name.ToLower() + "@im.local", senderName = name, sendertime = new DateTime(2024, 5, 1) };
+            try
+            {
+                // the share window grouped by uploader: its first page, then two more pages as the list is scrolled down
+                list.SetDataSource(room, window, new List<FileInfoDTO> { file("f1", "Alice"), file("f2", "Bob") }, false, false, 10, "sender", false);
+                list.SetDataSource(room, window, new List<FileInfoDTO> { file("f3", "Bob") }, true, false, 10, "sender", false);
+                list.SetDataSource(room, window, new List<FileInfoDTO> { file("f4", "Alice") }, true, false, 10, "sender", false);
+
+                Func<Control, IEnumerable<UC_WorkGroupFileDownload>> rows = null;
+                rows = c => c.Controls.Cast<Control>().SelectMany(k => k is UC_WorkGroupFileDownload ? new[] { (UC_WorkGroupFileDownload)k } : rows(k));
+                Assert.Equal(new[] { "f1", "f2", "f3", "f4" }, rows(list).Select(r => r.ServerFileInfo.fileid).OrderBy(id => id));
+            }
+            finally
+            {
+                list.Dispose();
+                window.Dispose();
+                client.Connection.Close();
+            }
         }
 
         [Fact]
@@ -255,6 +287,44 @@ namespace IMPP.Tests
             }
         }
 
+        /// <summary>The notice bar as the group window holds it, with its user's click where the cursor is.</summary>
+        private class NoticeBar : UCGroupNotice
+        {
+            public void ClickHere()
+            {
+                OnMouseUp(new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 0, 0, 0));
+            }
+        }
+
+        /// <summary>The bar's number squares follow its notices: after one of three is deleted, the third square is gone.</summary>
+        [Fact]
+        public void TheNoticeBar_AfterADeletion_HasNoSquareForTheGoneNotice()
+        {
+            Smack alice = Login("alice", "alice123");
+            var form = new System.Windows.Forms.Form { StartPosition = System.Windows.Forms.FormStartPosition.Manual, Location = new System.Drawing.Point(50, 50) };
+            try
+            {
+                var bar = new NoticeBar { Size = new System.Drawing.Size(158, 154) };
+                form.Controls.Add(bar);
+                form.Show();
+                bar.ChatRoomNew = new ChatRoom(alice.Connection, _group, "Notices", ChatRoom.CHATROOM_RESERVED);
+                Func<int, GroupNoticeDTO[]> notices = n => Enumerable.Range(1, n).Select(i => new GroupNoticeDTO { noticeGuid = "n" + i, title = "T" + i, content = "C" + i }).ToArray();
+                bar.groupNoticeLoad(notices(3));
+                bar.DrawClient();
+                bar.groupNoticeLoad(notices(2));
+                bar.DrawClient();
+                // the third square is at x 47..63 of the bottom row
+                System.Windows.Forms.Cursor.Position = bar.PointToScreen(new System.Drawing.Point(55, bar.Height - 8));
+                bar.ClickHere();
+                Assert.Equal(0, bar.NoticeNumber);
+            }
+            finally
+            {
+                form.Dispose();
+                alice.Connection.Close();
+            }
+        }
+
         [Fact]
         public void AFileSentIntoTheGroup_IsOneOfItsSharedFiles()
         {
@@ -358,6 +428,29 @@ namespace IMPP.Tests
             finally
             {
                 list.Dispose();
+                client.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void TheGroupList_LoadedAgainAsAReconnectDoes_HoldsEachGroupOnce()
+        {
+            IMPPManager client = _server.LoginClient("a4r");
+            _server.UseWebService();
+            ServiceManager.InitUnifiedAuthentication("alice123", "alice", "10001");
+            client.UpdateUserInfo(UserInfoManager.getUserInfo("alice@im.local", false));
+            IMPPDAL.Init(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db"), "alice", "im.local");
+            IMPP.Client.Config.ServerInfo = new ServerInfo { GateWayServer = new Server { IP = "127.0.0.1", Port = _server.Server.HttpPort.ToString(), Protocol = "http" } };
+            try
+            {
+                bool loaded;
+                IMPP.Client.Framework.Utils.UtilsChat.GetLoginChatRoomList(out loaded);
+                var rooms = IMPP.Client.Framework.Utils.UtilsChat.GetLoginChatRoomList(out loaded);
+                Assert.True(loaded);
+                Assert.Single(rooms, r => r.ChatRoomJid.getBareJid() == "reserved10001@conference.im.local");
+            }
+            finally
+            {
                 client.Connection.Close();
             }
         }

@@ -195,12 +195,9 @@ namespace IMPP.Client.control
                         {
                             _lastMsg = "指令消息";
                         }
-                        // This assignment runs for every entry visited before the match, not only
-                        // the matching one.
-                        ReTag.LastMsg = _lastMsg;
-
                         if (ReTag.PersonId == _sObjId && !ReTag._IsAuthInfo)
                         {
+                            ReTag.LastMsg = _lastMsg;
 
                             MyRoster roster = IMPPManager.Instance.RosterManager.GetRosterByJid(_sObjId);
                             if (_sObjId == IMPPManager.Instance.UserInfo.Jid)
@@ -279,7 +276,7 @@ namespace IMPP.Client.control
                 {
                     break;
                 }
-                if (temp.StartsWith("#img#"))
+                if (temp.StartsWith("#img#") && Regex.IsMatch(temp, @"^#img#[^#]*#/img#"))
                 {
                     // The text starts with #img#, so the split yields an empty first element and
                     // the captured image name at index 1.

@@ -118,7 +118,7 @@ namespace IMPP.Client.Business.MessageAlert
             // message; while visible, move the focus to the newly added message.
             if (this._isSelected)
             {
-                this.DrawClient(CreateGraphics());
+                using (Graphics g = CreateGraphics()) { this.DrawClient(g); }
             }
             else if (!Visible)
             {
@@ -228,7 +228,7 @@ namespace IMPP.Client.Business.MessageAlert
         /// </summary>
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            this.DrawClient(CreateGraphics());
+            using (Graphics g = CreateGraphics()) { this.DrawClient(g); }
 
             base.OnMouseMove(e);
         }
@@ -290,10 +290,10 @@ namespace IMPP.Client.Business.MessageAlert
                     {
                         FrmStacking.ClearMessage(info);
                         // The chat comes from the message center's last chat, not from
-                        // info.ChatObject, and is cast to P2PChat before the null check below, so
-                        // a chat of another type throws here.
+                        // info.ChatObject; a chat of another type gives a null P2PChat, which
+                        // the null check below skips.
                         Chat chat = IMPPManager.Instance.GetMessageCenter().GetLastChat();
-                        P2PChat p2pChat = (P2PChat)chat;
+                        P2PChat p2pChat = chat as P2PChat;
                         MessageReadBurnManage.GetInstance().ConsumReadBurnNotify();
                         IMPPManager.Instance.GetMessageCenter().MessageConsume(chat);
                         // Drains the chat's queue by taking items; whenever a read-after-burn
@@ -365,7 +365,7 @@ namespace IMPP.Client.Business.MessageAlert
 
             var info = this._uiMessagelist[this._curIndex];
             this.Text = info.SourceName;
-            this.DrawClient(CreateGraphics());
+            using (Graphics g = CreateGraphics()) { this.DrawClient(g); }
         }
 
         /// <summary>

@@ -43,6 +43,11 @@ namespace IMPP.Client.Core.FileTransferEngine
                 CalculateCanvas(this.CreateGraphics());
             }
 
+            if (_bmpContent == null)
+            {
+                return;
+            }
+
             // Each paint redraws the cached bitmap and then copies it onto the control in one
             // call.
             Graphics g = Graphics.FromImage(_bmpContent);
@@ -77,6 +82,7 @@ namespace IMPP.Client.Core.FileTransferEngine
             myPen.Dispose();
             sb4.Dispose();
             sb1.Dispose();
+            g.Dispose();
         }
 
         private void CalculateCanvas(Graphics g)

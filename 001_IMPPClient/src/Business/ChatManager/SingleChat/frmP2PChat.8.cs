@@ -41,6 +41,11 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
         {
             try
             {
+                if (InvokeRequired)
+                {
+                    this.Invoke(new Action(() => LoadPluginTabCtrl(pluginInfo)));
+                    return;
+                }
                 if (!string.IsNullOrEmpty(pluginInfo))
                 {
                     dynamic jsonObj = JSON.DynamicParse(pluginInfo);
@@ -222,6 +227,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
             catch (Exception ex)
             {
                 Loger.Error("SendTxtMessage", ex);
+                this.ucChatSendMessageBox1.ShowEditControl();
             }
         }
 

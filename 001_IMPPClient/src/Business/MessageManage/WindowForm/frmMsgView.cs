@@ -772,7 +772,7 @@ namespace IMPP.Client.Business.MessageManage.WindowForm
                                             msgGroupName = UtilsText.GetShowMsg(item.MsgGroupName,
                                                                                                        238,
                                                                                                        font,
-                                                                                                       "Environment.NewLine");
+                                                                                                       Environment.NewLine);
                                         }
                                         else
                                             msgGroupName = item.MsgGroupName;
@@ -804,6 +804,11 @@ namespace IMPP.Client.Business.MessageManage.WindowForm
                                         btnTalkObj.Name = item.MsgType;
                                         btnTalkObj.Tag = item;
                                         num += item.MsgCount;
+                                        if (this.panelC.Controls.ContainsKey(item.MsgType))
+                                        {
+                                            btnTalkObj.Dispose();
+                                            continue;
+                                        }
 
                                         btnTalkObj.Text = " " + RegValue.CutByteString(Operation.GetSysShowTypeName(item.MsgType), 12, "...");
                                         btnTalkObj.MouseDown += new MouseEventHandler(this.btnTalkObj_MouseDown);

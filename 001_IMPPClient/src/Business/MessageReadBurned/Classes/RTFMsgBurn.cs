@@ -29,6 +29,7 @@ namespace IMPP.Client.Business.MessageReadBurned.Classes
         {
             _msgId = msgId;
             _recvJid = recvJid;
+            _bodyText = bodyText;
             OnShowDetail(_bodyText);
 
             SendReceiptMsg(_msgId, _recvJid);
@@ -108,6 +109,10 @@ namespace IMPP.Client.Business.MessageReadBurned.Classes
             if (IMPPDAL.Instance.GetUnBurnedMessageRecordCount(IMPPManager.Instance.UserInfo.Jid,_recvJid) == 0)
             {
                 string remoteBareJid = new com.vision.smack.Jid(Message.from).getBareJid();
+                if (remoteBareJid == IMPPManager.Instance.UserInfo.Jid)
+                {
+                    remoteBareJid = new com.vision.smack.Jid(Message.to).getBareJid();
+                }
                 //刷新列表
                 MessageReadBurnManage.GetInstance().MsgReadBurnRefreshList(remoteBareJid);
             }

@@ -113,7 +113,7 @@ namespace IMPP.Client.Business.MessageReadBurned.Controls
 
             // With nothing selected, only the notification consume and the queue drain take
             // effect.
-            if (this.SelectItem == null)
+            if (this.SelectSubItem == null)
                 return;
 
             // Tag holds the contact jid set in CreateSubItem.
@@ -359,11 +359,18 @@ namespace IMPP.Client.Business.MessageReadBurned.Controls
             // Detaches the handlers so the message center and this control's events no longer call
             // into it.
             IMPPManager.Instance.GetMessageCenter().OnMsgReadBurnArrive -= UCReadBurnRecentChat_OnMsgReadBurnArrive;
+            MessageReadBurnManage.GetInstance().OnMsgReadBurnedEntranceArrive -= MessageCenter_OnMsgReadBurnedEntranceArrive;
             this.DoubleClick -= UCReadBurnRecentChat_DoubleClick;
 
             this.MouseEnterSubItemText -= UCChatRoomMember_MouseEnterDisplayName;
             this.MouseLeaveSubItemContains -= UCRoster_MouseLeaveContains;
             this._timerShowTip.Tick -= new EventHandler(this.timerTip_Tick);
+            if (disposing)
+            {
+                this._timerShowTip.Dispose();
+                this.hiddenTipFrm();
+            }
+            base.Dispose(disposing);
         }
         #endregion
 

@@ -1288,6 +1288,7 @@ namespace IMPP.Client.Business.MessageReadBurned.WindowFrom
                 else
                 {
                     // Without a copied image nothing is sent or shown.
+                    this.ucChatSendMessageBox.ShowEditControl();
                     return;
                 }
 
@@ -1398,12 +1399,16 @@ namespace IMPP.Client.Business.MessageReadBurned.WindowFrom
 
                 // Sending goes first because SendMessage escapes ReadBurnText for XML.
                 // ShowTextMessage then works on the escaped text.
-                this.SendMessage(message);
-                this.ShowTextMessage(message);
-                ClearSendRtb();
-                
-
-                this.ucChatSendMessageBox.ShowEditControl();
+                try
+                {
+                    this.SendMessage(message);
+                    this.ShowTextMessage(message);
+                    ClearSendRtb();
+                }
+                finally
+                {
+                    this.ucChatSendMessageBox.ShowEditControl();
+                }
 
             }
             else
@@ -1675,14 +1680,20 @@ namespace IMPP.Client.Business.MessageReadBurned.WindowFrom
         private void MessageBurn(XmppMessage message)
         {
             List<REOBJECT> list = this.rtbRecvMessage.RichEditOle.GetAllREOBJECT();
+            int skipped = 0;
 
             for (int i = 0; i < list.Count; i++)
             {
-                // Object i sits on line 2i+1, counting from zero, because each message is a
-                // timestamp line plus a control line. For example, i=0 gives 1, and i=2 gives 5.
-                int scrollToLinePosition = i + (i + 1);
-
                 object tETypeObj = Marshal.GetObjectForIUnknown(list[i].poleobj);
+                if (tETypeObj is UCfetchBackLabel)
+                {
+                    skipped++;
+                }
+
+                // Object i, not counting state labels, sits on line 2i+1, counting from zero,
+                // because each message is a timestamp line plus a control line. For example, i=0
+                // gives 1, and i=2 gives 5.
+                int scrollToLinePosition = (i - skipped) + (i - skipped + 1);
                 if (tETypeObj.GetType() == typeof(UC_MessageReadBurned))
                 {
                     UC_MessageReadBurned msg = (UC_MessageReadBurned)tETypeObj;
