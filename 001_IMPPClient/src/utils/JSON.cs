@@ -14,6 +14,33 @@ namespace IMPP.Client.utils
     /// </summary>
     class JSON
     {
+        /// <summary>
+        /// Escapes a value for use inside a quoted JSON string: quotes, backslashes and control
+        /// characters.
+        /// </summary>
+        public static string Escape(string value)
+        {
+            if (string.IsNullOrEmpty(value))
+            {
+                // Null is returned as an empty string and an empty string as itself.
+                return value ?? string.Empty;
+            }
+            var sb = new StringBuilder(value.Length);
+            foreach (char c in value)
+            {
+                switch (c)
+                {
+                    case '"': sb.Append("\\\""); break;
+                    case '\\': sb.Append("\\\\"); break;
+                    default:
+                        if (c < 0x20) sb.AppendFormat("\\u{0:x4}", (int)c);
+                        else sb.Append(c);
+                        break;
+                }
+            }
+            return sb.ToString();
+        }
+
         //1 json字符串转实体类
         public static T parse<T>(string jsonString, bool ignoreException = false)
         {

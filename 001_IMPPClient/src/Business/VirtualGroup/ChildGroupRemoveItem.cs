@@ -76,7 +76,7 @@ namespace IMPP.Client.Business.VirtualGroup
                 var httpItemUrl = string.Format("{0}/ifim/muc/groupRelation/deleteChildGroups", httpAddress);
                 var parentGroupJid = _parentChatRoom.ChatRoomJid.getBareJid();
                 var parentGroupName = _parentChatRoom.Name;
-                var childGroups = "[{\"childGroupJid\":\"" + _childChatRoom.ChatRoomJid.getBareJid() + "\",\"childGroupName\":\"" + JsonEscape(_childChatRoom.Name) + "\"}]";
+                var childGroups = "[{\"childGroupJid\":\"" + _childChatRoom.ChatRoomJid.getBareJid() + "\",\"childGroupName\":\"" + utils.JSON.Escape(_childChatRoom.Name) + "\"}]";
                 var operatorJid = IMPPManager.Instance.UserInfo.Jid + "/" + IMPPManager.Instance.Connection.Resource;
                 // The same endpoint handles both actions. operateType "remove" or "leave" chooses
                 // which one.
@@ -123,22 +123,6 @@ namespace IMPP.Client.Business.VirtualGroup
                 MessageBoxEx.Show(_hasParentChatRoomAdminAuth ? "移除子群失败！" : "退出父群失败！",
                      "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
-        }
-
-        /// <summary>
-        /// 转义JSON字符串值
-        /// </summary>
-        private static string JsonEscape(string value)
-        {
-            if (value == null) return string.Empty;
-            var sb = new System.Text.StringBuilder(value.Length);
-            foreach (char c in value)
-            {
-                if (c == '"' || c == '\\') sb.Append('\\').Append(c);
-                else if (c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4"));
-                else sb.Append(c);
-            }
-            return sb.ToString();
         }
 
         #endregion

@@ -123,7 +123,7 @@ namespace IMPP.Client.Business.VirtualGroup
                 var childGroupName = _chatRoom.Name;
                 // childMembers is a one-element JSON array built by hand, so the member's Jid and
                 // Name are escaped before they go into it.
-                var childMembers = "[{\"childMemberJid\":\"" + EscapeJsonString(user.Jid) + "\",\"childMemberName\":\"" + EscapeJsonString(user.Name) + "\"}]";
+                var childMembers = "[{\"childMemberJid\":\"" + JSON.Escape(user.Jid) + "\",\"childMemberName\":\"" + JSON.Escape(user.Name) + "\"}]";
                 var operatorJid = IMPPManager.Instance.UserInfo.Jid + "/" + IMPPManager.Instance.Connection.Resource;
                 var operatorName = IMPPManager.Instance.UserInfo.Name;
                 var param = string.Format("parentGroupJid={0}&parentGroupName={1}&childGroupJid={2}&childGroupName={3}&childMembers={4}&operatorJid={5}&operatorName={6}",
@@ -501,14 +501,6 @@ namespace IMPP.Client.Business.VirtualGroup
             BeginInvoke(new Action(() => SerchGroupMember(null, SerchGroupMemberCallBack)));
         }
 
-        private static string EscapeJsonString(string value)
-        {
-            if (value == null)
-            {
-                return string.Empty;
-            }
-            return value.Replace("\\", "\\\\").Replace("\"", "\\\"");
-        }
         #endregion
 
         #region Method

@@ -183,7 +183,7 @@ namespace IMPP.Client.Business.WorkGroupManage
                 {
                     // The group JID and name are escaped as JSON string content. Each entry ends
                     // with a comma that the step after the loop strips.
-                    string childInfo = "{\"childGroupJid\": \"" + JsonEscape(child.ChatRoomJid.getBareJid()) + "\",\"childGroupName\": \"" + JsonEscape(child.Name) + "\"},";
+                    string childInfo = "{\"childGroupJid\": \"" + JSON.Escape(child.ChatRoomJid.getBareJid()) + "\",\"childGroupName\": \"" + JSON.Escape(child.Name) + "\"},";
                     stbChilds.Append(childInfo);
                 }
                 // Drops the trailing comma of the last entry. With an empty list only "[" is
@@ -246,7 +246,7 @@ namespace IMPP.Client.Business.WorkGroupManage
                 GroupMemberInfo childGroup = (GroupMemberInfo)e.Argument;
                 // The array holds exactly one child, built from the selected row's Jid and Name
                 // with the same JSON escaping used when adding.
-                string childInfo = "[{\"childGroupJid\":\"" + JsonEscape(childGroup.Jid) + "\",\"childGroupName\":\"" + JsonEscape(childGroup.Name) + "\"}]";
+                string childInfo = "[{\"childGroupJid\":\"" + JSON.Escape(childGroup.Jid) + "\",\"childGroupName\":\"" + JSON.Escape(childGroup.Name) + "\"}]";
                 string operatorJid = IMPPManager.Instance.UserInfo.Jid;
                 string paraString = string.Format("parentGroupJid={0}&parentGroupName={1}&childGroups={2}&operatorJid={3}&operateType=remove",
                     FormEncode(parentGroupJid), FormEncode(parentGroupName), FormEncode(childInfo), FormEncode(operatorJid));
@@ -279,19 +279,6 @@ namespace IMPP.Client.Business.WorkGroupManage
             {
                 MessageBoxEx.Show("移除子群失败！", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
-        }
-
-        private static string JsonEscape(string value)
-        {
-            if (value == null) return string.Empty;
-            StringBuilder sb = new StringBuilder();
-            foreach (char c in value)
-            {
-                if (c == '"' || c == '\\') sb.Append('\\').Append(c);
-                else if (c < ' ') sb.AppendFormat("\\u{0:x4}", (int)c);
-                else sb.Append(c);
-            }
-            return sb.ToString();
         }
 
         private static string FormEncode(string value)

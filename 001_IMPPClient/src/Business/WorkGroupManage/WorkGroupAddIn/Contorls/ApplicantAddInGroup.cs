@@ -262,7 +262,7 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
                 string childGroupName = args[3];
                 // The childGroups JSON is built by hand, so both values are escaped. A name
                 // containing a quote would otherwise end the JSON string early.
-                string childGroups = "[{\"childGroupJid\": \"" + JsonEscape(childGroupJid) + "\"," + "\"childGroupName\": \"" + JsonEscape(childGroupName) + "\"" + "}]";
+                string childGroups = "[{\"childGroupJid\": \"" + utils.JSON.Escape(childGroupJid) + "\"," + "\"childGroupName\": \"" + utils.JSON.Escape(childGroupName) + "\"" + "}]";
                 string operatorJid = IMPPManager.Instance.UserInfo.Jid + "/" + IMPPManager.Instance.Connection.Resource;
                 string operateType = "addChild";
                 // Every field is form-encoded. Values containing '&', '=' or spaces would
@@ -301,29 +301,6 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
         private static string FormEncode(string value)
         {
             return Uri.EscapeDataString(value ?? string.Empty);
-        }
-
-        private static string JsonEscape(string value)
-        {
-            if (string.IsNullOrEmpty(value))
-            {
-                // Null is returned as an empty string and an empty string as itself.
-                return value ?? string.Empty;
-            }
-            var sb = new StringBuilder(value.Length);
-            foreach (char c in value)
-            {
-                switch (c)
-                {
-                    case '"': sb.Append("\\\""); break;
-                    case '\\': sb.Append("\\\\"); break;
-                    default:
-                        if (c < 0x20) sb.AppendFormat("\\u{0:x4}", (int)c);
-                        else sb.Append(c);
-                        break;
-                }
-            }
-            return sb.ToString();
         }
 
         private void AddGroupWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
