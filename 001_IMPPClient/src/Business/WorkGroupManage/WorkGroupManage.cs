@@ -82,10 +82,7 @@ namespace IMPP.Client.Business.WorkGroupManage
                 // occupant list decides.
                 if (!string.IsNullOrEmpty(chatRoom.OwnerJid) && chatRoom.OwnerJid == userJid) 
                 {
-                    if (chatRoom.OwnerJid == userJid)
-                    {
-                        result = ChatRoomAffiliation.owner;
-                    }
+                    result = ChatRoomAffiliation.owner;
                 }
                 else
                 {
