@@ -168,7 +168,7 @@ namespace IMPP.Common {
             {
                 System.Net.ServicePointManager.ServerCertificateValidationCallback += 
                            new System.Net.Security.RemoteCertificateValidationCallback(RemoteCertificateValidate);//用于https
-                System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls;
+                System.Net.ServicePointManager.SecurityProtocol |= System.Net.SecurityProtocolType.Tls12;
                 this.AllowAutoRedirect = true;
             }
         }
