@@ -46,8 +46,9 @@ namespace IMPP.Common {
             }
 
             if (this.Url.StartsWith("https", StringComparison.CurrentCultureIgnoreCase)) {
+                System.Net.ServicePointManager.ServerCertificateValidationCallback -= RemoteCertificateValidate;
                 System.Net.ServicePointManager.ServerCertificateValidationCallback += RemoteCertificateValidate;
-                System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls;
+                System.Net.ServicePointManager.SecurityProtocol |= System.Net.SecurityProtocolType.Tls12;
                 this.AllowAutoRedirect = true;
             }
         }
@@ -70,7 +71,7 @@ namespace IMPP.Common {
             return response;
         }
 
-        private bool RemoteCertificateValidate(object sender, System.Security.Cryptography.X509Certificates.X509Certificate cert, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors error) {
+        private static bool RemoteCertificateValidate(object sender, System.Security.Cryptography.X509Certificates.X509Certificate cert, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors error) {
             return error == System.Net.Security.SslPolicyErrors.None;
         }
 
