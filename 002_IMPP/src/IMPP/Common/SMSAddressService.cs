@@ -90,7 +90,7 @@ namespace IMPP.Common
             {
 
                 System.Net.ServicePointManager.ServerCertificateValidationCallback += RemoteCertificateValidate;
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls;
+                ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;
 
 
                 this.AllowAutoRedirect = true;
