@@ -61,12 +61,14 @@ namespace com.sylavia.smcrypto
                 // The millisecond stamp gives each load its own file, so an older copy still held
                 // open is not overwritten. Example: "SmUtil-amd64-<millis>.dll".
                 string newName = new StringBuilder().Append(strName).Append("-").Append(osArch).Append("-").Append(java.lang.System.currentTimeMillis()).Append(osSuffix).ToString();
-                File smTmpLib = new File(java.lang.System.getProperty("java.io.tmpdir"), "SmNative");
+                File smTmpLib = java.nio.file.Files.createTempDirectory("SmNative", new java.nio.file.attribute.FileAttribute[0]).toFile();
+                smTmpLib.deleteOnExit();
                 if (!smTmpLib.exists()) {
                     smTmpLib.mkdir();
                 }
                 File.createTempFile(newName, ".tmp", smTmpLib);
                 File file = new File(new StringBuilder().Append(smTmpLib.toString()).Append("/").Append(newName).ToString());
+                file.deleteOnExit();
                 if (!file.exists()) {
                     InputStream @is = null;
                     FileOutputStream os = null;

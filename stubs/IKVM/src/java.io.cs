@@ -248,6 +248,19 @@ namespace java.io
             }
         }
 
+        /// <summary>Deletes the file or empty directory when the process exits, the last registered first.</summary>
+        public void deleteOnExit()
+        {
+            lock (deletedOnExit)
+            {
+                if (deletedOnExit.Count == 0)
+                    AppDomain.CurrentDomain.ProcessExit += (sender, e) => { foreach (File file in deletedOnExit) file.delete(); };
+                deletedOnExit.Push(this);
+            }
+        }
+
+        private static readonly System.Collections.Generic.Stack<File> deletedOnExit = new System.Collections.Generic.Stack<File>();
+
         public override string toString() => path;
     }
 

@@ -1,5 +1,5 @@
-// Stand-in for IKVM.OpenJDK's java.util, java.util.logging, java.text, java.nio and java.security classes:
-// only the members that 011 calls, handing on to .NET.
+// Stand-in for IKVM.OpenJDK's java.util, java.util.logging, java.text, java.nio, java.nio.file and java.security classes:
+// only the members that 011 and 003 call, handing on to .NET.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -233,6 +233,40 @@ namespace java.nio
             }
             return this;
         }
+    }
+}
+
+namespace java.nio.file
+{
+    public static class Files
+    {
+        /// <summary>Creates a new empty directory prefix + random number in the temp folder.</summary>
+        public static Path createTempDirectory(string prefix, java.nio.file.attribute.FileAttribute[] attrs)
+        {
+            java.io.File file = java.io.File.createTempFile(prefix, "", null);
+            file.delete();
+            file.mkdir();
+            return new Path(file);
+        }
+    }
+
+    public class Path : java.lang.Object
+    {
+        private readonly java.io.File file;
+
+        internal Path(java.io.File file)
+        {
+            this.file = file;
+        }
+
+        public java.io.File toFile() => file;
+    }
+}
+
+namespace java.nio.file.attribute
+{
+    public class FileAttribute : java.lang.Object
+    {
     }
 }
 
