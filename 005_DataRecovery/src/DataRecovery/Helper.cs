@@ -59,9 +59,9 @@ namespace DataRecovery
             string[] files = System.IO.Directory.GetFiles(path, searchPattern);
             foreach (var s in files)
             {
-                // GetFiles yields full paths, so a fragment in the directory part of path matches
-                // every file found.
-                if (s.Contains("统一协") || s.Contains("即时通") || s.Contains("合创圈") || s.Contains("即时协"))
+                // GetFiles yields full paths, so only the file name part is tested.
+                string name = Path.GetFileName(s);
+                if (name.Contains("统一协") || name.Contains("即时通") || name.Contains("合创圈") || name.Contains("即时协"))
                 {
                     System.IO.File.Delete(s);
                 }
