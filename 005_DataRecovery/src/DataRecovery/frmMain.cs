@@ -730,6 +730,7 @@ namespace DataRecovery
                 if (p.ProcessName.StartsWith(name))
                 {
                     p.Kill();
+                    p.WaitForExit();
                 }
             }
         }
