@@ -140,10 +140,10 @@ namespace IMPP.Model.ChatRecord
             try
             {
                 // Builds a groupchat stanza addressed to the group Jid. MsgVersion fills both
-                // sendtime and version. MessageBody is inserted as given. The sender becomes
+                // sendtime and version. MessageBody is inserted as XML-escaped text. The sender becomes
                 // Jid/resource; for example, a person Jid "u1" with resource "pc" gives "u1/pc".
                 // With the default empty resource the sender still ends in "/".
-                strXml = string.Format("<message id=\"{0}\" from=\"{1}\" to=\"{2}\" type=\"groupchat\"><body>{3}</body><ralderia xmlns=\"ralderia.im\" type=\"10\" ctype=\"0\" sendtime=\"{4}\" version=\"{4}\"/></message>", Id, SndPersonId + "/" + resource, MsgGroupId, MessageBody, MsgVersion);
+                strXml = string.Format("<message id=\"{0}\" from=\"{1}\" to=\"{2}\" type=\"groupchat\"><body>{3}</body><ralderia xmlns=\"ralderia.im\" type=\"10\" ctype=\"0\" sendtime=\"{4}\" version=\"{4}\"/></message>", Id, SndPersonId + "/" + resource, MsgGroupId, System.Security.SecurityElement.Escape(MessageBody), MsgVersion);
             }
             catch
             {
