@@ -179,7 +179,7 @@ namespace IMPP.Model.ChatRecord
                 // is always added. MsgVersion fills both sendtime and version. The sender is
                 // Jid/resource; for example, "u1" with "pc" gives "u1/pc". With the default
                 // resource the sender ends in "/".
-                strXml = string.Format("<message id=\"{0}\" from=\"{1}\" to=\"{2}\" type=\"chat\"><body>{3}</body><flags xmlns=\"urn:xmpp:flags\"><item flagType=\"FirstOfChat\"/></flags><ralderia xmlns=\"ralderia.im\" type=\"10\" ctype=\"0\" sendtime=\"{4}\" version=\"{4}\"/></message>", Id, SndPersonId + "/" + resource, RecvPersonId, MessageBody, MsgVersion);
+                strXml = string.Format("<message id=\"{0}\" from=\"{1}\" to=\"{2}\" type=\"chat\"><body>{3}</body><flags xmlns=\"urn:xmpp:flags\"><item flagType=\"FirstOfChat\"/></flags><ralderia xmlns=\"ralderia.im\" type=\"10\" ctype=\"0\" sendtime=\"{4}\" version=\"{4}\"/></message>", Id, SndPersonId + "/" + resource, RecvPersonId, System.Security.SecurityElement.Escape(MessageBody), MsgVersion);
             }
             catch
             {
