@@ -20,11 +20,11 @@ namespace com.vision.smack
                     // gives resource "c/d".
                     int index = p_all_name.IndexOf('/');
                     this.Resource = p_all_name.Substring(index + 1);
-                    // A name with '/' but no '@' leaves one element, so reading index 1 throws
-                    // IndexOutOfRangeException.
+                    // A name with '/' but no '@' leaves one element, which becomes the Name only;
+                    // Domain stays null.
                     string[] strArray = p_all_name.Substring(0, index).Split(new char[] { '@' });
                     this.Name = strArray[0];
-                    this.Domain = strArray[1];
+                    this.Domain = strArray.Length > 1 ? strArray[1] : null;
                 }
                 else if (p_all_name.Contains("@"))
                 {
