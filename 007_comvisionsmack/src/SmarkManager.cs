@@ -512,8 +512,8 @@ namespace com.vision.smack
         {
             if (OnReConnectOk != null)
             {
-                // Seconds since _disConnectStartTime; that field is only set in
-                // ReConnectWaitTimerOnAwaken.
+                // Seconds since _disConnectStartTime; that field is set when the link is reported
+                // lost outside a reconnect attempt.
                 TimeSpan ts = DateTime.Now - _disConnectStartTime;
                 long seconds = (long) ts.TotalSeconds;
                 OnReConnectOk(this, seconds);
@@ -990,6 +990,10 @@ namespace com.vision.smack
 
         protected void ConnectErrorHandler(int errorcode)
         {
+            if (!IsReConn)
+            {
+                _disConnectStartTime = DateTime.Now;
+            }
             // The offline message version is saved at disconnect time, before the handlers run.
             ConnectErrorMessageVersion = offLineMessage.GetMessageVersion();
             _PacketReader.Processed = false;
