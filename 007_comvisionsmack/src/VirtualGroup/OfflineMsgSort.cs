@@ -73,7 +73,7 @@ namespace com.vision.smack.VirtualGroup
                 // When both packets share an id and only one has a parentgroup child, the one with
                 // parentgroup sorts first. For example, x with parentgroup gives -1.
                 if (!string.IsNullOrEmpty(xpackid) && !string.IsNullOrEmpty(ypackid) && xpackid.Equals(ypackid) && (xflag != yflag))
-                    return xflag ? -1 : 0;
+                    return xflag ? -1 : 1;
 
                 ///对结果排序
                 long xvs = 0;
@@ -87,8 +87,9 @@ namespace com.vision.smack.VirtualGroup
                 }
                 else
                 {
-                    // If the x value does not parse, xvs stays 0 and is compared with yvs, which
-                    // is also still 0, so the result is 0.
+                    // If the x value does not parse, xvs stays 0 and is compared with the parsed
+                    // y value.
+                    long.TryParse(yversion, out yvs);
                     return xvs.CompareTo(yvs);
                 }
             }
