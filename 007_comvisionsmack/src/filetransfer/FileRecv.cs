@@ -89,7 +89,7 @@ namespace com.vision.smack.filetransfer
 
         public  void proccessFileStreamhost1(StreamHost p_host)
         {
-            // Offers whose session id differs from this request are ignored.
+            // Offers whose session id differs from this request are not used, and the file is closed.
             if (p_host.sid.Equals(_request.sid))
             {
                 String jidUsed = null;
@@ -156,6 +156,18 @@ namespace com.vision.smack.filetransfer
 
                     Receive(_socket);
                 }
+                else
+                {
+                    fs.Close();
+
+                    posReceiveDone.Set();
+                }
+            }
+            else
+            {
+                fs.Close();
+
+                posReceiveDone.Set();
             }
         }
 
@@ -305,6 +317,13 @@ namespace com.vision.smack.filetransfer
             catch (Exception ex)
             {
                 Loger.Error(ex);
+
+                if (_socket != null)
+                {
+                    _socket.Close();
+                }
+
+                posReceiveDone.Set();
 
                 fs.Close();
 
