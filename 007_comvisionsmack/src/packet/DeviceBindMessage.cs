@@ -24,9 +24,9 @@ namespace com.vision.smack.packet
                 if (!string.IsNullOrEmpty(msg))
                 {
                     XDocument xChatMessage = XDocument.Parse(msg);
-                    // Unlike the other message types, the body is matched without a namespace, and
+                    // The body is matched in the root element's namespace, and
                     // base.body is never set from it.
-                    XElement xBody = xChatMessage.Root.Element("body");
+                    XElement xBody = xChatMessage.Root.Element(xChatMessage.Root.Name.Namespace + "body");
                     if (xBody != null)
                     {
                         this.MessageBody = xBody.Value;
