@@ -59,7 +59,7 @@ namespace com.vision.smack.packet
             public static Condition remote_server_error = new Condition("remote-server-error");
             public static Condition remote_server_not_found = new Condition("remote-server-not-found");
             public static Condition remote_server_timeout = new Condition("remote-server-timeout");
-            public static Condition resource_staticraint = new Condition("resource-staticraint");
+            public static Condition resource_staticraint = new Condition("resource-constraint");
             public static Condition service_unavailable = new Condition("service-unavailable");
             public static Condition subscription_required = new Condition("subscription-required");
             public static Condition undefined_condition = new Condition("undefined-condition");
