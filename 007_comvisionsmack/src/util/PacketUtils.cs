@@ -1749,9 +1749,10 @@ namespace com.vision.smack.util
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
                 doc.LoadXml(p_xml);
-                // This logs the to attribute. If the stanza has no to, or cannot be parsed, the
+                // This logs the to attribute when present. If the stanza cannot be parsed, the
                 // handler throws instead of returning null.
-                Utilities.Lib.Base.NLog.Loger.Error(doc.DocumentElement.Attributes["to"].Value + "Presence-paserPresence", e);
+                XmlAttribute toAttr = doc.DocumentElement.Attributes["to"];
+                Utilities.Lib.Base.NLog.Loger.Error((toAttr != null ? toAttr.Value : null) + "Presence-paserPresence", e);
                 return null;
             }
         }
