@@ -73,5 +73,35 @@ namespace IMPP.Tests
                 Assert.False(File.Exists(target));
             }
         }
+
+        [Fact]
+        public void FileTransfer_ServerClosingBeforeTheAnnouncedLength_IsAnError()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            new Thread(() =>
+            {
+                using (var client = listener.AcceptTcpClient())
+                {
+                    var stream = client.GetStream();
+                    stream.Read(new byte[4096], 0, 4096);
+                    var head = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 10000\r\nConnection: close\r\n\r\n");
+                    stream.Write(head, 0, head.Length);
+                    stream.Write(new byte[4000], 0, 4000);
+                }
+            }) { IsBackground = true }.Start();
+            string target = Path.Combine(Path.GetTempPath(), "Part008Service", Guid.NewGuid().ToString("N"), "cut.bin");
+            using (var service = new IMPPService())
+            {
+                service.FileTransfer.RepeatCount = 1;
+                var para = new FileDownPara("127.0.0.1", (ushort)((System.Net.IPEndPoint)listener.LocalEndpoint).Port, null, target, "cut", timeout: 10000);
+
+                var result = service.FileTransfer.FileDownload(para);
+
+                Assert.Equal(FileTransferStatus.Error, result.Status);
+                Assert.False(File.Exists(target));
+            }
+            listener.Stop();
+        }
     }
 }

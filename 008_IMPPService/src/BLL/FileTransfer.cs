@@ -132,7 +132,13 @@ namespace IMPP.Service.BLL
 
                     // Set comes after the decrement, so a woken queue callback sees the lowered
                     // count when it checks the next item.
-                    _downloadThreadsAutoResetEvent.Set();
+                    try
+                    {
+                        _downloadThreadsAutoResetEvent.Set();
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                    }
                 }).Name = "下载" + Path.GetFileName(transferParaInfo.Para.LocalFilePath);
             }
             //捕获处理异常
@@ -169,7 +175,13 @@ namespace IMPP.Service.BLL
                     SyncFileTransfer(transferParaInfo, true);
                     Interlocked.Decrement(ref _fileUploadCount);
 
-                    _uploadThreadsAutoResetEvent.Set();
+                    try
+                    {
+                        _uploadThreadsAutoResetEvent.Set();
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                    }
                 }).Name = "上传" + Path.GetFileName(transferParaInfo.Para.LocalFilePath);
             }
             //捕获处理异常
@@ -977,6 +989,10 @@ namespace IMPP.Service.BLL
                                         .Read(bufferByte, 0, bufferByte.Length);
                             }
                         }
+                    }
+                    if (transferParaInfo.Status == FileTransferStatus.Downloadding && p > 0 && q < p)
+                    {
+                        throw new IOException("文件下载不完整");
                     }
                     try
                     {
