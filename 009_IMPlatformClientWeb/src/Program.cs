@@ -86,6 +86,10 @@ namespace IMPlatformClient.Web
                 catch
                 {
                 }
+                finally
+                {
+                    v8Context.Exit();
+                }
             }
      
         }

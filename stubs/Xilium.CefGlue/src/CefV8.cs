@@ -12,6 +12,8 @@ namespace Xilium.CefGlue
 
         public bool Enter() { return true; }
 
+        public bool Exit() { return true; }
+
         /// <summary>Runs a loaded page's scripts; an error in them stops only the page's own script, as in a browser.</summary>
         internal void RunPageScripts(string scripts)
         {
