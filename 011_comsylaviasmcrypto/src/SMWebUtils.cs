@@ -46,6 +46,10 @@ public class SMWebUtils : java.lang.Object
 						{
 							result = null;
 						}
+						else
+						{
+							result = text2;
+						}
 					}
 				}
 			}
