@@ -320,6 +320,8 @@ namespace com.sylavia.smcrypto
                 throw new com.sylavia.smcrypto.exception.InvalidIvException(message);
             }
 
+            iv = (byte[])iv.Clone();
+
             if (ctx.isPadding && ctx.mode == 1)
             {
                 input = this.Pad(input, 1);
