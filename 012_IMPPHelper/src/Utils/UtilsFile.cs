@@ -67,7 +67,7 @@ namespace IMPP.Helper.Utils
                     if (string.IsNullOrWhiteSpace(Path.GetExtension(zipPathName)))
                         zipPathName += ".zip";
 
-                    using (Stream stream = System.IO.File.OpenWrite(zipPathName))
+                    using (Stream stream = System.IO.File.Create(zipPathName))
                     {
                         using (var writer = SharpCompress.Writers.WriterFactory.Open(stream, SharpCompress.Common.ArchiveType.Zip, new WriterOptions(SharpCompress.Common.CompressionType.None)))
                         {
@@ -381,7 +381,6 @@ namespace IMPP.Helper.Utils
 
                         MemoryStream stream1 = new MemoryStream(src);
                         Image fileImage = Image.FromStream(stream1, true);
-                        stream1.Close();
 
                         return fileImage;
                     }
@@ -519,7 +518,7 @@ namespace IMPP.Helper.Utils
 
             string ext = Path.GetExtension(openFilePath);
 
-            if (ls.Exists(p => p == ext))
+            if (ls.Exists(p => string.Equals(p, ext, StringComparison.OrdinalIgnoreCase)))
             {
                 if (MessageBoxEx.Show("该类型文件可能损坏您的计算机，确定要打开？", "信息提示",
                     MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) != DialogResult.OK)
