@@ -203,9 +203,9 @@ namespace SELTEVIK.IMPP.DAL
                 string[] ids = temp[0].SessionPersonId.Split(',');
                 foreach (string id in ids)
                 {
-                    // Contains does a substring test, so an id that is part of an id already kept
-                    // is skipped. Example: "12" is dropped after "123" is added.
-                    if (!string.IsNullOrEmpty(id) && !idResult.Contains(id))
+                    // Each id is compared whole against the ids already kept, so an id that is part
+                    // of another id is still kept. Example: "12" is kept after "123" is added.
+                    if (!string.IsNullOrEmpty(id) && !("," + idResult + ",").Contains("," + id + ","))
                     {
                         if (string.IsNullOrEmpty(idResult))
                         {

@@ -100,6 +100,17 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void DiscussMembers_KeepAnIdThatIsPartOfAnother()
+        {
+            IMPPDAL dal = Open(NewDbPath());
+            dal.SaveBasicMsgData(new Jid("zhaoli@example.test/pc"), "Zhao Li", "TEXT", "hi", new DateTime(2026, 1, 5), "d1@conference.example.test", "D1",
+                "zhaoli@example.test,li@example.test", "Zhao Li,Li", "INSTANT", "d1m", false, "<body/>", "c1", "0");
+            WaitFor(() => dal.GetGroupRecentMsg("d1@conference.example.test", 0, 10).Count == 1);
+
+            Assert.Equal("zhaoli@example.test,li@example.test", dal.GetDiscussMemberNames("d1@conference.example.test"));
+        }
+
+        [Fact]
         public void SearchP2PListByPage_PagesContactsAndMatchesWildcardsLiterally()
         {
             IMPPDAL dal = Open(NewDbPath());
