@@ -46,7 +46,7 @@ namespace IMPP.Plugins.Schedule.Native
             {
                 // The low word of lParam is x and the high word is y, both in client coordinates
                 // of the window that received the message.
-                int x = m.LParam.ToInt32() & 0xFFFF;
+                int x = (short)(m.LParam.ToInt64() & 0xFFFF);
                 // Dividing by 0x10000 takes the high word. For example, lParam 0x00320064 gives
                 // x=100 and y=50.
                 int y = m.LParam.ToInt32() / 0x10000;
@@ -58,14 +58,10 @@ namespace IMPP.Plugins.Schedule.Native
             }
             else if (m.Msg == WM_MOUSEMOVE)//鼠标移动的事件
             {
-                // On move, bit 15 of the low word is read as a sign and the other 15 bits as
-                // magnitude. For example, a low word of 0x8005 gives x=-5.
-                int x = m.LParam.ToInt32() & 0x7FFF;//实际坐标的x值
-                int y = m.LParam.ToInt32() / 0x10000;//实际坐标的y值
-                if ((m.LParam.ToInt32() & 0x8000) != 0)
-                {
-                    x = -x;
-                }
+                // On move, each word is read as a signed 16-bit value. For example, a low word
+                // of 0xFFFB gives x=-5.
+                int x = (short)(m.LParam.ToInt64() & 0xFFFF);//实际坐标的x值
+                int y = (short)((m.LParam.ToInt64() >> 16) & 0xFFFF);//实际坐标的y值
                 MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
                 if (this.MOUSEMOVE != null)
                 {
@@ -122,10 +118,10 @@ namespace IMPP.Plugins.Schedule.Native
             }
             else if (m.Msg == WM_MOUSEWHEEL)
             {
-                int x = m.LParam.ToInt32() & 0xFFFF;
-                int y = m.LParam.ToInt32() / 0x10000;
+                int x = (short)(m.LParam.ToInt64() & 0xFFFF);
+                int y = (short)((m.LParam.ToInt64() >> 16) & 0xFFFF);
                 // The wheel delta is the high word of wParam. For example, 0x00780000 gives 120.
-                int value = m.WParam.ToInt32() / 0x10000;
+                int value = (short)((m.WParam.ToInt64() >> 16) & 0xFFFF);
                 MouseEventArgs e = new MouseEventArgs(MouseButtons.Middle, 1, x, y, value);
                 if (this.MOUSEWHEEL != null)
                 {
