@@ -228,7 +228,10 @@ namespace IMPP.RaldeRia
                 {
                     using (System.IO.Stream stream = System.Net.WebRequest.Create(url).GetResponse().GetResponseStream())
                     {
-                        return System.Drawing.Image.FromStream(stream);
+                        System.IO.MemoryStream buffer = new System.IO.MemoryStream();
+                        stream.CopyTo(buffer);
+                        buffer.Position = 0;
+                        return System.Drawing.Image.FromStream(buffer);
                     }
                 }
                 catch
