@@ -98,6 +98,25 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void Dock_HiddenAtTheRightEdge_StaysOnTop()
+        {
+            frmMain main = new frmMain(new[] { Argument() });
+            try
+            {
+                main.Show();
+                Application.DoEvents();
+                main.TopMost = false;
+                main.Location = new Point(Screen.PrimaryScreen.Bounds.Width - main.Width / 2, main.Top);
+
+                Assert.True(main.TopMost);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
         public void OneKeyReport_OpensTheReportPageWithTheUsersJid()
         {
             frmMain main = new frmMain(new[] { Argument() });

@@ -113,6 +113,7 @@ namespace IMPP.RaldeRia
                     int startAngle = 0;
                     _rgBtnList.Clear();
                     _gpBtnList.Clear();
+                    _rcBtnList.Clear();
                     for (int i = 0; i < BtnList.Count; i++)
                     {
                         GraphicsPath gp = new GraphicsPath();
@@ -292,7 +293,7 @@ namespace IMPP.RaldeRia
                 else if (this.Right >= Screen.PrimaryScreen.Bounds.Width + (Bounds.Width - RcLogo.Right))
                 {
                     StopAanhor = AnchorStyles.Right;
-                    if (this.Left < -RcLogo.X + RcLogo.Width && WindowState != FormWindowState.Maximized)
+                    if (this.Right > Screen.PrimaryScreen.Bounds.Width + (Bounds.Width - RcLogo.Right) && WindowState != FormWindowState.Maximized)
                     {
                         TopMost = true;
                     }
@@ -471,7 +472,10 @@ namespace IMPP.RaldeRia
                 {
                     using (Stream stream = WebRequest.Create(url).GetResponse().GetResponseStream())
                     {
-                        return Image.FromStream(stream);
+                        using (Image tmp = Image.FromStream(stream))
+                        {
+                            return new Bitmap(tmp);
+                        }
                     }
                 }
                 catch
