@@ -37,7 +37,7 @@ namespace AutoPatch
       {
         var x = m.LParam.ToInt32() & 0X7fff;
         var y = m.LParam.ToInt32() / 0x10000;
-        if ((m.LParam.ToInt32() & 0X8000) != 0) x = -x;
+        if ((m.LParam.ToInt32() & 0X8000) != 0) x -= 0x8000;
         var args = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
         if (MouseMove != null) { MouseMove(this, args); }
 
@@ -85,7 +85,7 @@ namespace AutoPatch
       {
         var x = m.LParam.ToInt32() & 0Xffff;
         var y = m.LParam.ToInt32() / 0x10000;
-        var delta = m.WParam.ToInt32() / 0x10000;
+        var delta = (int)(short)((m.WParam.ToInt64() >> 16) & 0xffff);
 
         var args = new MouseEventArgs(MouseButtons.Left, 1, x, y, delta);
         if (MouseWheel != null) { MouseWheel(this, args); }
