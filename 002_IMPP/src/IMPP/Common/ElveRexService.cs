@@ -166,6 +166,7 @@ namespace IMPP.Common {
             this.Url = WinCommand.GetUrl(this.GetType().Name);
             if (this.Url.StartsWith("https", StringComparison.CurrentCultureIgnoreCase))
             {
+                System.Net.ServicePointManager.ServerCertificateValidationCallback -= RemoteCertificateValidate;
                 System.Net.ServicePointManager.ServerCertificateValidationCallback += 
                            new System.Net.Security.RemoteCertificateValidationCallback(RemoteCertificateValidate);//用于https
                 System.Net.ServicePointManager.SecurityProtocol |= System.Net.SecurityProtocolType.Tls12;
@@ -210,7 +211,7 @@ namespace IMPP.Common {
             }
             return response;
         }
-        private bool RemoteCertificateValidate(object sender, System.Security.Cryptography.X509Certificates.X509Certificate certificate, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors)
+        private static bool RemoteCertificateValidate(object sender, System.Security.Cryptography.X509Certificates.X509Certificate certificate, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors)
         {
             return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
         }
