@@ -118,6 +118,31 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void HttpsProxies_KeepTls12On_AndAddOneCertificateCheck()
+        {
+            // Built from the start (SystemDefault, 0), as the first proxies of a run are; each address tried builds a new ElveRexService.
+            PropertyInfo linkType = typeof(WinCommand).GetProperty("LinkType");
+            linkType.SetValue(null, "https");
+            try
+            {
+                foreach (Func<object> build in new Func<object>[] { () => new ElveRexService(), () => new IFileWebService(), () => new IMessageWService(), () => new ISMSAddressWebService() })
+                {
+                    ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
+                    build();
+                    Assert.Equal(SecurityProtocolType.Tls12, ServicePointManager.SecurityProtocol & SecurityProtocolType.Tls12);
+                }
+                new ElveRexService();
+                Assert.Single(ServicePointManager.ServerCertificateValidationCallback.GetInvocationList().Where(d => d.Method.DeclaringType == typeof(ElveRexService)));
+            }
+            finally
+            {
+                linkType.SetValue(null, "http");
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
+                ServicePointManager.ServerCertificateValidationCallback = null;
+            }
+        }
+
+        [Fact]
         public void ForbiddenReply_RaisesTokenTimeOut()
         {
             int raised = 0;
