@@ -160,6 +160,35 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void AGroupReplyQuotingTextWithXmlCharacters_ReachesTheRoom()
+        {
+            Smack alice = Login("alice", "alice123");
+            Smack bob = Login("bob", "bob123");
+            try
+            {
+                ChatRoom aliceRoom = (ChatRoom)alice.MucManager.GetChat(alice.Connection, Room, "All Staff", ChatRoom.CHATROOM_RESERVED);
+                ChatRoom bobRoom = (ChatRoom)bob.MucManager.GetChat(bob.Connection, Room, "All Staff", ChatRoom.CHATROOM_RESERVED);
+                BlockingCollection<XmppMessage> bobRoomGot = new BlockingCollection<XmppMessage>();
+                bobRoom.OnMessageProcessing += m => bobRoomGot.Add(m);
+                aliceRoom.join(alice.Connection.Jid.getChatRoomNick(), 0);
+                bobRoom.join(bob.Connection.Jid.getChatRoomNick(), 0);
+                WaitFor(() => aliceRoom.Occupants.ContainsKey("bob@im.local"));
+                // as frmChatRoom sends a reply: the quoted message's stored text (as typed) goes into the origin
+                XmppMessage.ralderia reply = new XmppMessage.ralderia { xmlns = "ralderia.im", type = "10", btype = "000001", sessionid = "q1",
+                    origin = new XmppMessage.Origin { from = "bob@im.local", nick = "Bob", id = "q1", type = "10", originbody = "a<b & c>d" } };
+                aliceRoom.SendXmppMessage(aliceRoom.CreateXmppMessage(null, "ok", false, null, reply));
+                XmppMessage got;
+                Assert.True(bobRoomGot.TryTake(out got, 10000));
+                Assert.Equal("a<b & c>d", Assert.IsType<ReplyMessage>(got).Entity.ralderia.origin.originbody);
+            }
+            finally
+            {
+                alice.Connection.Close();
+                bob.Connection.Close();
+            }
+        }
+
+        [Fact]
         public void CommandMessage_ReadsTheCommandFromAnObjectBody_AndTakesATextBodyAsIs()
         {
             var command = com.vision.smack.util.PacketUtils.paserCommand("<message from='bob@im.local/pc' id='c1' type='chat'><body>"

@@ -130,9 +130,8 @@ namespace com.vision.smack.packet
                     ret.Append(string.Format(" type = \"{0}\"", EscapeXml(type)));
                 }
                 ret.Append(">");
-                // originbody is appended unescaped as markup, so it must already be a well-formed
-                // XML fragment. Null gives an empty origin element.
-                ret.Append(originbody);
+                // originbody is appended as XML-escaped text. Null gives an empty origin element.
+                ret.Append(EscapeXml(originbody));
                 ret.Append("</origin>");
                 return ret.ToString();
             }
