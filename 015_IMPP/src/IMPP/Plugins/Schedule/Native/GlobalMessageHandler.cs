@@ -47,9 +47,9 @@ namespace IMPP.Plugins.Schedule.Native
                 // The low word of lParam is x and the high word is y, both in client coordinates
                 // of the window that received the message.
                 int x = (short)(m.LParam.ToInt64() & 0xFFFF);
-                // Dividing by 0x10000 takes the high word. For example, lParam 0x00320064 gives
+                // Each word is read as a signed 16-bit value. For example, lParam 0x00320064 gives
                 // x=100 and y=50.
-                int y = m.LParam.ToInt32() / 0x10000;
+                int y = (short)((m.LParam.ToInt64() >> 16) & 0xFFFF);
                 MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
                 if (this.LBUTTONUP != null)
                 {
