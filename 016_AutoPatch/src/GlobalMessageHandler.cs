@@ -27,17 +27,16 @@ namespace AutoPatch
     {
       if (m.Msg == _leftButtonUp)
       {
-        var x = m.LParam.ToInt32() & 0xffff;
-        var y = m.LParam.ToInt32() / 0x10000;
+        var x = (int)(short)(m.LParam.ToInt64() & 0xffff);
+        var y = (int)(short)((m.LParam.ToInt64() >> 16) & 0xffff);
 
         var args = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
         if (LeftButtonUp != null) { LeftButtonUp(this, args); }
       }
       else if (m.Msg == _mouseMove)
       {
-        var x = m.LParam.ToInt32() & 0X7fff;
-        var y = m.LParam.ToInt32() / 0x10000;
-        if ((m.LParam.ToInt32() & 0X8000) != 0) x -= 0x8000;
+        var x = (int)(short)(m.LParam.ToInt64() & 0xffff);
+        var y = (int)(short)((m.LParam.ToInt64() >> 16) & 0xffff);
         var args = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
         if (MouseMove != null) { MouseMove(this, args); }
 
