@@ -519,8 +519,8 @@ namespace IMPP.RaldeRia
                     using (Stream stream = WebRequest.Create(url).GetResponse().GetResponseStream())
                     {
                         img = Image.FromStream(stream);
+                        icon = System.Drawing.Icon.FromHandle(((Bitmap)img).GetHicon());
                     }
-                    icon = System.Drawing.Icon.FromHandle(((Bitmap)img).GetHicon());
                 }
                 catch
                 {
