@@ -539,6 +539,11 @@ namespace IMPP.Client
 
                 downloading = false;
 
+                if (this.isCanDownload && webResponse.ContentLength > 0 && current < webResponse.ContentLength)
+                {
+                    throw new IOException("文件下载不完整");
+                }
+
                 if (webResponse != null)
                 {
                     webResponse.Close();
