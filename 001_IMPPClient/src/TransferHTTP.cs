@@ -487,6 +487,7 @@ namespace IMPP.Client
                 {
                     ServicePointManager.Expect100Continue = true;
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12 | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls;
+                    ServicePointManager.ServerCertificateValidationCallback -= CheckValidationResult;
                     ServicePointManager.ServerCertificateValidationCallback += CheckValidationResult;
                     webRequest = WebRequest.Create(downloadFileAddress) as HttpWebRequest;
                     webRequest.ProtocolVersion = HttpVersion.Version11;
