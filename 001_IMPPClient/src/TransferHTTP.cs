@@ -487,6 +487,7 @@ namespace IMPP.Client
                 {
                     ServicePointManager.Expect100Continue = true;
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12 | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls;
+                    ServicePointManager.ServerCertificateValidationCallback -= CheckValidationResult;
                     ServicePointManager.ServerCertificateValidationCallback += CheckValidationResult;
                     webRequest = WebRequest.Create(downloadFileAddress) as HttpWebRequest;
                     webRequest.ProtocolVersion = HttpVersion.Version11;
@@ -538,6 +539,11 @@ namespace IMPP.Client
                 }
 
                 downloading = false;
+
+                if (this.isCanDownload && webResponse.ContentLength > 0 && current < webResponse.ContentLength)
+                {
+                    throw new IOException("文件下载不完整");
+                }
 
                 if (webResponse != null)
                 {
