@@ -195,6 +195,15 @@ namespace IMPP.Client.Business.MessageReadBurned.Classes
         }
 
         /// <summary>
+        /// The other party of Message, given its sender's bare JID: the sender, or the receiver
+        /// when the user sent it.
+        /// </summary>
+        protected string GetPeerBareJid(string fromBareJid)
+        {
+            return fromBareJid == IMPPManager.Instance.UserInfo.Jid ? new Jid(Message.to).getBareJid() : fromBareJid;
+        }
+
+        /// <summary>
         /// 开始显示消息内容
         /// </summary>
         /// <param name="bodyText"></param>

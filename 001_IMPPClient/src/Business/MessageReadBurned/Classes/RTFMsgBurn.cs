@@ -109,12 +109,8 @@ namespace IMPP.Client.Business.MessageReadBurned.Classes
             if (IMPPDAL.Instance.GetUnBurnedMessageRecordCount(IMPPManager.Instance.UserInfo.Jid,_recvJid) == 0)
             {
                 string remoteBareJid = new com.vision.smack.Jid(Message.from).getBareJid();
-                if (remoteBareJid == IMPPManager.Instance.UserInfo.Jid)
-                {
-                    remoteBareJid = new com.vision.smack.Jid(Message.to).getBareJid();
-                }
                 //刷新列表
-                MessageReadBurnManage.GetInstance().MsgReadBurnRefreshList(remoteBareJid);
+                MessageReadBurnManage.GetInstance().MsgReadBurnRefreshList(GetPeerBareJid(remoteBareJid));
             }
         }
 

@@ -129,11 +129,7 @@ namespace IMPP.Client.Business.MessageReadBurned.Classes
             {
                 com.vision.smack.Jid curJid = new com.vision.smack.Jid(Message.from);
                 string fromJid = curJid.getBareJid(); 
-                if (fromJid == IMPPManager.Instance.UserInfo.Jid)
-                {
-                    fromJid = new com.vision.smack.Jid(Message.to).getBareJid();
-                }
-                MessageReadBurnManage.GetInstance().MsgReadBurnRefreshList(fromJid);
+                MessageReadBurnManage.GetInstance().MsgReadBurnRefreshList(GetPeerBareJid(fromJid));
             }
         }
         /// <summary>
