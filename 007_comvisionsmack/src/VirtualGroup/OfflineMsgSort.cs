@@ -78,20 +78,11 @@ namespace com.vision.smack.VirtualGroup
                 ///对结果排序
                 long xvs = 0;
                 long yvs = 0;
-                // If the y value does not parse, yvs stays 0. For example, "5" against "abc"
+                // A value that does not parse counts as 0. For example, "5" against "abc"
                 // returns 1.
-                if (long.TryParse(xversion, out xvs))
-                {
-                    long.TryParse(yversion, out yvs);
-                    return xvs.CompareTo(yvs);
-                }
-                else
-                {
-                    // If the x value does not parse, xvs stays 0 and is compared with the parsed
-                    // y value.
-                    long.TryParse(yversion, out yvs);
-                    return xvs.CompareTo(yvs);
-                }
+                long.TryParse(xversion, out xvs);
+                long.TryParse(yversion, out yvs);
+                return xvs.CompareTo(yvs);
             }
             catch (Exception)
             {
