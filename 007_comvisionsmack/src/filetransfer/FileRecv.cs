@@ -155,20 +155,14 @@ namespace com.vision.smack.filetransfer
                     _connection.send(_streamhostUsed.toXML());
 
                     Receive(_socket);
-                }
-                else
-                {
-                    fs.Close();
-
-                    posReceiveDone.Set();
+                    return;
                 }
             }
-            else
-            {
-                fs.Close();
+            // No host worked, or the offer is for another session: the file is closed and the
+            // wait ends.
+            fs.Close();
 
-                posReceiveDone.Set();
-            }
+            posReceiveDone.Set();
         }
 
         public class ThreadFileRecv
