@@ -228,10 +228,10 @@ namespace IMPP.RaldeRia
                 {
                     using (System.IO.Stream stream = System.Net.WebRequest.Create(url).GetResponse().GetResponseStream())
                     {
-                        System.IO.MemoryStream buffer = new System.IO.MemoryStream();
-                        stream.CopyTo(buffer);
-                        buffer.Position = 0;
-                        return System.Drawing.Image.FromStream(buffer);
+                        using (System.Drawing.Image tmp = System.Drawing.Image.FromStream(stream))
+                        {
+                            return new System.Drawing.Bitmap(tmp);
+                        }
                     }
                 }
                 catch
