@@ -31,8 +31,8 @@ namespace com.sylavia.smcrypto
         private object keyPairGenerator;
         private Mode mode;
         private object kdfPoint;
-        private cnuo kdfDigest;
-        private cnuo c3Digest;
+        private SM3Hash kdfDigest;
+        private SM3Hash c3Digest;
         private int kdfCounter;
         private byte[] kdfKey;
         private byte kdfKeyOffset;
@@ -96,25 +96,25 @@ namespace com.sylavia.smcrypto
         private byte[] getZ(byte[] userId, object publicKey)
         {
             ByteCodeHelper.DynamicCast(publicKey, typeof(SM2Cipher).TypeHandle, "org.bouncycastle.math.ec.ECPoint");
-            cnuo digest = new cnuo();
+            SM3Hash digest = new SM3Hash();
             // A null id falls back to the sixteen-byte default, giving a bit length of 128.
             if (userId == null)
                 userId = defaultUserId;
             // Only the low 16 bits of the bit length are hashed, so ids of 8192 bytes or more
             // wrap; for example 8192 bytes gives 65536 bits, written as 0x00 0x00.
             int length = userId.Length * 8;
-            digest.a0000((byte)(length >> 8 & (int)byte.MaxValue));
-            digest.a0000((byte)(length & (int)byte.MaxValue));
-            digest.a0000(userId);
+            digest.update((byte)(length >> 8 & (int)byte.MaxValue));
+            digest.update((byte)(length & (int)byte.MaxValue));
+            digest.update(userId);
             byte[] numArray;
             numArray = com.sylavia.smcrypto.util.Util.BigIntegerToBytes(curveA);
-            digest.a0000(numArray);
+            digest.update(numArray);
             numArray = com.sylavia.smcrypto.util.Util.BigIntegerToBytes(curveB);
-            digest.a0000(numArray);
+            digest.update(numArray);
             numArray = com.sylavia.smcrypto.util.Util.BigIntegerToBytes(curveGx);
-            digest.a0000(numArray);
+            digest.update(numArray);
             numArray = com.sylavia.smcrypto.util.Util.BigIntegerToBytes(curveGy);
-            digest.a0000(numArray);
+            digest.update(numArray);
             throw new java.lang.NoClassDefFoundError("org.bouncycastle.math.ec.ECPoint");
         }
 
@@ -173,8 +173,8 @@ namespace com.sylavia.smcrypto
         [Modifiers(Modifiers.Private | Modifiers.Final)]
         private void reset()
         {
-            kdfDigest = new cnuo();
-            c3Digest = new cnuo();
+            kdfDigest = new SM3Hash();
+            c3Digest = new SM3Hash();
             _ = kdfPoint;
             throw new java.lang.NoClassDefFoundError("org.bouncycastle.math.ec.ECPoint");
         }
@@ -243,12 +243,12 @@ namespace com.sylavia.smcrypto
         [Modifiers(Modifiers.Private | Modifiers.Final)]
         private void nextKey()
         {
-            cnuo digest = new cnuo(kdfDigest);
-            digest.a0000((byte)(sbyte)(kdfCounter >> 24 & (int)byte.MaxValue));
-            digest.a0000((byte)(sbyte)(kdfCounter >> 16 & (int)byte.MaxValue));
-            digest.a0000((byte)(sbyte)(kdfCounter >> 8 & (int)byte.MaxValue));
-            digest.a0000((byte)(sbyte)(kdfCounter & (int)byte.MaxValue));
-            kdfKey = digest.a0001();
+            SM3Hash digest = new SM3Hash(kdfDigest);
+            digest.update((byte)(sbyte)(kdfCounter >> 24 & (int)byte.MaxValue));
+            digest.update((byte)(sbyte)(kdfCounter >> 16 & (int)byte.MaxValue));
+            digest.update((byte)(sbyte)(kdfCounter >> 8 & (int)byte.MaxValue));
+            digest.update((byte)(sbyte)(kdfCounter & (int)byte.MaxValue));
+            kdfKey = digest.doFinal();
             kdfKeyOffset = (byte)0;
             // The counter is incremented after hashing, so the first block uses whatever value
             // kdfCounter held on entry.

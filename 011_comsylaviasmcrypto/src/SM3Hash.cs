@@ -4,29 +4,29 @@ using Org.BouncyCastle.Crypto.Digests;
 namespace com.sylavia.smcrypto
 {
     /// <summary>
-    /// SM3 digest: a0000 feeds bytes in, a0001 finishes and returns the 32-byte hash; a copy
+    /// SM3 digest: update feeds bytes in, doFinal finishes and returns the 32-byte hash; a copy
     /// carries on from the state of the digest it was made from.
     /// </summary>
-    public class cnuo : java.lang.Object
+    public class SM3Hash : java.lang.Object
     {
         private readonly SM3Digest digest;
 
-        public cnuo()
+        public SM3Hash()
         {
             digest = new SM3Digest();
         }
 
-        public cnuo(cnuo other)
+        public SM3Hash(SM3Hash other)
         {
             digest = new SM3Digest(other.digest);
         }
 
-        public virtual void a0000(byte value)
+        public virtual void update(byte value)
         {
             digest.Update(value);
         }
 
-        public virtual void a0000(byte[] data)
+        public virtual void update(byte[] data)
         {
             digest.BlockUpdate(data, 0, data.Length);
         }
@@ -34,7 +34,7 @@ namespace com.sylavia.smcrypto
         /// <summary>
         /// Finishes the hash and resets the digest for the next use.
         /// </summary>
-        public virtual byte[] a0001()
+        public virtual byte[] doFinal()
         {
             byte[] hash = new byte[digest.GetDigestSize()];
             digest.DoFinal(hash, 0);
@@ -44,18 +44,18 @@ namespace com.sylavia.smcrypto
         /// <summary>
         /// The hash of data alone.
         /// </summary>
-        public virtual byte[] a0001(byte[] data)
+        public virtual byte[] doFinal(byte[] data)
         {
-            a0000(data);
-            return a0001();
+            update(data);
+            return doFinal();
         }
 
         /// <summary>
         /// The hash of the UTF-8 text, as upper-case hex.
         /// </summary>
-        public virtual string a0000(string text)
+        public virtual string hashHex(string text)
         {
-            return ByteUtils.ToHexString(a0001(ByteUtils.GetUtf8Bytes(text)));
+            return ByteUtils.ToHexString(doFinal(ByteUtils.GetUtf8Bytes(text)));
         }
     }
 }

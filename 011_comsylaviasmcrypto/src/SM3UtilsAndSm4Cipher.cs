@@ -8,22 +8,22 @@ namespace com.sylavia.smcrypto
 {
     public class SM3Utils : java.lang.Object
     {
-        internal static cnuo digest;
+        internal static SM3Hash digest;
 
         [LineNumberTable(7)]
-        static SM3Utils() => SM3Utils.digest = new cnuo();
+        static SM3Utils() => SM3Utils.digest = new SM3Hash();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[] { 159, 158, 108 })]
-        public static byte[] encrypt(byte[] barr) => SM3Utils.digest.a0001(barr);
+        public static byte[] encrypt(byte[] barr) => SM3Utils.digest.doFinal(barr);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [LineNumberTable(new byte[] { 159, 170, 108 })]
         [Throws(new string[] { "java.io.UnsupportedEncodingException" })]
-        public static string encrypt(string str) => SM3Utils.digest.a0000(str);
+        public static string encrypt(string str) => SM3Utils.digest.hashHex(str);
 
         [Modifiers(Modifiers.Protected | Modifiers.Static | Modifiers.Final)]
-        protected internal static cnuo sm3Digest
+        protected internal static SM3Hash sm3Digest
         {
             [HideFromJava]
             get => SM3Utils.digest;
