@@ -21,7 +21,7 @@ public class SM4Utils : java.lang.Object
 		160, 104, 102, 103, 135, 102, 104, 106, 122, 97,
 		111, 98, 97, 111, 98, 97, 111
 	})]
-	public virtual byte[] decryptData_CBC(byte[] barr1, byte[] barr2, byte[] barr3)
+	public virtual byte[] decryptData_CBC(byte[] data, byte[] key, byte[] iv)
 	{
 		try
 		{
@@ -29,8 +29,8 @@ public class SM4Utils : java.lang.Object
 			context.isPadding = true;
 			context.mode = 0;
 			Sm4Cipher sm4 = new Sm4Cipher();
-			sm4.SetKeyDecrypt(context, barr2);
-			byte[] result = sm4.CryptCbc(context, barr3, barr1);
+			sm4.SetKeyDecrypt(context, key);
+			byte[] result = sm4.CryptCbc(context, iv, data);
 			return result;
 		}
 		catch (InvalidContextException)
@@ -56,7 +56,7 @@ public class SM4Utils : java.lang.Object
 		52, 102, 103, 135, 102, 104, 105, 117, 97,
 		111, 98, 97, 111
 	})]
-	public virtual byte[] decryptData_ECB(byte[] barr1, byte[] barr2)
+	public virtual byte[] decryptData_ECB(byte[] data, byte[] key)
 	{
 		try
 		{
@@ -64,8 +64,8 @@ public class SM4Utils : java.lang.Object
 			context.isPadding = true;
 			context.mode = 0;
 			Sm4Cipher sm4 = new Sm4Cipher();
-			sm4.SetKeyDecrypt(context, barr2);
-			byte[] result = sm4.CryptEcb(context, barr1);
+			sm4.SetKeyDecrypt(context, key);
+			byte[] result = sm4.CryptEcb(context, data);
 			return result;
 		}
 		catch (InvalidContextException)
@@ -86,7 +86,7 @@ public class SM4Utils : java.lang.Object
 		108, 102, 103, 135, 102, 104, 106, 122, 97,
 		111, 98, 97, 111, 98, 97, 111
 	})]
-	public virtual byte[] encryptData_CBC(byte[] barr1, byte[] barr2, byte[] barr3)
+	public virtual byte[] encryptData_CBC(byte[] data, byte[] key, byte[] iv)
 	{
 		try
 		{
@@ -94,8 +94,8 @@ public class SM4Utils : java.lang.Object
 			context.isPadding = true;
 			context.mode = 1;
 			Sm4Cipher sm4 = new Sm4Cipher();
-			sm4.SetKeyEncrypt(context, barr2);
-			byte[] result = sm4.CryptCbc(context, barr3, barr1);
+			sm4.SetKeyEncrypt(context, key);
+			byte[] result = sm4.CryptCbc(context, iv, data);
 			return result;
 		}
 		catch (InvalidContextException)
@@ -121,7 +121,7 @@ public class SM4Utils : java.lang.Object
 		0, 102, 103, 135, 102, 104, 105, 117, 97,
 		111, 98, 97, 111
 	})]
-	public virtual byte[] encryptData_ECB(byte[] barr1, byte[] barr2)
+	public virtual byte[] encryptData_ECB(byte[] data, byte[] key)
 	{
 		try
 		{
@@ -129,8 +129,8 @@ public class SM4Utils : java.lang.Object
 			context.isPadding = true;
 			context.mode = 1;
 			Sm4Cipher sm4 = new Sm4Cipher();
-			sm4.SetKeyEncrypt(context, barr2);
-			byte[] result = sm4.CryptEcb(context, barr1);
+			sm4.SetKeyEncrypt(context, key);
+			byte[] result = sm4.CryptEcb(context, data);
 			return result;
 		}
 		catch (InvalidContextException)
@@ -156,11 +156,11 @@ public class SM4Utils : java.lang.Object
 	{
 		159, 165, 103, 103, 105
 	})]
-	public virtual string encryptText_ECB(string str1, string str2)
+	public virtual string encryptText_ECB(string data, string key)
 	{
-		byte[] prmUtf8Bytes = ByteUtils.GetUtf8Bytes(str1);
-		byte[] prmHexBytes = ByteUtils.GetUtf8Bytes(str2);
-		byte[] bytesData = encryptData_ECB(prmUtf8Bytes, prmHexBytes);
+		byte[] dataBytes = ByteUtils.GetUtf8Bytes(data);
+		byte[] keyBytes = ByteUtils.GetUtf8Bytes(key);
+		byte[] bytesData = encryptData_ECB(dataBytes, keyBytes);
 		return Util.ByteToHex(bytesData);
 	}
 
@@ -169,11 +169,11 @@ public class SM4Utils : java.lang.Object
 	{
 		159, 178, 103, 103, 105
 	})]
-	public virtual string encryptHex_ECB(string str1, string str2)
+	public virtual string encryptHex_ECB(string data, string key)
 	{
-		byte[] prmUtf8Bytes = Util.HexToBytes(str1);
-		byte[] prmHexBytes = Util.HexToBytes(str2);
-		byte[] bytesData = encryptData_ECB(prmUtf8Bytes, prmHexBytes);
+		byte[] dataBytes = Util.HexToBytes(data);
+		byte[] keyBytes = Util.HexToBytes(key);
+		byte[] bytesData = encryptData_ECB(dataBytes, keyBytes);
 		return Util.ByteToHex(bytesData);
 	}
 
@@ -183,11 +183,11 @@ public class SM4Utils : java.lang.Object
 		25, 103, 103, 105
 	})]
 	[Throws(new string[] { "java.io.UnsupportedEncodingException" })]
-	public virtual string decryptText_ECB(string str1, string str2)
+	public virtual string decryptText_ECB(string data, string key)
 	{
-		byte[] prmHexBytes = Util.HexToBytes(str1);
-		byte[] prmUtf8Bytes = ByteUtils.GetUtf8Bytes(str2);
-		byte[] decryptData = decryptData_ECB(prmHexBytes, prmUtf8Bytes);
+		byte[] dataBytes = Util.HexToBytes(data);
+		byte[] keyBytes = ByteUtils.GetUtf8Bytes(key);
+		byte[] decryptData = decryptData_ECB(dataBytes, keyBytes);
 		return ByteUtils.ToUtf8String(decryptData);
 	}
 
@@ -196,11 +196,11 @@ public class SM4Utils : java.lang.Object
 	{
 		38, 103, 103, 105
 	})]
-	public virtual string decryptHex_ECB(string str1, string str2)
+	public virtual string decryptHex_ECB(string data, string key)
 	{
-		byte[] prmHexBytes = Util.HexToBytes(str1);
-		byte[] prmUtf8Bytes = Util.HexToBytes(str2);
-		byte[] decryptData = decryptData_ECB(prmHexBytes, prmUtf8Bytes);
+		byte[] dataBytes = Util.HexToBytes(data);
+		byte[] keyBytes = Util.HexToBytes(key);
+		byte[] decryptData = decryptData_ECB(dataBytes, keyBytes);
 		return Util.ByteToHex(decryptData);
 	}
 
@@ -209,12 +209,12 @@ public class SM4Utils : java.lang.Object
 	{
 		77, 103, 103, 103, 106
 	})]
-	public virtual string encryptText_CBC(string str1, string str2, string str3)
+	public virtual string encryptText_CBC(string data, string key, string iv)
 	{
-		byte[] prmUtf8Bytes = ByteUtils.GetUtf8Bytes(str1);
-		byte[] prmHexBytes = ByteUtils.GetUtf8Bytes(str2);
-		byte[] prmIvHexStr = ByteUtils.GetUtf8Bytes(str3);
-		byte[] bytesData = encryptData_CBC(prmUtf8Bytes, prmHexBytes, prmIvHexStr);
+		byte[] dataBytes = ByteUtils.GetUtf8Bytes(data);
+		byte[] keyBytes = ByteUtils.GetUtf8Bytes(key);
+		byte[] ivBytes = ByteUtils.GetUtf8Bytes(iv);
+		byte[] bytesData = encryptData_CBC(dataBytes, keyBytes, ivBytes);
 		return Util.ByteToHex(bytesData);
 	}
 
@@ -223,12 +223,12 @@ public class SM4Utils : java.lang.Object
 	{
 		92, 103, 103, 103, 106
 	})]
-	public virtual string encryptHex_CBC(string str1, string str2, string str3)
+	public virtual string encryptHex_CBC(string data, string key, string iv)
 	{
-		byte[] prmUtf8Bytes = Util.HexToBytes(str1);
-		byte[] prmHexBytes = Util.HexToBytes(str2);
-		byte[] prmIvHexStr = Util.HexToBytes(str3);
-		byte[] bytesData = encryptData_CBC(prmUtf8Bytes, prmHexBytes, prmIvHexStr);
+		byte[] dataBytes = Util.HexToBytes(data);
+		byte[] keyBytes = Util.HexToBytes(key);
+		byte[] ivBytes = Util.HexToBytes(iv);
+		byte[] bytesData = encryptData_CBC(dataBytes, keyBytes, ivBytes);
 		return Util.ByteToHex(bytesData);
 	}
 
@@ -238,12 +238,12 @@ public class SM4Utils : java.lang.Object
 		160, 73, 103, 103, 103, 106
 	})]
 	[Throws(new string[] { "java.io.UnsupportedEncodingException" })]
-	public virtual string decryptText_CBC(string str1, string str2, string str3)
+	public virtual string decryptText_CBC(string data, string key, string iv)
 	{
-		byte[] prmHexBytes = Util.HexToBytes(str1);
-		byte[] prmUtf8Bytes = ByteUtils.GetUtf8Bytes(str2);
-		byte[] prmIvHexStr = ByteUtils.GetUtf8Bytes(str3);
-		byte[] decryptData = decryptData_CBC(prmHexBytes, prmUtf8Bytes, prmIvHexStr);
+		byte[] dataBytes = Util.HexToBytes(data);
+		byte[] keyBytes = ByteUtils.GetUtf8Bytes(key);
+		byte[] ivBytes = ByteUtils.GetUtf8Bytes(iv);
+		byte[] decryptData = decryptData_CBC(dataBytes, keyBytes, ivBytes);
 		return ByteUtils.ToUtf8String(decryptData);
 	}
 
@@ -252,12 +252,12 @@ public class SM4Utils : java.lang.Object
 	{
 		160, 88, 103, 103, 103, 106
 	})]
-	public virtual string decryptHex_CBC(string str1, string str2, string str3)
+	public virtual string decryptHex_CBC(string data, string key, string iv)
 	{
-		byte[] prmHexBytes = Util.HexToBytes(str1);
-		byte[] prmUtf8Bytes = Util.HexToBytes(str2);
-		byte[] prmIvHexStr = Util.HexToBytes(str3);
-		byte[] decryptData = decryptData_CBC(prmHexBytes, prmUtf8Bytes, prmIvHexStr);
+		byte[] dataBytes = Util.HexToBytes(data);
+		byte[] keyBytes = Util.HexToBytes(key);
+		byte[] ivBytes = Util.HexToBytes(iv);
+		byte[] decryptData = decryptData_CBC(dataBytes, keyBytes, ivBytes);
 		return Util.ByteToHex(decryptData);
 	}
 

@@ -23,32 +23,32 @@ public class SMWebUtils : java.lang.Object
 		134, 191, 38, 136, 106, 247, 73, 226, 58, 97,
 		239, 69, 226, 60, 97, 175, 2, 97, 175
 	})]
-	public virtual string sm2DecryptAndSm3VerifyRP(string str1, string str2, string str3)
+	public virtual string sm2DecryptAndSm3VerifyRP(string cipherHex, string keyHex, string separator)
 	{
 		string result = null;
 		try
 		{
-			byte[] data = Util.HexToBytes(str1);
-			byte[] publicKey = Util.HexToBytes(str2);
+			byte[] data = Util.HexToBytes(cipherHex);
+			byte[] publicKey = Util.HexToBytes(keyHex);
 			string @string = Util.BytesToString(sm2Cipher.decrypt(publicKey, data));
-			string[] array = java.lang.String.instancehelper_split(@string, str3);
-			string text = array[0];
-			string text2 = array[1];
-			string text3 = array[2];
-			if (StringUtil.IsNotBlank(new object[] { text }))
+			string[] array = java.lang.String.instancehelper_split(@string, separator);
+			string hash = array[0];
+			string value = array[1];
+			string signedText = array[2];
+			if (StringUtil.IsNotBlank(new object[] { hash }))
 			{
-				if (StringUtil.IsNotBlank(new object[] { text3 }))
+				if (StringUtil.IsNotBlank(new object[] { signedText }))
 				{
-					if (StringUtil.IsNotBlank(new object[] { text2 }))
+					if (StringUtil.IsNotBlank(new object[] { value }))
 					{
-						result = SM3Utils.encrypt(text3);
-						if (!java.lang.String.instancehelper_equalsIgnoreCase(text, result))
+						result = SM3Utils.encrypt(signedText);
+						if (!java.lang.String.instancehelper_equalsIgnoreCase(hash, result))
 						{
 							result = null;
 						}
 						else
 						{
-							result = text2;
+							result = value;
 						}
 					}
 				}
@@ -93,9 +93,9 @@ public class SMWebUtils : java.lang.Object
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	[LineNumberTable(33)]
-	public virtual string sm2DecryptAndSm3VerifyRP(string str1, string str2)
+	public virtual string sm2DecryptAndSm3VerifyRP(string cipherHex, string keyHex)
 	{
-		return sm2DecryptAndSm3VerifyRP(str1, str2, "\\|");
+		return sm2DecryptAndSm3VerifyRP(cipherHex, keyHex, "\\|");
 	}
 
 	[LineNumberTable((ushort)14)]
