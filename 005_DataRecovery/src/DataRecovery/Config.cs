@@ -8,7 +8,7 @@ using System.Xml.Serialization;
 using VELNEREL.Client;
 using IMPP.Client.Business.SafetyProtection;
 
-namespace DataRecovery._366_391
+namespace DataRecovery
 {
     /// <summary>
     /// Reads the old nested layout with the old key names and writes a flat list with the new key

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using VELNEREL.Client;
 
-namespace DataRecovery._366_391
+namespace DataRecovery
 {
     /// <summary>
     /// Typed mirror of the nested layout: an outer list of SettingsFiled lists.
