@@ -63,14 +63,14 @@ namespace com.sylavia.smcrypto.Codecs
 			// nibble first, e.g. "3f" gives 0x3F, which is 63.
 			hex = String.instancehelper_toUpperCase(hex);
 			int num = String.instancehelper_length(hex) / 2;
-			char[] array = String.instancehelper_toCharArray(hex);
-			byte[] array2 = new byte[num];
+			char[] chars = String.instancehelper_toCharArray(hex);
+			byte[] bytes = new byte[num];
 			for (int i = 0; i < num; i++)
 			{
 				int pos = i << 1;
-				array2[i] = (byte)((ToDigit(array[pos]) << 4) | ToDigit(array[pos + 1]));
+				bytes[i] = (byte)((ToDigit(chars[pos]) << 4) | ToDigit(chars[pos + 1]));
 			}
-			return array2;
+			return bytes;
 		}
 
 		public static string ToDecimalString(byte[] data)
