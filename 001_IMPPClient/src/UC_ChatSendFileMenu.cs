@@ -147,7 +147,7 @@ namespace IMPP.Client
                             // Shortens the file name to at most 30 by CaptureFileName's own rule;
                             // when it is left unchanged the full name is shown as is.
                             string firstName = UtilsText.CaptureFileName(displayName, 30, false);
-                            string str1 = Path.GetExtension(displayName);
+                            string extension = Path.GetExtension(displayName);
                             string lastName = Path.GetFileNameWithoutExtension(fullpath);
                             if (firstName != lastName)
                             {
@@ -157,7 +157,7 @@ namespace IMPP.Client
                                 // extension has at least two characters; a shorter one makes
                                 // Substring throw.
                                 firstName += lastName.Substring(lastName.Length - 2, 2);
-                                firstName += str1;
+                                firstName += extension;
                                 displayName = firstName;
                             }
                             ToolStripMenuItem tsmi = new ToolStripMenuItem(displayName);

@@ -256,14 +256,14 @@ namespace IMPP.Client.Business.ChatManager
             // Links start at y 125 (0x7d) and step 23 (0x17) with 20-high rects, leaving 3 px
             // between them. With four options the last ends at 125 + 69 + 20 = 214, inside the 260
             // height.
-            int num2 = 0x7d;
+            int optionTop = 0x7d;
             foreach (Option option in this._optionList)
             {
                 SizeF ef8 = graphics.MeasureString(option.Text, font2);
                 // Option.Rect is only ever set here, during painting. Until the first paint, every
                 // Rect is empty and MouseDown/MouseMove hit nothing.
-                option.Rect = new RectangleF(10f, (float) num2, ef8.Width + 5f, 20f);
-                num2 += 0x17;
+                option.Rect = new RectangleF(10f, (float) optionTop, ef8.Width + 5f, 20f);
+                optionTop += 0x17;
                 if (option.MouseOn)
                 {
                     graphics.DrawString(option.Text, font5, brush3, option.Rect);
@@ -285,8 +285,8 @@ namespace IMPP.Client.Business.ChatManager
 
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            string str = UtilsDateTime.getDTime(UtilsDateTime.GetOpenfireDateTime());
-            string str2 = "运维助手 " + str;
+            string time = UtilsDateTime.getDTime(UtilsDateTime.GetOpenfireDateTime());
+            string header = "运维助手 " + time;
             Color chatForm_UserName_Color = ConfigSystemManager.ChatForm_UserName_Color;
             // Caret goes to the end so the header takes the user-name colour and font rather than
             // the previous formatting.
@@ -294,33 +294,33 @@ namespace IMPP.Client.Business.ChatManager
             this._richTextBox.SelectionColor = chatForm_UserName_Color;
             this._richTextBox.SelectionFont = new Font("宋体", 9f);
             this._richTextBox.SelectionIndent = 0;
-            this._richTextBox.AppendText(str2);
+            this._richTextBox.AppendText(header);
             this._richTextBox.AppendText("  方案1执行成功，备用空调设备全部开启！\r\n  知识库中关于高温预警的建议：请检修人员至现场检查设备及确认散热情况。\r\n");
         }
 
         private void worker_RunWorkerCompleted1(object sender, RunWorkerCompletedEventArgs e)
         {
-            string str = UtilsDateTime.getDTime(UtilsDateTime.GetOpenfireDateTime());
-            string str2 = "运维助手 " + str;
+            string time = UtilsDateTime.getDTime(UtilsDateTime.GetOpenfireDateTime());
+            string header = "运维助手 " + time;
             Color chatForm_UserName_Color = ConfigSystemManager.ChatForm_UserName_Color;
             this._richTextBox.Select(this._richTextBox.TextLength, 0);
             this._richTextBox.SelectionColor = chatForm_UserName_Color;
             this._richTextBox.SelectionFont = new Font("宋体", 9f);
             this._richTextBox.SelectionIndent = 0;
-            this._richTextBox.AppendText(str2);
+            this._richTextBox.AppendText(header);
             this._richTextBox.AppendText("  服务器重启完毕。\r\n");
         }
 
         private void worker_RunWorkerCompleted2(object sender, RunWorkerCompletedEventArgs e)
         {
-            string str = UtilsDateTime.getDTime(UtilsDateTime.GetOpenfireDateTime());
-            string str2 = "运维助手 " + str;
+            string time = UtilsDateTime.getDTime(UtilsDateTime.GetOpenfireDateTime());
+            string header = "运维助手 " + time;
             Color chatForm_UserName_Color = ConfigSystemManager.ChatForm_UserName_Color;
             this._richTextBox.Select(this._richTextBox.TextLength, 0);
             this._richTextBox.SelectionColor = chatForm_UserName_Color;
             this._richTextBox.SelectionFont = new Font("宋体", 9f);
             this._richTextBox.SelectionIndent = 0;
-            this._richTextBox.AppendText(str2);
+            this._richTextBox.AppendText(header);
             this._richTextBox.AppendText("  服务器已关闭。\r\n");
         }
 

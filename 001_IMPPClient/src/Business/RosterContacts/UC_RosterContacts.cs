@@ -1338,9 +1338,9 @@ namespace IMPP.Client.Business.RosterContacts
                 // With an AV room set, only that room is offered.
                 if (this._multiAVChatRoom == null)
                 {
-                    foreach (var item0 in chatRootList)
+                    foreach (var chatRoom in chatRootList)
                     {
-                        LoadGroupChatMemb(item0, item);
+                        LoadGroupChatMemb(chatRoom, item);
                     }
                 }
                 else
@@ -1395,9 +1395,9 @@ namespace IMPP.Client.Business.RosterContacts
             chatRootList = chatRootList.FindAll(p => !p.IsParentGroup && !string.IsNullOrEmpty(p.Name));
             if (this._multiAVChatRoom == null)
             {
-                foreach (var item0 in chatRootList)
+                foreach (var chatRoom in chatRootList)
                 {
-                    LoadGroupChatItem(item0);
+                    LoadGroupChatItem(chatRoom);
                 }
             }
             else

@@ -12,7 +12,7 @@ namespace IMPP.Client.Business.SafetyProtection
     {
         public static string Decode(string str, string key, string vi)
         {
-            string str2;
+            string result;
             try
             {
                 DESCryptoServiceProvider provider = new DESCryptoServiceProvider();
@@ -21,32 +21,32 @@ namespace IMPP.Client.Business.SafetyProtection
                 byte[] buffer = new byte[str.Length / 2];
                 for (int i = 0; i < (str.Length / 2); i++)
                 {
-                    int num2 = Convert.ToInt32(str.Substring(i * 2, 2), 0x10);
-                    buffer[i] = (byte)num2;
+                    int value = Convert.ToInt32(str.Substring(i * 2, 2), 0x10);
+                    buffer[i] = (byte)value;
                 }
                 MemoryStream stream = new MemoryStream();
                 CryptoStream stream2 = new CryptoStream(stream, provider.CreateDecryptor(), CryptoStreamMode.Write);
                 stream2.Write(buffer, 0, buffer.Length);
                 stream2.FlushFinalBlock();
                 stream.Close();
-                str2 = Encoding.GetEncoding("GB2312").GetString(stream.ToArray());
+                result = Encoding.GetEncoding("GB2312").GetString(stream.ToArray());
             }
             catch (NullReferenceException exception)
             {
                 Utilities.Lib.Base.NLog.Loger.Error(exception);
-                str2 = string.Empty;
+                result = string.Empty;
             }
             catch (Exception exception2)
             {
                 Utilities.Lib.Base.NLog.Loger.Error(exception2);
-                str2 = string.Empty;
+                result = string.Empty;
             }
-            return str2;
+            return result;
         }
 
         public static string Encode(string str, string key, string vi)
         {
-            string str2;
+            string result;
             try
             {
                 DESCryptoServiceProvider provider = new DESCryptoServiceProvider();
@@ -63,19 +63,19 @@ namespace IMPP.Client.Business.SafetyProtection
                     builder.AppendFormat("{0:X2}", num);
                 }
                 stream.Close();
-                str2 = builder.ToString();
+                result = builder.ToString();
             }
             catch (NullReferenceException exception)
             {
                 Utilities.Lib.Base.NLog.Loger.Error(exception);
-                str2 = "xxxx";
+                result = "xxxx";
             }
             catch (Exception exception2)
             {
                 Utilities.Lib.Base.NLog.Loger.Error(exception2);
-                str2 = "xxxx";
+                result = "xxxx";
             }
-            return str2;
+            return result;
         }
         /// <summary>
         /// DES加密字符串

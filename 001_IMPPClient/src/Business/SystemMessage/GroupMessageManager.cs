@@ -283,20 +283,20 @@ namespace IMPP.Client.Business.SystemMessage
 				break;
 			case SystemMessageType.GroupInvitation:
 			{
-				string text2 = RegValue.CutByteString(message.GroupName, 10, "...").Replace("&", "&&");
-				if (!string.IsNullOrEmpty(text2))
+				string groupName = RegValue.CutByteString(message.GroupName, 10, "...").Replace("&", "&&");
+				if (!string.IsNullOrEmpty(groupName))
 				{
-					empty = $"群组“{text2}”已加入“{pChatRoom.Name}”工作组";
+					empty = $"群组“{groupName}”已加入“{pChatRoom.Name}”工作组";
 				}
 				break;
 			}
 			case SystemMessageType.GroupRevoked:
 			case SystemMessageType.GroupRevoked_2:
 			{
-				string text2 = RegValue.CutByteString(message.GroupName, 10, "...").Replace("&", "&&");
-				if (!string.IsNullOrEmpty(text2))
+				string groupName = RegValue.CutByteString(message.GroupName, 10, "...").Replace("&", "&&");
+				if (!string.IsNullOrEmpty(groupName))
 				{
-					empty = $"群组“{text2}”已离开“{pChatRoom.Name}”工作组";
+					empty = $"群组“{groupName}”已离开“{pChatRoom.Name}”工作组";
 				}
 				break;
 			}

@@ -302,13 +302,13 @@ namespace IMPP.Client.Business.VirtualGroup
             }
             // The name is measured after shortening, so the rectangle fits the displayed text.
             SizeF sizeF = g.MeasureString(this._displayName, this._font);
-            string text2 = UtilsText.CaptureString(this._displayDepartment, 130, 1, this._font);
-            if (text2.Length > 0)
+            string shortDepartment = UtilsText.CaptureString(this._displayDepartment, 130, 1, this._font);
+            if (shortDepartment.Length > 0)
             {
-                if (text2 != this._displayDepartment)
+                if (shortDepartment != this._displayDepartment)
                 {
                     this._displayContent = this._displayContent + "\n" + this._displayDepartment;
-                    this._displayDepartment = text2;
+                    this._displayDepartment = shortDepartment;
                 }
                 else
                 {

@@ -91,13 +91,13 @@ namespace IMPP.Client.Core.FileTransferEngine
             {
                 // When CaptureString returns a shortened non-empty name, the full name goes into
                 // the tooltip and the shortened one is drawn.
-                String str1 = UtilsText.CaptureString(_displayName, 120, 1, _font);
-                if (str1.Length > 0 && this._displayName != str1)
+                String shortName = UtilsText.CaptureString(_displayName, 120, 1, _font);
+                if (shortName.Length > 0 && this._displayName != shortName)
                 {
                     //Tooltips
                     this._content = this._displayName;
                     this.toolTip.SetToolTip(this, this._content);
-                    this._displayName = str1;
+                    this._displayName = shortName;
                 }
 
                 SizeF sizeF1 = g.MeasureString(_displayName, _font);

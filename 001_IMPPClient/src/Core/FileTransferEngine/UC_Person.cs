@@ -262,14 +262,14 @@ namespace IMPP.Client.Core.FileTransferEngine
 
             // Name plus number are shortened together; when shortened, the full text goes to the
             // tooltip and the shortened text is drawn.
-            String str1 = UtilsText.CaptureString(_displayName + _displayCount, 130, 1, _font);
-            if (str1.Length > 0)
+            String shortName = UtilsText.CaptureString(_displayName + _displayCount, 130, 1, _font);
+            if (shortName.Length > 0)
             {
-                if (this._displayName + _displayCount != str1)
+                if (this._displayName + _displayCount != shortName)
                 {
                     //Tooltips
                     this._displayContent = this._displayContent + this._displayName + this._displayCount;
-                    this._displayName = str1;
+                    this._displayName = shortName;
                 }
                 else
                 {

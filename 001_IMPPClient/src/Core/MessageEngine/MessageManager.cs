@@ -186,14 +186,14 @@ namespace IMPP.Client.Core.MessageEngine
             // Builds comma-joined occupant ids and display names with no trailing comma. For
             // occupants a, b and c the ids become "a,b,c". An empty room gives two empty strings.
             List<Occupant> list = chatRoom.Occupants.Values.Cast<Occupant>().ToList<Occupant>();
-            int num2 = 0;
+            int position = 0;
             foreach (Occupant local in list)
             {
-                num2++;
+                position++;
                 UserInfo userInfo = UserInfoManager.getUserInfo(local.Jid, true);
                 // Only the last occupant is appended without a comma. This relies on list.Count
                 // matching the number of loop steps.
-                if (num2 < list.Count)
+                if (position < list.Count)
                 {
                     sessionPersonIds.Append(local.Jid).Append(",");
                     if (userInfo != null)
