@@ -30,8 +30,8 @@ public class SMWebUtils : java.lang.Object
 		{
 			byte[] data = Util.HexToBytes(cipherHex);
 			byte[] publicKey = Util.HexToBytes(keyHex);
-			string @string = Util.BytesToString(sm2Cipher.decrypt(publicKey, data));
-			string[] array = java.lang.String.instancehelper_split(@string, separator);
+			string decrypted = Util.BytesToString(sm2Cipher.decrypt(publicKey, data));
+			string[] array = java.lang.String.instancehelper_split(decrypted, separator);
 			string hash = array[0];
 			string value = array[1];
 			string signedText = array[2];
