@@ -7,7 +7,7 @@ namespace IMPP.Tests
 {
     /// <summary>
     /// The local stand-in server (stubs/server), started once in-process on free loopback ports for every class of the
-    /// "StubServer" collection, from a temp copy of its data file. The copy adds Part016's update patches; the server
+    /// "StubServer" collection, from a temp copy of its data file. The copy adds AutoPatchTests' update patches; the server
     /// offers each only while its file is in PatchFolder.
     /// </summary>
     public sealed class StubServerFixture : IDisposable
@@ -20,7 +20,7 @@ namespace IMPP.Tests
             Directory.CreateDirectory(PatchFolder);
             var data = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.xml"));
             foreach (var patch in new[] { "2", "1", "0" })
-                data.Root.Add(new XElement("patch", new XAttribute("version", "9.9"), new XAttribute("patch", patch), new XAttribute("file", "part016_99" + patch + ".zip"), new XAttribute("description", "notes 99" + patch)));
+                data.Root.Add(new XElement("patch", new XAttribute("version", "9.9"), new XAttribute("patch", patch), new XAttribute("file", "autopatch_99" + patch + ".zip"), new XAttribute("description", "notes 99" + patch)));
             data.Save(Path.Combine(_dir, "data.xml"));
             Server.Start(Path.Combine(_dir, "data.xml"), 0, 0);
         }

@@ -21,17 +21,17 @@ using static IMPP.Tests.StubServerFixture;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// Area A4 of the client (work groups and shared files): the shared-file list and quota rules of 001's
+    /// The client's work groups and shared files: the shared-file list and quota rules of the client's
     /// WorkGroupFileShareManager, which the share window (frmWorkGroupFileShare) pages and uploads through, against the
     /// stand-in server's IFileWebService.
     /// </summary>
     [Collection("StubServer")]
-    public class Part001WorkGroupTests : IDisposable
+    public class ClientWorkGroupTests : IDisposable
     {
         private readonly StubServerFixture _server;
         private readonly string _group = "reserved" + Guid.NewGuid().ToString("N") + "@conference.im.local";
 
-        public Part001WorkGroupTests(StubServerFixture server)
+        public ClientWorkGroupTests(StubServerFixture server)
         {
             _server = server;
             ServiceManager.WorkGroupService = new IFileWebService { Url = server.BaseUrl + "/ElveRexServerP2/service/IFileWebService" };

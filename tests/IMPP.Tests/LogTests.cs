@@ -12,11 +12,11 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// 013 IMPP.Util.Log: LogSetting.Set applied to Loger, as Program.Main (no user) and the login (a user) call it.
+    /// IMPP.Util.Log: LogSetting.Set applied to Loger, as Program.Main (no user) and the login (a user) call it.
     /// Loger is one per process, so these run apart from the other tests that configure it.
     /// </summary>
     [Collection("Loger")]
-    public class Part013LogTests
+    public class LogTests
     {
         /// <summary>An appender named by type, as the login names its log-service appender.</summary>
         public class SeenAppender : BaseLogRecorder
@@ -46,24 +46,24 @@ namespace IMPP.Tests
         {
             string link = "link" + Guid.NewGuid().ToString("N");
             LogSetting.Set(new LogInitInfo(link, "jid013", "org013", null));
-            Loger.Error("user error 013");
+            Loger.Error("user error log");
             LogSetting.Set(null);
-            Loger.Error("login error 013");
+            Loger.Error("login error log");
 
             string userLog = LogFile(link, "org013", "Log", "jid013", "Default", "Error");
-            Assert.DoesNotContain("user error 013", File.ReadAllText(userLog));
-            Assert.Contains("user error 013", Decrypted(userLog));
-            Assert.Contains("login error 013", Decrypted(LogFile("LoginLog", "Default", "Error")));
+            Assert.DoesNotContain("user error log", File.ReadAllText(userLog));
+            Assert.Contains("user error log", Decrypted(userLog));
+            Assert.Contains("login error log", Decrypted(LogFile("LoginLog", "Default", "Error")));
         }
 
         [Fact]
         public void LogSetting_Set_AttachesTheLoginsAppenderAndTheMemoryInfo()
         {
             LogSetting.Set(new LogInitInfo("link" + Guid.NewGuid().ToString("N"), "jid013", "org013", typeof(SeenAppender).AssemblyQualifiedName));
-            Loger.Info("hello 013", IMPPLogConstant.LoginInfo);
+            Loger.Info("hello log", IMPPLogConstant.LoginInfo);
 
             LogItem item;
-            lock (SeenAppender.Seen) item = SeenAppender.Seen.Find(i => i.Message == "hello 013");
+            lock (SeenAppender.Seen) item = SeenAppender.Seen.Find(i => i.Message == "hello log");
             Assert.NotNull(item);
             Assert.Equal(IMPPLogConstant.LoginInfo, item.Name);
             Assert.StartsWith("内存：", item.ExtendInfo.ToString());

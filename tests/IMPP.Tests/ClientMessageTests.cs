@@ -31,18 +31,18 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// Area A5 of the client (message services): the receipt control's states (001's UCReceiptControl), the
-    /// message roaming that the roam settings window asks of IMessageWService (002's proxy) against the stand-in
-    /// server, after the messages went between two users through 007; the message manager's search and pages over
+    /// The client's message services: the receipt control's states (the client's UCReceiptControl), the
+    /// message roaming that the roam settings window asks of IMessageWService (IMPP.Common's proxy) against the stand-in
+    /// server, after the messages went between two users through com.vision.smack; the message manager's search and pages over
     /// the user's MsgLib.db (frmMsgView), the read-and-burn countdown (RTFMsgBurn) and the recall time limit
     /// (RichTextBoxContextMenu), with the client's own IMPPManager logged in as alice.
     /// </summary>
     [Collection("StubServer")]
-    public class Part001MessageTests
+    public class ClientMessageTests
     {
         private readonly StubServerFixture _server;
 
-        public Part001MessageTests(StubServerFixture server)
+        public ClientMessageTests(StubServerFixture server)
         {
             _server = server;
         }
@@ -186,7 +186,7 @@ namespace IMPP.Tests
 
         private static IMPPDAL NewStore()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "Part001Message", Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "ClientMessage", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             IMPPDAL.Init(Path.Combine(dir, "MsgLib.db"), "alice", "im.local");
             return IMPPDAL.Instance;

@@ -7,9 +7,9 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// 010 IMPP.Resource: the pictures load by name the way the client's ResManager asks for them.
+    /// IMPP.Resource: the pictures load by name the way the client's ResManager asks for them.
     /// </summary>
-    public class Part010ResourceTests
+    public class ResourceTests
     {
         [Fact]
         public void Resources_LoadByName_AsResManagerAsks_EveryDesignerName()

@@ -8,14 +8,14 @@ using Xunit;
 
 namespace IMPP.Tests
 {
-    public class Part020Cef4CSharpTests
+    public class Cef4CSharpTests
     {
         // An app's window opens its page in the client's browser control, and a script it then runs through the
         // render process calls a function of that page (the notes app's summary()); a broken one comes back as an error.
         [Fact]
         public void PageScript_RunsInTheRenderProcess_WithThePageLoaded()
         {
-            string page = Path.Combine(Path.GetTempPath(), "part020_" + Guid.NewGuid().ToString("N") + ".html");
+            string page = Path.Combine(Path.GetTempPath(), "cef_" + Guid.NewGuid().ToString("N") + ".html");
             File.WriteAllText(page, "<html><head><script>var notes = ['a', 'b'];\nfunction summary(name) { return name + ':' + notes.length; }</script>"
                 + "<script src=\"missing.js\"></script></head><body></body></html>");
             try

@@ -12,18 +12,18 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// 014 SELTEVIK.IMPP.DAL: the user's MsgLib.db through IMPPDAL.Init/IMPPDAL.Instance as the
-    /// client (frmLogin) opens it, over the SQLite DB layer in 018. Writes go through the DAL's
+    /// SELTEVIK.IMPP.DAL: the user's MsgLib.db through IMPPDAL.Init/IMPPDAL.Instance as the
+    /// client (frmLogin) opens it, over the SQLite DB layer in Utilities.Lib.DBSQLite. Writes go through the DAL's
     /// background queue, so reads wait for them.
     /// </summary>
     [Collection("IMPPDAL")]
-    public class Part014DALTests
+    public class DALTests
     {
         private const string Me = "alice@example.test";
 
         private static string NewDbPath()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "Part014", Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "DAL", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return Path.Combine(dir, "MsgLib.db");
         }

@@ -7,10 +7,10 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// 005 DataRecovery: the copy of an old version's user data (frmMain.CopyFiles_366To391, the
+    /// DataRecovery: the copy of an old version's user data (frmMain.CopyFiles_366To391, the
     /// migrate button's work) from the install named by oldversioninfo.xml into the new data folder.
     /// </summary>
-    public class Part005DataRecoveryTests
+    public class DataRecoveryTests
     {
         private static readonly BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
 
@@ -35,7 +35,7 @@ namespace IMPP.Tests
         [Fact]
         public void Migrate_CopiesEachUsersDataIntoTheNewFolder_AndTheBarReachesTheTotal()
         {
-            string root = Path.Combine(Path.GetTempPath(), "part005_" + Guid.NewGuid().ToString("N"));
+            string root = Path.Combine(Path.GetTempPath(), "datarecovery_" + Guid.NewGuid().ToString("N"));
             string old = Path.Combine(root, "old");
             string docs = Path.Combine(root, "docs");
             var rnd = new Random(5);
@@ -81,7 +81,7 @@ namespace IMPP.Tests
         [Fact]
         public void Migrate_GivesTheSharedMailboxToEveryUser()
         {
-            string root = Path.Combine(Path.GetTempPath(), "part005_" + Guid.NewGuid().ToString("N"));
+            string root = Path.Combine(Path.GetTempPath(), "datarecovery_" + Guid.NewGuid().ToString("N"));
             string mail = Path.Combine(root, "old", "Plugins", "plugins.emaillib", "Account");
             try
             {
@@ -109,7 +109,7 @@ namespace IMPP.Tests
         [Fact]
         public void Migrate_WithoutTheOldVersionFile_FailsBeforeCopyingAnything()
         {
-            string docs = Path.Combine(Path.GetTempPath(), "part005_" + Guid.NewGuid().ToString("N"));
+            string docs = Path.Combine(Path.GetTempPath(), "datarecovery_" + Guid.NewGuid().ToString("N"));
             File.Delete(VersionInfo);
             Assert.Throws<ArgumentNullException>(() => Copy(docs, 1));
             Assert.False(Directory.Exists(docs));

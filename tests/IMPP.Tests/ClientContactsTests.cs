@@ -20,16 +20,16 @@ using static IMPP.Tests.StubServerFixture;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// Area A3 of the client (contacts, people search, the recent list): 001's UCRoster, UCRecentChat and
+    /// The client's contacts, people search and recent list: the client's UCRoster, UCRecentChat and
     /// MessageCountManager, with the client's own IMPPManager logged in as alice against the stand-in server
-    /// (its colleagues are her contacts, grouped by department), and 007 for the other person.
+    /// (its colleagues are her contacts, grouped by department), and com.vision.smack for the other person.
     /// </summary>
     [Collection("StubServer")]
-    public class Part001ContactsTests
+    public class ClientContactsTests
     {
         private readonly StubServerFixture _server;
 
-        public Part001ContactsTests(StubServerFixture server)
+        public ClientContactsTests(StubServerFixture server)
         {
             _server = server;
         }
@@ -61,7 +61,7 @@ namespace IMPP.Tests
             ServiceManager.InitUnifiedAuthentication("alice123", "alice", "10001");
             m.UpdateUserInfo(UserInfoManager.getUserInfo("alice@im.local", false));
             // the user's message store, in a folder of its own
-            string dir = Path.Combine(Path.GetTempPath(), "Part001Contacts", Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "ClientContacts", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             IMPPDAL.Init(Path.Combine(dir, "MsgLib.db"), "alice", "im.local");
             IMPP.Client.Config.BaseConfig = new BaseConfig(new Dictionary<string, string>());
@@ -86,7 +86,7 @@ namespace IMPP.Tests
             }
         }
 
-        /// <summary>Job 1: the org tree opens the user's company with its departments, then a department one level at a time.</summary>
+        /// <summary>The org tree opens the user's company with its departments, then a department one level at a time.</summary>
         [Fact]
         public void OrgTree_OpensOneLevelAtATime()
         {
@@ -122,7 +122,7 @@ namespace IMPP.Tests
             Assert.Equal("carol@im.local", ((UserInfo)sales.Nodes[0].Tag).Jid);
         }
 
-        /// <summary>Job 4: a remark given to a contact names him in the list and is kept by the server for the next log-in.</summary>
+        /// <summary>A remark given to a contact names him in the list and is kept by the server for the next log-in.</summary>
         [Fact]
         public void Remarks_NameTheContact_AndAreKeptForTheNextLogIn()
         {
@@ -141,7 +141,7 @@ namespace IMPP.Tests
             }
         }
 
-        /// <summary>Job 2: the contacts tab lists the roster in its groups, "我的联系人" first, with everyone's profile.</summary>
+        /// <summary>The contacts tab lists the roster in its groups, "我的联系人" first, with everyone's profile.</summary>
         [Fact]
         public void Contacts_ListTheRosterInItsGroups_MyContactsFirst()
         {
@@ -156,7 +156,7 @@ namespace IMPP.Tests
             Assert.Equal(new[] { "bob@im.local", "carol@im.local", "dave@im.local" }, alice.RosterUserInfoList.Select(u => u.Jid).OrderBy(j => j).ToArray());
         }
 
-        /// <summary>Job 2: a group added after a rename was left with Esc is a new group, and the other keeps its name.</summary>
+        /// <summary>A group added after a rename was left with Esc is a new group, and the other keeps its name.</summary>
         [Fact]
         public void Contacts_AGroupAddedAfterACancelledRename_IsANewGroup()
         {
@@ -183,7 +183,7 @@ namespace IMPP.Tests
             }
         }
 
-        /// <summary>Job 3: the people search finds a person by part of the name; a text that matches nobody finds no one.</summary>
+        /// <summary>The people search finds a person by part of the name; a text that matches nobody finds no one.</summary>
         [Fact]
         public void Search_FindsByPartOfTheName_AndNothingForAnUnknownName()
         {
@@ -207,7 +207,7 @@ namespace IMPP.Tests
             }
         }
 
-        /// <summary>Job 3: in the search results a click on a person picks him; after a new search a click beside the entries picks no one.</summary>
+        /// <summary>In the search results a click on a person picks him; after a new search a click beside the entries picks no one.</summary>
         [Fact]
         public void SearchResults_AClickPicksThePerson_AndBesideTheEntriesOfANewSearchNoOne()
         {
@@ -228,7 +228,7 @@ namespace IMPP.Tests
             Assert.Equal(new[] { "bob@im.local", "carol@im.local" }, picked);
         }
 
-        /// <summary>Job 5: a chat's unread messages are counted until they are read (here by removing the recent entry).</summary>
+        /// <summary>A chat's unread messages are counted until they are read (here by removing the recent entry).</summary>
         [Fact]
         public void Unread_CountsEachArrivedMessage_UntilTheChatIsRead()
         {
@@ -255,7 +255,7 @@ namespace IMPP.Tests
             }
         }
 
-        /// <summary>Job 5: the recent list read back at start-up names a discussion the store keeps without a name.</summary>
+        /// <summary>The recent list read back at start-up names a discussion the store keeps without a name.</summary>
         [Fact]
         public void Recent_ReadBackFromTheStore_NamesADiscussion()
         {
@@ -270,7 +270,7 @@ namespace IMPP.Tests
             Assert.Equal("Alice,Bob", recent.GetSubItemsByOnlyGuid(room).Single().DisplayName);
         }
 
-        /// <summary>Job 5: a conversation has one recent entry, whoever sent its newest message, keyed by the other person.</summary>
+        /// <summary>A conversation has one recent entry, whoever sent its newest message, keyed by the other person.</summary>
         [Fact]
         public void Recent_BothDirectionsOfAChatShareOneEntry()
         {

@@ -13,16 +13,16 @@ using static IMPP.Tests.StubServerFixture;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// 007 (com.vision.smack) through its own SmarkManager/XMPPConnection, over stubs/Sharp.Xmpp, against the
+    /// com.vision.smack through its own SmarkManager/XMPPConnection, over stubs/Sharp.Xmpp, against the
     /// stand-in server (users and the work group "All Staff" of its data file).
     /// </summary>
     [Collection("StubServer")]
-    public class Part007SmackTests
+    public class SmackTests
     {
         private const string Room = "reserved10001@conference.im.local";
         private readonly StubServerFixture _server;
 
-        public Part007SmackTests(StubServerFixture server)
+        public SmackTests(StubServerFixture server)
         {
             _server = server;
         }

@@ -16,15 +16,15 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// 012 IMPP.Helper ConfigPath: the user data paths built from ConnSel.xml (written by the shared ConnSel.xml fixture:
+    /// IMPP.Helper ConfigPath: the user data paths built from ConnSel.xml (written by the shared ConnSel.xml fixture:
     /// 127.0.0.1 and a loopback port).
     /// </summary>
     [Collection("ConnSel.xml")]
-    public class Part012ConfigPathTests
+    public class ConfigPathTests
     {
-        private readonly Part002Endpoint _endpoint;
+        private readonly ConnSelEndpoint _endpoint;
 
-        public Part012ConfigPathTests(Part002Endpoint endpoint)
+        public ConfigPathTests(ConnSelEndpoint endpoint)
         {
             _endpoint = endpoint;
         }
@@ -50,9 +50,9 @@ namespace IMPP.Tests
     }
 
     /// <summary>
-    /// 012 IMPP.Helper: the login crypto helpers and unzipping.
+    /// IMPP.Helper: the login crypto helpers and unzipping.
     /// </summary>
-    public class Part012HelperTests
+    public class HelperTests
     {
         [Fact]
         public void RsaForJava_EncryptByPublicKey_DecryptsWithTheMatchingPrivateKey()
@@ -89,7 +89,7 @@ namespace IMPP.Tests
         [Fact]
         public void UtilsFile_ZipsAFolderUnzipsItAndDeletesTheZip()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "Part012Zip", Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "HelperZip", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(dir, "src", "sub"));
             File.WriteAllText(Path.Combine(dir, "src", "sub", "a.txt"), "hello");
             string zip = Path.Combine(dir, "folder");
@@ -104,7 +104,7 @@ namespace IMPP.Tests
         [Fact]
         public void UtilsFile_UncompressFiles_SkipsEntriesOutsideTheTarget()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "Part012Zip", Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "HelperZip", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string zip = Path.Combine(dir, "a.zip");
             using (ZipArchive archive = ZipFile.Open(zip, ZipArchiveMode.Create))

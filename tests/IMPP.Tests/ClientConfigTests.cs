@@ -13,16 +13,16 @@ using ClientUpdateServer = IMPP.Client.Business.Update.UpdateServer;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// Area A9 of the client: the user's settings file (ConfigSystemManager, cspn.xml), the update check
+    /// The client's settings: the user's settings file (ConfigSystemManager, cspn.xml), the update check
     /// (UpdateServer against checkVersionByAuthorize) and the weather of the user's cities (WeatherManageClass
     /// against IWeatherWService), through the client's own classes and the stand-in server.
     /// </summary>
     [Collection("StubServer")]
-    public class Part001ConfigTests
+    public class ClientConfigTests
     {
         private readonly StubServerFixture _server;
 
-        public Part001ConfigTests(StubServerFixture server)
+        public ClientConfigTests(StubServerFixture server)
         {
             _server = server;
         }
@@ -42,7 +42,7 @@ namespace IMPP.Tests
         [Fact]
         public void Settings_SavedInCspnXml_AreReadBackWithTheirTypes()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "Part001Config", Guid.NewGuid().ToString("N")) + "\\";
+            string dir = Path.Combine(Path.GetTempPath(), "ClientConfig", Guid.NewGuid().ToString("N")) + "\\";
             Directory.CreateDirectory(dir);
             ConfigPath.User.Init(dir);
 
@@ -70,7 +70,7 @@ namespace IMPP.Tests
         public void UpdateCheck_OffersTheHighestNewerPatch_AndNoneWhenUpToDate()
         {
             string versionFile = ConfigPath.RootApplicationPath + "version.dat";
-            string[] patches = { "part016_990.zip", "part016_992.zip" };
+            string[] patches = { "autopatch_990.zip", "autopatch_992.zip" };
             foreach (string p in patches) File.WriteAllBytes(Path.Combine(_server.PatchFolder, p), new byte[0]);
             ServiceManager.webService = Proxy(() => new ElveRexService());
             try

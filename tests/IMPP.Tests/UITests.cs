@@ -13,10 +13,10 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// 019 IMPP.UI: the contact list (ChatListBox groups and entries: add, find, open/close, select, double-click,
+    /// IMPP.UI: the contact list (ChatListBox groups and entries: add, find, open/close, select, double-click,
     /// sort by status, scroll) and MessageBoxEx returning the button pressed. Needs a display (Xvfb).
     /// </summary>
-    public class Part019UITests
+    public class UITests
     {
         /// <summary>Drives the list with the mouse the way its subclasses in the client do (OnMouseDown, OnMouseDoubleClick).</summary>
         private sealed class ContactList : ChatListBox

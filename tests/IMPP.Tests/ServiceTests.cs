@@ -8,14 +8,14 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// 008 IMPP.Service: FileTransfer uploads a file and downloads it again from the stand-in file server.
+    /// IMPP.Service: FileTransfer uploads a file and downloads it again from the stand-in file server.
     /// </summary>
     [Collection("StubServer")]
-    public class Part008ServiceTests
+    public class ServiceTests
     {
         private readonly ushort _port;
 
-        public Part008ServiceTests(StubServerFixture server)
+        public ServiceTests(StubServerFixture server)
         {
             _port = (ushort)server.Server.HttpPort;
         }
@@ -23,7 +23,7 @@ namespace IMPP.Tests
         [Fact]
         public void FileTransfer_UploadsThenDownloadsTheSameBytes()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "Part008Service", Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "ServiceTransfer", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string source = Path.Combine(dir, "report.bin");
             var bytes = new byte[10000];
@@ -58,7 +58,7 @@ namespace IMPP.Tests
         [Fact]
         public void FileTransfer_MissingFile_ErrorAfterRepeats_PartialFileRemoved()
         {
-            string target = Path.Combine(Path.GetTempPath(), "Part008Service", Guid.NewGuid().ToString("N"), "gone.bin");
+            string target = Path.Combine(Path.GetTempPath(), "ServiceTransfer", Guid.NewGuid().ToString("N"), "gone.bin");
             using (var service = new IMPPService())
             {
                 service.FileTransfer.RepeatCount = 2;
@@ -90,7 +90,7 @@ namespace IMPP.Tests
                     stream.Write(new byte[4000], 0, 4000);
                 }
             }) { IsBackground = true }.Start();
-            string target = Path.Combine(Path.GetTempPath(), "Part008Service", Guid.NewGuid().ToString("N"), "cut.bin");
+            string target = Path.Combine(Path.GetTempPath(), "ServiceTransfer", Guid.NewGuid().ToString("N"), "cut.bin");
             using (var service = new IMPPService())
             {
                 service.FileTransfer.RepeatCount = 1;

@@ -20,17 +20,17 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// Area A8 of the client: the audio/video room messages (007's AV room message classes, as AVRoomManager sends them
-    /// and AVRoomMessageCenter reads them) and the remote-desktop messages (007's VncManager) between users logged in
-    /// against the stand-in server's AV room service; the voice message recorder (001's SoundRecord) on the DirectSound
+    /// The client's calls: the audio/video room messages (com.vision.smack's AV room message classes, as AVRoomManager sends them
+    /// and AVRoomMessageCenter reads them) and the remote-desktop messages (com.vision.smack's VncManager) between users logged in
+    /// against the stand-in server's AV room service; the voice message recorder (the client's SoundRecord) on the DirectSound
     /// stand-in.
     /// </summary>
     [Collection("StubServer")]
-    public class Part001AVTests
+    public class ClientAVTests
     {
         private readonly StubServerFixture _server;
 
-        public Part001AVTests(StubServerFixture server)
+        public ClientAVTests(StubServerFixture server)
         {
             _server = server;
         }
@@ -105,7 +105,7 @@ namespace IMPP.Tests
             who.Send(delete, roomID, chatRoomJID);
         }
 
-        /// <summary>Job 1 (and 2, the same messages with pattern "video"): the call rings at the callee, who joins; a hang-up ends the room for both.</summary>
+        /// <summary>The call rings at the callee (a video call the same, with pattern "video"), who joins; a hang-up ends the room for both.</summary>
         [Fact]
         public void OneToOneCall_InviteReachesTheCallee_AndAHangUpEndsTheRoomForBoth()
         {
@@ -153,7 +153,7 @@ namespace IMPP.Tests
             }
         }
 
-        /// <summary>Job 1: refused by the callee, or cancelled by the caller before the answer, the room ends; a room ID cannot be created twice.</summary>
+        /// <summary>Refused by the callee, or cancelled by the caller before the answer, the room ends; a room ID cannot be created twice.</summary>
         [Fact]
         public void OneToOneCall_RefusedOrCancelled_EndsTheRoom_AndARoomIsCreatedOnce()
         {
@@ -186,7 +186,7 @@ namespace IMPP.Tests
             }
         }
 
-        /// <summary>Job 3: a room for three; the compere mutes one; a member's leave keeps the room (the status server still lists
+        /// <summary>A room for three; the compere mutes one; a member's leave keeps the room (the status server still lists
         /// it as a member), the compere's leave closes it.</summary>
         [Fact]
         public void MultiPartyRoom_MuteLeaveAndCompereClose()
@@ -242,7 +242,7 @@ namespace IMPP.Tests
             }
         }
 
-        /// <summary>Job 3: a device report sent from a phone (not a PC session) that lists the local user first still
+        /// <summary>A device report sent from a phone (not a PC session) that lists the local user first still
         /// updates the members after it, as the client's room message center reads it.</summary>
         [Fact]
         public void MultiPartyRoom_APhonesDeviceReportListingMeFirst_StillOpensTheOthersDevices()
@@ -273,7 +273,7 @@ namespace IMPP.Tests
             }
         }
 
-        /// <summary>Job 4: a request to control the other's desktop reaches it and is refused with the request's ID.</summary>
+        /// <summary>A request to control the other's desktop reaches it and is refused with the request's ID.</summary>
         [Fact]
         public void RemoteControlRequest_IsRefusedWithItsID()
         {
@@ -301,7 +301,7 @@ namespace IMPP.Tests
             }
         }
 
-        /// <summary>Job 1 in one chat window: the call's panel closed by its own focused 取消 takes its tab away and leaves the
+        /// <summary>In one chat window, the call's panel closed by its own focused 取消 takes its tab away and leaves the
         /// tab control usable: the next call opens its full panel, and 关闭 closes the window.</summary>
         [Fact]
         public void CallPanel_ClosedFromItsFocusedButton_TheNextCallInTheWindowShowsItsPanel()
@@ -340,11 +340,11 @@ namespace IMPP.Tests
             }
         }
 
-        /// <summary>Job 5: a recording is a PCM WAV file (8 kHz, 16 bit, mono) whose header gives the length of the captured data.</summary>
+        /// <summary>A recording is a PCM WAV file (8 kHz, 16 bit, mono) whose header gives the length of the captured data.</summary>
         [Fact]
         public void VoiceRecording_WritesAWaveFileWithItsDataLength()
         {
-            string file = Path.Combine(Path.GetTempPath(), "Part001AV_" + Guid.NewGuid().ToString("N") + ".wav");
+            string file = Path.Combine(Path.GetTempPath(), "ClientAV_" + Guid.NewGuid().ToString("N") + ".wav");
             try
             {
                 SoundRecord recorder = SoundRecord.CreateInstance();

@@ -15,15 +15,15 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// 015 the desktop assistant: frmMain started with the argument the client's RaldeRiaManage builds, reading its
+    /// The desktop assistant (IMPP.RaldeRia): frmMain started with the argument the client's RaldeRiaManage builds, reading its
     /// buttons from the stand-in server's assistant route (data.xml ballButton entries).
     /// </summary>
     [Collection("StubServer")]
-    public class Part015RaldeRiaTests
+    public class RaldeRiaTests
     {
         private readonly StubServerFixture _server;
 
-        public Part015RaldeRiaTests(StubServerFixture server)
+        public RaldeRiaTests(StubServerFixture server)
         {
             _server = server;
         }

@@ -20,18 +20,18 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// Area A2 of the client, the chat windows: what they send and take, through 007 (as the windows call it)
+    /// The client's chat windows: what they send and take, through com.vision.smack (as the windows call it)
     /// against the stand-in server: a work-group message that mentions a member, an application's card
     /// ("super message") with a button, a room's message interceptor; the compose box read back as the send
     /// code reads it, and a message's font read back as the receiving window draws it.
     /// </summary>
     [Collection("StubServer")]
-    public class Part001ChatTests
+    public class ClientChatTests
     {
         private const string Room = "reserved10001@conference.im.local";
         private readonly StubServerFixture _server;
 
-        public Part001ChatTests(StubServerFixture server)
+        public ClientChatTests(StubServerFixture server)
         {
             _server = server;
         }
@@ -159,7 +159,7 @@ namespace IMPP.Tests
         }
 
         /// <summary>
-        /// Job 1: the receiving window draws a message in the sender's font: the text before the #font# block, its
+        /// The receiving window draws a message in the sender's font: the text before the #font# block, its
         /// face, style, size and colour (FrmUtils, as frmP2PChat's display reads the body).
         /// </summary>
         [Fact]
@@ -183,7 +183,7 @@ namespace IMPP.Tests
         [Fact]
         public void ComposeBox_IsReadBackCharacterByCharacter()
         {
-            string picture = Path.Combine(Path.GetTempPath(), "Part001Chat_" + Guid.NewGuid().ToString("N") + ".png");
+            string picture = Path.Combine(Path.GetTempPath(), "ClientChat_" + Guid.NewGuid().ToString("N") + ".png");
             using (Bitmap bitmap = new Bitmap(24, 24))
             {
                 bitmap.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
@@ -219,7 +219,7 @@ namespace IMPP.Tests
         }
 
         /// <summary>
-        /// Job 4 (group notices): a room passes each message through its interceptors before its handlers (007's
+        /// Group notices: a room passes each message through its interceptors before its handlers (com.vision.smack's
         /// chat, the hook the client registers them on): an application's notice in the room is shown as its title
         /// and body in red.
         /// </summary>

@@ -4,9 +4,9 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// 011 com.sylavia.smcrypto: SM4 through SM4Utils, as IMPP.Common's ServiceManager.SM4Encrypt/SM4Decrypt call it.
+    /// com.sylavia.smcrypto: SM4 through SM4Utils, as IMPP.Common's ServiceManager.SM4Encrypt/SM4Decrypt call it.
     /// </summary>
-    public class Part011SmCryptoTests
+    public class SmCryptoTests
     {
         private const string Key = "0123456789abcdef";
 

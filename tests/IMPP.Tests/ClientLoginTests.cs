@@ -19,16 +19,16 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// The client's log-in (001, UnifiedAuthenticationCenter: the gateway's /login and clock) and the self-registration
+    /// The client's log-in (UnifiedAuthenticationCenter: the gateway's /login and clock) and the self-registration
     /// the log-in window's 用户注册 link opens (ElveRexService.signEmployee, as Business/UserRegistration calls it)
     /// against the stand-in server; the lock hot key (HotKeyManager) changed as the settings save it.
     /// </summary>
     [Collection("StubServer")]
-    public class Part001LoginTests
+    public class ClientLoginTests
     {
         private readonly StubServerFixture _server;
 
-        public Part001LoginTests(StubServerFixture server)
+        public ClientLoginTests(StubServerFixture server)
         {
             _server = server;
         }
@@ -117,7 +117,7 @@ namespace IMPP.Tests
             // WPF's MessageBox, whose stand-in the test host lacks), through the same GetLoginModel.
             PropertyInfo pathProperty = typeof(ConfigPath).GetProperty("LoginConfigFilePath");
             string before = ConfigPath.LoginConfigFilePath;
-            string path = Path.Combine(Path.GetTempPath(), "Part001Login", Guid.NewGuid().ToString("N"), "login.xml");
+            string path = Path.Combine(Path.GetTempPath(), "ClientLogin", Guid.NewGuid().ToString("N"), "login.xml");
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             pathProperty.SetValue(null, path);
             try

@@ -10,16 +10,16 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// 016 AutoPatch: the update core (UpdateManager -> ElveRexService version check -> UpdateServer
+    /// AutoPatch: the update core (UpdateManager -> ElveRexService version check -> UpdateServer
     /// download + unzip into the install folder) against the stand-in server, whose data names patches 9.9.0-9.9.2.
     /// </summary>
     [Collection("StubServer")]
-    public class Part016AutoPatchTests
+    public class AutoPatchTests
     {
-        private const string Folder = "Part016Patch";
+        private const string Folder = "AutoPatchTests";
         private readonly StubServerFixture _server;
 
-        public Part016AutoPatchTests(StubServerFixture server)
+        public AutoPatchTests(StubServerFixture server)
         {
             _server = server;
             // AutoPatch reads a patch's IMPP.Helper.dll from its bytes (UpdateServer). In this one test process the
@@ -35,7 +35,7 @@ namespace IMPP.Tests
         /// <summary>Puts patch 9.9.{patch} (files under Folder) on the server, which offers it from then on.</summary>
         private string Publish(string patch, params (string Name, byte[] Bytes)[] files)
         {
-            string path = Path.Combine(_server.PatchFolder, "part016_99" + patch + ".zip");
+            string path = Path.Combine(_server.PatchFolder, "autopatch_99" + patch + ".zip");
             using (var zip = ZipFile.Open(path, ZipArchiveMode.Create))
             {
                 foreach (var file in files)
@@ -51,7 +51,7 @@ namespace IMPP.Tests
             if (Directory.Exists(Path.Combine(Base, Folder))) Directory.Delete(Path.Combine(Base, Folder), true);
             foreach (var f in Directory.GetFiles(_server.PatchFolder)) File.Delete(f);
             string local = Path.GetDirectoryName(UpdateInfo.GetLocalFileFullPath("x"));
-            if (Directory.Exists(local)) foreach (var f in Directory.GetFiles(local, "part016_*")) File.Delete(f);
+            if (Directory.Exists(local)) foreach (var f in Directory.GetFiles(local, "autopatch_*")) File.Delete(f);
         }
 
         /// <summary>Points AutoPatch.exe.config (copied beside the test) at the server, as the client does on a server change, and starts the check.</summary>
@@ -113,7 +113,7 @@ namespace IMPP.Tests
 
             Assert.True(failed.WaitOne(30000), "no download error");
             Assert.False(done.WaitOne(500));
-            Assert.False(File.Exists(UpdateInfo.GetLocalFileFullPath("part016_991.zip")));
+            Assert.False(File.Exists(UpdateInfo.GetLocalFileFullPath("autopatch_991.zip")));
             Assert.False(Directory.Exists(Path.Combine(Base, Folder)));
 
             File.WriteAllBytes(zip, bytes);

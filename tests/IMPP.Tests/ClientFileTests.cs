@@ -24,18 +24,18 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// Area A7 of the client (file transfer): where a chat's files go on the file server (001's FileTransferManager,
+    /// The client's file transfer: where a chat's files go on the file server (the client's FileTransferManager,
     /// for a user logged in to the stand-in server), the result of forwarding a file to several contacts
     /// (UC_FileSendForwardingResult), the states of a direct (TCP) transfer between the client's sender and
     /// receiver (TcpSenderInfo, TcpReceiverInfo) over the TcpFileTransfer stand-in, and the chat window's completion of
     /// a direct receive (recorded and receipted as an offline file's).
     /// </summary>
     [Collection("StubServer")]
-    public class Part001FileTests
+    public class ClientFileTests
     {
         private readonly StubServerFixture _server;
 
-        public Part001FileTests(StubServerFixture server)
+        public ClientFileTests(StubServerFixture server)
         {
             _server = server;
         }

@@ -13,10 +13,10 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// 017 Utilities.Lib.Base: Loger configured the way IMPP.Util.Log's LogSetting configures it.
+    /// Utilities.Lib.Base: Loger configured the way IMPP.Util.Log's LogSetting configures it.
     /// </summary>
     [Collection("Loger")]
-    public class Part017UtilitiesTests
+    public class UtilitiesTests
     {
         /// <summary>Stands for IMPP.Util.Log's DES policy: each line becomes one base64 line.</summary>
         public class Base64Policy : ILogSecurityPolicy
@@ -32,7 +32,7 @@ namespace IMPP.Tests
 
         private static string NewRoot()
         {
-            return Path.Combine(Path.GetTempPath(), "Part017Log", Guid.NewGuid().ToString("N"));
+            return Path.Combine(Path.GetTempPath(), "UtilitiesLog", Guid.NewGuid().ToString("N"));
         }
 
         private static string Today { get { return DateTime.Now.ToString("yyyy-MM-dd") + ".log"; } }

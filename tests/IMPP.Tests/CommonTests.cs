@@ -20,7 +20,7 @@ namespace IMPP.Tests
     /// never does); ConfigPath.Init() and WinCommand.Init() run once, as Program.Main runs them, so every proxy that
     /// ServiceManager builds points here.
     /// </summary>
-    public sealed class Part002Endpoint : IDisposable
+    public sealed class ConnSelEndpoint : IDisposable
     {
         private readonly HttpListener _listener = new HttpListener();
         public readonly int Port;
@@ -28,7 +28,7 @@ namespace IMPP.Tests
         /// <summary>ConnSel.xml beside the running exe (here the test host), where ConfigPath.Init() looks for it.</summary>
         private static string ConnSelPath => System.Windows.Forms.Application.StartupPath + "\\ConnSel.xml";
 
-        public Part002Endpoint()
+        public ConnSelEndpoint()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -63,18 +63,18 @@ namespace IMPP.Tests
     }
 
     [CollectionDefinition("ConnSel.xml")]
-    public class ConnSelCollection : ICollectionFixture<Part002Endpoint> { }
+    public class ConnSelCollection : ICollectionFixture<ConnSelEndpoint> { }
 
     /// <summary>
-    /// 002 IMPP.Common: service addresses from ConnSel.xml, the token time-out on a 403, and the rules of
+    /// IMPP.Common: service addresses from ConnSel.xml, the token time-out on a 403, and the rules of
     /// ServiceManager, UserInfo and Json that the login and chat jobs rest on.
     /// </summary>
     [Collection("ConnSel.xml")]
-    public class Part002CommonTests
+    public class CommonTests
     {
-        private readonly Part002Endpoint _endpoint;
+        private readonly ConnSelEndpoint _endpoint;
 
-        public Part002CommonTests(Part002Endpoint endpoint)
+        public CommonTests(ConnSelEndpoint endpoint)
         {
             _endpoint = endpoint;
         }
@@ -247,13 +247,13 @@ namespace IMPP.Tests
             Assert.Null("Unauthorized".ParseToObject<PluginMessageExtend>());
         }
     }
-    /// <summary>002's user profiles and service tickets against the stand-in server.</summary>
+    /// <summary>IMPP.Common's user profiles and service tickets against the stand-in server.</summary>
     [Collection("StubServer")]
-    public class Part002UserInfoTests
+    public class UserInfoTests
     {
         private readonly StubServerFixture _fixture;
 
-        public Part002UserInfoTests(StubServerFixture fixture)
+        public UserInfoTests(StubServerFixture fixture)
         {
             _fixture = fixture;
         }

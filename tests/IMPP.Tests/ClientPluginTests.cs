@@ -21,17 +21,17 @@ using Xunit;
 namespace IMPP.Tests
 {
     /// <summary>
-    /// Area A6 of the client (plug-ins and the app store): the order of the app panel's list, the newer versions a
+    /// The client's plug-ins and app store: the order of the app panel's list, the newer versions a
     /// deployed app is updated to (against the stand-in store), the routing of a plug-in message to its plug-in, and the
     /// desktop assistant's start and its close-for-good switch (RaldeRiaManage).
     /// </summary>
     [Collection("StubServer")]
-    public class Part001PluginTests : IDisposable
+    public class ClientPluginTests : IDisposable
     {
         private readonly StubServerFixture _server;
         private readonly List<string> _added = new List<string>();
 
-        public Part001PluginTests(StubServerFixture server)
+        public ClientPluginTests(StubServerFixture server)
         {
             _server = server;
             // the proxy takes its address from ConnSel.xml, which the test host has not: the tested address stands in
@@ -82,15 +82,15 @@ namespace IMPP.Tests
         {
             var manager = PluginManager.GetInstance();
             if (manager.PluginGroupInfo == null) manager.PluginGroupInfo = new List<AppInfoDTO>();
-            Add("plugins.part001.b", 2);
-            Add("plugins.part001.a", 1);
-            Add("plugins.part001.gone", 0);
+            Add("plugins.client.b", 2);
+            Add("plugins.client.a", 1);
+            Add("plugins.client.gone", 0);
             // the store names an app in another case; one app is no longer published
-            manager.PluginGroupInfo.Single(a => a.appMark == "plugins.part001.b").appMark = "PLUGINS.Part001.B";
-            manager.PluginGroupInfo.RemoveAll(a => a.appMark == "plugins.part001.gone");
+            manager.PluginGroupInfo.Single(a => a.appMark == "plugins.client.b").appMark = "PLUGINS.Client.B";
+            manager.PluginGroupInfo.RemoveAll(a => a.appMark == "plugins.client.gone");
 
-            var ids = manager.GetPluginList().Select(p => p.PluginID).Where(id => id.StartsWith("plugins.part001.")).ToList();
-            Assert.Equal(new[] { "plugins.part001.a", "plugins.part001.b" }, ids);
+            var ids = manager.GetPluginList().Select(p => p.PluginID).Where(id => id.StartsWith("plugins.client.")).ToList();
+            Assert.Equal(new[] { "plugins.client.a", "plugins.client.b" }, ids);
         }
 
         [Fact]
@@ -111,11 +111,11 @@ namespace IMPP.Tests
         [Fact]
         public void PluginMessage_ReachesThePluginOfItsId_AndIsDroppedForAnAppNotLoaded()
         {
-            var notes = Add("plugins.part001.notes", 0);
-            var other = Add("plugins.part001.other", 1);
+            var notes = Add("plugins.client.notes", 0);
+            var other = Add("plugins.client.other", 1);
 
-            MessageDispatcher.Dispatcher("PLUGINS.part001.NOTES", "会议改到下午3点");
-            MessageDispatcher.Dispatcher("plugins.part001.missing", "无人接收");
+            MessageDispatcher.Dispatcher("PLUGINS.client.NOTES", "会议改到下午3点");
+            MessageDispatcher.Dispatcher("plugins.client.missing", "无人接收");
 
             Assert.Equal(new[] { "会议改到下午3点" }, notes.Messages);
             Assert.Empty(other.Messages);
@@ -178,7 +178,7 @@ namespace IMPP.Tests
             IMPP.Client.Config.OrganizeID = "10001";
             IMPP.Client.IMPPManager.Instance.UpdateUserInfo(new UserInfo { Id = "alice", Jid = "alice@im.local", PassWord = "alice123" });
             ServiceManager.InitUnifiedAuthentication("alice123", "alice", "10001");
-            ConfigPath.Plugins.Init(Path.Combine(Path.GetTempPath(), "Part001Plugin") + "\\");
+            ConfigPath.Plugins.Init(Path.Combine(Path.GetTempPath(), "ClientPlugin") + "\\");
             // the assistant beside the running exe (here the test host), where the client starts it; its libraries are here
             string assistant = Path.Combine(Application.StartupPath, "IMPP.RaldeRia.exe");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IMPP.RaldeRia.exe"), assistant, true);
@@ -199,7 +199,7 @@ namespace IMPP.Tests
                 string[] fields = command(started).Skip(2).Single().Split(',');
                 Assert.Equal(new[] { "imppralderia:10001", "alice", "alice123" }, fields.Take(3));
                 Assert.Equal(new[] { "Example Org", "alice@im.local", _server.BaseUrl + "/ralderia" }, fields.Skip(4).Take(3));
-                Assert.EndsWith("Part001Plugin\\Plugins", fields[10]);
+                Assert.EndsWith("ClientPlugin\\Plugins", fields[10]);
                 Assert.Equal(Color.FromArgb(0, 184, 160).ToArgb().ToString(), fields[11]);
             }
             finally
