@@ -1,6 +1,6 @@
 /*
  * Stands in for the few functions of Windows' own user32.dll and gdi32.dll that AutoPatch.exe
- * (016, NativeMethods) calls to draw its layered window: GetDC, ReleaseDC, CreateCompatibleDC,
+ * (NativeMethods) calls to draw its layered window: GetDC, ReleaseDC, CreateCompatibleDC,
  * DeleteDC, CreateDIBSection, SelectObject, DeleteObject, UpdateLayeredWindow, SendMessage,
  * ReleaseCapture, SetActiveWindow. Mapped in AutoPatch.exe.config with Mono's dllmap.
  *

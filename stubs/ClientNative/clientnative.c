@@ -1,5 +1,5 @@
 /*
- * Stands in for the Windows functions that the client's start-up shell (001: log-in window, main window, user status,
+ * Stands in for the Windows functions that the client's start-up shell (log-in window, main window, user status,
  * tray notification, hot keys) calls: user32's SetWindowLong, GetWindowLong and FindWindowEx (Business/Logon/Native.cs:
  * the main window's flag and the search for another client window or the desktop assistant's), SendMessage and
  * GetWindowThreadProcessId (Business/RaldeRiaAssistant/RaldeRiaManage.cs), GetLastInputInfo (UserStatusManager: idle

@@ -2,7 +2,7 @@
  * Stands in for what user32 gives two programs of one desktop to find and message each other's windows: the search
  * for a top-level window by its title (FindWindowEx), the process that owns a window (GetWindowThreadProcessId) and
  * a WM_COPYDATA block sent to a window of another program (SendMessage), as the client (Business/Logon/MvpLogin.cs,
- * Business/RaldeRiaAssistant/RaldeRiaManage.cs) and the desktop assistant (015 frmMain) use them to hand each other
+ * Business/RaldeRiaAssistant/RaldeRiaManage.cs) and the desktop assistant (frmMain) use them to hand each other
  * the imppralderia: data. Built into libclientnative.so (the client) and libralderianative.so (the assistant); each
  * maps the user32 names to these functions.
  *

@@ -1,5 +1,5 @@
 /*
- * Stands in for the two functions of Windows' own kernel32.dll that IMPP.Helper (012, UtilsFile)
+ * Stands in for the two functions of Windows' own kernel32.dll that IMPP.Helper (UtilsFile)
  * calls to see whether a file is in use before deleting or zipping it: _lopen and CloseHandle.
  * Mapped in IMPP.Helper.dll.config with Mono's dllmap.
  *

@@ -1,6 +1,6 @@
 /*
  * Stands in for the functions of Windows' own user32.dll that the desktop assistant IMPP.RaldeRia.exe
- * (015: frmMain, Utils.Native) calls: ShowWindow, FindWindowEx and SendMessage. Mapped in
+ * (frmMain, Utils.Native) calls: ShowWindow, FindWindowEx and SendMessage. Mapped in
  * IMPP.RaldeRia.exe.config with Mono's dllmap.
  *
  * ShowWindow is called on a form of the calling program itself (the tip form that frmMain creates

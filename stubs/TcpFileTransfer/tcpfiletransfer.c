@@ -1,5 +1,5 @@
 /*
- * Stands in for TcpFileTransfer.dll, the native library of the client's direct (LAN) file transfer that 001's
+ * Stands in for TcpFileTransfer.dll, the native library of the client's direct (LAN) file transfer that the client's
  * Business/TCPFileManage/TCPFileManager.cs calls by P/Invoke. It really sends one file over TCP from one client
  * (the sender, TcpSenderInfo) to another (the receiver, TcpReceiverInfo), with the entry points and the callbacks
  * the code registers:

@@ -1,5 +1,5 @@
 /*
- * Stands in for the VNC engines that 001's remote desktop (vnc/) starts as processes, the sharing server tvnserver
+ * Stands in for the VNC engines that the client's remote desktop (vnc/) starts as processes, the sharing server tvnserver
  * and the viewer vncviewer, and for the Windows functions it drives them with: kernel32's CreateProcess,
  * WaitForSingleObject, GetExitCodeProcess and CloseHandle (vnc/WinVncdll.cs, vnc/VncViewerdll.cs), user32's
  * FindWindow and SendMessage (vnc/VncUtil.cs). Mapped function by function with Mono's dllmap (dllentry) in the

@@ -1,5 +1,5 @@
 /*
- * Stand-in for amrdll.dll, the AMR-NB codec that 001's voice messages go through (Controls/Audio/AudioHelpers.cs:
+ * Stand-in for amrdll.dll, the AMR-NB codec that the client's voice messages go through (Controls/Audio/AudioHelpers.cs:
  * AudioConvertor.WavToAmr before upload, AmrToWav after download). A plain stand-in with no sound, as the capture
  * stand-in records silence: EnCode writes an AMR file ("#!AMR\n") of as many 20 ms frames as the WAV lasts, each a
  * NO_DATA frame; DeCode reads an AMR file's frames and writes a WAV file (8 kHz, 16 bit, mono) of that length in

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the native media engine vie_voe_api.dll (camera, microphone, screen capture and the connection to
- * the multi-party media server) that 001's MultiplayerAV/Media/MediaWorker calls. A plain stand-in: one camera
+ * the multi-party media server) that the client's MultiplayerAV/Media/MediaWorker calls. A plain stand-in: one camera
  * ("Stand-in camera", 640x480 at 15 frames, no picture) and one microphone (no sound); every call succeeds. A
  * connect answers, as the engine does, with AV_EVENT_CONNECT (success) through the MEDIA_RECV_CB given to
  * AVInitialize, from another thread a moment later. Devices and requests get channel numbers that differ from

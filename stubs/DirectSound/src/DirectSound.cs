@@ -1,4 +1,4 @@
-// Stand-in for Managed DirectX's DirectSound capture (Microsoft.DirectX.DirectSound), the members that 001's
+// Stand-in for Managed DirectX's DirectSound capture (Microsoft.DirectX.DirectSound), the members that the client's
 // Controls/Audio/SoundRecord calls: one capture device that records silence. A started capture buffer is a ring of
 // BufferBytes whose capture position advances with the clock at the format's AverageBytesPerSecond; each notification
 // position it passes signals its event, as the sound card's driver would.

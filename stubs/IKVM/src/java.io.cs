@@ -1,4 +1,4 @@
-// Stand-in for IKVM.OpenJDK.Core's java.io classes: only the members that 011/003 call, handing on to System.IO.
+// Stand-in for IKVM.OpenJDK.Core's java.io classes: only the members that com.sylavia.smcrypto calls, handing on to System.IO.
 using System;
 using System.Linq;
 using System.Runtime.Serialization;

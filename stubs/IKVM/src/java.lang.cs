@@ -1,4 +1,4 @@
-// Stand-in for IKVM.OpenJDK.Core's java.lang classes: only the members that 011/003 call, handing on to .NET.
+// Stand-in for IKVM.OpenJDK.Core's java.lang classes: only the members that com.sylavia.smcrypto calls, handing on to .NET.
 using System;
 using System.Globalization;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stand-in for IKVM.OpenJDK.Core's java.math.BigInteger: only the members that 011 calls, handing on to System.Numerics.BigInteger.
+// Stand-in for IKVM.OpenJDK.Core's java.math.BigInteger: only the members that com.sylavia.smcrypto calls, handing on to System.Numerics.BigInteger.
 using System;
 using System.Globalization;
 using System.Linq;

@@ -1,5 +1,5 @@
 // Stand-in for IKVM.OpenJDK's java.util, java.util.logging, java.text, java.nio, java.nio.file and java.security classes:
-// only the members that 011 and 003 call, handing on to .NET.
+// only the members that com.sylavia.smcrypto calls, handing on to .NET.
 using System;
 using System.Collections.Generic;
 using System.Linq;

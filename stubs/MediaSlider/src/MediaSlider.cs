@@ -1,4 +1,4 @@
-// Replacement for the MediaSlider control (a skinned slider library that is not served), with the members 001's
+// Replacement for the MediaSlider control (a skinned slider library that is not served), with the members the client's
 // video call window sets: a horizontal or vertical track, filled in TrackProgressColor up to Value, and a button at
 // Value (a round button); the mouse (click or drag) and the arrow and page keys move it within Minimum..Maximum. The
 // animation, fly-out, tick and shadow settings are kept and have no effect.

@@ -1,4 +1,4 @@
-// Stands in for the missing library Sharp.Xmpp (a fork used by 007 as a raw XMPP transport):
+// Stands in for the missing library Sharp.Xmpp (a fork used by com.vision.smack as a raw XMPP transport):
 // the exceptions its XmppCore raises.
 using System;
 

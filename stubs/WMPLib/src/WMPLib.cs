@@ -1,8 +1,8 @@
 // Stand-in for WMPLib (the type library of Windows Media Player's control): the play state and the
-// controls and settings objects that 001 calls through AxWMPLib.AxWindowsMediaPlayer.
+// controls and settings objects that the client calls through AxWMPLib.AxWindowsMediaPlayer.
 namespace WMPLib
 {
-    /// <summary>The player's state (the values of Windows Media Player that 001 reads).</summary>
+    /// <summary>The player's state (the values of Windows Media Player that the client reads).</summary>
     public enum WMPPlayState
     {
         wmppsUndefined = 0,

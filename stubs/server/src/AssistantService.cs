@@ -1,4 +1,4 @@
-// Stand-in for the desktop assistant's server (015 IMPP.RaldeRia.exe; its base address is the client's
+// Stand-in for the desktop assistant's server (IMPP.RaldeRia.exe; its base address is the client's
 // RaldeRiaAssistant setting, here http://127.0.0.1:<httpPort>/ralderia): the floating ball's button list
 // (/v1/common/suspendedBallList, from the <ballButton> entries of data.xml, whose pictures it puts on the
 // file server under their btnUrl/spare1 ids) and the one-key report page (/pc/client/add).

@@ -1,6 +1,6 @@
 // Stand-in XMPP server: the multi-party audio/video room service at AudioVideo@<domain> and the status server's
 // room queries (/plugins/av/av). It keeps the rooms under the IDs the clients give them (compere, members invited
-// and joined, each member's devices, bans, sign-in and order) and answers the client's room messages as 007's
+// and joined, each member's devices, bans, sign-in and order) and answers the client's room messages as com.vision.smack's
 // AVRoomMessageFactory reads them: create, join, member exit, member changes (insert, invite, delete), refuse,
 // device and channel reports (the compere's passagewayInfo reaches the others as memberInfo, as the callee's session
 // expects), speaking and video authority, camera and desk requests, pattern change. A one-to-one

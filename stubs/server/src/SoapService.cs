@@ -1,5 +1,5 @@
 // Stand-in for the client's SOAP web services (ElveRexService, IMUCWService, IAppWService, IFileWebService,
-// IMUserService and the other proxies of 002): document/literal wrapped, answered in the request's own
+// IMUserService and the other proxies of IMPP.Common): document/literal wrapped, answered in the request's own
 // namespace with <out> as the proxies' attributes describe. One table maps each operation the client
 // calls to a computed answer.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the OA application server behind the client's "super message" cards: /stub/supermessage plays an
-// application sending a card (the card's JSON as the body of a message marked <ralderia type='5000'/>, as 007 reads
+// application sending a card (the card's JSON as the body of a message marked <ralderia type='5000'/>, as com.vision.smack reads
 // it, headed by the app's plugin part when the card has none), and the gateway's
 // /ElveRexServerP2/restApi/v1/message/callBack/<button url> takes a button's call, answering
 // {"state":1,"data":...} as the card's HandResult. The calls taken are kept while the server runs.

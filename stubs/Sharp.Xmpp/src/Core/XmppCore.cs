@@ -1,4 +1,4 @@
-// Stands in for the missing library Sharp.Xmpp (the fork 007 uses): a small XMPP client core over
+// Stands in for the missing library Sharp.Xmpp (the fork com.vision.smack uses): a small XMPP client core over
 // TCP, with STARTTLS where asked and offered, SASL PLAIN, resource binding and session. After the
 // login it hands every whole top-level stanza, as raw text, to MessageArrived; a lost stream or a
 // stream error is raised on Error (a <conflict/> as XmppConflictException).
