@@ -130,7 +130,8 @@ namespace IMPP.Tests
             new UCRoster().InitRoster();
             new RosterRemarksItem().UpdateRosterRemarks("carol@im.local", "Caro", "Sales");
             WaitFor(() => RosterRemarksManager.GetRosterRemarksByJid("carol@im.local") == "Caro(Carol)");
-            Smack again = Login("alice", "alice123");
+            // another resource, so that alice's own session (resource a3) stays
+            Smack again = _server.Login<Smack>("alice", "alice123", "a3again");
             try
             {
                 Assert.Equal("#anmerkung#Caro", again.RosterManager.getRoster().Single(r => r.Jid.getBareJid() == "carol@im.local").Nick);
