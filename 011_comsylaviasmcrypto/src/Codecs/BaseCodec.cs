@@ -76,7 +76,7 @@ namespace com.sylavia.smcrypto.Codecs
 
 		protected internal virtual int GetDefaultBufferSize()
 		{
-			return 8192;
+			return DefaultBufferSize;
 		}
 
 		internal virtual int GetAvailable(CodecContext context)

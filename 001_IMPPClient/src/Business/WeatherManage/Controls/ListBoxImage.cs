@@ -115,7 +115,7 @@ namespace IMPP.Client.Business.WeatherManage.Controls
                 else       // 如果原图本身比较大
                 {
                     // 图像真实长宽较大时，按比例缩小后再画
-                    double resizePercent = (double)106 / Math.Max(sr.Image.Width, sr.Image.Height);
+                    double resizePercent = (double)thumbnailSize / Math.Max(sr.Image.Width, sr.Image.Height);
                     // Scales the longer side to 106 and keeps the aspect ratio. For example,
                     // 212×100 becomes 106×50.
                     g.DrawImage(sr.Image,
