@@ -145,14 +145,14 @@ namespace IMPP.Client
                     flag = true;
                 }
                 //麦克风
-                if (((int)config.MicVolume) == 0)
+                if (config.MicVolume == 0)
                 {
                     // Zero counts as unset, so a volume deliberately set to 0 comes back as 50 on
                     // the next start.
                     config.MicVolume = 50; flag = true;
                 }
                 //扬声器
-                if (((int)config.SpeakerVolume) == 0)
+                if (config.SpeakerVolume == 0)
                 {
                     config.SpeakerVolume = 50; flag = true;
                 }

@@ -111,7 +111,7 @@ namespace IMPP.Client
 
             // The low word of wParam is the activation state; when the form becomes active,
             // activation is handed back to the window in lParam, or cleared if lParam is zero.
-            if (m.Msg == WM_NCACTIVATE && ((int)(IntPtr)m.WParam & 0xFFFF) != WA_INACTIVE)
+            if (m.Msg == WM_NCACTIVATE && ((int)m.WParam & 0xFFFF) != WA_INACTIVE)
             {
                 if (m.LParam != IntPtr.Zero)
                 {
@@ -278,11 +278,11 @@ namespace IMPP.Client
             // notice stays open.
             if (IMPPManager.Instance.frmLockFlag)
             {
-                if ((IMPPManager.Instance.frmLock as Form).WindowState == FormWindowState.Minimized)
+                if (IMPPManager.Instance.frmLock.WindowState == FormWindowState.Minimized)
                 {
-                    (IMPPManager.Instance.frmLock as Form).WindowState = FormWindowState.Normal;
+                    IMPPManager.Instance.frmLock.WindowState = FormWindowState.Normal;
                 }
-                (IMPPManager.Instance.frmLock as Form).Activate();
+                IMPPManager.Instance.frmLock.Activate();
                 return;
             }
             if (!bCanceled)

@@ -231,7 +231,7 @@ namespace IMPP.Client
                     // A click on the body opens the chat window. It registers the session for this
                     // contact, then forwards the invite to that window and marks the chat's
                     // pending messages as read.
-                    P2PChat chat = (P2PChat)(((ChatManager)IMPPManager.Instance.P2PChatManager).GetChat(IMPPManager.Instance.Connection, mCurrentJid, null, null));
+                    P2PChat chat = (P2PChat)(IMPPManager.Instance.P2PChatManager.GetChat(IMPPManager.Instance.Connection, mCurrentJid, null, null));
                     VideoChatObj objv = new VideoChatObj(((frmP2PChat)UtilsForm.ShowChatFrmLevel(chat, false)));
                     this.videoChatDispatcher.AddAVChatSession(mCurrentJid, objv);
                     objv.OnVideoInviteArrived(mCurrentJid, mRoomJID);
@@ -301,7 +301,7 @@ namespace IMPP.Client
                 {
                     // Accepting from the pop-up starts the session without a chat window. The room
                     // and the other party are set before the session is registered and accepted.
-                    VideoChatObj objv = new VideoChatObj((frmP2PChat)null);
+                    VideoChatObj objv = new VideoChatObj(null);
                     objv.SetRoomJID(mRoomJID);
                     objv.SetOtherUserJid(mCurrentJid);
                     this.videoChatDispatcher.AddAVChatSession(mCurrentJid, objv);

@@ -275,9 +275,9 @@ namespace IMPP.Client
                     break;
                 case OpenFormLocation.PopupNotModal:
                     thisForm = GetFormIsOpen(formType, formLocation, title, BusinessID);
-                    ((Form)thisForm).Show();
+                    thisForm.Show();
                     thisForm.WindowState = FormWindowState.Normal;
-                    ((Form)thisForm).BringToFront();
+                    thisForm.BringToFront();
                     break;
             }
             return thisForm;
@@ -349,7 +349,7 @@ namespace IMPP.Client
                 if (childForm is CCSkinMain && childForm.GetType().FullName == formFullName)
                 {
                     CCSkinMain thisForm = (CCSkinMain)childForm;
-                    if (thisForm != null && (object)thisForm.ToUserInfo == (object)uInfo)
+                    if (thisForm != null && thisForm.ToUserInfo == uInfo)
                     {
                         return thisForm;
                     }
@@ -371,7 +371,7 @@ namespace IMPP.Client
                 if (childForm is CCSkinMain && childForm.GetType().FullName == formFullName)
                 {
                     CCSkinMain thisForm = (CCSkinMain)childForm;
-                    if (thisForm != null && (object)thisForm.ToUserInfo == (object)cRoom)
+                    if (thisForm != null && thisForm.ToUserInfo == cRoom)
                     {
                         return thisForm;
                     }

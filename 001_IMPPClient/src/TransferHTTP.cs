@@ -240,7 +240,7 @@ namespace IMPP.Client
                         stream.Write(maxbytes, 0, readBytes);
                         current += readBytes;
 
-                        var percent = (double)current * 100.0 / (double)length;
+                        var percent = current * 100.0 / length;
 
                         if (UploadProgressEvent != null)
                         {
@@ -529,7 +529,7 @@ namespace IMPP.Client
                     current += realSize;
 
                     fileStream.Write(buffer, 0, realSize);
-                    var percent = (int)((double)current * 100.0 / (double)contentLength);
+                    var percent = (int)(current * 100.0 / contentLength);
                     if (DownloadProgressEvent != null)
                     {
                         DownloadProgressEvent(percent, contentLength, current);

@@ -276,7 +276,7 @@ namespace IMPP.Client
 
                 // The size is shown only when the file or folder exists locally.
                 if (isExist)
-                    this.lblFileSize.Text = UtilsFile.GetFileSize((double)this._fileSize);
+                    this.lblFileSize.Text = UtilsFile.GetFileSize(this._fileSize);
                 else
                     this.lblFileSize.Visible = false;
             }

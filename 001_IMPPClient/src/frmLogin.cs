@@ -353,26 +353,26 @@ namespace IMPP.Client
 
         private void skinPanel2_MouseDown(object sender, MouseEventArgs e)
         {
-            this.MouseDownUpdateForm((Form)this, e);
+            this.MouseDownUpdateForm(this, e);
         }
 
         private void skinPanel1_MouseDown(object sender, MouseEventArgs e)
         {
-            this.MouseDownUpdateForm((Form)this, e);
+            this.MouseDownUpdateForm(this, e);
         }
         private void picCompanyLogo_MouseDown(object sender, MouseEventArgs e)
         {
-            this.MouseDownUpdateForm((Form)this, e);
+            this.MouseDownUpdateForm(this, e);
         }
 
         private void skinLoadPanel_MouseDown(object sender, MouseEventArgs e)
         {
-            this.MouseDownUpdateForm((Form)this, e);
+            this.MouseDownUpdateForm(this, e);
         }
 
         private void panelIP_MouseDown(object sender, MouseEventArgs e)
         {
-            this.MouseDownUpdateForm((Form)this, e);
+            this.MouseDownUpdateForm(this, e);
         }
 
         private void menuLogin_Opening(object sender, CancelEventArgs e)

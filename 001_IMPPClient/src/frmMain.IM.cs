@@ -188,7 +188,7 @@ namespace IMPP.Client
                     }
                     // A room can both raise a tip and switch an open chat-room window into waiting
                     // mode; the match is on the bare JID of the chat room.
-                    frmChatRoom chatroom = Application.OpenForms.OfType<frmChatRoom>().Where(c => c._chatRoom.ChatRoomJid.getBareJid() == room.ChatRoomJID).FirstOrDefault() as frmChatRoom;
+                    frmChatRoom chatroom = Application.OpenForms.OfType<frmChatRoom>().Where(c => c._chatRoom.ChatRoomJid.getBareJid() == room.ChatRoomJID).FirstOrDefault();
                     if (chatroom != null)
                     {
                         Task.Factory.StartNew(() =>

@@ -710,7 +710,7 @@ namespace IMPP.Client
         {
             XMPPConnection conn = IMPPManager.Instance.Connection;
             string serviceUser = serviceAccount + "@" + Config.ServerInfo.HTTPFileServer.Domain;
-            Chat chat = ((ChatManager)IMPPManager.Instance.P2PChatManager).GetChat(conn, serviceUser, null, null);
+            Chat chat = IMPPManager.Instance.P2PChatManager.GetChat(conn, serviceUser, null, null);
             UtilsForm.ShowChatFrmLevel(chat, false);
         }
         #endregion
@@ -851,7 +851,7 @@ namespace IMPP.Client
                 string conserver = @"@conference." + IMPPManager.Instance.UserInfo.Domain;
                 string roomJID = IMPPManager.Instance.fromLoginInfo.reserverID.Contains("@") ? IMPPManager.Instance.fromLoginInfo.reserverID : IMPPManager.Instance.fromLoginInfo.reserverID + conserver;
                 XMPPConnection conn = IMPPManager.Instance.Connection;
-                ChatRoom chatRoom = (ChatRoom)((ChatManager)IMPPManager.Instance.MucManager).GetChat(conn, roomJID, null, "RESERVED");
+                ChatRoom chatRoom = (ChatRoom)IMPPManager.Instance.MucManager.GetChat(conn, roomJID, null, "RESERVED");
                 UtilsForm.ShowChatFrmLevel(chatRoom, false);
             }
             #endregion

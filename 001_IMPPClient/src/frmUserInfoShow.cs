@@ -426,14 +426,14 @@ namespace IMPP.Client
                     #region//发送短信.
                     UserInfo _userInfoCopy = _userInfo.Colone();
                     _userInfoCopy.Mobile = this._sMobileNum;
-                    CCSkinMain childForm = PluginManager.GetInstance().GetPlugin("Plugins.ShortMessage").DoUserAction("SENDSHORTMESSAGE", _userInfoCopy) as CCSkinMain;
+                    CCSkinMain childForm = PluginManager.GetInstance().GetPlugin("Plugins.ShortMessage").DoUserAction("SENDSHORTMESSAGE", _userInfoCopy);
                     if (childForm != null)
                     {
                         this.Hide();
                         CCSkinMain main = CommMethod.GetOpenFormByP2P(childForm.GetType().FullName, _userInfo);//已经打开的聊天窗体
                         if (main == null)
                         {
-                            (childForm as CCSkinMain).ToUserInfo = _userInfo;
+                            childForm.ToUserInfo = _userInfo;
                             childForm.Show();
                         }
                         else
@@ -494,7 +494,7 @@ namespace IMPP.Client
         private void CallPlugin(string pluginName)
         {
             //传递参数
-            CCSkinMain child = PluginManager.GetInstance().GetPlugin("plugins.emaillib").DoUserAction("SENDMAIL", _userInfo) as CCSkinMain;
+            CCSkinMain child = PluginManager.GetInstance().GetPlugin("plugins.emaillib").DoUserAction("SENDMAIL", _userInfo);
             if (child != null)
             {
                 child.Show();
@@ -637,7 +637,7 @@ namespace IMPP.Client
             {
                 if (_rcEmailContentOne.Contains(e.X, e.Y))
                 {
-                    MouseEventArgs mouse = e as MouseEventArgs;
+                    MouseEventArgs mouse = e;
                     if (mouse != null)
                     {
                         if (mouse.Button == MouseButtons.Left)
@@ -650,7 +650,7 @@ namespace IMPP.Client
                 }
                 if (_rcEmailContentTwo.Contains(e.X, e.Y))
                 {
-                    MouseEventArgs mouse = e as MouseEventArgs;
+                    MouseEventArgs mouse = e;
                     if (mouse != null)
                     {
                         if (mouse.Button == MouseButtons.Left)
@@ -663,7 +663,7 @@ namespace IMPP.Client
                 }
                 if (_rcEmailContentThree.Contains(e.X, e.Y))
                 {
-                    MouseEventArgs mouse = e as MouseEventArgs;
+                    MouseEventArgs mouse = e;
                     if (mouse != null)
                     {
                         if (mouse.Button == MouseButtons.Left)

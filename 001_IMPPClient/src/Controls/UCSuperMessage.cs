@@ -800,7 +800,7 @@ namespace IMPP.Client.Controls
                 case "Cut"://指定高宽裁减（不变形)
                     // Wider than the target ratio: keep full height and crop the sides equally;
                     // e.g. 400x200 to 266x266 takes the middle 200x200.
-                    if ((double)originalImage.Width / (double)originalImage.Height > (double)towidth / (double)toheight)
+                    if (originalImage.Width / (double)originalImage.Height > towidth / (double)toheight)
                     {
                         oh = originalImage.Height;
                         ow = originalImage.Height * towidth / toheight;

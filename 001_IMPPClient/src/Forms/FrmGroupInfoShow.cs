@@ -235,7 +235,7 @@ namespace IMPP.Client.Forms
                         // bottom-right corner. For example, a 50-pixel panel and a 40-pixel image
                         // give scale 0.5625, so the badge is 22 pixels wide at (28, 50 − height).
                         float scale = (float)(panelHeadImg.Width * 0.45 / img.Width);
-                        Size _tagSize = new Size((int)((float)img.Width * scale), (int)((float)img.Height * scale));
+                        Size _tagSize = new Size((int)(img.Width * scale), (int)(img.Height * scale));
                         Point _tagPt = new Point(panelHeadImg.Width - _tagSize.Width, panelHeadImg.Height - _tagSize.Height);
                         Action showTag = () =>
                         {

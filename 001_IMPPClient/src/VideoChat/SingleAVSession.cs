@@ -34,7 +34,7 @@ namespace IMPP.Client.VideoChat
             {
                 // No chat window is open, so one is opened for the contact before the notice is
                 // shown.
-                objP2P = (frmP2PChat)UtilsForm.ShowChatFrmLevel((P2PChat)((com.vision.smack.ChatManager)IMPPManager.Instance.P2PChatManager).GetChat(IMPPManager.Instance.Connection, otherUserJid, null, null), false);
+                objP2P = (frmP2PChat)UtilsForm.ShowChatFrmLevel((P2PChat)IMPPManager.Instance.P2PChatManager.GetChat(IMPPManager.Instance.Connection, otherUserJid, null, null), false);
             }
             objP2P.showVideoMessage(msg);
         }

@@ -536,7 +536,7 @@ namespace IMPP.Client.control
 						// consumed and nothing opens.
 						if (chatRoomId.StartsWith(_chatRoomWorkGroup))      //该情况是为解决工作组切换时出现的问题
 						{
-							ChatRoom chatRoom = (ChatRoom)((com.vision.smack.ChatManager)IMPPManager.Instance.MucManager).GetChat(chatRoomId);
+							ChatRoom chatRoom = (ChatRoom)IMPPManager.Instance.MucManager.GetChat(chatRoomId);
 							if (chatRoom == null)
 							{
 								IMPPManager.Instance.GetMessageCenter().MessageConsume(chat);

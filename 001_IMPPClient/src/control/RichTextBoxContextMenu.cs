@@ -546,7 +546,7 @@ namespace IMPP.Client.control
 					// The window is closed once elapsed minutes reach _min, so with _min of 2 a
 					// message sent exactly 2 minutes ago is refused and the tip dialog is shown
 					// instead.
-					if ((double)_min <= timeSpan.TotalMinutes)
+					if (_min <= timeSpan.TotalMinutes)
 					{
 						Point point = MyRichTextBox.PointToScreen(MyRichTextBox.Location);
 						Rectangle rect = new Rectangle(point.X, point.Y, MyRichTextBox.Width, MyRichTextBox.Height);
@@ -564,7 +564,7 @@ namespace IMPP.Client.control
 					// by MsgTime, while one-to-one messages use ActionTime from the chat record
 					// store.
 					TimeSpan timeSpan2 = operationTime.Subtract(IMPPDAL.Instance.GetGroupMessaeByID(SendGuid).MsgTime);
-					if ((double)_min <= timeSpan2.TotalMinutes)
+					if (_min <= timeSpan2.TotalMinutes)
 					{
 						Point point2 = MyRichTextBox.PointToScreen(MyRichTextBox.Location);
 						Rectangle rect2 = new Rectangle(point2.X, point2.Y, MyRichTextBox.Width, MyRichTextBox.Height);

@@ -908,7 +908,7 @@ namespace IMPP.Client.control
             // thread while the UI thread is changing the live collection.
             foreach (var subItem in chatGroupItem.Clone().SubItems)
             {
-                if (((ChatListSubItem)subItem).OnlyGuid == fSubItem.OnlyGuid)
+                if (subItem.OnlyGuid == fSubItem.OnlyGuid)
                 {
                     isIncluded = true;
                     break;

@@ -29,7 +29,7 @@ namespace IMPP.Client.control
         public UCWorkGroup()
         {
             IMPPManager.Instance.RosterManager.RosterAdded += new RosterAddedHandler(this.RosterManager_RosterAdded);
-            ((ChatManager)IMPPManager.Instance.MucManager).ChatCreated += new ChatManager.ChatCreatedHandler(this.ChatCreated);
+            IMPPManager.Instance.MucManager.ChatCreated += new ChatManager.ChatCreatedHandler(this.ChatCreated);
             IMPPManager.Instance.MucManager.NewChatRoomCreated += new MucManager.NewChatRoomCreatedHandler(UCWorkGroup_NewChatRoomCreated);
             IMPPManager.Instance.MucManager.GroupNameChanged += new MucManager.GroupNameChangedHandler(MucManager_GroupNameChanged);
             IMPPManager.Instance.Connection.OnReConnectOk += new XMPPConnection.OnReConnectOkHandler(this.OnReConnectOk);

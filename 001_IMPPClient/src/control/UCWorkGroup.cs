@@ -42,7 +42,7 @@ namespace IMPP.Client.control
             // Every subscription made for this control is undone here, so the singletons stop
             // holding and calling a disposed control.
             IMPPManager.Instance.RosterManager.RosterAdded -= new RosterAddedHandler(this.RosterManager_RosterAdded);
-            ((ChatManager)IMPPManager.Instance.MucManager).ChatCreated -= new ChatManager.ChatCreatedHandler(this.ChatCreated);
+            IMPPManager.Instance.MucManager.ChatCreated -= new ChatManager.ChatCreatedHandler(this.ChatCreated);
             IMPPManager.Instance.MucManager.NewChatRoomCreated -= new MucManager.NewChatRoomCreatedHandler(UCWorkGroup_NewChatRoomCreated);
             IMPPManager.Instance.MucManager.GroupNameChanged -= new MucManager.GroupNameChangedHandler(MucManager_GroupNameChanged);
             IMPPManager.Instance.Connection.OnReConnectOk -= new XMPPConnection.OnReConnectOkHandler(this.OnReConnectOk);
@@ -156,7 +156,7 @@ namespace IMPP.Client.control
         /// </summary>
         private void UCWorkGroup_BookMarkRemoved(BookMarkConfenerce p_b)
         {
-            ChatRoom room = (ChatRoom)((ChatManager)IMPPManager.Instance.MucManager).GetChat(new Jid(p_b.Jid).getBareJid());
+            ChatRoom room = (ChatRoom)IMPPManager.Instance.MucManager.GetChat(new Jid(p_b.Jid).getBareJid());
             if (null != room)
             {
                 Form frm = UtilsForm.GetChatOpenForm(room);
@@ -166,7 +166,7 @@ namespace IMPP.Client.control
                     frm.Close();
                 }
                 room.Exit();
-                ((ChatManager)IMPPManager.Instance.MucManager).RemoveJidChat(room);
+                IMPPManager.Instance.MucManager.RemoveJidChat(room);
                 IMPPManager.Instance.GetMessageCenter().MessageConsume(room);
 
                 ChatListSubItem[] items;
@@ -372,11 +372,11 @@ namespace IMPP.Client.control
             {
                 if (InvokeRequired)
                 {
-                    Invoke(new Action(() => ((Form)UtilsForm.ShowChatFrmLevel(chatRoom, false)).Activate()));
+                    Invoke(new Action(() => UtilsForm.ShowChatFrmLevel(chatRoom, false).Activate()));
                 }
                 else
                 {
-                    ((Form)UtilsForm.ShowChatFrmLevel(chatRoom, false)).Activate();
+                    UtilsForm.ShowChatFrmLevel(chatRoom, false).Activate();
                 }
             }
 
@@ -589,7 +589,7 @@ namespace IMPP.Client.control
                 }
             }
 
-            ((ChatManager)IMPPManager.Instance.MucManager).RemoveJidChat(chatRoom);
+            IMPPManager.Instance.MucManager.RemoveJidChat(chatRoom);
             // The room leaves the chat manager before its window is closed and its pending
             // messages are consumed.
             var openDialog = UtilsForm.GetChatOpenForm(chatRoom);
@@ -671,7 +671,7 @@ namespace IMPP.Client.control
                 // removed outright.
                 foreach (ChildGroup childGroup in pChatRoom.Groups.Values)
                 {
-                    var chatroom = (ChatRoom)((ChatManager)IMPPManager.Instance.MucManager).GetChat(childGroup.Jid);
+                    var chatroom = (ChatRoom)IMPPManager.Instance.MucManager.GetChat(childGroup.Jid);
                     //这里不能用toUserNameBare,如果工作组内有与发人员相同的用户名则会引用到其它组中去
                     if (chatroom != null && chatroom.Occupants.ContainsKey(p_Jid.getBareJid()))
                     {
@@ -746,7 +746,7 @@ namespace IMPP.Client.control
 
         private void SetChatRoomOffLineUI()
         {
-            foreach (var chat in ((ChatManager)IMPPManager.Instance.MucManager).JidChats.Values)
+            foreach (var chat in IMPPManager.Instance.MucManager.JidChats.Values)
             {
                 var room = (ChatRoom)chat;
                 room.Joined = false;
@@ -779,8 +779,8 @@ namespace IMPP.Client.control
 
             // The open chats are copied into an array first, so joining rooms cannot change the
             // collection while it is being enumerated.
-            var chatArr = new Object[((ChatManager)IMPPManager.Instance.MucManager).JidChats.Count];
-            ((ChatManager)IMPPManager.Instance.MucManager).JidChats.Values.CopyTo(chatArr, 0);
+            var chatArr = new Object[IMPPManager.Instance.MucManager.JidChats.Count];
+            IMPPManager.Instance.MucManager.JidChats.Values.CopyTo(chatArr, 0);
 
             long lastActSenconds = IMPPManager.Instance.LastActivitySenconds;
 
@@ -797,7 +797,7 @@ namespace IMPP.Client.control
         /// <summary> 当联系人被添加</summary>
         private void RosterManager_RosterAdded(MyRoster p_myRoster)
         {
-            foreach (var chat in ((ChatManager)IMPPManager.Instance.MucManager).JidChats.Values)
+            foreach (var chat in IMPPManager.Instance.MucManager.JidChats.Values)
             {
                 if (chat is ChatRoom)
                 {

@@ -30,7 +30,7 @@ namespace IMPP.Client.vnc
         {
 
             IntPtr api = GetProcAddress(hLib, APIName);
-            return (Delegate)Marshal.GetDelegateForFunctionPointer(api, t);
+            return Marshal.GetDelegateForFunctionPointer(api, t);
         }
 
         public IntPtr getHandle()

@@ -150,7 +150,7 @@ namespace IMPP.Client.Business.Account
                 {
                     // Only the NoPlugin return code is reported; any other code is treated as
                     // success and ignored.
-                    if (((PluginInterfaceReturnValue)IMPP.Interface.AbsPlugin.AppContextManager.StartPlugin(shwoPluginName)).ReturnCode ==
+                    if (IMPP.Interface.AbsPlugin.AppContextManager.StartPlugin(shwoPluginName).ReturnCode ==
                         ReturnValue.ShowPluginForm.NoPlugin)
                     {
                         IMPP.UI.MessageBoxEx.Show(this.ParentForm, "尚未安装相应的插件，请安装插件后重试！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -50,7 +50,7 @@ namespace IMPP.Client.Business.ChatManager
             int y = e.Location.Y - positionFromCharIndex.Y;
             // If option rects overlap, the first in list order wins.
             Option option = (from p in this._optionList
-                where p.Rect.Contains((float) x, (float) y)
+                where p.Rect.Contains(x, y)
                 select p).FirstOrDefault<Option>();
             if (option != null)
             {
@@ -167,7 +167,7 @@ namespace IMPP.Client.Business.ChatManager
             int x = e.Location.X - positionFromCharIndex.X;
             int y = e.Location.Y - positionFromCharIndex.Y;
             Option option = (from p in this._optionList
-                where p.Rect.Contains((float) x, (float) y)
+                where p.Rect.Contains(x, y)
                 select p).FirstOrDefault<Option>();
             if (option != null)
             {
@@ -262,7 +262,7 @@ namespace IMPP.Client.Business.ChatManager
                 SizeF ef8 = graphics.MeasureString(option.Text, font2);
                 // Option.Rect is only ever set here, during painting. Until the first paint, every
                 // Rect is empty and MouseDown/MouseMove hit nothing.
-                option.Rect = new RectangleF(10f, (float) optionTop, ef8.Width + 5f, 20f);
+                option.Rect = new RectangleF(10f, optionTop, ef8.Width + 5f, 20f);
                 optionTop += 0x17;
                 if (option.MouseOn)
                 {
@@ -397,7 +397,7 @@ namespace IMPP.Client.Business.ChatManager
             CharacterRange[] ranges = new CharacterRange[] { new CharacterRange(0, text.Length) };
             // Text wraps to the control width minus 10 left and 5 right. At 332 wide that is 317
             // px, with a 2000 px height ceiling for measuring.
-            RectangleF layoutRect = new RectangleF((float) x, 0f, (float) ((base.Width - x) - 5), 2000f);
+            RectangleF layoutRect = new RectangleF(x, 0f, (base.Width - x) - 5, 2000f);
             StringFormat stringFormat = new StringFormat();
             stringFormat.SetMeasurableCharacterRanges(ranges);
             Region[] regionArray = graphics.MeasureCharacterRanges(text, font, layoutRect, stringFormat);
@@ -408,7 +408,7 @@ namespace IMPP.Client.Business.ChatManager
             {
                 ef3 = regionArray[0].GetBounds(graphics);
             }
-            this._rect = new RectangleF((float) x, (float) height, (float) ((base.Width - x) - 5), ef3.Height);
+            this._rect = new RectangleF(x, height, (base.Width - x) - 5, ef3.Height);
             height += Convert.ToInt32(ef3.Height) + 5;
             font.Dispose();
             // Height = 50 header area + text + 5 + 15 bottom padding. For example, 20 px of text

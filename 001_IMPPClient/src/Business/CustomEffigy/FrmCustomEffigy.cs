@@ -75,9 +75,9 @@ namespace IMPP.Client.Business.CustomEffigy
             // The scroll direction is inverted and the step fixed at 40, whatever the size of the
             // wheel delta.
             if (e.Delta>0)
-                arg = new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y - 60, -(int)40);
+                arg = new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y - 60, -40);
             else
-                arg = new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y - 60, (int)40);
+                arg = new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y - 60, 40);
             // Only the delta of the rebuilt args is used; the preset list scrolls whichever tab is
             // shown.
             ucDefaultHeadImg1.mouseScrollMove(arg.Delta);

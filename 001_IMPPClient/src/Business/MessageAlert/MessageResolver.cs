@@ -163,7 +163,7 @@ namespace IMPP.Client.Business.MessageAlert
                 }
             }
             else if (typeof(com.vision.smack.muc.packet.WorkGroupEventNotity) == _message.GetType()
-               && ((com.vision.smack.packet.Packet)_message).type == "chat")
+               && _message.type == "chat")
             {
                 Type = MessageType.WORKGROUP_EVENT;
                 Message = new WorkGroupEventMessage();

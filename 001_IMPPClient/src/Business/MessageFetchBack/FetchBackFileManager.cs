@@ -95,7 +95,7 @@ namespace IMPP.Client.Business.MessageFetchBack
                     //群聊文件在一方撤回
                     FetchBackDFileNoitify(command);
 
-                    Jid jid = new Jid(((Packet)command).from);
+                    Jid jid = new Jid(command.from);
                     receiveJid = jid.getBareJid();
                     chat = IMPPManager.Instance.MucManager.GetChat(IMPPManager.Instance.Connection, receiveJid, null, "RESERVED");
                     //群文件撤回提醒消息
@@ -145,7 +145,7 @@ namespace IMPP.Client.Business.MessageFetchBack
                                 if (ctrl is UC_FileReceive)
                                 {
                                     UC_FileReceive fileReceiveCtrl = (UC_FileReceive)ctrl;
-                                    if (((Packet)fileReceiveCtrl.Message).id.Equals(fileID))
+                                    if (fileReceiveCtrl.Message.id.Equals(fileID))
                                     {
                                         fileReceiveCtrl.SaveCancelTip = false;//标记为自己撤回
                                         fileReceiveCtrl.Cancel();
@@ -410,7 +410,7 @@ namespace IMPP.Client.Business.MessageFetchBack
         {
             try
             {
-                Jid jid = new Jid(((Packet)command).from);
+                Jid jid = new Jid(command.from);
                 string receiveJid = jid.getBareJid();
 
                 var form = (frmChatRoom)IMPP.Client.Framework.Utils.UtilsForm.GetChatOpenForm(IMPPManager.Instance.MucManager.GetChat(IMPPManager.Instance.Connection, receiveJid, null, "RESERVED"));

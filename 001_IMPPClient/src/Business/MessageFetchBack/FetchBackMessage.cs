@@ -111,9 +111,9 @@ namespace IMPP.Client.Business.MessageFetchBack
             if (cmd.Equals("MESSAGEBACK"))
             {
                 string Jid = string.Empty;
-                if (((Packet)command).IsSyncMsg)
+                if (command.IsSyncMsg)
                 {
-                    Jid = ((Packet)command).to;
+                    Jid = command.to;
                 }
                 else
                 {
@@ -140,7 +140,7 @@ namespace IMPP.Client.Business.MessageFetchBack
                 Jid sendJid = new Jid(command.CommandSender);
 
                 IMPP.Common.UserInfoManager.getUserInfo(sendJid.getBareJid(), true);
-                Jid fromJid = new Jid(((Packet)command).from);
+                Jid fromJid = new Jid(command.from);
                 SendPerson = fromJid.getBareJid();
                 try
                 {

@@ -252,15 +252,15 @@ namespace IMPP.Client.Business.MessageReadBurned {
 				// Which placeholder is used depends on whether the sender's bare JID is the
 				// current user.
 				if (new com.vision.smack.Jid(_msgBurn.Message.from).getBareJid() == IMPPManager.Instance.UserInfo.Jid) {
-					BackgroundImage = (Image)ResManager<Image>.Resource("MsgReadBurn_Recv_RTF");
+					BackgroundImage = ResManager<Image>.Resource("MsgReadBurn_Recv_RTF");
 				} else {
-					BackgroundImage = (Image)ResManager<Image>.Resource("MsgReadBurn_Sender_RTF");
+					BackgroundImage = ResManager<Image>.Resource("MsgReadBurn_Sender_RTF");
 				}
 			} else {
 				if (new com.vision.smack.Jid(_msgBurn.Message.from).getBareJid() == IMPPManager.Instance.UserInfo.Jid) {
-					BackgroundImage = (Image)ResManager<Image>.Resource("MsgReadBurn_Recv_Img");
+					BackgroundImage = ResManager<Image>.Resource("MsgReadBurn_Recv_Img");
 				} else {
-					BackgroundImage = (Image)ResManager<Image>.Resource("MsgReadBurn_Sender_Img");
+					BackgroundImage = ResManager<Image>.Resource("MsgReadBurn_Sender_Img");
 				}
 			}
 			begion = true;
@@ -328,9 +328,9 @@ namespace IMPP.Client.Business.MessageReadBurned {
 								img.Add(part.image);
 								if (imgFormProHandle != (IntPtr)0) {
 									if (new com.vision.smack.Jid(_msgBurn.Message.from).getBareJid() == IMPPManager.Instance.UserInfo.Jid) {
-										BackgroundImage = (Image)ResManager<Image>.Resource("MsgReadBurn_Recv_Img");
+										BackgroundImage = ResManager<Image>.Resource("MsgReadBurn_Recv_Img");
 									} else {
-										BackgroundImage = (Image)ResManager<Image>.Resource("MsgReadBurn_Sender_Img");
+										BackgroundImage = ResManager<Image>.Resource("MsgReadBurn_Sender_Img");
 									}
 									FrmPrintscreen frmImgView = (FrmPrintscreen)FrmPrintscreen.FromHandle(imgFormProHandle);
 									frmImgView.ListImg = img;
@@ -348,9 +348,9 @@ namespace IMPP.Client.Business.MessageReadBurned {
 									}
 								}
 								if (new com.vision.smack.Jid(_msgBurn.Message.from).getBareJid() == IMPPManager.Instance.UserInfo.Jid) {
-									BackgroundImage = (Image)ResManager<Image>.Resource("MsgReadBurn_Recv_Img");
+									BackgroundImage = ResManager<Image>.Resource("MsgReadBurn_Recv_Img");
 								} else {
-									BackgroundImage = (Image)ResManager<Image>.Resource("MsgReadBurn_Sender_Img");
+									BackgroundImage = ResManager<Image>.Resource("MsgReadBurn_Sender_Img");
 								}
 								begion = true;
 								return;

@@ -87,7 +87,7 @@ namespace IMPP.Client.Business.MessageReceipt
                         // receipt is always released.
                         if(IMPPDAL.Instance.IsExist(pMessage.MessageID))
                         {
-                            XmppMessage message = pMessage as XmppMessage;
+                            XmppMessage message = pMessage;
                             message.IgnoreToShow = true;
                             pMessage.WaitEvent.Set();
                         }

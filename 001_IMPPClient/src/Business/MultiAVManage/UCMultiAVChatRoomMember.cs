@@ -447,7 +447,7 @@ namespace IMPP.Client.Business.MultiAVManage
                         item.HasGroupAuth = ChatListSubItem.UserHasGroupAuth.UnChat;
                         // After a Leave, this method checks whether the user is still in any child
                         // group, and may close this room's chat.
-                        this.CurAccountRemovedFromChildGroup((ChatRoom)((com.vision.smack.ChatManager)IMPPManager.Instance.MucManager).GetChat(childGroupJid));
+                        this.CurAccountRemovedFromChildGroup((ChatRoom)IMPPManager.Instance.MucManager.GetChat(childGroupJid));
                         break;
                     case ChildGroupStatusType.Authorized:
                         item.HasGroupAuth = ChatListSubItem.UserHasGroupAuth.HasAuth;
@@ -456,7 +456,7 @@ namespace IMPP.Client.Business.MultiAVManage
                         item.HasGroupAuth = ChatListSubItem.UserHasGroupAuth.UnAuth;
                         try
                         {
-                            var childRoom = (ChatRoom)IMPPManager.Instance.MucManager.GetGroup(IMPPManager.Instance.Connection, childGroupJid, null, "RESERVED");
+                            var childRoom = IMPPManager.Instance.MucManager.GetGroup(IMPPManager.Instance.Connection, childGroupJid, null, "RESERVED");
                             if (childRoom != null)
                             {
                                 var speechManage = frmSpeechManage.GetInstance(childRoom, this._chatRoom);
@@ -754,7 +754,7 @@ namespace IMPP.Client.Business.MultiAVManage
                     {
                         try
                         {
-                            var subRoom = (ChatRoom)((com.vision.smack.ChatManager)IMPPManager.Instance.MucManager).GetChat(group.OnlyGuid);
+                            var subRoom = (ChatRoom)IMPPManager.Instance.MucManager.GetChat(group.OnlyGuid);
 
                             if (subRoom != null)
                             {
@@ -878,7 +878,7 @@ namespace IMPP.Client.Business.MultiAVManage
             {
                 foreach (var item in itemList)
                 {
-                    var tmpChatRoom = (ChatRoom)((com.vision.smack.ChatManager)IMPPManager.Instance.MucManager).GetChat(item.Key + "@" + this._chatRoom.ChatRoomJid.Domain);
+                    var tmpChatRoom = (ChatRoom)IMPPManager.Instance.MucManager.GetChat(item.Key + "@" + this._chatRoom.ChatRoomJid.Domain);
                     var remarks = GroupMemberDisplayHander.GetInstance().GetDisplayName(new Jid(vcard.Jid), tmpChatRoom != null ? tmpChatRoom.DisplayType : this._chatRoom.DisplayType);
                     // Display names are cut at 9, with "...", to fit the name box. AddSubItem uses
                     // the same limit.
@@ -1387,7 +1387,7 @@ namespace IMPP.Client.Business.MultiAVManage
                     else if (chatListSubItem.Tag is ChildGroup)
                     {
                         string jid = (chatListSubItem.Tag as ChildGroup).Jid;
-                        var room = (ChatRoom)IMPPManager.Instance.MucManager.GetGroup(IMPPManager.Instance.Connection, jid, null, "RESERVED");
+                        var room = IMPPManager.Instance.MucManager.GetGroup(IMPPManager.Instance.Connection, jid, null, "RESERVED");
                         //如果属性为空则重新查询
                         if (room != null && string.IsNullOrEmpty(room.Name))
                         {
@@ -1631,18 +1631,18 @@ namespace IMPP.Client.Business.MultiAVManage
             item.HeadImage = effigyManager.CustomEffigyImage;
             item.HeadRect = new System.Drawing.Rectangle(5, 33, 40, 40);
             item.ID = 0U;
-            item.IpAddress = (string)null;
+            item.IpAddress = null;
             item.IsTwinkle = false;
             item.IsTwinkleHide = false;
             item.IsVip = true;
             item.NicName = userInfo.Mobile;
             item.OnlyGuid = userInfo.Jid;
             item.OwnerListItem = this._chatGroupItem;
-            item.Parent = (Control)this;
+            item.Parent = this;
             item.PersonalMsg = "";
             item.PlatformTypes = PlatformType.None;
             item.Status = ChatListSubItem.UserStatus.Offline;
-            item.Tag = (object)userInfo;
+            item.Tag = userInfo;
             item.TcpPort = 0;
             item.UpdPort = 0;
 
@@ -2133,7 +2133,7 @@ namespace IMPP.Client.Business.MultiAVManage
                 // The item is built only when the room object can be obtained. When GetGroup
                 // returns null, nothing is added and false is returned, even though the members
                 // node may already have been created above.
-                var childRoom = (ChatRoom)IMPPManager.Instance.MucManager.GetGroup(IMPPManager.Instance.Connection, group.Jid, null, null);
+                var childRoom = IMPPManager.Instance.MucManager.GetGroup(IMPPManager.Instance.Connection, group.Jid, null, null);
                 if (childRoom != null)
                 {
                     // A portrait URL found in the cached room-expansion entries of type "IMAGE" is
@@ -2149,7 +2149,7 @@ namespace IMPP.Client.Business.MultiAVManage
                     item.HeadImage = customEffigyImage;
                     item.HeadRect = new System.Drawing.Rectangle(5, 33, 40, 40);
                     item.ID = 0U;
-                    item.IpAddress = (string)null;
+                    item.IpAddress = null;
                     item.IsTwinkle = false;
                     item.IsTwinkleHide = false;
                     item.IsVip = true;
@@ -2159,11 +2159,11 @@ namespace IMPP.Client.Business.MultiAVManage
                     item.NicName = chat == null ? (mucInfo != null && !string.IsNullOrEmpty(mucInfo.description) ? RegValue.CutByteString(mucInfo.description, 6, "...") : "") : (!string.IsNullOrEmpty(childRoom.description) ? RegValue.CutByteString(childRoom.description, 6, "...") : "");
                     item.OnlyGuid = group.Jid;
                     item.OwnerListItem = this._chatGroupItem;
-                    item.Parent = (Control)this;
+                    item.Parent = this;
                     item.PersonalMsg = "";
                     item.PlatformTypes = PlatformType.None;
                     item.Status = ChatListSubItem.UserStatus.Online;
-                    item.Tag = (object)group;
+                    item.Tag = group;
                     item.TcpPort = 0;
                     item.UpdPort = 0;
                     item.IsChildGroup = true;

@@ -1148,7 +1148,7 @@ namespace IMPP.Client.Business.RosterContacts
             {
                 // Each chosen group is resolved as a RESERVED room; entries it cannot resolve
                 // (null) are left out of the result.
-                ChatRoom chatRoom = (ChatRoom)((com.vision.smack.ChatManager)IMPPManager.Instance.MucManager).GetGroup(IMPPManager.Instance.Connection, group.RosterJid.getBareJid(), null, "RESERVED");
+                ChatRoom chatRoom = IMPPManager.Instance.MucManager.GetGroup(IMPPManager.Instance.Connection, group.RosterJid.getBareJid(), null, "RESERVED");
                 // Groups are deduped by reference to the JID object, not by its value.
                 if (chatRoom != null && !SelectedGroupList.Exists(p => ReferenceEquals(p.ChatRoomJid, chatRoom.ChatRoomJid)))
                 {

@@ -141,7 +141,7 @@ namespace IMPP.Client.Business.VirtualGroup
                     }
                     else if (this._fileForwardingArgs.RosterJid != null)
                     {
-                        ChatRoom chatRoom = IMPPManager.Instance.MucManager.GetGroup(IMPPManager.Instance.Connection, this._fileForwardingArgs.RosterJid.getBareJid(), null, null) as ChatRoom;
+                        ChatRoom chatRoom = IMPPManager.Instance.MucManager.GetGroup(IMPPManager.Instance.Connection, this._fileForwardingArgs.RosterJid.getBareJid(), null, null);
                         this._displayName = chatRoom.Name;
                     }
                 }

@@ -26,7 +26,7 @@ namespace IMPP.Client.Business.WorkGroupFileShare
             // Matches on the packet id, so the file ID must equal the message's packet id. Only
             // the first match is removed; duplicates stay. An unknown ID leaves the list
             // unchanged.
-            int nIndex = GroupFileList.FindIndex((XmppMessage p) => { return ((Packet)p).id == fileID; });
+            int nIndex = GroupFileList.FindIndex((XmppMessage p) => { return p.id == fileID; });
             if (nIndex >= 0)
             {
                 GroupFileList.RemoveAt(nIndex);

@@ -135,7 +135,7 @@ namespace IMPP.Client.Business.WorkGroupManage
                     // aspect ratio. For example, a 76-wide photo and a 40×40 image give r = 0.855
                     // and a 34×34 badge.
                     var r = (float)((picUPhoto.Width * 0.45) / (tagiImg.Width));
-                    var tagSize = new System.Drawing.Size((int)((float)tagiImg.Width * r), (int)((float)tagiImg.Height * r));
+                    var tagSize = new System.Drawing.Size((int)(tagiImg.Width * r), (int)(tagiImg.Height * r));
                     // The badge is anchored to the photo's bottom-right corner, so its top-left is
                     // Right/Bottom minus the badge size.
                     var tagPt = new System.Drawing.Point(picUPhoto.Right - tagSize.Width, picUPhoto.Bottom - tagSize.Height);

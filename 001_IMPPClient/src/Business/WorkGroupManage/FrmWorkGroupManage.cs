@@ -433,7 +433,7 @@ namespace IMPP.Client.Business.WorkGroupManage
 				// the MUC manager. Any other JID opens a one-to-one chat.
 				if (!model.Jid.StartsWith("RESERVED".ToLower() + "_"))
 				{
-					UtilsForm.ShowChatFrmLevel(IMPPManager.Instance.P2PChatManager.GetChat(connection, model.Jid, (string) null, (string) null), false);
+					UtilsForm.ShowChatFrmLevel(IMPPManager.Instance.P2PChatManager.GetChat(connection, model.Jid, null, null), false);
 				}
 				else
 				{

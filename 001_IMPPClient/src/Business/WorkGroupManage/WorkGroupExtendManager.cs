@@ -381,7 +381,7 @@ namespace IMPP.Client.Business.WorkGroupManage
                     }
                     else if (group.Items[i].SubItems[j] != null && group.Items[i].SubItems[j] is ChatListSubItem)
                     {
-                        ChatListSubItem subItem = (group.Items[i].SubItems[j] as ChatListSubItem);
+                        ChatListSubItem subItem = group.Items[i].SubItems[j];
                         if (subItem != null && subItem.OnlyGuid == jid)
                         {
                             return group.Items[i].SubItems[j];

@@ -215,7 +215,7 @@ namespace IMPP.Client.Business.WorkGroupManage
         /// <param name="groupAdding"></param>
         public static bool MsgJoinNumberSet(string jid, string groupAdding)
         {
-            ChatRoom newChatRoom = ((com.vision.smack.ChatManager)IMPPManager.Instance.MucManager).GetChat(jid) as ChatRoom;            
+            ChatRoom newChatRoom = IMPPManager.Instance.MucManager.GetChat(jid) as ChatRoom;            
             try
             {
                 // The server lookup uses the bare name@domain form built by getChatRoomJid.
@@ -292,7 +292,7 @@ namespace IMPP.Client.Business.WorkGroupManage
             bool result = false;
             try
             {
-                ChatRoom chatRoom = (com.vision.smack.muc.ChatRoom)((com.vision.smack.ChatManager)IMPPManager.Instance.MucManager).GetChat(jid);
+                ChatRoom chatRoom = (com.vision.smack.muc.ChatRoom)IMPPManager.Instance.MucManager.GetChat(jid);
                 if (chatRoom != null)
                 {
                     // The group is saved locally and the local config re-read before joining, so

@@ -530,8 +530,8 @@ namespace IMPP.Client.Controls.Audio
                     List<string> fileServerIPAndPort = Config.GetFileServerIPAddress(domain);
                     // Element 0 is the IP and element 1 is the port. A port outside 0–65535 makes
                     // Convert.ToUInt16 throw, which is only logged.
-                    string ip = (string)fileServerIPAndPort[0];
-                    string port = (string)fileServerIPAndPort[1];
+                    string ip = fileServerIPAndPort[0];
+                    string port = fileServerIPAndPort[1];
                     FileDownPara downloadPara = new FileDownPara(ip, Convert.ToUInt16(port), Config.FileURLDomain(domain), this.localFilePath, remoteFileName, 4096, 3600000, 0L, null);
                     downloadPara.FileTransferNodity += new EventHandler<FileTransferNodityArgs>(this.downloadPara_FileTransferNodity);
                     // The download runs on its own, and completion arrives through

@@ -184,10 +184,10 @@ namespace IMPP.Client.Controls.Audio
                 // The RIFF size at offset 4 counts everything after its own 8 bytes: the 36 header
                 // bytes that follow plus the data. For example, one second at 16000 bytes/s gives
                 // 16036. The data size goes at offset 40.
-                mWriter.Write((int)(mSampleCount + 36));
+                mWriter.Write(mSampleCount + 36);
                 //写样本数据的长度信息
                 mWriter.Seek(40, SeekOrigin.Begin);
-                mWriter.Write((int)(mSampleCount));
+                mWriter.Write(mSampleCount);
 
                 //关闭打开的文件
                 mWriter.Close();

@@ -816,7 +816,7 @@ namespace IMPP.Client.Core.MessageEngine
 
         private static void ChatRoomMessage(ChatRoom chat, XmppMessage message, DateTime msgTime, bool readState)
         {
-            ChatRoom chatRoom = (ChatRoom)chat;
+            ChatRoom chatRoom = chat;
             //添加限制，不保存自己发给自己的离线转发文件消息，避免多端登录产生误会
             Jid jid = new Jid(message.from);
             Jid jid2 = new Jid(jid.Resource);

@@ -49,7 +49,7 @@ namespace IMPP.Client.vnc.ui
                 // catch below logs it.
                 int rows = Convert.ToInt16(strSize.Width / (Width)) + 1;
                 // Setting Height raises SizeChanged, which the panel uses to move its buttons.
-                Height = (int)Convert.ToInt16((strSize.Height + lineDistance) * rows);
+                Height = Convert.ToInt16((strSize.Height + lineDistance) * rows);
                 AutoSize = false;
                 float x = 0;
                 //在这创建一个StringFormat 对象

@@ -299,7 +299,7 @@ namespace IMPP.Client.Business.ChatManager.BaseControl
 
                 //  是否是回执消息
                 bool receiptState = false;
-                if (((CheckBox)BaseReceiptCheckBox).Checked)
+                if (BaseReceiptCheckBox.Checked)
                     receiptState = true;
 
                 // 生成用于通讯用XmppMessage
@@ -426,7 +426,7 @@ namespace IMPP.Client.Business.ChatManager.BaseControl
 
                     // 生成用于通讯用XmppMessage
                     bool receiptState = false;
-                    if (((CheckBox)BaseReceiptCheckBox).Checked)
+                    if (BaseReceiptCheckBox.Checked)
                         receiptState = true;
 
                     XmppMessage message = CreateMessage(_sb.ToString(), receiptState, null);

@@ -236,39 +236,39 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
             if (frm == null)
             {
                 AddOpenTabPage(false);
-                frm = new IMPP.Client.Forms.frmChatRecord(((com.vision.smack.Chat)_chat).myJid.Name, IMPP.Model.ChatRecord.MsgType.P2P_CHAT, ((com.vision.smack.Chat)_chat).OtherJid.Name + "@" + ((com.vision.smack.Chat)_chat).OtherJid.Domain, base.BaseConnection);
+                frm = new IMPP.Client.Forms.frmChatRecord(_chat.myJid.Name, IMPP.Model.ChatRecord.MsgType.P2P_CHAT, _chat.OtherJid.Name + "@" + _chat.OtherJid.Domain, base.BaseConnection);
                 // TopLevel must be false before the form can be placed inside a tab page.
                 frm.TopLevel = false;
                 frm.FormClosed += new FormClosedEventHandler(frm_FormClosed);
                 
                 frm.ShowBorder = false;
-                ((Control)frm).Dock = DockStyle.Fill;
-                ((Control)frm).Padding = new Padding(0);
+                frm.Dock = DockStyle.Fill;
+                frm.Padding = new Padding(0);
                
                 SkinTabPage tabPage4 = new SkinTabPage(frm.Text);
                 tabPage4.TabPageClose = true;
-                ((Control)tabPage4).BackColor = IMPP.Client.IMPPManager.SessionColor;
-                ((Control)tabPage4).Padding = new Padding(0, 0, 0, 0);
-                ((Control)tabPage4).Controls.Add((Control)frm);
-                ((TabControl)skinTabControl1).TabPages.Add(tabPage4);
-                ((TabControl)skinTabControl1).SelectedIndex = GetSelectIndex(((Control)frm).Text);
-                ((TabControl)skinTabControl1).SelectTab(tabPage4);
-                ((Control)frm).Show();
+                tabPage4.BackColor = IMPP.Client.IMPPManager.SessionColor;
+                tabPage4.Padding = new Padding(0, 0, 0, 0);
+                tabPage4.Controls.Add(frm);
+                skinTabControl1.TabPages.Add(tabPage4);
+                skinTabControl1.SelectedIndex = GetSelectIndex(frm.Text);
+                skinTabControl1.SelectTab(tabPage4);
+                frm.Show();
                 tabPage4.PageCloseClick += new SkinTabPage.PageCloseEventHandler(tabPage_PageCloseClick);
             }
             else
             {
-                TabPage tabPage3 = ((Control)frm).Parent as TabPage;
+                TabPage tabPage3 = frm.Parent as TabPage;
                 // If the history tab is showing, selection moves back one tab before removal.
-                if (((TabControl)skinTabControl1).SelectedTab == tabPage3)
+                if (skinTabControl1.SelectedTab == tabPage3)
                 {
-                    ((TabControl)skinTabControl1).SelectedIndex = ((TabControl)skinTabControl1).SelectedIndex - 1;
+                    skinTabControl1.SelectedIndex = skinTabControl1.SelectedIndex - 1;
                 }
-                if (tabPage3 != null && ((TabControl)skinTabControl1).TabPages.Contains(tabPage3))
+                if (tabPage3 != null && skinTabControl1.TabPages.Contains(tabPage3))
                 {
-                    ((TabControl)skinTabControl1).TabPages.Remove(tabPage3);
+                    skinTabControl1.TabPages.Remove(tabPage3);
                 }
-                ((Component)frm).Dispose();
+                frm.Dispose();
                 RemoveOpenTabPage(false);
                 frm = null;
             }
@@ -287,10 +287,10 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
         {
             // The tab is found by the form's caption text. If it is still open, it is removed
             // here; otherwise only the reference is cleared.
-            int sIndex = GetSelectIndex(((Control)frm).Text);
+            int sIndex = GetSelectIndex(frm.Text);
             if (sIndex >= 0)
             {
-                ((TabControl)skinTabControl1).TabPages.RemoveAt(sIndex);
+                skinTabControl1.TabPages.RemoveAt(sIndex);
             }
             else
             {
@@ -324,14 +324,14 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
                 // Screen coordinates of the drop area: skinPanel3 when visible, otherwise the tab
                 // control. e.X/e.Y are compared against these, so they are taken as screen
                 // coordinates.
-                tabPage_Location = ((Control)splitContainerIn.Panel1).PointToScreen(((Control)skinPanel3).Location);
-                tabpageRect = new Rectangle(tabPage_Location.X, tabPage_Location.Y, ((Control)skinPanel3).Width, ((Control)skinPanel3).Height);
+                tabPage_Location = splitContainerIn.Panel1.PointToScreen(skinPanel3.Location);
+                tabpageRect = new Rectangle(tabPage_Location.X, tabPage_Location.Y, skinPanel3.Width, skinPanel3.Height);
 
             }
             else
             {
-                tabPage_Location = ((Control)skinTabControl1).PointToScreen(((Control)skinTabControl1).Location);
-                tabpageRect = new Rectangle(tabPage_Location.X, tabPage_Location.Y, ((Control)skinTabControl1).Width, ((Control)skinTabControl1).Height);
+                tabPage_Location = skinTabControl1.PointToScreen(skinTabControl1.Location);
+                tabpageRect = new Rectangle(tabPage_Location.X, tabPage_Location.Y, skinTabControl1.Width, skinTabControl1.Height);
 
             }
             panelsplitPoint = new Point(tabPage_Location.X - 13, tabPage_Location.Y);
@@ -339,11 +339,11 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
             // The split strip sits 13 px left of the drop area and is 20 px wider than panelSplit.
             // Inside the drop area or anywhere outside the strip, the strip is hidden. Inside the
             // strip, it stays as it is.
-            panelsplitPositionRect = new Rectangle(panelsplitPoint.X, panelsplitPoint.Y, ((Control)panelSplit).Width + 20, ((Control)panelSplit).Height);
+            panelsplitPositionRect = new Rectangle(panelsplitPoint.X, panelsplitPoint.Y, panelSplit.Width + 20, panelSplit.Height);
             if (tabpageRect.Contains(e.X, e.Y))
             {
-                ((Control)spnlSplit).BackgroundImage = IMPP.Client.Business.ResourceManage.ResManager<System.Drawing.Image>.Resource("split_left");
-                ((Control)spnlSplit).BackgroundImage = IMPP.Client.Business.ResourceManage.ResManager<System.Drawing.Image>.Resource("split_right");
+                spnlSplit.BackgroundImage = IMPP.Client.Business.ResourceManage.ResManager<System.Drawing.Image>.Resource("split_left");
+                spnlSplit.BackgroundImage = IMPP.Client.Business.ResourceManage.ResManager<System.Drawing.Image>.Resource("split_right");
                 panelSplit.Visible = false;
                 return;
             }
@@ -583,7 +583,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
         /// </summary>
         private void tabPage_PageCloseClick(object sender, EventArgs e)
         {
-            ((Form)frm).Close();
+            frm.Close();
             frm = null;
             ucChatSendMessageBox1.Focus();
         }
@@ -823,7 +823,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
                 UCfetchBackLabel label = new UCfetchBackLabel();
                 label.Width = 1;
                 label.Height = 1;
-                label.MessageId = ((com.vision.smack.packet.Packet)message).id;
+                label.MessageId = message.id;
                 label.MessageStamp = message.MsgVersion;
                 string cJid = new com.vision.smack.Jid(message.from).getBareJid();
                 label.Jid = cJid;
@@ -839,8 +839,8 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
                         // A message from this account's own bare JID to someone other than itself
                         // counts as a synced copy of the user's own message. It is shown under the
                         // user's own name and colour.
-                        bool syncMsg = cJid.Equals(_chat.Connection.Jid.getBareJid()) && !cJid.Equals(new com.vision.smack.Jid(((com.vision.smack.packet.Packet)message).to).getBareJid());
-                        if (((com.vision.smack.packet.Packet)message).IsSyncMsg || syncMsg)
+                        bool syncMsg = cJid.Equals(_chat.Connection.Jid.getBareJid()) && !cJid.Equals(new com.vision.smack.Jid(message.to).getBareJid());
+                        if (message.IsSyncMsg || syncMsg)
                         {
                             rtbRecvMessage.SelectionColor = ConfigSystemManager.ChatTo_UserName_Color;
                             chatUserName = MyChatUserName;

@@ -99,7 +99,7 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
         /// GWL_STYLE is -16; with WS_VSCROLL it tests whether a window currently shows a vertical
         /// scrollbar.
         /// </summary>
-        private const int GWL_STYLE = (int)-16;
+        private const int GWL_STYLE = -16;
 
         [DllImport("user32", EntryPoint = "GetWindowLong", CharSet = CharSet.Auto)]
         private static extern int GetWindowLong(IntPtr hwnd, int nIndex);

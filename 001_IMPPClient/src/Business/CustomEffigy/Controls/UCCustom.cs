@@ -96,9 +96,9 @@ namespace IMPP.Client.Business.CustomEffigy.Controls
             Rectangle rtMiddle = new Rectangle(0, 0, 0, 0);
 
             //计算控件边长比值
-            double dblControlPr = (double) bmpControlSize.Width/(double) bmpControlSize.Height;
+            double dblControlPr = bmpControlSize.Width / (double) bmpControlSize.Height;
             //计算图片边长比值
-            double dblPicture = (double) _bitMap.Width/(double) _bitMap.Height;
+            double dblPicture = _bitMap.Width / (double) _bitMap.Height;
 
             //比例哪个大，就按哪个图片拉伸。
             if (dblPicture > dblControlPr)

@@ -150,7 +150,7 @@ namespace IMPP.Client.Business.MessageReadBurned.Classes
                 recvJidTemp = curJid.getBareJid(); 
                 serverSyc = "LOCALHOST";
             }
-            string remoteServerDomain = ConfigPropertyManager.GetRemoteServerDomain((com.vision.smack.P2PChat)((com.vision.smack.ChatManager)IMPPManager.Instance.P2PChatManager).GetChat(IMPPManager.Instance.Connection, recvJidTemp, null, null), serverSyc);
+            string remoteServerDomain = ConfigPropertyManager.GetRemoteServerDomain((com.vision.smack.P2PChat)IMPPManager.Instance.P2PChatManager.GetChat(IMPPManager.Instance.Connection, recvJidTemp, null, null), serverSyc);
             WorkGroupFileShareManager.GetInstance().DeleteFile(Message.id, remoteServerDomain, false);
             System.IO.File.Delete(Path);
         }

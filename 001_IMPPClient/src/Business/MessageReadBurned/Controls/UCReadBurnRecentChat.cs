@@ -266,7 +266,7 @@ namespace IMPP.Client.Business.MessageReadBurned.Controls
         /// </summary>
         private List<IMPP.Model.ChatRecord.MsgReadBurn> GetHisItem()
         {
-            _readReadBurnlist = (List<IMPP.Model.ChatRecord.MsgReadBurn>)IMPPDAL.Instance.GetReadBurnList();
+            _readReadBurnlist = IMPPDAL.Instance.GetReadBurnList();
             List<IMPP.Model.ChatRecord.MsgReadBurn> listchat = new List<IMPP.Model.ChatRecord.MsgReadBurn>();
             if (_readReadBurnlist == null)
                 return listchat;

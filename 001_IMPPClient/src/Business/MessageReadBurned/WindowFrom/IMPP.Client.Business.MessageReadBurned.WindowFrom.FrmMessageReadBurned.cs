@@ -341,8 +341,8 @@ namespace IMPP.Client.Business.MessageReadBurned.WindowFrom
                         Font cr_messageFont1 = FrmUtils.getMessageFont(_burnedMessage.ReadBurnText);
 
                         rtbRecvMessage.Select(this.rtbRecvMessage.TextLength, 0);
-                        rtbRecvMessage.SelectionColor = (Color)cr_messageColor1;
-                        rtbRecvMessage.SelectionFont = (Font)cr_messageFont1;
+                        rtbRecvMessage.SelectionColor = cr_messageColor1;
+                        rtbRecvMessage.SelectionFont = cr_messageFont1;
                         rtbRecvMessage.SelectionIndent = 0;
 
                         // GetBurnMsgByType registers the burn object with the chat. The StartBurn
@@ -1528,8 +1528,8 @@ namespace IMPP.Client.Business.MessageReadBurned.WindowFrom
             Color cr_messageColor = FrmUtils.getMessageColor(message.ReadBurnText);
             Font cr_messageFont = FrmUtils.getMessageFont(message.ReadBurnText);
             this.rtbRecvMessage.Select(rtbRecvMessage.TextLength, 0);
-            this.rtbRecvMessage.SelectionColor = (Color)cr_messageColor;
-            this.rtbRecvMessage.SelectionFont = (Font)cr_messageFont;
+            this.rtbRecvMessage.SelectionColor = cr_messageColor;
+            this.rtbRecvMessage.SelectionFont = cr_messageFont;
             this.rtbRecvMessage.SelectionIndent = 0;
 
             Classes.RTFMsgBurn rtfMsg = new Classes.RTFMsgBurn();
@@ -1585,8 +1585,8 @@ namespace IMPP.Client.Business.MessageReadBurned.WindowFrom
             Color cr_messageColor = Client.utils.FrmUtils.getMessageColor(message.ReadBurnText);
             Font cr_messageFont = Client.utils.FrmUtils.getMessageFont(message.ReadBurnText);
             this.rtbRecvMessage.Select(this.rtbRecvMessage.TextLength, 0);
-            this.rtbRecvMessage.SelectionColor = (Color)cr_messageColor;
-            this.rtbRecvMessage.SelectionFont = (Font)cr_messageFont;
+            this.rtbRecvMessage.SelectionColor = cr_messageColor;
+            this.rtbRecvMessage.SelectionFont = cr_messageFont;
             this.rtbRecvMessage.SelectionIndent = 0;
 
             Classes.ImgMsgBurn imgMsg = new Classes.ImgMsgBurn();

@@ -233,7 +233,7 @@ namespace IMPP.Client.Business.OnlineState.Classes
 
             // The equipment is marked as Windows Mobile only when myJid and OtherJid are the same
             // object and the client-devices flag is set.
-            if ((object)chat.myJid == (object)chat.OtherJid && RosterContactsManager.IsClientDevices)
+            if (chat.myJid == chat.OtherJid && RosterContactsManager.IsClientDevices)
             {
                 message.Equipment = EquipmentType.WINDOWS_MOBILE;
             }

@@ -42,7 +42,7 @@ namespace IMPP.Client.Business.VirtualGroup.Controls
 
             try
             {
-                this._chatRoom = IMPPManager.Instance.MucManager.GetGroup(IMPPManager.Instance.Connection, messgae.GroupCardJid, null, null) as com.vision.smack.muc.ChatRoom;
+                this._chatRoom = IMPPManager.Instance.MucManager.GetGroup(IMPPManager.Instance.Connection, messgae.GroupCardJid, null, null);
                 UserInfo info = WorkGroupExtendManager.GetInstance().CreateUserInfo(this._chatRoom);
                 this._groupHead = CustomEffigyManager.GetInstance().GetCustomEffigyImage(info, CustomEffigyType.Online_56);
                 this._groupName = messgae.GroupCardName;

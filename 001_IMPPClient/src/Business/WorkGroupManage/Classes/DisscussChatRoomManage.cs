@@ -60,7 +60,7 @@ namespace IMPP.Client.Business.WorkGroupManage.Classes
 
                 IMPPDAL.Instance.SaveGroupInfomation(new Jid(groupEntity.data.id), "INSTANT", false);
 
-                var chatRoom = ((com.vision.smack.ChatManager)IMPPManager.Instance.MucManager).GetChat(IMPPManager.Instance.Connection, groupEntity.data.id, groupEntity.data.name, "INSTANT") as ChatRoom;
+                var chatRoom = IMPPManager.Instance.MucManager.GetChat(IMPPManager.Instance.Connection, groupEntity.data.id, groupEntity.data.name, "INSTANT") as ChatRoom;
                 chatRoom.join(IMPPManager.Instance.Connection.Jid.getChatRoomNick(), IMPPManager.Instance.LastActivitySenconds);
 
                 chatRoom.OwnerJid = IMPPManager.Instance.UserInfo.Jid;
@@ -183,7 +183,7 @@ namespace IMPP.Client.Business.WorkGroupManage.Classes
 
                 IMPPDAL.Instance.SaveGroupInfomation(new Jid(groupEntity.data.id), "INSTANT", false);
 
-                var chatRoom = ((com.vision.smack.ChatManager)IMPPManager.Instance.MucManager).GetChat(IMPPManager.Instance.Connection, groupEntity.data.id, groupEntity.data.name, "INSTANT") as ChatRoom;
+                var chatRoom = IMPPManager.Instance.MucManager.GetChat(IMPPManager.Instance.Connection, groupEntity.data.id, groupEntity.data.name, "INSTANT") as ChatRoom;
                 chatRoom.join(IMPPManager.Instance.Connection.Jid.getChatRoomNick(), IMPPManager.Instance.LastActivitySenconds);
 
                 chatRoom.OwnerJid = IMPPManager.Instance.UserInfo.Jid;

@@ -46,7 +46,7 @@ namespace IMPP.Client.Controls.ContextMenu.UserItem
             string chatRoomJid = _chatroom.ChatRoomJid.getBareJid();
             // Looks the room's chat up again through the MUC manager by its bare JID, so the
             // window search below uses that instance rather than _chatroom.
-            var chat = (ChatRoom)((com.vision.smack.ChatManager)IMPPManager.Instance.MucManager).GetChat(
+            var chat = (ChatRoom)IMPPManager.Instance.MucManager.GetChat(
                 IMPPManager.Instance.Connection, chatRoomJid, null, "RESERVED");
 
             frmChatBase curChat = UtilsForm.GetChatOpenForm(chat);

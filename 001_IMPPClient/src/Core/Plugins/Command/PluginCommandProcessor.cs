@@ -337,7 +337,7 @@ namespace IMPP.Client.Core.Plugins.Command
             }
             if(result){
                     //保存更新消息
-                    IMPPDAL.Instance.SavePluginUpdateMsg(((Packet)command).id, command.Parameters.appId, "", command.Time, "", "true", "false");
+                    IMPPDAL.Instance.SavePluginUpdateMsg(command.id, command.Parameters.appId, "", command.Time, "", "true", "false");
 
                     PluginManager Manager = PluginManager.GetInstance();
                     if (Manager != null)

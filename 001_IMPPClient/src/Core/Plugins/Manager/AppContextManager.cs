@@ -78,7 +78,7 @@ namespace IMPP.Client.Core.Plugins.Manager
         public IMPP.Interface.Plugins.OpenP2PChatReturnValue OpenP2PChat(IMPP.Interface.Plugins.OpenP2PChatArgs e)
         {
             IMPP.Interface.Plugins.OpenP2PChatReturnValue returnValue = new IMPP.Interface.Plugins.OpenP2PChatReturnValue();
-            Framework.Utils.UtilsForm.ShowChatFrmLevel((com.vision.smack.Chat)IMPPManager.Instance.P2PChatManager.GetChat(
+            Framework.Utils.UtilsForm.ShowChatFrmLevel(IMPPManager.Instance.P2PChatManager.GetChat(
                                                                                 IMPPManager.Instance.Connection,
                                                                                 e.JID, null, null) as
                                                                                 com.vision.smack.P2PChat

@@ -42,7 +42,7 @@ namespace IMPP.Client.Core.Plugins.Manager
             }
             catch (IOException ex)
             {
-                Loger.Error((Exception)ex);
+                Loger.Error(ex);
                 tImage = PluginDefaultValue.DefaultImage;
             }
             catch (Exception exception)

@@ -161,7 +161,7 @@ namespace IMPP.Client.Core.Plugins.Manager
                     object headers = "Content-Type: application/x-www-form-urlencoded\r\n";
                     object postData1 = data;
 
-                    SHDocVw.IWebBrowser2 ie = (SHDocVw.IWebBrowser2)new SHDocVw.InternetExplorer();
+                    SHDocVw.IWebBrowser2 ie = new SHDocVw.InternetExplorer();
                     ie.Navigate(authUrl, ref missingValue, ref tuUrl, ref postData1, ref headers);
                     ie.Visible = true;
                 }

@@ -125,7 +125,7 @@ namespace IMPP.Client.Core.Plugins.Manager.WindowForm
                 this.Invoke(new Action(() => 
                     {
                         var returnModel = IMPP.Interface.AbsPlugin.AppContextManager.StartPlugin(new ShowPluginFormArgs() { PluginID = pluginID, Command = command });
-                        if (((IMPP.Interface.Plugins.PluginInterfaceReturnValue)returnModel).ReturnCode == Interface.Plugins.ReturnValue.ShowPluginForm.NoPlugin)
+                        if (returnModel.ReturnCode == Interface.Plugins.ReturnValue.ShowPluginForm.NoPlugin)
                         {
                             MessageBoxEx.Show(this.ParentForm, "尚未安装相应的插件，请安装插件后重试！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }     
