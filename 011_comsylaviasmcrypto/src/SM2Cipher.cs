@@ -103,8 +103,8 @@ namespace com.sylavia.smcrypto
             // Only the low 16 bits of the bit length are hashed, so ids of 8192 bytes or more
             // wrap; for example 8192 bytes gives 65536 bits, written as 0x00 0x00.
             int length = userId.Length * 8;
-            digest.update((byte)(length >> 8 & (int)byte.MaxValue));
-            digest.update((byte)(length & (int)byte.MaxValue));
+            digest.update((byte)(length >> 8 & byte.MaxValue));
+            digest.update((byte)(length & byte.MaxValue));
             digest.update(userId);
             byte[] numArray;
             numArray = com.sylavia.smcrypto.util.Util.BigIntegerToBytes(curveA);
@@ -244,12 +244,12 @@ namespace com.sylavia.smcrypto
         private void nextKey()
         {
             SM3Hash digest = new SM3Hash(kdfDigest);
-            digest.update((byte)(sbyte)(kdfCounter >> 24 & (int)byte.MaxValue));
-            digest.update((byte)(sbyte)(kdfCounter >> 16 & (int)byte.MaxValue));
-            digest.update((byte)(sbyte)(kdfCounter >> 8 & (int)byte.MaxValue));
-            digest.update((byte)(sbyte)(kdfCounter & (int)byte.MaxValue));
+            digest.update((byte)(sbyte)(kdfCounter >> 24 & byte.MaxValue));
+            digest.update((byte)(sbyte)(kdfCounter >> 16 & byte.MaxValue));
+            digest.update((byte)(sbyte)(kdfCounter >> 8 & byte.MaxValue));
+            digest.update((byte)(sbyte)(kdfCounter & byte.MaxValue));
             kdfKey = digest.doFinal();
-            kdfKeyOffset = (byte)0;
+            kdfKeyOffset = 0;
             // The counter is incremented after hashing, so the first block uses whatever value
             // kdfCounter held on entry.
             kdfCounter++;

@@ -42,7 +42,7 @@ namespace com.sylavia.smcrypto
 
         public const int DecryptMode = 0;
 
-        internal static byte[] sboxTable = new byte[] { (byte)214, (byte)144, (byte)233, (byte)254, (byte)204, (byte)225, (byte)61, (byte)183, (byte)22, (byte)182, (byte)20, (byte)194, (byte)40, (byte)251, (byte)44, (byte)5, (byte)43, (byte)103, (byte)154, (byte)118, (byte)42, (byte)190, (byte)4, (byte)195, (byte)170, (byte)68, (byte)19, (byte)38, (byte)73, (byte)134, (byte)6, (byte)153, (byte)156, (byte)66, (byte)80, (byte)244, (byte)145, (byte)239, (byte)152, (byte)122, (byte)51, (byte)84, (byte)11, (byte)67, (byte)237, (byte)207, (byte)172, (byte)98, (byte)228, (byte)179, (byte)28, (byte)169, (byte)201, (byte)8, (byte)232, (byte)149, (byte)128, (byte)223, (byte)148, (byte)250, (byte)117, (byte)143, (byte)63, (byte)166, (byte)71, (byte)7, (byte)167, (byte)252, (byte)243, (byte)115, (byte)23, (byte)186, (byte)131, (byte)89, (byte)60, (byte)25, (byte)230, (byte)133, (byte)79, (byte)168, (byte)104, (byte)107, (byte)129, (byte)178, (byte)113, (byte)100, (byte)218, (byte)139, (byte)248, (byte)235, (byte)15, (byte)75, (byte)112, (byte)86, (byte)157, (byte)53, (byte)30, (byte)36, (byte)14, (byte)94, (byte)99, (byte)88, (byte)209, (byte)162, (byte)37, (byte)34, (byte)124, (byte)59, (byte)1, (byte)33, (byte)120, (byte)135, (byte)212, (byte)0, (byte)70, (byte)87, (byte)159, (byte)211, (byte)39, (byte)82, (byte)76, (byte)54, (byte)2, (byte)231, (byte)160, (byte)196, (byte)200, (byte)158, (byte)234, (byte)191, (byte)138, (byte)210, (byte)64, (byte)199, (byte)56, (byte)181, (byte)163, (byte)247, (byte)242, (byte)206, (byte)249, (byte)97, (byte)21, (byte)161, (byte)224, (byte)174, (byte)93, (byte)164, (byte)155, (byte)52, (byte)26, (byte)85, (byte)173, (byte)147, (byte)50, (byte)48, (byte)245, (byte)140, (byte)177, (byte)227, (byte)29, (byte)246, (byte)226, (byte)46, (byte)130, (byte)102, (byte)202, (byte)96, (byte)192, (byte)41, (byte)35, (byte)171, (byte)13, (byte)83, (byte)78, (byte)111, (byte)213, (byte)219, (byte)55, (byte)69, (byte)222, (byte)253, (byte)142, (byte)47, (byte)3, (byte)255, (byte)106, (byte)114, (byte)109, (byte)108, (byte)91, (byte)81, (byte)141, (byte)27, (byte)175, (byte)146, (byte)187, (byte)221, (byte)188, (byte)127, (byte)17, (byte)217, (byte)92, (byte)65, (byte)31, (byte)16, (byte)90, (byte)216, (byte)10, (byte)193, (byte)49, (byte)136, (byte)165, (byte)205, (byte)123, (byte)189, (byte)45, (byte)116, (byte)208, (byte)18, (byte)184, (byte)229, (byte)180, (byte)176, (byte)137, (byte)105, (byte)151, (byte)74, (byte)12, (byte)150, (byte)119, (byte)126, (byte)101, (byte)185, (byte)241, (byte)9, (byte)197, (byte)110, (byte)198, (byte)132, (byte)24, (byte)240, (byte)125, (byte)236, (byte)58, (byte)220, (byte)77, (byte)32, (byte)121, (byte)238, (byte)95, (byte)62, (byte)215, (byte)203, (byte)57, (byte)72 };
+        internal static byte[] sboxTable = new byte[] { 214, 144, 233, 254, 204, 225, 61, 183, 22, 182, 20, 194, 40, 251, 44, 5, 43, 103, 154, 118, 42, 190, 4, 195, 170, 68, 19, 38, 73, 134, 6, 153, 156, 66, 80, 244, 145, 239, 152, 122, 51, 84, 11, 67, 237, 207, 172, 98, 228, 179, 28, 169, 201, 8, 232, 149, 128, 223, 148, 250, 117, 143, 63, 166, 71, 7, 167, 252, 243, 115, 23, 186, 131, 89, 60, 25, 230, 133, 79, 168, 104, 107, 129, 178, 113, 100, 218, 139, 248, 235, 15, 75, 112, 86, 157, 53, 30, 36, 14, 94, 99, 88, 209, 162, 37, 34, 124, 59, 1, 33, 120, 135, 212, 0, 70, 87, 159, 211, 39, 82, 76, 54, 2, 231, 160, 196, 200, 158, 234, 191, 138, 210, 64, 199, 56, 181, 163, 247, 242, 206, 249, 97, 21, 161, 224, 174, 93, 164, 155, 52, 26, 85, 173, 147, 50, 48, 245, 140, 177, 227, 29, 246, 226, 46, 130, 102, 202, 96, 192, 41, 35, 171, 13, 83, 78, 111, 213, 219, 55, 69, 222, 253, 142, 47, 3, 255, 106, 114, 109, 108, 91, 81, 141, 27, 175, 146, 187, 221, 188, 127, 17, 217, 92, 65, 31, 16, 90, 216, 10, 193, 49, 136, 165, 205, 123, 189, 45, 116, 208, 18, 184, 229, 180, 176, 137, 105, 151, 74, 12, 150, 119, 126, 101, 185, 241, 9, 197, 110, 198, 132, 24, 240, 125, 236, 58, 220, 77, 32, 121, 238, 95, 62, 215, 203, 57, 72 };
 
         internal static int[] fkTable = new int[] { -1548633402, 1453994832, 1736282519, -1301273892 };
 
@@ -89,7 +89,7 @@ namespace com.sylavia.smcrypto
         [LineNumberTable(new byte[] { 159, 159, 159, 10 })]
         private long GetUInt32(byte[] buffer, int offset)
         {
-            long value = (long)(int)buffer[offset] << 24 | (long)buffer[offset + 1] << 16 | (long)buffer[offset + 2] << 8 | (long)buffer[offset + 3] & 4294967295L;
+            long value = (long)(int)buffer[offset] << 24 | (long)buffer[offset + 1] << 16 | (long)buffer[offset + 2] << 8 | buffer[offset + 3] & 4294967295L;
             return value;
         }
 
@@ -180,14 +180,14 @@ namespace com.sylavia.smcrypto
         private byte[] Pad(byte[] input, int mode)
         {
             if (input == null)
-                return (byte[])null;
+                return null;
             byte[] result;
             int padLength;
             if (mode == 1)
             {
                 padLength = 16 - input.Length % 16;
                 result = new byte[input.Length + padLength];
-                ByteCodeHelper.arraycopy_primitive_1((Array)input, 0, (Array)result, 0, input.Length);
+                ByteCodeHelper.arraycopy_primitive_1(input, 0, result, 0, input.Length);
                 for (int index = 0; index < padLength; ++index)
                     result[input.Length + index] = (byte)padLength;
             }
@@ -202,7 +202,7 @@ namespace com.sylavia.smcrypto
                 if (diff != 0)
                     throw new java.lang.IllegalArgumentException("padding error!");
                 result = new byte[input.Length - padLength];
-                ByteCodeHelper.arraycopy_primitive_1((Array)input, 0, (Array)result, 0, input.Length - padLength);
+                ByteCodeHelper.arraycopy_primitive_1(input, 0, result, 0, input.Length - padLength);
             }
             return result;
         }
@@ -266,7 +266,7 @@ namespace com.sylavia.smcrypto
         {
             if (input == null)
             {
-                return (byte[])null;
+                return null;
             }
 
             if (ctx.isPadding && ctx.mode == 1)
@@ -287,17 +287,17 @@ namespace com.sylavia.smcrypto
                         result = this.Pad(result, 0);
                     }
 
-                    com.sylavia.smcrypto.util.Utils.CloseQuietly((InputStream)inputStream);
-                    com.sylavia.smcrypto.util.Utils.CloseQuietly((OutputStream)outputStream);
+                    com.sylavia.smcrypto.util.Utils.CloseQuietly(inputStream);
+                    com.sylavia.smcrypto.util.Utils.CloseQuietly(outputStream);
                     return result;
                 }
 
                 byte[] block = new byte[16];
                 byte[] output = new byte[16];
-                if (((InputStream)inputStream).read(block) != -1)
+                if (inputStream.read(block) != -1)
                 {
                     this.CryptBlock(ctx.subKeys, block, output);
-                    ((OutputStream)outputStream).write(output);
+                    outputStream.write(output);
                 }
 
                 remaining -= 16;
@@ -311,7 +311,7 @@ namespace com.sylavia.smcrypto
         {
             if (input == null)
             {
-                return (byte[])null;
+                return null;
             }
 
             if (iv == null || iv.Length != 16)
@@ -343,13 +343,13 @@ namespace com.sylavia.smcrypto
                     byte[] block = new byte[16];
                     byte[] mixed = new byte[16];
                     byte[] output = new byte[16];
-                    if (((InputStream)inputStream).read(block) != -1)
+                    if (inputStream.read(block) != -1)
                     {
                         for (int index = 0; index < 16; ++index)
                             mixed[index] = (byte)(block[index] ^ iv[index]);
                         this.CryptBlock(ctx.subKeys, mixed, output);
-                        ByteCodeHelper.arraycopy_primitive_1((Array)output, 0, (Array)iv, 0, 16);
-                        ((OutputStream)outputStream).write(output);
+                        ByteCodeHelper.arraycopy_primitive_1(output, 0, iv, 0, 16);
+                        outputStream.write(output);
                     }
 
                     remaining -= 16;
@@ -368,14 +368,14 @@ namespace com.sylavia.smcrypto
                     byte[] block = new byte[16];
                     byte[] decrypted = new byte[16];
                     byte[] output = new byte[16];
-                    if (((InputStream)inputStream).read(block) != -1)
+                    if (inputStream.read(block) != -1)
                     {
-                        ByteCodeHelper.arraycopy_primitive_1((Array)block, 0, (Array)previous, 0, 16);
+                        ByteCodeHelper.arraycopy_primitive_1(block, 0, previous, 0, 16);
                         this.CryptBlock(ctx.subKeys, block, decrypted);
                         for (int index = 0; index < 16; ++index)
                             output[index] = (byte)(decrypted[index] ^ iv[index]);
-                        ByteCodeHelper.arraycopy_primitive_1((Array)previous, 0, (Array)iv, 0, 16);
-                        ((OutputStream)outputStream).write(output);
+                        ByteCodeHelper.arraycopy_primitive_1(previous, 0, iv, 0, 16);
+                        outputStream.write(output);
                     }
 
                     remaining -= 16;
@@ -388,8 +388,8 @@ namespace com.sylavia.smcrypto
                 result = this.Pad(result, 0);
             }
 
-            com.sylavia.smcrypto.util.Utils.CloseQuietly((InputStream)inputStream);
-            com.sylavia.smcrypto.util.Utils.CloseQuietly((OutputStream)outputStream);
+            com.sylavia.smcrypto.util.Utils.CloseQuietly(inputStream);
+            com.sylavia.smcrypto.util.Utils.CloseQuietly(outputStream);
             return result;
         }
 

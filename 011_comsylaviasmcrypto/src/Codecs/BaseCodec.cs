@@ -200,7 +200,7 @@ namespace com.sylavia.smcrypto.Codecs
 			// Rounds up to whole blocks, e.g. 10 bytes with 3-to-4 blocks gives 4 blocks, or 16
 			// bytes. With a line length of 76 and a 2-byte separator, this adds one separator for
 			// 18.
-			long length = (long)((data.Length + UnencodedBlockSize - 1) / UnencodedBlockSize) * (long)EncodedBlockSize;
+			long length = (data.Length + UnencodedBlockSize - 1) / UnencodedBlockSize * (long)EncodedBlockSize;
 			if (LineLength > 0)
 			{
 				length += (length + LineLength - 1) / LineLength * ChunkSeparatorLength;

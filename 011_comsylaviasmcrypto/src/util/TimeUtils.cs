@@ -49,7 +49,7 @@ namespace com.sylavia.smcrypto.util
 			// Uses the default time zone and locale.
 			Date now = new Date();
 			SimpleDateFormat format = new SimpleDateFormat(pattern);
-			return ((DateFormat)format).format(now);
+			return format.format(now);
 		}
 	}
 }

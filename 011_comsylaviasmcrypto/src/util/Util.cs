@@ -75,13 +75,13 @@ namespace com.sylavia.smcrypto.util
 		public static int BytesToInt(byte[] bytes)
 		{
 			int result = 0;
-			int part = (255 & (int)((sbyte)bytes[0])) << 0;
+			int part = (255 & (sbyte)bytes[0]) << 0;
 			result |= part;
-			part = (255 & (int)((sbyte)bytes[1])) << 8;
+			part = (255 & (sbyte)bytes[1]) << 8;
 			result |= part;
-			part = (255 & (int)((sbyte)bytes[2])) << 16;
+			part = (255 & (sbyte)bytes[2]) << 16;
 			result |= part;
-			part = (255 & (int)((sbyte)bytes[3])) << 24;
+			part = (255 & (sbyte)bytes[3]) << 24;
 			result |= part;
 			return result;
 		}
@@ -90,7 +90,7 @@ namespace com.sylavia.smcrypto.util
 		{
 			// Only uppercase hex digits are found. Any other char gives indexOf -1, which becomes
 			// 0xFF.
-			return (byte)((sbyte)String.instancehelper_indexOf("0123456789ABCDEF", (int)ch));
+			return (byte)((sbyte)String.instancehelper_indexOf("0123456789ABCDEF", ch));
 		}
 
 		/// <summary>
@@ -117,8 +117,8 @@ namespace com.sylavia.smcrypto.util
 			while (index < length)
 			{
 				// The high nibble comes first, so 0x3C encodes as '3','C'.
-				output[position++] = digits[(240 & (int)((sbyte)data[index])) >> 4];
-				output[position++] = digits[15 & (int)((sbyte)data[index])];
+				output[position++] = digits[(240 & (sbyte)data[index]) >> 4];
+				output[position++] = digits[15 & (sbyte)data[index]];
 				index++;
 			}
 			return output;
@@ -155,7 +155,7 @@ namespace com.sylavia.smcrypto.util
 			int result = 0;
 			for (int i = length; i > 0; i--)
 			{
-				int ch = (int)String.instancehelper_charAt(str, i - 1);
+				int ch = String.instancehelper_charAt(str, i - 1);
 				int digit;
 				if (ch >= 48 && ch <= 57)
 				{
@@ -165,7 +165,7 @@ namespace com.sylavia.smcrypto.util
 				{
 					digit = ch - 55;
 				}
-				result = (int)ByteCodeHelper.d2i((double)result + Math.pow(16.0, (double)(length - i)) * (double)digit);
+				result = ByteCodeHelper.d2i(result + Math.pow(16.0, length - i) * digit);
 			}
 			return result;
 		}
@@ -178,7 +178,7 @@ namespace com.sylavia.smcrypto.util
 		{
 			// A leading byte with the top bit set would read as negative, so a zero byte is put in
 			// front to keep the value non-negative. An empty array throws here.
-			if ((int)((sbyte)bytes[0]) < 0)
+			if ((sbyte)bytes[0] < 0)
 			{
 				byte[] positive = new byte[bytes.Length + 1];
 				positive[0] = 0;
@@ -195,7 +195,7 @@ namespace com.sylavia.smcrypto.util
 			{
 				// Adding 256 puts the value in 256..511, which always has three hex digits, and
 				// dropping the first gives a two-digit pad. 0x0A becomes "10a", then "0A".
-				text = new StringBuilder().append(text).append(String.instancehelper_substring(Integer.toString((int)(bytes[i] + 256), 16), 1)).toString();
+				text = new StringBuilder().append(text).append(String.instancehelper_substring(Integer.toString(bytes[i] + 256, 16), 1)).toString();
 			}
 			text = String.instancehelper_toUpperCase(text);
 			return text;
@@ -261,7 +261,7 @@ namespace com.sylavia.smcrypto.util
 			int length = String.instancehelper_length(str);
 			for (int i = 0; i < length; i++)
 			{
-				int ch = (int)String.instancehelper_charAt(str, i);
+				int ch = String.instancehelper_charAt(str, i);
 				// No padding, so the output cannot be split back reliably: 'A' gives "41" and '\n'
 				// gives "a".
 				string hex = Integer.toHexString(ch);
@@ -278,7 +278,7 @@ namespace com.sylavia.smcrypto.util
 			int count = String.instancehelper_length(str) / width;
 			for (int j = 0; j < count; j++)
 			{
-				int ch = (int)((ushort)HexStringToInt(String.instancehelper_substring(str, j * width, (j + 1) * width)));
+				int ch = (ushort)HexStringToInt(String.instancehelper_substring(str, j * width, (j + 1) * width));
 				text = new StringBuilder().append(text).append((char)ch).toString();
 			}
 			return text;
@@ -291,7 +291,7 @@ namespace com.sylavia.smcrypto.util
 			int length = String.instancehelper_length(str);
 			for (int i = 0; i < length; i++)
 			{
-				int ch = (int)String.instancehelper_charAt(str, i);
+				int ch = String.instancehelper_charAt(str, i);
 				// Chars that are not hex digits are skipped and add no bits.
 				switch (ch)
 				{
@@ -357,7 +357,7 @@ namespace com.sylavia.smcrypto.util
 				string pair = String.instancehelper_substring(str, i * 2, i * 2 + 2);
 				int value = HexStringToInt(pair);
 				// Each two-digit pair is one char in 0..255.
-				int ch = (int)((ushort)value);
+				int ch = (ushort)value;
 				string part = String.valueOf((char)ch);
 				text = new StringBuilder().append(text).append(part).toString();
 			}
@@ -383,7 +383,7 @@ namespace com.sylavia.smcrypto.util
 			for (int i = 0; i < length; i++)
 			{
 				// A byte above 0x7F sign-extends, so 0x80 becomes char U+FF80, not U+0080.
-				int ch = (int)((ushort)((int)((sbyte)bytes[i])));
+				int ch = (ushort)((int)((sbyte)bytes[i]));
 				text = new StringBuilder().append(text).append((char)ch).toString();
 			}
 			return text;
@@ -395,10 +395,10 @@ namespace com.sylavia.smcrypto.util
 			int result = 0;
 			for (int i = length; i > 0; i--)
 			{
-				int ch = (int)String.instancehelper_charAt(str, i - 1);
+				int ch = String.instancehelper_charAt(str, i - 1);
 				// Any char other than '0' or '1' still adds its code minus 48 as a digit.
 				int digit = ch - 48;
-				result = (int)ByteCodeHelper.d2i((double)result + Math.pow(2.0, (double)(length - i)) * (double)digit);
+				result = ByteCodeHelper.d2i(result + Math.pow(2.0, length - i) * digit);
 			}
 			return result;
 		}
@@ -474,7 +474,7 @@ namespace com.sylavia.smcrypto.util
 			{
 				// A byte above 0x7F is passed as a negative int here, so toHexString returns 8
 				// chars ("ffffff80") and the output stops being two per byte.
-				string hex = Integer.toHexString((int)bytes[i]);
+				string hex = Integer.toHexString(bytes[i]);
 				if (String.instancehelper_length(hex) == 1)
 				{
 					text = new StringBuilder().append(text).append("0").append(hex).toString();
