@@ -35,7 +35,7 @@ namespace IMPP.Service
         {
             if (disposed)
             {
-                ((IDisposable)_fileTransfe).Dispose();
+                _fileTransfe.Dispose();
             }
         }
     }
