@@ -358,7 +358,7 @@ namespace IMPP.RaldeRia
                 }
                 else
                 {
-                    e.Result = (string)btnID;
+                    e.Result = btnID;
                 }
             }
             catch (Exception ex)
