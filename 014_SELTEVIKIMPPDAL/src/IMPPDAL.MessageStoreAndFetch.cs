@@ -797,11 +797,11 @@ namespace SELTEVIK.IMPP.DAL
         }
 
         /// <summary>
-        /// Despite its name this returns the message time, formatted with milliseconds (for example
+        /// Returns the message time, formatted with milliseconds (for example
         /// 2020-01-02 03:04:05.678), for use as msgTime in the paged queries. It returns empty when
         /// the message is not found or reading fails.
         /// </summary>
-        public string GetRowIDByMessageID(string msgId, MsgType type)
+        public string GetTimeByMessageID(string msgId, MsgType type)
         {
             try
             {

@@ -1634,11 +1634,11 @@ namespace IMPP.Client.Business.UnreadMsgDisplay
         {
             if (chat is P2PChat)
             {
-                return IMPPDAL.Instance.GetRowIDByMessageID(msgID, MsgType.PERSON);
+                return IMPPDAL.Instance.GetTimeByMessageID(msgID, MsgType.PERSON);
             }
             else if (chat is ChatRoom)
             {
-                return IMPPDAL.Instance.GetRowIDByMessageID(msgID, MsgType.GROUP);
+                return IMPPDAL.Instance.GetTimeByMessageID(msgID, MsgType.GROUP);
             }
             else
             {
