@@ -10,13 +10,11 @@ namespace SELTEVIK.IMPP.DAL
         /// </summary>
         /// <param name="msgText"></param>
         /// <param name="rowId"></param>
-        public void UpdatePersonMessage(string msgText, string rowId)
+        public void UpdateMsgReadBurnText(string msgText, string rowId)
         {
             NDbParameterCollection p = new NDbParameterCollection();
             p.Add("@MsgText", msgText);
             p.Add("@Id", rowId);
-            // Despite the name, this updates the burn-after-reading table, not the person message
-            // table.
             var strSql = @"UPDATE TD_MsgReadBurn SET MsgText = @MsgText WHERE Id = @Id";
             AsynDBExcutePara para = new AsynDBExcutePara(IMPPDBExcuteType.Update, strSql, p);
             AsynDBExcute(para);
