@@ -15,9 +15,9 @@ namespace SELTEVIK.IMPP.DAL
     public partial class IMPPDAL
     {
         /// <summary>
-        /// Returns the full rows, not a count; callers take the list length.
+        /// Returns the burn-after-reading messages that userJid received.
         /// </summary>
-        public List<MsgReadBurn> GetUnBurnedCount(string userJid)
+        public List<MsgReadBurn> GetUnBurnedList(string userJid)
         {
             string strSql = "select * from TD_MsgReadBurn where RecvPersonId =@RecvPersonId";
             var oparameter = new NDbParameterCollection();

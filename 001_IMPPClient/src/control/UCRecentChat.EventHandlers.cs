@@ -388,7 +388,7 @@ namespace IMPP.Client.control
         /// </summary>
         private int GetMsgReadBurnNum(string jid)
         {
-            List<IMPP.Model.ChatRecord.MsgReadBurn> List = SELTEVIK.IMPP.DAL.IMPPDAL.Instance.GetUnBurnedCount(jid);
+            List<IMPP.Model.ChatRecord.MsgReadBurn> List = SELTEVIK.IMPP.DAL.IMPPDAL.Instance.GetUnBurnedList(jid);
             List<IMPP.Model.ChatRecord.MsgReadBurn> List2 = new List<IMPP.Model.ChatRecord.MsgReadBurn>();
             if (List == null)
             {

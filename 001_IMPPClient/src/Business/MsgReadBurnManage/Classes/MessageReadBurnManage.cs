@@ -46,7 +46,7 @@ namespace IMPP.Client.Business.MsgReadBurnManage.Classes
             {
                 if (_unBurnedIds == null)
                 {
-                    _unBurnedIds = new HashSet<string>(IMPPDAL.Instance.GetUnBurnedCount(IMPPManager.Instance.UserInfo.Jid).Select(m => m.Id));
+                    _unBurnedIds = new HashSet<string>(IMPPDAL.Instance.GetUnBurnedList(IMPPManager.Instance.UserInfo.Jid).Select(m => m.Id));
                 }
                 return _unBurnedIds;
             }
