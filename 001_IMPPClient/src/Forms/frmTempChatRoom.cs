@@ -301,7 +301,7 @@ namespace IMPP.Client.Forms
 
             ucChatSendMessageBox1.HideReadBurn();
 
-            ucMultiAVMenu.GetParentChatRoom(this);
+            ucMultiAVMenu.SetParentChatRoom(this);
 
             // This handler is attached to a singleton and is detached in Disposed. It filters
             // every event by chat room JID and handle state.

@@ -11,7 +11,7 @@ namespace IMPP.Client.Business.MultiAVManage
 {
     /// <summary>
     /// Toolbar drop-down that starts a multi-party voice or video call for the temporary chat room
-    /// set through GetParentChatRoom. That must be called before either menu item is clicked,
+    /// set through SetParentChatRoom. That must be called before either menu item is clicked,
     /// because both handlers dereference _parentChatRoom without a null check.
     /// </summary>
     public class UCMultiAVMenu : ToolStripDropDownButton
@@ -61,10 +61,10 @@ namespace IMPP.Client.Business.MultiAVManage
 
 
         /// <summary>
-        /// Despite the name, this stores the room rather than returning it. It must run before any
+        /// Stores the room. It must run before any
         /// menu item is clicked.
         /// </summary>
-        public void GetParentChatRoom(IMPP.Client.Forms.frmTempChatRoom frm)
+        public void SetParentChatRoom(IMPP.Client.Forms.frmTempChatRoom frm)
         {
             _parentChatRoom = frm;
         }

@@ -60,7 +60,7 @@ namespace IMPP.Client.Business.MultiAVManage
         /// Must be called before either menu item is used; both handlers read _parentChatRoom
         /// without a null check.
         /// </summary>
-        public void GetParentChatRoom(frmReserveChatRoom frm)
+        public void SetParentChatRoom(frmReserveChatRoom frm)
         {
             _parentChatRoom = frm;
         }

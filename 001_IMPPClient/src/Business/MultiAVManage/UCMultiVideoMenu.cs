@@ -67,7 +67,7 @@ namespace IMPP.Client.Business.MultiAVManage
         /// </summary>
         private void ToolStripMenuItemSelectMember_MouseDown(object sender, MouseEventArgs e)
         {
-            // _parentChatRoom must already be set through GetParentChatRoom before the menu is
+            // _parentChatRoom must already be set through SetParentChatRoom before the menu is
             // used. Neither handler checks it for null.
             if (!_parentChatRoom.userOnLine)
             {
@@ -309,7 +309,7 @@ namespace IMPP.Client.Business.MultiAVManage
         /// Sets the owning group window that every handler reads. This must be called before any
         /// menu item is clicked.
         /// </summary>
-        public void GetParentChatRoom(ChatManager.WorkGroup.frmReserveChatRoom frm)
+        public void SetParentChatRoom(ChatManager.WorkGroup.frmReserveChatRoom frm)
         {
             _parentChatRoom = frm;
         }

@@ -9,7 +9,7 @@ namespace IMPP.Client.Business.WorkGroupManage
 {
     /// <summary>
     /// Toolbar drop-down offering file management and file search for a chat room. Both menu items
-    /// do nothing until GetParentChatRoom has supplied a room.
+    /// do nothing until SetParentChatRoom has supplied a room.
     /// </summary>
     public class UCFileManage : ToolStripDropDownButton
     {
@@ -71,7 +71,7 @@ namespace IMPP.Client.Business.WorkGroupManage
         /// <summary>
         /// Must be called before the menu is used. Passing null turns both items back into no-ops.
         /// </summary>
-        public void GetParentChatRoom(frmReserveChatRoom frm)
+        public void SetParentChatRoom(frmReserveChatRoom frm)
         {
             _parentChatRoom = frm;
         }

@@ -352,12 +352,12 @@ namespace IMPP.Client.Business.ChatManager.WorkGroup
             toolTipInfo.UseAnimation = true;
             toolTipInfo.SetToolTip(this.skinWTxtBoxQuery, chatRoomTip);
 
-            ucMultiAudioMenu.GetParentChatRoom(this);
-            ucMultiVideoMenu.GetParentChatRoom(this);
+            ucMultiAudioMenu.SetParentChatRoom(this);
+            ucMultiVideoMenu.SetParentChatRoom(this);
             AVRoomManager.Instance.OnAVRoomStateChange += new AVRoomHandler(Instance_OnAVRoomStateChange);
             #endregion
 
-            ucFileManage1.GetParentChatRoom(this);
+            ucFileManage1.SetParentChatRoom(this);
             #region 兼容和助手插件中的window打开方式传入的群信息无owner角色问题
             //遍历群成员列表，看看当前用户是不是拥有者，如果是拥有者，则改为拥有者的按钮
             try
