@@ -141,7 +141,7 @@ namespace IMPP.Client.Controls.Audio
         {
             InitializeComponent();
             BackColor = IMPPManager.BackColor;
-            HideControl(false);
+            SetControlsVisible(false);
             WinPlayer.OnMediaChange += new AxWMPLib._WMPOCXEvents_MediaChangeEventHandler(WinPlayer_OnMediaChange);
             this.Disposed += new EventHandler(AudioControl_Disposed);
             // This id tags this control's playback in WinPlayer, so WinPlayer_OnMediaChange can
@@ -488,9 +488,8 @@ namespace IMPP.Client.Controls.Audio
         /// 显示或隐藏进度条及时长控件
         /// </summary>
         /// <param name="start"></param>
-        private void HideControl(bool start)
+        private void SetControlsVisible(bool start)
         {
-            // true shows these parts and false hides them, despite the method's name.
             picBox_Process.Visible = start;
             p_CneterBottom.Visible = start;
             p_CenterTop.Visible = start;
@@ -603,7 +602,7 @@ namespace IMPP.Client.Controls.Audio
                         //消除文件标识控件
                         this.roamSign = "";
                         //显示语音时长及进度条控件
-                        this.HideControl(true);
+                        this.SetControlsVisible(true);
 
                         // This is the constructors' width rule, applied here because the default
                         // constructor did not grow the control. Seconds from the body are not
