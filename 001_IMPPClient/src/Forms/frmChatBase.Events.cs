@@ -670,18 +670,16 @@ namespace IMPP.Client.Forms
             {
                 return;
             }
-            bool isExistDownloadingFile = false;
+            bool isExistWaitingFile = false;
             foreach (var file in flowLayoutPanel1.Controls)
             {
-                // Despite its name, the flag is set when any receive has not started yet; the bar
-                // stays while one is waiting.
                 if (file is UC_FileReceive && ((UC_FileReceive)file).IsDownloadingStart == false)
                 {
-                    isExistDownloadingFile = true;
+                    isExistWaitingFile = true;
                     break;
                 }
             }
-            if (FileReceiveAllControl != null && isExistDownloadingFile == false)
+            if (FileReceiveAllControl != null && isExistWaitingFile == false)
             {
                 _tabPageFile.Controls.Remove(FileReceiveAllControl);
             }
