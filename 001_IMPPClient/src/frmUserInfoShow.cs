@@ -729,12 +729,9 @@ namespace IMPP.Client
             string strDeptNameTitle = "部门 :";
             string sDeptNameContent = Message(_userInfo.DeptName);
 
-            // Despite their names, widthTitle (12) is the top offset of the first row and
-            // heightContent (8) is the left x of every title. heightTitle (17) is the height of a
-            // single text row.
             int heightTitle = 17;       //标题高度
-            int heightContent = 8;      //距顶端8个象素
-            int widthTitle = 12;        //标题长度
+            int leftTitle = 8;          //距左端8个象素
+            int topFirstRow = 12;       //距顶端12个象素
 
             // idrawHeightTele counts the 25-pixel rows used so far by phone, mobile and fax.
             // idrawHeightFax counts email and department rows, each of which adds a 9-pixel gap.
@@ -771,38 +768,38 @@ namespace IMPP.Client
             {
                 _isDrawTele = true;
                 //电话 标题
-                _rcTeleTitle = new Rectangle(heightContent, widthTitle, widhtContent, heightTitle);
+                _rcTeleTitle = new Rectangle(leftTitle, topFirstRow, widhtContent, heightTitle);
                 _TeleTitle = Graphics.FromImage(bitmap);
-                _TeleTitle.DrawString(strTeleTitle, font, Brushes.Black, heightContent, widthTitle);
+                _TeleTitle.DrawString(strTeleTitle, font, Brushes.Black, leftTitle, topFirstRow);
 
                 //电话
                 if (("" == Message(_userInfo.Tel)) && ("" != Message(_userInfo.Tel_Add1)))
                 {
-                    _rcTeleContentTwo = new Rectangle(widhtContent, widthTitle, (widhtContent + 73), heightTitle);
+                    _rcTeleContentTwo = new Rectangle(widhtContent, topFirstRow, (widhtContent + 73), heightTitle);
                     _TeleTwoContent = Graphics.FromImage(bitmap);
-                    _TeleTwoContent.DrawString(sTelePhone2, font, Brushes.Black, widhtContent, widthTitle);
+                    _TeleTwoContent.DrawString(sTelePhone2, font, Brushes.Black, widhtContent, topFirstRow);
 
                     idrawHeightTele += 1;
                 }
                 else if (("" != Message(_userInfo.Tel)) && ("" == Message(_userInfo.Tel_Add1)))
                 {
-                    _rcTeleContentOne = new Rectangle(widhtContent, widthTitle, (widhtContent + 73), heightTitle);
+                    _rcTeleContentOne = new Rectangle(widhtContent, topFirstRow, (widhtContent + 73), heightTitle);
                     _TeleOneContent = Graphics.FromImage(bitmap);
-                    _TeleOneContent.DrawString(sTelePhone1, font, Brushes.Black, widhtContent, widthTitle);
+                    _TeleOneContent.DrawString(sTelePhone1, font, Brushes.Black, widhtContent, topFirstRow);
 
                     idrawHeightTele += 1;
                 }
                 else
                 {
-                    _rcTeleContentOne = new Rectangle(widhtContent, widthTitle, (widhtContent + 136), heightTitle);
+                    _rcTeleContentOne = new Rectangle(widhtContent, topFirstRow, (widhtContent + 136), heightTitle);
                     _TeleOneContent = Graphics.FromImage(bitmap);
-                    _TeleOneContent.DrawString(sTelePhone1, font, Brushes.Black, widhtContent, widthTitle);
+                    _TeleOneContent.DrawString(sTelePhone1, font, Brushes.Black, widhtContent, topFirstRow);
 
                     idrawHeightTele += 1;
 
-                    _rcTeleContentTwo = new Rectangle(widhtContent, widthTitle + 25, (widhtContent + 136), heightTitle);
+                    _rcTeleContentTwo = new Rectangle(widhtContent, topFirstRow + 25, (widhtContent + 136), heightTitle);
                     _TeleTwoContent = Graphics.FromImage(bitmap);
-                    _TeleTwoContent.DrawString(sTelePhone2, font, Brushes.Black, widhtContent, widthTitle + 25);
+                    _TeleTwoContent.DrawString(sTelePhone2, font, Brushes.Black, widhtContent, topFirstRow + 25);
 
                     idrawHeightTele += 1;
                 }
@@ -817,14 +814,14 @@ namespace IMPP.Client
             {
                 _isDrawMibile = true;
                 //手机 标题
-                _rcMobileTitle = new Rectangle(heightContent, widthTitle + idrawHeightMbile * idrawHeightTele, 85, heightTitle);
+                _rcMobileTitle = new Rectangle(leftTitle, topFirstRow + idrawHeightMbile * idrawHeightTele, 85, heightTitle);
                 _MobileTitle = Graphics.FromImage(bitmap);
                 _MobileTitle.DrawString(strMobileTitle, font, Brushes.Black, _rcMobileTitle);
 
                 //手机
                 if (("" == Message(_userInfo.Mobile)) && ("" != Message(_userInfo.Mobile_Add1)))
                 {
-                    _rcMobileContentTwo = new Rectangle(widhtContent, widthTitle + idrawHeightMbile * idrawHeightTele, 85, heightTitle);
+                    _rcMobileContentTwo = new Rectangle(widhtContent, topFirstRow + idrawHeightMbile * idrawHeightTele, 85, heightTitle);
                     _MobileTwoContent = Graphics.FromImage(bitmap);
                     // p is the pointer position in panel coordinates, taken at the start of the
                     // call. Underlining the hovered number is what marks it as clickable, and it
@@ -846,7 +843,7 @@ namespace IMPP.Client
                 {
                     if (("" != Message(_userInfo.Mobile)) && ("" == Message(_userInfo.Mobile_Add1)))
                     {
-                        _rcMobileContentOne = new Rectangle(widhtContent, widthTitle + idrawHeightMbile * idrawHeightTele, 85, heightTitle);
+                        _rcMobileContentOne = new Rectangle(widhtContent, topFirstRow + idrawHeightMbile * idrawHeightTele, 85, heightTitle);
                         _MobileOneContent = Graphics.FromImage(bitmap);
                         if (_rcMobileContentOne.Contains(p))
                         {
@@ -862,7 +859,7 @@ namespace IMPP.Client
                     }
                     else
                     {
-                        _rcMobileContentOne = new Rectangle(widhtContent, widthTitle + idrawHeightMbile * idrawHeightTele, 85, heightTitle);
+                        _rcMobileContentOne = new Rectangle(widhtContent, topFirstRow + idrawHeightMbile * idrawHeightTele, 85, heightTitle);
                         _MobileOneContent = Graphics.FromImage(bitmap);
                         if (_rcMobileContentOne.Contains(p))
                         {
@@ -878,7 +875,7 @@ namespace IMPP.Client
 
                         // When both mobiles are present they share a single row. The second one
                         // sits 98 pixels further right instead of going on a new line.
-                        _rcMobileContentTwo = new Rectangle((widhtContent + 98), widthTitle + idrawHeightMbile * idrawHeightTele, 85, heightTitle);
+                        _rcMobileContentTwo = new Rectangle((widhtContent + 98), topFirstRow + idrawHeightMbile * idrawHeightTele, 85, heightTitle);
                         _MobileTwoContent = Graphics.FromImage(bitmap);
                         if (_rcMobileContentTwo.Contains(p))
                         {
@@ -906,7 +903,7 @@ namespace IMPP.Client
             {
                 _isDrawEmail = true;
                 //Email 标题
-                _rcEmailTitle = new Rectangle(heightContent, widthTitle + idrawHeightMbile * idrawHeightTele, 85, heightTitle);
+                _rcEmailTitle = new Rectangle(leftTitle, topFirstRow + idrawHeightMbile * idrawHeightTele, 85, heightTitle);
                 _EmailTitle = Graphics.FromImage(bitmap);
                 _EmailTitle.DrawString(strEmailTitle, font, Brushes.Black, _rcEmailTitle);
 
@@ -922,7 +919,7 @@ namespace IMPP.Client
                     SizeF size = _EmailOneContent.MeasureString(_userInfo.Email, font);
                     int iLenthOne = (int)size.Width + 1;
                     fEmailOneHeight = GetContentHeight(sEmail1, graphics, font, iLenthOne < 186 ? iLenthOne : 186);
-                    _rcEmailContentOne = new Rectangle(widhtContent, widthTitle + idrawHeightMbile * idrawHeightTele, iLenthOne < 186 ? iLenthOne : 186, (int)fEmailOneHeight);
+                    _rcEmailContentOne = new Rectangle(widhtContent, topFirstRow + idrawHeightMbile * idrawHeightTele, iLenthOne < 186 ? iLenthOne : 186, (int)fEmailOneHeight);
                     if (_rcEmailContentOne.Contains(p))
                     {
 
@@ -952,7 +949,7 @@ namespace IMPP.Client
                     // far and the measured height of the first line. With an empty first line,
                     // fEmailOneHeight keeps whatever value it held before, because it is a field
                     // rather than a local.
-                    _rcEmailContentTwo = new Rectangle(widhtContent, widthTitle + idrawHeightMbile * idrawHeightTele + idrawHeightEmail * idrawHeightFax + (int)fEmailOneHeight, iLenthTwo < 186 ? iLenthTwo : 186, (int)fEmailTwoHeight);
+                    _rcEmailContentTwo = new Rectangle(widhtContent, topFirstRow + idrawHeightMbile * idrawHeightTele + idrawHeightEmail * idrawHeightFax + (int)fEmailOneHeight, iLenthTwo < 186 ? iLenthTwo : 186, (int)fEmailTwoHeight);
                     if (_rcEmailContentTwo.Contains(p))
                     {
                         if (PluginManager.GetInstance().GetPlugin("plugins.emaillib") != null)
@@ -972,7 +969,7 @@ namespace IMPP.Client
                     SizeF size3 = _EmailThreeContent.MeasureString(_userInfo.Email_Add2, font);
                     int iLenthThree = (int)size3.Width + 1;
                     fEmailThreeHeight = GetContentHeight(sEmail3, graphics, font, iLenthThree < 186 ? iLenthThree : 186);
-                    _rcEmailContentThree = new Rectangle(widhtContent, widthTitle + idrawHeightMbile * idrawHeightTele + idrawHeightEmail * idrawHeightFax + (int)fEmailOneHeight + (int)fEmailTwoHeight, iLenthThree < 186 ? iLenthThree : 186, (int)fEmailThreeHeight);
+                    _rcEmailContentThree = new Rectangle(widhtContent, topFirstRow + idrawHeightMbile * idrawHeightTele + idrawHeightEmail * idrawHeightFax + (int)fEmailOneHeight + (int)fEmailTwoHeight, iLenthThree < 186 ? iLenthThree : 186, (int)fEmailThreeHeight);
                     if (_rcEmailContentThree.Contains(p))
                     {
                         if (PluginManager.GetInstance().GetPlugin("plugins.emaillib") != null)
@@ -997,12 +994,12 @@ namespace IMPP.Client
             {
                 _isDrawFax = true;
                 //标题
-                _rcFaxTitle = new Rectangle(heightContent, widthTitle + idrawHeightMbile * idrawHeightTele + idrawHeightEmail * idrawHeightFax + (int)fEmailOneHeight + (int)fEmailTwoHeight + (int)fEmailThreeHeight, widhtContent, heightTitle);
+                _rcFaxTitle = new Rectangle(leftTitle, topFirstRow + idrawHeightMbile * idrawHeightTele + idrawHeightEmail * idrawHeightFax + (int)fEmailOneHeight + (int)fEmailTwoHeight + (int)fEmailThreeHeight, widhtContent, heightTitle);
                 _FaxTitle = Graphics.FromImage(bitmap);
                 _FaxTitle.DrawString(strFaxTitle, font, Brushes.Black, _rcFaxTitle);
 
                 //内容
-                _rcFaxContent = new Rectangle(widhtContent, widthTitle + idrawHeightMbile * idrawHeightTele + idrawHeightEmail * idrawHeightFax + (int)fEmailOneHeight + (int)fEmailTwoHeight + (int)fEmailThreeHeight, widhtContent + 111, heightTitle);
+                _rcFaxContent = new Rectangle(widhtContent, topFirstRow + idrawHeightMbile * idrawHeightTele + idrawHeightEmail * idrawHeightFax + (int)fEmailOneHeight + (int)fEmailTwoHeight + (int)fEmailThreeHeight, widhtContent + 111, heightTitle);
                 _FaxOneContent = Graphics.FromImage(bitmap);
                 _FaxOneContent.DrawString(sFax, font, Brushes.Black, _rcFaxContent);
 
@@ -1018,7 +1015,7 @@ namespace IMPP.Client
                 // The department title uses the same y as the fax row. Fax increments
                 // idrawHeightTele only after its own y has been computed, so when fax is present
                 // this y is taken before that increment is counted.
-                _DeptNameTitle.DrawString(strDeptNameTitle, font, Brushes.Black, heightContent, widthTitle + idrawHeightMbile * idrawHeightTele + idrawHeightEmail * idrawHeightFax + (int)fEmailOneHeight + (int)fEmailTwoHeight + (int)fEmailThreeHeight);
+                _DeptNameTitle.DrawString(strDeptNameTitle, font, Brushes.Black, leftTitle, topFirstRow + idrawHeightMbile * idrawHeightTele + idrawHeightEmail * idrawHeightFax + (int)fEmailOneHeight + (int)fEmailTwoHeight + (int)fEmailThreeHeight);
 
 
                 //内容
@@ -1026,7 +1023,7 @@ namespace IMPP.Client
                 // The department text wraps within 186 pixels, and its measured height adds to the
                 // form height.
                 fDeptNameHeight = GetContentHeight(sDeptNameContent, graphics, font, 186);
-                _rcDeptNameContent = new Rectangle(widhtContent, widthTitle + idrawHeightMbile * idrawHeightTele + idrawHeightEmail * idrawHeightFax + (int)fEmailOneHeight + (int)fEmailTwoHeight + (int)fEmailThreeHeight, (186), (int)fDeptNameHeight);
+                _rcDeptNameContent = new Rectangle(widhtContent, topFirstRow + idrawHeightMbile * idrawHeightTele + idrawHeightEmail * idrawHeightFax + (int)fEmailOneHeight + (int)fEmailTwoHeight + (int)fEmailThreeHeight, (186), (int)fDeptNameHeight);
                 _DeptNameContent.DrawString(sDeptNameContent, font, Brushes.Black, _rcDeptNameContent);
 
                 idrawHeightFax += 1;
