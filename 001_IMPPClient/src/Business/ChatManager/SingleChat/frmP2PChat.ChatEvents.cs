@@ -114,7 +114,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
         {
             // The tab is located by the panel's caption. A negative index means no tab page
             // carries that caption and nothing is removed.
-            int selectIndex = GetSelectIndex(((Control)vncChatObj.getVncPanel()).Text);
+            int selectIndex = GetSelectIndex(vncChatObj.getVncPanel().Text);
             if (selectIndex >= 0)
             {
                 skinTabControl1.TabPages.RemoveAt(selectIndex);
@@ -291,7 +291,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
 
         private void audioChatPanel_FormClosed(object sender, FormClosedEventArgs e)
         {
-            int selectIndex = GetSelectIndex(((Control)this.audioChatSession.GetAudioChatPanel()).Text);
+            int selectIndex = GetSelectIndex(this.audioChatSession.GetAudioChatPanel().Text);
             if (selectIndex >= 0)
             {
                 skinTabControl1.TabPages.RemoveAt(selectIndex);

@@ -118,7 +118,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
                     // The customer chat is built only when someone handles TransferToLaborEvent.
                     // Either way, the roster button is still hidden and the tab transfer still
                     // runs.
-                    com.vision.smack.ChatManager cm = (com.vision.smack.ChatManager)IMPPManager.Instance.P2PChatManager;
+                    com.vision.smack.ChatManager cm = IMPPManager.Instance.P2PChatManager;
 
                     Chat customerChat = cm.GetChat(IMPPManager.Instance.Connection, customerJid, "", "chat");
 

@@ -374,7 +374,7 @@ namespace IMPP.Client.Business.ChatManager.SingleChat
 				}
 				string NickName = "";
 
-				this.MyChatUserName = ((com.vision.smack.Chat)_chat).myJid.Name;
+				this.MyChatUserName = _chat.myJid.Name;
 				NickName = OtherChatUserName = _chat.OtherJid.Name;
 				string signature = string.Empty; //个性签名
 
