@@ -150,11 +150,11 @@ namespace IMPP.Client.Business.MultiAVManage
             if (currentRoom != null)
             {
                 //room刷新在线视频
-                var memList = currentRoom.MemberDictionary.Values.Where(c => c.VideoChannel != (uint)0)
+                var memList = currentRoom.MemberDictionary.Values.Where(c => c.VideoChannel != 0)
                     .Select(c => c.VideoChannel).ToList();
                 // Desktop-share channels are also treated as live, so a panel showing a shared
                 // screen is never reclaimed as free.
-                memList.AddRange(currentRoom.MemberDictionary.Values.Where(c => c.DeskChannel != (uint)0)
+                memList.AddRange(currentRoom.MemberDictionary.Values.Where(c => c.DeskChannel != 0)
                    .Select(c => c.DeskChannel));
                 if (memList != null)
                 {
@@ -432,7 +432,7 @@ namespace IMPP.Client.Business.MultiAVManage
                         // channel of 0 asks for a new channel to be assigned.
                         MemberInfo memberInfo = new MemberInfo(IMPPManager.Instance.UserInfo.Jid);
                         memberInfo.Mic = 0;
-                        memberInfo.VoiceChannel = (uint)0;
+                        memberInfo.VoiceChannel = 0;
                         //可能开启语音的时候未打开视频
                         if (!_isVideoEnable)
                         {
@@ -476,7 +476,7 @@ namespace IMPP.Client.Business.MultiAVManage
                             memberInfo.Mic = 0;
                         else
                             memberInfo.Mic = -1;
-                        memberInfo.VoiceChannel = (uint)0;
+                        memberInfo.VoiceChannel = 0;
                         AVRoomManager.Instance.SetDeviceAndChannelRequest(currentRoom.RoomID, currentRoom.ChatRoomJID, memberInfo, "audioStart");
                     }
                 }
@@ -502,7 +502,7 @@ namespace IMPP.Client.Business.MultiAVManage
                         _isVideoEnable = true;
                         MemberInfo memberInfo = new MemberInfo(IMPPManager.Instance.UserInfo.Jid);
                         memberInfo.Camera = 0;
-                        memberInfo.VoiceChannel = (uint)0;
+                        memberInfo.VoiceChannel = 0;
                         AVRoomManager.Instance.SetDeviceAndChannelRequest(currentRoom.RoomID, currentRoom.ChatRoomJID, memberInfo, "videoStart");
                     }
                 }
@@ -547,7 +547,7 @@ namespace IMPP.Client.Business.MultiAVManage
                             _isVideoEnable = false;
                         }
 
-                        memberInfo.VideoChannel = (uint)0;
+                        memberInfo.VideoChannel = 0;
                         AVRoomManager.Instance.SetDeviceAndChannelRequest(currentRoom.RoomID, currentRoom.ChatRoomJID, memberInfo, "videoStart");
                     }
                 }
