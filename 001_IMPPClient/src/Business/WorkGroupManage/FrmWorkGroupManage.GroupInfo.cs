@@ -334,7 +334,7 @@ namespace IMPP.Client.Business.WorkGroupManage
                     //设置名称，直接输入到文本框中
                     this.skinWtbGroupName.Text = UtilsText.TrimString(_chatRoom.Name);
                     //设置描述
-                    this.skinWtbGroupDescription.Text = UtilsText.TrimString(((com.vision.smack.Chat)_chatRoom).description);
+                    this.skinWtbGroupDescription.Text = UtilsText.TrimString(_chatRoom.description);
                     return;
                 }
                 else

@@ -372,7 +372,7 @@ namespace IMPP.Client.Business.WorkGroupManage
 			// waiting for the server to push it. An occupant that is not in the cache is skipped.
 			_chatRoom.SetOccupantAffiliation(jid, affiliation);
 			var oc = (Occupant) _chatRoom.Occupants[jid];
-			if ((object) oc != null)
+			if (oc != null)
 			{
 				oc.Affiliation = affiliation;
 			}
