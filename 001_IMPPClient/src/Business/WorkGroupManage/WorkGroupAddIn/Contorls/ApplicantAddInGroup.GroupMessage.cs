@@ -374,7 +374,7 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
                     this.skinLabel2.Location = new System.Drawing.Point(lblAgreeOrRefuse.Location.X + lblAgreeOrRefuse.Width, this.skinLabel2.Location.Y);
                     this.lblApplicantGroup.Location = new System.Drawing.Point(skinLabel2.Location.X + skinLabel2.Width, this.lblApplicantGroup.Location.Y);
                     lblApplicantGroup.Tag = _message.Target;
-                    ChatRoom _chatRoom = IMPPManager.Instance.MucManager.GetGroup(IMPPManager.Instance.Connection, _message.GroupJid, null, null) as ChatRoom;
+                    ChatRoom _chatRoom = IMPPManager.Instance.MucManager.GetGroup(IMPPManager.Instance.Connection, _message.GroupJid, null, null);
 
                     UserInfo _groupUserInfo = WorkGroupExtendManager.GetInstance().CreateUserInfo(_chatRoom);
                     Image groupImage = CustomEffigyManager.GetInstance().GetCustomEffigyImage(_groupUserInfo, CustomEffigyType.Online_56);
@@ -423,7 +423,7 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
                     //工作组名片，要显示申请工作组对应的图片
                     if (!string.IsNullOrEmpty(_message.ApplicantJid))
                     {
-                        ChatRoom _workGroup = IMPPManager.Instance.MucManager.GetGroup(IMPPManager.Instance.Connection, _message.ApplicantJid, null, null) as ChatRoom;
+                        ChatRoom _workGroup = IMPPManager.Instance.MucManager.GetGroup(IMPPManager.Instance.Connection, _message.ApplicantJid, null, null);
 
                         UserInfo _groupUserInfo = WorkGroupExtendManager.GetInstance().CreateUserInfo(_workGroup);
                         defaultGroupImage = CustomEffigyManager.GetInstance().GetCustomEffigyImage(_groupUserInfo, CustomEffigyType.Online_56);

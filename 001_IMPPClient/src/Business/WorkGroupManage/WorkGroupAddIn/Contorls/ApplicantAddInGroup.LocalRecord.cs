@@ -422,7 +422,7 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
                     _childGroupJid=listitem.ChildGroupJid;
                     _childGroupName=listitem.GroupName;
                     var childroom = (ChatRoom)IMPPManager.Instance.MucManager.GetChat(listitem.GroupJID);
-                    var room = (ChatRoom)IMPPManager.Instance.MucManager.GetGroup(IMPPManager.Instance.Connection, listitem.GroupJID);
+                    var room = IMPPManager.Instance.MucManager.GetGroup(IMPPManager.Instance.Connection, listitem.GroupJID);
                     // When there is no chat for the group, the name and portrait are filled from
                     // the cached MUC info.
                     if (childroom == null)

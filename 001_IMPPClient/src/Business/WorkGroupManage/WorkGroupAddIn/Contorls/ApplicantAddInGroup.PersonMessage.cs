@@ -43,19 +43,19 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
             switch (type)
             {
                 case GroupAuthType.AskforSend:
-                    ((Control)lblAgreeOrRefuse).Visible = false;
-                    ((Control)lblApplicantGroup).Visible = false;
+                    lblAgreeOrRefuse.Visible = false;
+                    lblApplicantGroup.Visible = false;
 
-                    ((Control)lblApplicantPerson).Tag = new com.vision.smack.Jid(_message.from).getBareJid();
+                    lblApplicantPerson.Tag = new com.vision.smack.Jid(_message.from).getBareJid();
                     // The display name comes from the roster remark for the bare JID, passed an
                     // empty string as its second argument; the full text is kept so the tooltip
                     // can show it once it is cut.
-                    _rosterRemarksText = RosterRemarksManager.GetRosterRemarksByJid(((Control)lblApplicantPerson).Tag.ToString(), "");
-                    ((Control)lblApplicantPerson).Text = RegValue.CutByteString(_rosterRemarksText, _subStringNumber, "...");
-                    ((Control)lblApplicantGroup).Tag = new com.vision.smack.Jid(_message.from).getBareJid();
+                    _rosterRemarksText = RosterRemarksManager.GetRosterRemarksByJid(lblApplicantPerson.Tag.ToString(), "");
+                    lblApplicantPerson.Text = RegValue.CutByteString(_rosterRemarksText, _subStringNumber, "...");
+                    lblApplicantGroup.Tag = new com.vision.smack.Jid(_message.from).getBareJid();
                     // Only the sent case records the group name.
                     _groupName = _message.GroupName;
-                    skinLabel2.Location = new Point(((Control)lblApplicantPerson).Location.X + ((Control)lblApplicantPerson).Width, skinLabel2.Location.Y);
+                    skinLabel2.Location = new Point(lblApplicantPerson.Location.X + lblApplicantPerson.Width, skinLabel2.Location.Y);
                     // Placed just right of the name label's current width, so the name label's
                     // text must be set first.
                     skinLabel2.Text = "添加您为联系人";
@@ -68,83 +68,83 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
                     // For example, a send time on 5 March 2024 shows as "2024年3月5日", with no zero
                     // padding.
                     applytime = string.Format("{0}年{1}月{2}日", dt.Year, dt.Month, dt.Day);
-                    ((Control)lblApplicantTime).Text = applytime;
+                    lblApplicantTime.Text = applytime;
                     break;
                 case GroupAuthType.AskforAgree:
-                    ((Control)lblbtnElide).Visible = false;
-                    ((Control)btnRefuse).Visible = false;
-                    ((Control)btnAgree).Visible = false;
-                    ((Control)lblchange).Visible = false;
-                    ((Control)lblApplicantmessage).Visible = false;
-                    ((Control)skinLabel7).Visible = false;
-                    ((Control)lblAgreeOrRefuse).Visible = false;
-                    ((Control)lblApplicantGroup).Visible = false;
-                    ((Control)lblApplicantGroup).Tag = new com.vision.smack.Jid(_message.from).getBareJid();
+                    lblbtnElide.Visible = false;
+                    btnRefuse.Visible = false;
+                    btnAgree.Visible = false;
+                    lblchange.Visible = false;
+                    lblApplicantmessage.Visible = false;
+                    skinLabel7.Visible = false;
+                    lblAgreeOrRefuse.Visible = false;
+                    lblApplicantGroup.Visible = false;
+                    lblApplicantGroup.Tag = new com.vision.smack.Jid(_message.from).getBareJid();
 
-                    ((Control)lblApplicantPerson).Tag = new com.vision.smack.Jid(_message.from).getBareJid();
-                    _rosterRemarksText = RosterRemarksManager.GetRosterRemarksByJid(((Control)lblApplicantPerson).Tag.ToString(), "");
-                    ((Control)lblApplicantPerson).Text = RegValue.CutByteString(_rosterRemarksText, _subStringNumber, "...");
-                    skinLabel2.Location = new Point(((Control)lblApplicantPerson).Location.X + ((Control)lblApplicantPerson).Width, skinLabel2.Location.Y);
+                    lblApplicantPerson.Tag = new com.vision.smack.Jid(_message.from).getBareJid();
+                    _rosterRemarksText = RosterRemarksManager.GetRosterRemarksByJid(lblApplicantPerson.Tag.ToString(), "");
+                    lblApplicantPerson.Text = RegValue.CutByteString(_rosterRemarksText, _subStringNumber, "...");
+                    skinLabel2.Location = new Point(lblApplicantPerson.Location.X + lblApplicantPerson.Width, skinLabel2.Location.Y);
                     skinLabel2.Text = "同意加您为联系人";
-                    ((Control)lblchange).Visible = true;
-                    ((Control)lblchange).Text = "已同意";
-                    ((Control)skinLabel4).Visible = true;
-                    ((Control)skinLabel4).Text = "申请时间:";
-                    ((Control)lblApplicantTime).Visible = true;
-                    ((Control)lblApplicantTime).Location = new Point(131, 34);
+                    lblchange.Visible = true;
+                    lblchange.Text = "已同意";
+                    skinLabel4.Visible = true;
+                    skinLabel4.Text = "申请时间:";
+                    lblApplicantTime.Visible = true;
+                    lblApplicantTime.Location = new Point(131, 34);
                     dt = Convert.ToDateTime(_message.SendTime);
                     applytime = string.Format("{0}年{1}月{2}日", dt.Year, dt.Month, dt.Day);
-                    ((Control)lblApplicantTime).Text = applytime;
+                    lblApplicantTime.Text = applytime;
                     break;
                 case GroupAuthType.AskforRefuse:
                     // Both helpers hide the buttons and all date and message labels, so the status
                     // and date controls shown below must be made visible again after these calls.
                     BtnVisisble();
                     LblVisisble();
-                    ((Control)lblApplicantGroup).Visible = false;
-                    ((Control)lblApplicantGroup).Tag = new com.vision.smack.Jid(_message.from).getBareJid();
+                    lblApplicantGroup.Visible = false;
+                    lblApplicantGroup.Tag = new com.vision.smack.Jid(_message.from).getBareJid();
 
-                    ((Control)lblApplicantPerson).Tag = new com.vision.smack.Jid(_message.from).getBareJid();
-                    _rosterRemarksText = RosterRemarksManager.GetRosterRemarksByJid(((Control)lblApplicantPerson).Tag.ToString(), "");
-                    ((Control)lblApplicantPerson).Text = RegValue.CutByteString(_rosterRemarksText, _subStringNumber, "...");
-                    skinLabel2.Location = new Point(((Control)lblApplicantPerson).Location.X + ((Control)lblApplicantPerson).Width, skinLabel2.Location.Y);
+                    lblApplicantPerson.Tag = new com.vision.smack.Jid(_message.from).getBareJid();
+                    _rosterRemarksText = RosterRemarksManager.GetRosterRemarksByJid(lblApplicantPerson.Tag.ToString(), "");
+                    lblApplicantPerson.Text = RegValue.CutByteString(_rosterRemarksText, _subStringNumber, "...");
+                    skinLabel2.Location = new Point(lblApplicantPerson.Location.X + lblApplicantPerson.Width, skinLabel2.Location.Y);
                     skinLabel2.Text = "拒绝加您为联系人";
-                    ((Control)lblchange).Visible = true;
-                    ((Control)lblchange).Text = "已拒绝";
-                    ((Control)skinLabel4).Visible = true;
-                    ((Control)skinLabel4).Text = "申请时间:";
+                    lblchange.Visible = true;
+                    lblchange.Text = "已拒绝";
+                    skinLabel4.Visible = true;
+                    skinLabel4.Text = "申请时间:";
                     // The refused case shows the date through the request-message label in the
                     // system's long date format, not through lblApplicantTime with the
                     // year-month-day pattern used by the other cases.
                     DateTime dtAskforRefuse = Convert.ToDateTime(_message.SendTime);
                     string strtimeAskforRefuse = dtAskforRefuse.ToLongDateString().ToString();
-                    ((Control)lblApplicantmessage).Visible = true;
-                    ((Control)lblApplicantmessage).Text = strtimeAskforRefuse;
+                    lblApplicantmessage.Visible = true;
+                    lblApplicantmessage.Text = strtimeAskforRefuse;
                     break;
                 // The pending case hides the buttons too, and sets the status text "已忽略" without
                 // making lblchange visible.
                 case GroupAuthType.AskforUntreated:
                      LblVisisble();
                      BtnVisisble();
-                    ((Control)lblApplicantGroup).Visible = false;
-                    ((Control)lblApplicantGroup).Tag = new com.vision.smack.Jid(_message.from).getBareJid();
+                    lblApplicantGroup.Visible = false;
+                    lblApplicantGroup.Tag = new com.vision.smack.Jid(_message.from).getBareJid();
 
-                    ((Control)lblApplicantPerson).Tag = new com.vision.smack.Jid(_message.from).getBareJid();
-                    _rosterRemarksText = RosterRemarksManager.GetRosterRemarksByJid(((Control)lblApplicantPerson).Tag.ToString(), "");
-                    ((Control)lblApplicantPerson).Text = RegValue.CutByteString(_rosterRemarksText, _subStringNumber, "...");
-                    skinLabel2.Location = new Point(((Control)lblApplicantPerson).Location.X + ((Control)lblApplicantPerson).Width, skinLabel2.Location.Y);
+                    lblApplicantPerson.Tag = new com.vision.smack.Jid(_message.from).getBareJid();
+                    _rosterRemarksText = RosterRemarksManager.GetRosterRemarksByJid(lblApplicantPerson.Tag.ToString(), "");
+                    lblApplicantPerson.Text = RegValue.CutByteString(_rosterRemarksText, _subStringNumber, "...");
+                    skinLabel2.Location = new Point(lblApplicantPerson.Location.X + lblApplicantPerson.Width, skinLabel2.Location.Y);
                     skinLabel2.Text = "添加您为联系人";
-                    ((Control)lblchange).Text = "已忽略";
+                    lblchange.Text = "已忽略";
                     break;
             }
             //设置Tooltip
-            if (((Control)lblApplicantPerson).Text.Contains("..."))
+            if (lblApplicantPerson.Text.Contains("..."))
             {
                 toolTip1.SetToolTip(lblApplicantPerson, _rosterRemarksText);
             }
             // _chatRoomText is not set anywhere in this method, so this tooltip uses whatever
             // value it already held.
-            if (((Control)lblApplicantGroup).Text.Contains("..."))
+            if (lblApplicantGroup.Text.Contains("..."))
             {
                 toolTip1.SetToolTip(lblApplicantGroup, _chatRoomText);
             }
@@ -172,12 +172,12 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
         /// </summary>
         public void LblVisisble()
         {
-            ((Control)lblAgreeOrRefuse).Visible = false;
-            ((Control)skinLabel4).Visible = false;
-            ((Control)lblApplicantmessage).Visible = false;
-            ((Control)lblApplicantmessage).Tag = 0;
-            ((Control)skinLabel7).Visible = false;
-            ((Control)lblApplicantTime).Visible = false;
+            lblAgreeOrRefuse.Visible = false;
+            skinLabel4.Visible = false;
+            lblApplicantmessage.Visible = false;
+            lblApplicantmessage.Tag = 0;
+            skinLabel7.Visible = false;
+            lblApplicantTime.Visible = false;
         }
 
         /// <summary>
@@ -185,9 +185,9 @@ namespace IMPP.Client.Business.WorkGroupManage.WorkGroupAddIn.Contorls
         /// </summary>
         public void BtnVisisble()
         {
-            ((Control)btnAgree).Visible = false;
-            ((Control)btnRefuse).Visible = false;
-            ((Control)lblbtnElide).Visible = false;
+            btnAgree.Visible = false;
+            btnRefuse.Visible = false;
+            lblbtnElide.Visible = false;
         }
     }
 }
