@@ -70,17 +70,17 @@ namespace IMPP.Client.control
                             }
                             else if (pMessage != null)
                             {
-                                if (!string.IsNullOrEmpty(((Packet)pMessage).from))
+                                if (!string.IsNullOrEmpty(pMessage.from))
                                 {
-                                    Jid fromJid = new Jid(((Packet)pMessage).from);
+                                    Jid fromJid = new Jid(pMessage.from);
                                     if (fromJid != null && !string.IsNullOrEmpty(fromJid.Name) && fromJid.Name.EndsWith(suffix))
                                     {
                                         return;
                                     }
                                 }
-                                else if (!string.IsNullOrEmpty(((Packet)pMessage).to))
+                                else if (!string.IsNullOrEmpty(pMessage.to))
                                 {
-                                    Jid toJid = new Jid(((Packet)pMessage).to);
+                                    Jid toJid = new Jid(pMessage.to);
                                     if (toJid != null && !string.IsNullOrEmpty(toJid.Name) && toJid.Name.EndsWith(suffix))
                                     {
                                         return;
@@ -168,7 +168,7 @@ namespace IMPP.Client.control
                     {
                         return;
                     }
-                    fnUpdateNodePosition(0, recent.PersonId, recent.LastMsg, fSendorReceive, dt, ((Packet)pMessage).id, pMessage);
+                    fnUpdateNodePosition(0, recent.PersonId, recent.LastMsg, fSendorReceive, dt, pMessage.id, pMessage);
                     return;
                 }
 

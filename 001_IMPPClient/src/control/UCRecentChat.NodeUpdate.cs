@@ -67,7 +67,7 @@ namespace IMPP.Client.control
 
             // Question-list messages take precedence over every other preview rule.
             // SuperXmppMessage bodies are left as they are.
-            if (UnreadMsgManager.IsQuestionListMsg(((Packet)message).from, message.body.text))
+            if (UnreadMsgManager.IsQuestionListMsg(message.from, message.body.text))
             {
                 _lastMsg = "[问题确认]";
             }

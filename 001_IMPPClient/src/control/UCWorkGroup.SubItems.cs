@@ -165,7 +165,7 @@ namespace IMPP.Client.control
             bool isSameData = false;
             foreach (var subItem in chatGroupItem.SubItems)
             {
-                if (((ChatListSubItem)subItem).OnlyGuid == _newSubItem.OnlyGuid)
+                if (subItem.OnlyGuid == _newSubItem.OnlyGuid)
                 {
                     isSameData = true;
                     break;
@@ -298,7 +298,7 @@ namespace IMPP.Client.control
                     chatRoom.join(connection.Jid.getChatRoomNick(), 0);
                     Thread.Sleep(100);
                     var statusTable = Presence.getStatusTable();
-                    var loginState = (string)connection.LoginState;
+                    var loginState = connection.LoginState;
                     var mode = (string)statusTable[loginState];
                     // The member lists name the owner, and OccupantLoaded puts the room in the list.
                     chatRoom.Load();
