@@ -61,8 +61,7 @@ namespace IMPP.Client.Business.MultiAVManage
 
 
         /// <summary>
-        /// Stores the room. It must run before any
-        /// menu item is clicked.
+        /// Stores the room. It must run before any menu item is clicked.
         /// </summary>
         public void SetParentChatRoom(IMPP.Client.Forms.frmTempChatRoom frm)
         {
