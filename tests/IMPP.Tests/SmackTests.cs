@@ -362,6 +362,38 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void AWorkGroupInvitation_ReachesTheMemberWithItsGroupName()
+        {
+            Smack alice = Login("alice", "alice123", "wgname");
+            Smack bob = Login("bob", "bob123", "wgname");
+            try
+            {
+                BlockingCollection<XmppMessage> got = new BlockingCollection<XmppMessage>();
+                bob.P2PChatManager.GetChat(bob.Connection, "alice@im.local").OnMessageProcessing += m => got.Add(m);
+                Online(bob);
+                com.vision.smack.muc.packet.WorkGroupEventNotity invite = new com.vision.smack.muc.packet.WorkGroupEventNotity(Guid.NewGuid().ToString(),
+                    alice.Connection.Jid.ToString(), "bob@im.local", "chat", com.vision.smack.muc.packet.SystemMessageType.Invite)
+                {
+                    body = new XmppMessage.Body("Alice邀请您加入工作组Project X"),
+                    Sessionid = "s-2",
+                    Target = "projectx@conference.im.local",
+                    GroupName = "Project X"
+                };
+                alice.Connection.send(invite.toXML());
+                XmppMessage message;
+                Assert.True(got.TryTake(out message, 10000));
+                com.vision.smack.muc.packet.WorkGroupEventNotity received = Assert.IsType<com.vision.smack.muc.packet.WorkGroupEventNotity>(message);
+                Assert.Equal("s-2", received.Sessionid);
+                Assert.Equal("Project X", received.GroupName);
+            }
+            finally
+            {
+                alice.Connection.Close();
+                bob.Connection.Close();
+            }
+        }
+
+        [Fact]
         public void AReadReceipt_ReachesTheSendersChatWithTheMessageId()
         {
             Smack alice = Login("alice", "alice123", "rcpt");

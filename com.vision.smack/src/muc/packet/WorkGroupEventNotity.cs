@@ -168,6 +168,12 @@ namespace com.vision.smack.muc.packet
                 sb.Append(SecurityElement.Escape(_sendTime));
                 sb.Append("</sendtime>");
             }
+            if (!String.IsNullOrEmpty(_groupName))
+            {
+                sb.Append("<groupname>");
+                sb.Append(SecurityElement.Escape(_groupName));
+                sb.Append("</groupname>");
+            }
             // GroupJid is written under the childgroupjid element name, not groupjid.
             if (!String.IsNullOrEmpty(_groupJid))
             {
