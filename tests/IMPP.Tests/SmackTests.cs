@@ -394,6 +394,35 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void ANotice_ArrivesWithItsText_AndASystemNoticeWithTheTextForThisUser()
+        {
+            Smack alice = Login("alice", "alice123", "notify");
+            Smack bob = Login("bob", "bob123", "notify");
+            try
+            {
+                BlockingCollection<XmppMessage> got = new BlockingCollection<XmppMessage>();
+                alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local").OnMessageProcessing += m => got.Add(m);
+                Online(alice);
+                foreach (string[] notice in new[] { new[] { "1004", "meeting at 3", "meeting at 3" },
+                    new[] { "5001", "{\"all\":\"to everyone\",\"other\":{\"alice@im.local\":\"to alice\"}}", "to alice" } })
+                {
+                    XmppMessage sent = new XmppMessage(Guid.NewGuid().ToString(), bob.Connection.Jid.ToString(), "alice@im.local", "chat");
+                    sent.body = new XmppMessage.Body(notice[1]);
+                    sent.Ralderia = new XmppMessage.ralderia { xmlns = "ralderia.im", type = notice[0] };
+                    bob.Connection.send(sent.toXML());
+                    XmppMessage message;
+                    Assert.True(got.TryTake(out message, 10000), notice[0]);
+                    Assert.Equal(notice[2], Assert.IsType<NotifyMessage>(message).body.text);
+                }
+            }
+            finally
+            {
+                alice.Connection.Close();
+                bob.Connection.Close();
+            }
+        }
+
+        [Fact]
         public void AReadReceipt_ReachesTheSendersChatWithTheMessageId()
         {
             Smack alice = Login("alice", "alice123", "rcpt");

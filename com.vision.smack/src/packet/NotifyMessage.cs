@@ -13,16 +13,15 @@ namespace com.vision.smack.packet
         public string NotifyType = "";// notifyType 通知类型，1000为系统通知类型，5000为订单状态更新通知类型
 
         /// <summary>
-        /// For every type other than 5001 the base body is kept unchanged.
+        /// The given body is kept; for type 5001 its text becomes the text meant for this user.
         /// </summary>
         public NotifyMessage(string p_id, string p_from, string p_to, string p_type, XmppMessage.Body messageBody,string notifyType, XMPPConnection connection) : base(p_id, p_from, p_to, p_type)
         {
             this.NotifyType = notifyType;
+            this.body = messageBody;
             //当通知类型为5001时显示当前jid对应的显示文本
             if (notifyType== "5001")
             {
-                // Reads this.body but is passed messageBody, so the base must already hold a body
-                // object.
                 this.body.text = GetNotifyMessageContent(messageBody.text, connection.Jid);
             }      
         }
