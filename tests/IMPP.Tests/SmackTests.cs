@@ -423,6 +423,19 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void ADirectFileMessage_CarriesTheFilesGuidNameAndSize()
+        {
+            var file = new com.vision.smack.packet.TCPManage.TCPFileMessage("m-1", "bob@im.local/pc", "alice@im.local", "chat", "g-1", "plan.bin", 2048);
+            System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
+            xml.LoadXml(file.toXML());
+            dynamic tcp = IMPP.Common.Json.Json.DynamicParse(xml.GetElementsByTagName("tcp")[0].InnerText);
+            Assert.NotNull(tcp);
+            Assert.Equal("g-1", (string)tcp.FileGuid);
+            Assert.Equal("plan.bin", (string)tcp.FileName);
+            Assert.Equal(2048L, (long)tcp.FileSize);
+        }
+
+        [Fact]
         public void AReadReceipt_ReachesTheSendersChatWithTheMessageId()
         {
             Smack alice = Login("alice", "alice123", "rcpt");

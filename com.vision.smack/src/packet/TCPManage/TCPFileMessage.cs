@@ -23,10 +23,11 @@ namespace com.vision.smack.packet.TCPManage
         public override string getChildElementXML()
         {
             StringBuilder sb = new StringBuilder();
-            // The element carries only the fixed header and an empty tcp element; the file fields
-            // set in the constructor are never written into it.
+            // The fixed header, then the file's guid, name and size as JSON text in the tcp element
+            // (escaped, as a name may hold '<' or '&').
             sb.Append("<ralderia xmlns=\"ralderia.im\" type=\"10\" ctype=\"0\" sendtime=\"\" version=\"\"><alert type=\"0\"/>");
             sb.Append("<tcp xmlns=\"urn:xmpp:tcp\">");
+            sb.Append(System.Security.SecurityElement.Escape(IMPP.Common.Json.Json.WebScriptSerializeObject(new { FileGuid, FileName, FileSize })));
             sb.Append("</tcp>");
             sb.Append("</ralderia>");
             string xml = sb.ToString();
@@ -72,7 +73,8 @@ namespace com.vision.smack.packet.TCPManage
         public override string getChildElementXML()
         {
             StringBuilder sb = new StringBuilder();
-            // Same fixed, empty envelope as the file message; this class adds no data of its own.
+            // The same fixed header as the file message with an empty tcp element; this class adds
+            // no data of its own.
             sb.Append("<ralderia xmlns=\"ralderia.im\" type=\"10\" ctype=\"0\" sendtime=\"\" version=\"\"><alert type=\"0\"/>");
             sb.Append("<tcp xmlns=\"urn:xmpp:tcp\">");
             sb.Append("</tcp>");
