@@ -2,6 +2,7 @@ namespace AutoPatch
 {
   /// <summary>
   /// 新方式的启动参数：pre_down 文件服务器地址 本地版本 用户JID 密码 部门ID
+  /// （密码为空时从标准输入读一行：客户端不把密码放在命令行上）
   /// </summary>
   public class ArgumentsInfo
   {
@@ -10,7 +11,7 @@ namespace AutoPatch
       FileServerUrl = args[1];
       Version = args[2];
       UserJid = args[3];
-      Password = args[4];
+      Password = string.IsNullOrEmpty(args[4]) ? System.Console.ReadLine() : args[4];
       DeptId = args[5];
     }
 

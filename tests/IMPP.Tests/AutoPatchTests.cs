@@ -1,7 +1,10 @@
 using System;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml;
 using AutoPatch;
@@ -121,6 +124,34 @@ namespace IMPP.Tests
             Assert.True(done.WaitOne(30000), "retry did not complete");
             Assert.Equal("retry", File.ReadAllText(Path.Combine(Base, Folder, "b.txt")));
             Clean();
+        }
+
+        /// <summary>The client (IMPP.Client's UpdateServer) leaves the password's place on AutoPatch's command line empty and
+        /// writes the password to its standard input, where AutoPatch's arguments read it.</summary>
+        [Fact]
+        public void ClientArguments_LeaveThePasswordOut_AutoPatchReadsItFromStandardInput()
+        {
+            IMPP.Client.ServerInfo servers = IMPP.Client.Config.ServerInfo;
+            string versionFile = IMPP.Helper.Config.ConfigPath.RootApplicationPath + "version.dat";
+            TextReader stdin = Console.In;
+            IMPP.Client.Config.ServerInfo = new IMPP.Client.ServerInfo { HTTPFileServer = new IMPP.Client.Server { IP = "127.0.0.1", Port = "8080", Protocol = "http" } };
+            IMPP.Client.IMPPManager.Instance.UpdateUserInfo(new IMPP.Common.UserInfo { Id = "alice", Jid = "alice@im.local", PassWord = "alice123", DeptID = "1000101" });
+            File.WriteAllText(versionFile, "9.9.0");
+            try
+            {
+                string line = (string)typeof(IMPP.Client.Business.Update.UpdateServer).GetMethod("GetArguments", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                string[] args = Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Cast<Match>().Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToArray();
+                Assert.Equal(new[] { "pre_down", "http://127.0.0.1:8080", "9.9.0", "alice", "", "1000101" }, args);
+
+                Console.SetIn(new StringReader("alice123" + Environment.NewLine));
+                Assert.Equal("alice123", new ArgumentsInfo(args).Password);
+            }
+            finally
+            {
+                Console.SetIn(stdin);
+                IMPP.Client.Config.ServerInfo = servers;
+                File.Delete(versionFile);
+            }
         }
 
         [Fact]

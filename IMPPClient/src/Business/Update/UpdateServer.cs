@@ -151,8 +151,9 @@ namespace IMPP.Client.Business.Update
                 string aregument = GetArguments();
                 // Win32Exception is the only exception caught; any other error reaches the caller.
                 // Started by its full path: a bare name is found in the working directory by
-                // Windows' shell only, not by Mono.
-                RunProcess(autoPatchFilePath, aregument, workingDirectory);
+                // Windows' shell only, not by Mono. The password goes to its standard input; this
+                // read is not guarded like GetUserJID, so a missing user throws out of here.
+                RunProcess(autoPatchFilePath, aregument, workingDirectory, IMPPManager.Instance.UserInfo.PassWord);
                 result = true;
             }
             catch (Win32Exception exc)
@@ -564,9 +565,9 @@ namespace IMPP.Client.Business.Update
             builder.Append(" ");
             builder.Append(QuoteArgument(GetUserJID()));//3
             builder.Append(" ");
-            // The password goes on the command line as-is. This line is not guarded like
-            // GetUserJID, so a missing user throws out of RunAutoPatch.
-            builder.Append(QuoteArgument(IMPPManager.Instance.UserInfo.PassWord));//4
+            // The password's place stays, empty: other local processes can read a command line,
+            // so RunAutoPatch hands the password over standard input and AutoPatch reads it there.
+            builder.Append(QuoteArgument(""));//4
             builder.Append(" ");
             builder.Append(QuoteArgument(GetDeptID()));//5
 
@@ -605,10 +606,13 @@ namespace IMPP.Client.Business.Update
             return sb.ToString();
         }
 
-        private static void RunProcess(string fileName, string arguments = "", string workingDirectory = "")
+        private static void RunProcess(string fileName, string arguments = "", string workingDirectory = "", string input = "")
         {
             ProcessStartInfo startInfo = new ProcessStartInfo();
             startInfo.FileName = fileName;
+            // The input is one line on the child's standard input, which needs a direct start.
+            startInfo.UseShellExecute = false;
+            startInfo.RedirectStandardInput = true;
             if (!string.IsNullOrEmpty(arguments))
             {
                 startInfo.Arguments = arguments;
@@ -618,7 +622,9 @@ namespace IMPP.Client.Business.Update
             {
                 startInfo.WorkingDirectory = workingDirectory;
             }
-            Process.Start(startInfo);
+            Process process = Process.Start(startInfo);
+            process.StandardInput.WriteLine(input);
+            process.StandardInput.Close();
         }
 
         /// <summary>
