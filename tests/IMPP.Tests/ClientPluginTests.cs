@@ -167,7 +167,8 @@ namespace IMPP.Tests
             }
         }
 
-        /// <summary>The tray menu's 桌面助手 (RaldeRiaManage.FindIMPPRaldeRia) starts the assistant beside the client, its data one argument.</summary>
+        /// <summary>The tray menu's 桌面助手 (RaldeRiaManage.FindIMPPRaldeRia) starts the assistant beside the client, its data one argument
+        /// with the password's place empty (the password goes to its standard input).</summary>
         [Fact]
         public void DesktopAssistant_StartsBesideTheClient_WithTheWholeData()
         {
@@ -197,7 +198,7 @@ namespace IMPP.Tests
                 StubServerFixture.WaitFor(() => (started = Directory.GetDirectories("/proc").FirstOrDefault(d => command(d).Any(a => a.EndsWith("IMPP.RaldeRia.exe")))) != null);
                 Assert.Equal(assistant, command(started)[1]);
                 string[] fields = command(started).Skip(2).Single().Split(',');
-                Assert.Equal(new[] { "imppralderia:10001", "alice", "alice123" }, fields.Take(3));
+                Assert.Equal(new[] { "imppralderia:10001", "alice", "" }, fields.Take(3));
                 Assert.Equal(new[] { "Example Org", "alice@im.local", _server.BaseUrl + "/ralderia" }, fields.Skip(4).Take(3));
                 Assert.EndsWith("ClientPlugin\\Plugins", fields[10]);
                 Assert.Equal(Color.FromArgb(0, 184, 160).ToArgb().ToString(), fields[11]);

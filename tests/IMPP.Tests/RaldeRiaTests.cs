@@ -66,6 +66,27 @@ namespace IMPP.Tests
             }
         }
 
+        /// <summary>The client starts the assistant with the password's place empty and the password on its standard input.</summary>
+        [Fact]
+        public void Start_WithThePasswordPlaceEmpty_ReadsThePasswordFromStandardInput()
+        {
+            TextReader stdin = Console.In;
+            Console.SetIn(new StringReader("alice123" + Environment.NewLine));
+            frmMain main = null;
+            try
+            {
+                main = new frmMain(new[] { Argument().Replace(",alice,alice123,", ",alice,,") });
+                Assert.Equal("alice123", main.Riddle);
+                Assert.Equal("alice", main.Account);
+                Assert.StartsWith("&token=t0&app_key=", main.AuthParam);
+            }
+            finally
+            {
+                Console.SetIn(stdin);
+                if (main != null) Close(main);
+            }
+        }
+
         [Fact]
         public void Start_ButtonsFromTheServerAreLaidOutInTheirRingAndTrayOrder()
         {

@@ -340,7 +340,8 @@ namespace IMPP.RaldeRia
                     string[] paramLink = strIndexOf.Split(',');
                     OrgID = paramLink[0];
                     Account = paramLink[1];
-                    Riddle = paramLink[2];
+                    // 客户端启动时密码位为空，密码从标准输入读一行（命令行可被本机其他进程读到）
+                    Riddle = string.IsNullOrEmpty(paramLink[2]) ? Console.ReadLine() : paramLink[2];
                     AuthParam = paramLink[3];
                     _imppFormName = paramLink[4];
                     _curAccountJid = paramLink[5];

@@ -148,7 +148,9 @@ namespace IMPP.Client.Business.RaldeRiaAssistant
                     // organisation, account, token, auth URL, portal name, Jid, assistant base
                     // URL, file download URL, file IP, file port, plugin path, skin colour. No
                     // field is escaped, so a value containing a comma shifts every field after it.
-                    // The same string goes in as a command-line argument or as WM_COPYDATA.
+                    // A running assistant gets the whole string as WM_COPYDATA; a started one gets it
+                    // as its command-line argument with the token's place empty, and the token on
+                    // its standard input, since other local processes can read a command line.
                     var strData = IMPPRaldeRia + orgCode + "," + account + "," + token + "," + authUrl + "," +
                                   elverexName + "," + api.UserInfo.Jid + "," + ralderia + "," + serverUrl + "," +
                                   fileServer.IP + "," + fileServer.Port + "," + plugpath + "," + skinColor;
@@ -194,6 +196,7 @@ namespace IMPP.Client.Business.RaldeRiaAssistant
 
                         if (!exists)
                         {
+                            var argData = strData.Remove((IMPPRaldeRia + orgCode + "," + account + ",").Length, token.Length);
                             // When the caller asks for a start, the assistant launches even if the
                             // user chose "closed for good". Without that flag, the registry
                             // setting decides.
@@ -203,9 +206,13 @@ namespace IMPP.Client.Business.RaldeRiaAssistant
                                 var p = new Process();
 
                                 psi.FileName = System.IO.Path.Combine(Application.StartupPath, RaldeRiaProcess);
-                                psi.Arguments = "\"" + strData + "\"";
+                                psi.Arguments = "\"" + argData + "\"";
+                                psi.UseShellExecute = false;
+                                psi.RedirectStandardInput = true;
                                 p.StartInfo = psi;
                                 p.Start();
+                                p.StandardInput.WriteLine(token);
+                                p.StandardInput.Close();
                             }
                             else
                             {
@@ -217,9 +224,13 @@ namespace IMPP.Client.Business.RaldeRiaAssistant
                                     var p = new Process();
 
                                     psi.FileName = System.IO.Path.Combine(Application.StartupPath, RaldeRiaProcess);
-                                    psi.Arguments = "\"" + strData + "\"";
+                                    psi.Arguments = "\"" + argData + "\"";
+                                    psi.UseShellExecute = false;
+                                    psi.RedirectStandardInput = true;
                                     p.StartInfo = psi;
                                     p.Start();
+                                    p.StandardInput.WriteLine(token);
+                                    p.StandardInput.Close();
                                 }
                             }
                         }
@@ -474,13 +485,20 @@ namespace IMPP.Client.Business.RaldeRiaAssistant
 
                     if (!exists)
                     {
+                        // The token's place is left empty, as in FindIMPPRaldeRia; the token goes to
+                        // the assistant's standard input.
+                        var argData = strData.Remove((IMPPRaldeRia + orgCode + "," + account + ",").Length, token.Length);
                         var psi = new ProcessStartInfo();
                         var p = new Process();
 
                         psi.FileName = System.IO.Path.Combine(Application.StartupPath, RaldeRiaProcess);
-                        psi.Arguments = "\"" + strData + "\"";
+                        psi.Arguments = "\"" + argData + "\"";
+                        psi.UseShellExecute = false;
+                        psi.RedirectStandardInput = true;
                         p.StartInfo = psi;
                         p.Start();
+                        p.StandardInput.WriteLine(token);
+                        p.StandardInput.Close();
                     }
                 }
                 else
