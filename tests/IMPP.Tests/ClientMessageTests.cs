@@ -462,6 +462,29 @@ namespace IMPP.Tests
             }
         }
 
+        /// <summary>An image alice sent to burn and never opened herself, burned when bob's read receipt comes (MessageCenter's
+        /// BurnedReceiptArrived calls BurnRead): its file is looked up in her chat with bob, and no chat is made for no one.</summary>
+        [Fact]
+        public void ReadAndBurn_SentImageBurnedByTheReceipt_IsLookedUpInTheChatWithTheReceiver()
+        {
+            IMPPManager alice = _server.LoginClient("pc");
+            NewStore();
+            string image = Path.GetTempFileName();
+            try
+            {
+                var sent = new ImgMsgBurn { MsgType = BurnType.FileTrans, Path = image, Message = new ReadAfterBurnMessage(Guid.NewGuid().ToString(), "alice@im.local/pc", "bob@im.local", "chat") { body = new XmppMessage.Body("#ftp#x/y/a.png#/ftp#") } };
+                MessageBurnedBase.BurnRead(sent, BurnType.FileTrans);
+                Assert.False(File.Exists(image));
+                Assert.False(alice.P2PChatManager.JidChats.ContainsKey(""));
+                Assert.True(alice.P2PChatManager.JidChats.ContainsKey("bob@im.local"));
+            }
+            finally
+            {
+                File.Delete(image);
+                alice.Connection.Close();
+            }
+        }
+
         /// <summary>A read-and-burn text with an image's opening tag and no closing one, as a user may type it, is drawn as
         /// its characters (MessageBurnedChatRecord, which UC_MessageReadBurned parses its body with).</summary>
         [Fact]

@@ -32,14 +32,16 @@ namespace IMPP.Client.Business.MessageReadBurned.Classes
 
         /// <summary>
         /// BurnTime may never have run when the burn is reached straight through Status = Burned,
-        /// so the id falls back to the message. The steps run in order: raise the burn event and
-        /// lower the count, drop the stored record, notify, then delete the shared and local files.
+        /// so the id and the receiver fall back to the message's. The steps run in order: raise the
+        /// burn event and lower the count, drop the stored record, notify, then delete the shared
+        /// and local files.
         /// </summary>
         public override void StarBurn()
         {
             if (_msgId == null)
             {
                 _msgId = Message.id;
+                _recvJid = new com.vision.smack.Jid(Message.to).getBareJid();
             }
             OnStartBurn(true, Message);
             DelMsgReadBurn(_msgId);
