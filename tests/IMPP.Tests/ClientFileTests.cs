@@ -11,13 +11,16 @@ using com.vision.smack.packet;
 using com.vision.smack.packet.TCPManage;
 using IMPP.Client;
 using IMPP.Client.Business.ChatManager.SingleChat;
+using IMPP.Client.Business.ChatManager.WorkGroup;
 using IMPP.Client.Business.RosterContacts;
 using IMPP.Client.Business.TCPFileManage;
+using IMPP.Client.Business.WorkGroupFileShare;
 using IMPP.Client.Core.FileTransferEngine;
 using IMPP.Client.Forms;
 using IMPP.Client.Framework.Utils;
 using IMPP.Common;
 using IMPP.Helper.Utils;
+using IMPP.ServiceBase.ModelBase.FileServiceBase;
 using SELTEVIK.IMPP.DAL;
 using Xunit;
 
@@ -27,8 +30,9 @@ namespace IMPP.Tests
     /// The client's file transfer: where a chat's files go on the file server (the client's FileTransferManager,
     /// for a user logged in to the stand-in server), the result of forwarding a file to several contacts
     /// (UC_FileSendForwardingResult), the states of a direct (TCP) transfer between the client's sender and
-    /// receiver (TcpSenderInfo, TcpReceiverInfo) over the TcpFileTransfer stand-in, and the chat window's completion of
-    /// a direct receive (recorded and receipted as an offline file's).
+    /// receiver (TcpSenderInfo, TcpReceiverInfo) over the TcpFileTransfer stand-in, the chat window's completion of
+    /// a direct receive (recorded and receipted as an offline file's), and a work group's shared files downloaded from
+    /// the room's share list (UC_WorkGroupFileDownload).
     /// </summary>
     [Collection("StubServer")]
     public class ClientFileTests
@@ -203,6 +207,64 @@ namespace IMPP.Tests
             {
                 bob.Connection.Close();
                 alice.Connection.Close();
+            }
+        }
+
+        /// <summary>
+        /// Two shared files of a work group, each downloaded from its row of the room's share list
+        /// (UC_WorkGroupFileDownload) before either is done: each row then opens its own file.
+        /// </summary>
+        [Fact]
+        public void SharedFiles_TwoDownloadsAtOnce_EachRowOpensItsOwnFile()
+        {
+            IMPPManager bob = _server.LoginClient("pc", "bob", "bob123", "Bob");
+            string dir = Path.Combine(Path.GetTempPath(), "a7-shared-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            IMPPDAL.Init(Path.Combine(dir, "MsgLib.db"), "bob", "im.local");
+            ServerInfo servers = IMPP.Client.Config.ServerInfo;
+            IMPP.Client.Config.ServerInfo = new ServerInfo
+            {
+                HTTPFileServer = new Server { IP = "127.0.0.1", Port = _server.Server.HttpPort.ToString() },
+                MessageServer = new Server { Domain = "im.local" }
+            };
+            ChatRoom room = (ChatRoom)bob.MucManager.GetChat(bob.Connection, "reserved10001@conference.im.local", "All Staff", ChatRoom.CHATROOM_RESERVED);
+            var window = new frmReserveChatRoom(room, null);
+            window.Show();
+            try
+            {
+                // two files on the file server, listed as the room's shared files
+                var rows = new List<UC_WorkGroupFileDownload>();
+                foreach (string name in new[] { "first.bin", "second.bin" })
+                {
+                    string source = Path.Combine(dir, "up-" + name);
+                    File.WriteAllBytes(source, new byte[256 * 1024]);
+                    var upload = bob.Service.FileTransfer.FileUpload(new FileUploadPara("127.0.0.1", (ushort)_server.Server.HttpPort, null, source, 4096, 10000, false, "tok"));
+                    var info = new FileInfoDTO { fileid = upload.FileID, filepath = upload.FileID, name = name, filesize = 256 * 1024, sender = "alice@im.local", senderName = "Alice", sendertime = DateTime.Now };
+                    rows.Add(new UC_WorkGroupFileDownload(room, window, info, false));
+                }
+                // both rows start their download, as their download link does, before either completion is handled
+                MethodInfo download = typeof(UC_WorkGroupFileDownload).GetMethod("FileDownload", BindingFlags.NonPublic | BindingFlags.Instance);
+                foreach (var row in rows)
+                    download.Invoke(row, new object[] { Path.Combine(dir, row.ServerFileInfo.name) });
+                FieldInfo downloaded = typeof(UC_WorkGroupFileDownload).GetField("_downloadedFilePath", BindingFlags.NonPublic | BindingFlags.Instance);
+                // the window hands each completion to its rows on this thread
+                DateTime end = DateTime.Now.AddSeconds(15);
+                while ((rows.Any(r => !File.Exists(Path.Combine(dir, r.ServerFileInfo.name))) || rows.Any(r => downloaded.GetValue(r) == null)) && DateTime.Now < end)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+                Thread.Sleep(300);
+                System.Windows.Forms.Application.DoEvents();
+
+                Assert.Equal(rows.Select(r => Path.Combine(dir, r.ServerFileInfo.name)), rows.Select(r => (string)downloaded.GetValue(r)));
+            }
+            finally
+            {
+                window.FlowPanelFile.Controls.Clear();
+                window.Close();
+                IMPP.Client.Config.ServerInfo = servers;
+                bob.Connection.Close();
             }
         }
 

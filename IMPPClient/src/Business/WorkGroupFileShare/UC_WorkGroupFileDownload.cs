@@ -264,6 +264,12 @@ namespace IMPP.Client.Business.WorkGroupFileShare
         /// <param name="fileReceiveControl"></param>
         private void _parentChatRoom_FileReceiveCompletedEvent(UC_FileReceive fileReceiveControl)
         {
+            // The room raises this for every file it receives; another file's completion is left
+            // to that file's control.
+            if (fileReceiveControl != null && fileReceiveControl.MessageGuid != this.ServerFileInfo.fileid)
+            {
+                return;
+            }
             if (fileReceiveControl != null)
             {
                 string filePath = fileReceiveControl.FilePath;
