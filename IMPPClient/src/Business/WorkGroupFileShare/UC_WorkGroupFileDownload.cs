@@ -316,6 +316,10 @@ namespace IMPP.Client.Business.WorkGroupFileShare
         /// <param name="ex">异常对象</param>
         private void _parentChatRoom_FileReceiveErrorEvent(UC_FileReceive fileReceiveControl, Exception ex)
         {
+            if (fileReceiveControl != null && fileReceiveControl.MessageGuid != this.ServerFileInfo.fileid)
+            {
+                return;
+            }
             this._parentChatRoom.FileReceiveErrorEvent -= _parentChatRoom_FileReceiveErrorEvent;
             this.FileDownloadUnSuccess(fileReceiveControl);
         }
@@ -325,6 +329,10 @@ namespace IMPP.Client.Business.WorkGroupFileShare
         /// </summary>
         private void _parentChatRoom_FileReceiveCancelEvent(UC_FileReceive fileReceiveControl)
         {
+            if (fileReceiveControl != null && fileReceiveControl.MessageGuid != this.ServerFileInfo.fileid)
+            {
+                return;
+            }
             this._parentChatRoom.FileReceiveCancelEvent -= _parentChatRoom_FileReceiveCancelEvent;
             this.FileDownloadUnSuccess(fileReceiveControl);
         }

@@ -66,6 +66,7 @@ namespace IMPP.Client.Business.MessageReadBurned.Classes
             if (_msgId == null)
             {
                 _msgId = Message.id;
+                _recvJid = new com.vision.smack.Jid(Message.to).getBareJid();
             }
             OnStartBurn(true, Message);
 
