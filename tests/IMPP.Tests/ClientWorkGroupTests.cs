@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using com.vision.smack;
 using com.vision.smack.muc;
@@ -451,6 +452,58 @@ namespace IMPP.Tests
             }
             finally
             {
+                client.Connection.Close();
+            }
+        }
+
+        /// <summary>The create window's 创建 as the user presses it (btnSave_Click), with handles checked for use from another
+        /// thread as Windows checks them under a debugger: its worker makes the room, takes the typed name and description,
+        /// closes the window, sends the group's info and marks the room as the user's own. Returns the room once the window
+        /// has closed and the room is marked, or null.</summary>
+        private ChatRoom CreateInTheWindow(string name, string description)
+        {
+            bool check = Control.CheckForIllegalCrossThreadCalls;
+            Control.CheckForIllegalCrossThreadCalls = true;
+            var form = new FrmCreateReservedRoom(true);
+            try
+            {
+                form.Show();
+                Func<string, object> field = n => typeof(FrmCreateReservedRoom).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                ((Control)field("txtRoomName")).Text = name;
+                ((Control)field("txtRoomDesc")).Text = description;
+                typeof(FrmCreateReservedRoom).GetMethod("btnSave_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                Func<bool> done = () => form.IsDisposed && field("_chatRoom") is ChatRoom room && room.IsMyOwnGroup;
+                DateTime end = DateTime.Now.AddSeconds(10);
+                while (!done() && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+                return done() ? (ChatRoom)field("_chatRoom") : null;
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = check;
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void CreatingAWorkGroupInItsWindow_ClosesTheWindow_AndSendsTheTypedNameAndDescription()
+        {
+            IMPPManager client = _server.LoginClient("a4c");
+            ServiceManager.MUCWService = new IMUCWService { Url = _server.BaseUrl + "/ElveRexServerP2/service/IMUCWService" };
+            try
+            {
+                ChatRoom room = CreateInTheWindow("Planning", "weekly plans");
+                Assert.NotNull(room);
+                MucInforDTO info = ServiceManager.MUCWService.queryMucInforByJID(room.ChatRoomJid.getBareJid());
+                Assert.Equal("Planning", info.naturalname);
+                Assert.Equal("weekly plans", info.description);
+            }
+            finally
+            {
+                ServiceManager.MUCWService = null;
                 client.Connection.Close();
             }
         }

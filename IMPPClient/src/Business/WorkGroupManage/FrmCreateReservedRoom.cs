@@ -550,10 +550,13 @@ namespace IMPP.Client.Business.WorkGroupManage
 
             _chatRoom = chatRoom;
             // The texts are captured before Close so that the later info update sends the values
-            // the user entered.
-            _txtRoomDesc = txtRoomDesc.Text.Trim();
-            _txtRoomName = txtRoomName.Text.Trim();
-            Close();
+            // the user entered. Both run on the UI thread, as this runs on the worker.
+            this.Invoke(new Action(() =>
+            {
+                _txtRoomDesc = txtRoomDesc.Text.Trim();
+                _txtRoomName = txtRoomName.Text.Trim();
+                Close();
+            }));
 
             #region 调用文件服务器接口，上传文件
 
