@@ -507,5 +507,26 @@ namespace IMPP.Tests
                 client.Connection.Close();
             }
         }
+
+        [Fact]
+        public void CreatingAWorkGroup_WhenItsInfoQueryFails_StillClosesTheWindow_AndMarksTheGroupAsOwn()
+        {
+            IMPPManager client = _server.LoginClient("a4f");
+            // the group-info service is not reachable: queryMucInforByJID throws and the group's info is never fetched
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int closed = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            ServiceManager.MUCWService = new IMUCWService { Url = "http://127.0.0.1:" + closed + "/ElveRexServerP2/service/IMUCWService" };
+            try
+            {
+                Assert.NotNull(CreateInTheWindow("Offline info", "no info service"));
+            }
+            finally
+            {
+                ServiceManager.MUCWService = null;
+                client.Connection.Close();
+            }
+        }
     }
 }

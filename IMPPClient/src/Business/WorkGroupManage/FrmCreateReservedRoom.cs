@@ -593,18 +593,22 @@ namespace IMPP.Client.Business.WorkGroupManage
             //是否允许任何人加入工作组
             MsgJoinNumberSet();
             // Name and description are copied onto the fetched record just before it is sent,
-            // which overrides whatever the server returned.
-            GroupInformation.naturalname = _txtRoomName;
-            GroupInformation.description = _txtRoomDesc;
-            try
+            // which overrides whatever the server returned. Without a fetched record (the query
+            // failed) nothing is sent.
+            if (GroupInformation != null)
             {
-                ServiceManager.MUCWService.updateMUCInfo(GroupInformation);
+                GroupInformation.naturalname = _txtRoomName;
+                GroupInformation.description = _txtRoomDesc;
+                try
+                {
+                    ServiceManager.MUCWService.updateMUCInfo(GroupInformation);
+                }
+                catch (Exception ex)
+                {
+                    Utilities.Lib.Base.NLog.Loger.Error(ex);
+                }
             }
-            catch (Exception ex)
-            {
-                Utilities.Lib.Base.NLog.Loger.Error(ex);
-            }
-            // Set last, after the server update, whether or not that update threw.
+            // Set last, after the server update, whether that update was sent, threw or skipped.
             _chatRoom.IsMyOwnGroup = true;
         }
 
