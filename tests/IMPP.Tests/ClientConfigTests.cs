@@ -2,7 +2,10 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using IMPP.Client;
+using IMPP.Client.Business.CustomEffigy;
 using IMPP.Client.Business.WeatherManage;
 using IMPP.Client.Business.WeatherManage.Classes;
 using IMPP.Common;
@@ -126,6 +129,58 @@ namespace IMPP.Tests
             popup.Close();
             Assert.Equal(1, closings);
             Assert.True(popup.IsDisposed);
+        }
+
+        /// <summary>The head-image window's 保存 for the user's own picture (btnOK_Click), with handles checked for use from
+        /// another thread as Windows checks them under a debugger: the picture goes to the file server on the window's
+        /// worker, and the window closes once the upload has completed.</summary>
+        [Fact]
+        public void AHeadImageSaved_IsUploaded_AndItsWindowCloses()
+        {
+            IMPPManager client = _server.LoginClient("a9h");
+            ServerInfo servers = IMPP.Client.Config.ServerInfo;
+            IMPP.Client.Config.ServerInfo = new ServerInfo
+            {
+                HTTPFileServer = new Server { IP = "127.0.0.1", Port = _server.Server.HttpPort.ToString() },
+                MessageServer = new Server { Domain = "im.local" }
+            };
+            // the user's CustomFace folder, where the window saves the picture it uploads
+            PropertyInfo faces = typeof(ConfigPath).GetProperty("CustomFacePath");
+            string facesBefore = ConfigPath.CustomFacePath;
+            string dir = Path.Combine(Path.GetTempPath(), "ClientConfig", Guid.NewGuid().ToString("N")) + "\\";
+            Directory.CreateDirectory(dir);
+            faces.SetValue(null, dir);
+            bool check = Control.CheckForIllegalCrossThreadCalls;
+            Control.CheckForIllegalCrossThreadCalls = true;
+            var form = new FrmCustomEffigy(client.UserInfo, null);
+            try
+            {
+                form.Show();
+                var preview = (PictureBox)typeof(FrmCustomEffigy).GetField("skinPBHeadImg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Func<Func<bool>, bool> pump = done =>
+                {
+                    DateTime end = DateTime.Now.AddSeconds(10);
+                    while (!done() && DateTime.Now < end)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
+                    }
+                    return done();
+                };
+                // the editor hands its cut-out to the preview once it has painted
+                Assert.True(pump(() => preview.Image != null));
+                typeof(FrmCustomEffigy).GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                Assert.True(pump(() => form.IsDisposed));
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = check;
+                form.Dispose();
+                IMPP.Client.Config.ServerInfo = servers;
+                faces.SetValue(null, facesBefore);
+                Directory.Delete(dir, true);
+                client.Connection.Close();
+            }
         }
     }
 }

@@ -332,10 +332,10 @@ namespace IMPP.Client.Business.CustomEffigy
         void trans_UploadCompletedEvent(string fileid)
         {            
             // It is stored at the same Online_70 size that was loaded. The Portrait expansion is
-            // then emptied.
+            // then emptied. This runs on the upload worker, so the form is closed on the UI thread.
             customEffigy.SaveEffigyFileToServer(fileid, CustomEffigyType.Online_70);
             _userInfo.SetExpansion(UserInfoExpansionType.Portrait, "");
-            this.Close();
+            this.Invoke(new Action(() => this.Close()));
         }
         /// <summary>
         /// 更新图像服务器上的图片，保存到数据库中
