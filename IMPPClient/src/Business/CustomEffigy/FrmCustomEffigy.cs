@@ -385,8 +385,9 @@ namespace IMPP.Client.Business.CustomEffigy
                 }
                 Utilities.Lib.Base.NLog.Loger.Error("trans_GroupUploadCompletedEvent", ex);
             }
-            // The form closes whether or not the update succeeded.
-            this.Close();
+            // The form closes whether or not the update succeeded, on the UI thread, as this runs on
+            // the upload worker.
+            this.Invoke(new Action(() => this.Close()));
         }
 
 
