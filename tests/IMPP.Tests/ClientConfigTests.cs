@@ -157,20 +157,10 @@ namespace IMPP.Tests
             {
                 form.Show();
                 var preview = (PictureBox)typeof(FrmCustomEffigy).GetField("skinPBHeadImg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                Func<Func<bool>, bool> pump = done =>
-                {
-                    DateTime end = DateTime.Now.AddSeconds(10);
-                    while (!done() && DateTime.Now < end)
-                    {
-                        Application.DoEvents();
-                        System.Threading.Thread.Sleep(20);
-                    }
-                    return done();
-                };
                 // the editor hands its cut-out to the preview once it has painted
-                Assert.True(pump(() => preview.Image != null));
+                ClientMessageTests.Pump(() => preview.Image != null);
                 typeof(FrmCustomEffigy).GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
-                Assert.True(pump(() => form.IsDisposed));
+                ClientMessageTests.Pump(() => form.IsDisposed);
             }
             finally
             {

@@ -248,12 +248,7 @@ namespace IMPP.Tests
                     download.Invoke(row, new object[] { Path.Combine(dir, row.ServerFileInfo.name) });
                 FieldInfo downloaded = typeof(UC_WorkGroupFileDownload).GetField("_downloadedFilePath", BindingFlags.NonPublic | BindingFlags.Instance);
                 // the window hands each completion to its rows on this thread
-                DateTime end = DateTime.Now.AddSeconds(15);
-                while ((rows.Any(r => !File.Exists(Path.Combine(dir, r.ServerFileInfo.name))) || rows.Any(r => downloaded.GetValue(r) == null)) && DateTime.Now < end)
-                {
-                    System.Windows.Forms.Application.DoEvents();
-                    Thread.Sleep(20);
-                }
+                ClientMessageTests.Pump(() => rows.All(r => File.Exists(Path.Combine(dir, r.ServerFileInfo.name))) && rows.All(r => downloaded.GetValue(r) != null));
                 Thread.Sleep(300);
                 System.Windows.Forms.Application.DoEvents();
 

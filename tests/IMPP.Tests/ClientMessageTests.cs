@@ -173,7 +173,7 @@ namespace IMPP.Tests
                 alice.Connection.Close();
             }
         }
-        private static void Pump(Func<bool> done, Func<string> what = null)
+        internal static void Pump(Func<bool> done, Func<string> what = null)
         {
             DateTime end = DateTime.Now.AddSeconds(15);
             while (!done())

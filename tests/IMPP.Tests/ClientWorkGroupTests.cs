@@ -459,7 +459,7 @@ namespace IMPP.Tests
         /// <summary>The create window's 创建 as the user presses it (btnSave_Click), with handles checked for use from another
         /// thread as Windows checks them under a debugger: its worker makes the room, takes the typed name and description,
         /// closes the window, sends the group's info and marks the room as the user's own. Returns the room once the window
-        /// has closed and the room is marked, or null.</summary>
+        /// has closed and the room is marked.</summary>
         private ChatRoom CreateInTheWindow(string name, string description)
         {
             bool check = Control.CheckForIllegalCrossThreadCalls;
@@ -472,14 +472,8 @@ namespace IMPP.Tests
                 ((Control)field("txtRoomName")).Text = name;
                 ((Control)field("txtRoomDesc")).Text = description;
                 typeof(FrmCreateReservedRoom).GetMethod("btnSave_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
-                Func<bool> done = () => form.IsDisposed && field("_chatRoom") is ChatRoom room && room.IsMyOwnGroup;
-                DateTime end = DateTime.Now.AddSeconds(10);
-                while (!done() && DateTime.Now < end)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(20);
-                }
-                return done() ? (ChatRoom)field("_chatRoom") : null;
+                ClientMessageTests.Pump(() => form.IsDisposed && field("_chatRoom") is ChatRoom room && room.IsMyOwnGroup);
+                return (ChatRoom)field("_chatRoom");
             }
             finally
             {
