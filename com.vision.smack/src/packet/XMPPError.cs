@@ -73,8 +73,8 @@ namespace com.vision.smack.packet
         public enum Type
         {
             /// <summary>
-            /// toXML writes the member name as is, so the type attribute reads "WAIT", "CANCEL" and
-            /// so on. WAIT is the default value, so any error whose type is never set reports WAIT.
+            /// toXML writes the member name in lower case, so the type attribute reads "wait", "cancel"
+            /// and so on. WAIT is the default value, so any error whose type is never set reports wait.
             /// </summary>
             WAIT,
             CANCEL,
@@ -185,7 +185,7 @@ namespace com.vision.smack.packet
 
         /// <summary>
         /// Example: Condition.forbidden with no text yields &lt;error code="403"
-        /// type="AUTH"&gt;&lt;forbidden
+        /// type="auth"&gt;&lt;forbidden
         /// xmlns="urn:ietf:params:xml:ns:xmpp-stanzas"/&gt;&lt;/error&gt;. Children always come in
         /// the order condition, text, extensions.
         /// </summary>
@@ -194,7 +194,7 @@ namespace com.vision.smack.packet
             StringBuilder txt = new StringBuilder();
             txt.Append("<error code=\"").Append(code).Append("\"");
             txt.Append(" type=\"");
-            txt.Append(type.ToString());
+            txt.Append(type.ToString().ToLowerInvariant());
             txt.Append("\"");
             txt.Append(">");
             if (condition != null)
