@@ -436,6 +436,43 @@ namespace IMPP.Tests
         }
 
         [Fact]
+        public void AnError_WritesItsTypeInLowerCase()
+        {
+            Assert.StartsWith("<error code=\"403\" type=\"auth\">", new XMPPError(XMPPError.Condition.forbidden).toXML());
+        }
+
+        private class PongFilter : com.vision.smack.filter.IPacketFilter
+        {
+            public bool accept(Packet packet)
+            {
+                return packet.GetType() == typeof(IQ) && "result".Equals(packet.type) && "im.local".Equals(packet.from);
+            }
+        }
+
+        [Fact]
+        public void ThePingThread_SendsAPingTheServerAnswers()
+        {
+            Smack alice = Login("alice", "alice123", "pingloop");
+            com.vision.smack.ping.PingThread ping = new com.vision.smack.ping.PingThread(alice.Connection);
+            Exception failed = null;
+            Thread loop = new Thread(() => { try { ping.Proccess(); } catch (Exception e) { failed = e; } }) { IsBackground = true };
+            PacketCollector pongs = new PacketCollector(alice.Connection, new PongFilter(), 10000);
+            try
+            {
+                loop.Start();
+                Assert.NotNull(pongs.nextResult());
+                Assert.Null(failed);
+            }
+            finally
+            {
+                ping.IsPing = false;
+                loop.Abort();
+                pongs.cancel();
+                alice.Connection.Close();
+            }
+        }
+
+        [Fact]
         public void AReadReceipt_ReachesTheSendersChatWithTheMessageId()
         {
             Smack alice = Login("alice", "alice123", "rcpt");

@@ -22,7 +22,7 @@ namespace com.vision.smack.ping
             {
                 if (IsPing)
                 {
-                    Connection.send(null);
+                    Connection.send(new PingRequest(System.Guid.NewGuid().ToString(), Connection.Jid.ToString(), Connection.Jid.Domain, "get") { childElementXML = "<ping xmlns='urn:xmpp:ping'/>" }.toXML());
                 }
             }
         }
