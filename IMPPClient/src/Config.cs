@@ -842,14 +842,15 @@ namespace IMPP.Client
         {
             string protocol = ServerInfo.HTTPFileServer.Protocol;
             string port = ServerInfo.HTTPFileServer.Port;
-            // A matching domain returns this company's own HTTP file-server address, whatever
-            // company it is; no match gives "". The port is read twice, and the local variable is
-            // not used.
+            // A matching domain returns that company's file-server address (each empty field falls
+            // back to this company's, as in GetDownloadAddressAndPort); no match gives "".
             foreach (Company company in Companys)
             {
                 if (company.MessageDNS == domain)
                 {
-                    return protocol + "://" + ServerInfo.HTTPFileServer.IP + ":" + ServerInfo.HTTPFileServer.Port;
+                    string ip = !string.IsNullOrEmpty(company.FileServerIP) ? company.FileServerIP : ServerInfo.HTTPFileServer.IP;
+                    port = !string.IsNullOrEmpty(company.FileServerPort) ? company.FileServerPort : port;
+                    return protocol + "://" + ip + ":" + port;
                 }
             }
             return "";

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -170,6 +171,28 @@ namespace IMPP.Tests
                 faces.SetValue(null, facesBefore);
                 Directory.Delete(dir, true);
                 client.Connection.Close();
+            }
+        }
+
+        [Fact]
+        public void RemoteFileServerUrl_OfAPartnerCompany_IsThatCompanysServer()
+        {
+            ServerInfo servers = IMPP.Client.Config.ServerInfo;
+            List<Company> companys = IMPP.Client.Config.Companys;
+            IMPP.Client.Config.ServerInfo = new ServerInfo { HTTPFileServer = new Server { Protocol = "http", IP = "10.0.0.1", Port = "8080" } };
+            IMPP.Client.Config.Companys = new List<Company>
+            {
+                new Company { MessageDNS = "im.local", FileServerIP = "10.0.0.1", FileServerPort = "8080" },
+                new Company { MessageDNS = "partner.local", FileServerIP = "10.0.0.2", FileServerPort = "9090" }
+            };
+            try
+            {
+                Assert.Equal("http://10.0.0.2:9090", IMPP.Client.Config.GetRemoteFileServerUrl("partner.local"));
+            }
+            finally
+            {
+                IMPP.Client.Config.ServerInfo = servers;
+                IMPP.Client.Config.Companys = companys;
             }
         }
     }
