@@ -1,14 +1,21 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using System.Web;
 using System.Windows.Forms;
 using IMPP.Client;
 using IMPP.Client.Business.CustomEffigy;
 using IMPP.Client.Business.WeatherManage;
 using IMPP.Client.Business.WeatherManage.Classes;
+using IMPP.Client.Framework.Utils;
 using IMPP.Common;
 using IMPP.Helper.Config;
 using Xunit;
@@ -193,6 +200,31 @@ namespace IMPP.Tests
             {
                 IMPP.Client.Config.ServerInfo = servers;
                 IMPP.Client.Config.Companys = companys;
+            }
+        }
+
+        /// <summary>UtilsHttp.Post's form body read as the stand-in server reads one (UTF-8, HttpUtility.ParseQueryString).</summary>
+        [Fact]
+        public void FormPost_AValueWithReservedAndChineseCharacters_ArrivesWhole()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                listener.Start();
+                NameValueCollection form = null;
+                var serve = Task.Run(() =>
+                {
+                    HttpListenerContext ctx = listener.GetContext();
+                    using (var reader = new StreamReader(ctx.Request.InputStream, Encoding.UTF8)) form = HttpUtility.ParseQueryString(reader.ReadToEnd());
+                    ctx.Response.Close();
+                });
+                UtilsHttp.Post("http://127.0.0.1:" + port + "/", new Dictionary<string, string> { { "text", "a&b=c d 中文" }, { "n", "1" } }).Close();
+                Assert.True(serve.Wait(10000));
+                Assert.Equal(("a&b=c d 中文", "1"), (form["text"], form["n"]));
             }
         }
     }

@@ -58,11 +58,11 @@ namespace IMPP.Client.Framework.Utils
             StringBuilder builder = new StringBuilder();
             foreach (KeyValuePair<string, string> kv in para)
             {
-                // Keys and values are sent without URL encoding, with a leading "&", as ASCII
-                // bytes, so non-ASCII characters are not preserved.
-                builder.Append("&" + kv.Key + "=" + kv.Value);
+                // Each pair has a leading "&"; keys are sent as given, values percent-encoded as
+                // UTF-8, and the body is sent as UTF-8 bytes.
+                builder.Append("&" + kv.Key + "=" + Uri.EscapeDataString(kv.Value ?? ""));
             }
-            byte[] data = new ASCIIEncoding().GetBytes(builder.ToString());
+            byte[] data = new UTF8Encoding().GetBytes(builder.ToString());
             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url);
             webRequest.Method = "POST";
             webRequest.ContentType = "application/x-www-form-urlencoded";
