@@ -116,7 +116,7 @@ namespace IMPP.Client
 					FileTransferArgs args = new FileTransferArgs();
 					args.FileGuid = Guid.NewGuid().ToString();
 					args.FileSize = fileSize;
-					args.FileType = com.vision.smack.packet.FileTransferType.Image;
+					args.FileType = com.vision.smack.packet.FileTransferType.File;
 					args.LocalFilePath = filePath;
 					args.FileSendGroupArgs = groupAgrs;
 					// A single-chat upload goes to the user's own folder on the user's domain. A
@@ -291,11 +291,18 @@ namespace IMPP.Client
 					_fileAllSize -= _fileSize;
 					_groupList.Remove(fileArgs.FileSendGroupArgs);
 				}
-				// Whichever handler empties _groupList raises its event. The last group to finish
-				// decides whether completion or error is reported.
+				// Whichever handler empties _groupList raises its event: completion with the
+				// uploads that succeeded if any did, else the error.
 				if (_groupList.Count == 0)
 				{
-					if (FileRelayUploadError != null)
+					if (_sendList.Count > 0)
+					{
+						if (FileSendCompleted != null)
+						{
+							FileSendCompleted(_sendList);
+						}
+					}
+					else if (FileRelayUploadError != null)
 					{
 						FileRelayUploadError(ex);
 					}

@@ -99,6 +99,60 @@ namespace IMPP.Tests
             Assert.Empty(failed);
         }
 
+        /// <summary>A file that is no picture, forwarded to a contact: its upload is handed on tagged as a file.</summary>
+        [Fact]
+        public void Forwarding_AFileThatIsNoPicture_IsHandedOnAsAFile()
+        {
+            IMPPManager alice = _server.LoginClient("pc");
+            ServerInfo servers = IMPP.Client.Config.ServerInfo;
+            IMPP.Client.Config.ServerInfo = new ServerInfo { HTTPFileServer = new Server { IP = "127.0.0.1", Port = _server.Server.HttpPort.ToString() }, MessageServer = new Server { Domain = "im.local" } };
+            string file = Path.Combine(Path.GetTempPath(), "notes" + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(file, "notes");
+            try
+            {
+                List<IMPP.Client.Core.FileTransferEngine.FileTransferArgs> sent = null;
+                var done = new ManualResetEvent(false);
+                var forwarding = new UC_FileSendForwarding();
+                forwarding.FileSendCompleted += list => { sent = list; done.Set(); };
+                forwarding.SendFile(new List<RosterContactsArgs> { Contact("bob", FileSendState.NotStarted) }, file, 5);
+                Assert.True(done.WaitOne(10000));
+                Assert.Equal(com.vision.smack.packet.FileTransferType.File, Assert.Single(sent).FileType);
+            }
+            finally
+            {
+                IMPP.Client.Config.ServerInfo = servers;
+                alice.Connection.Close();
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>A file forwarded to two groups, whose upload to the first is done and to the last fails: the done one is
+        /// still handed on to be sent, the failed contact marked failed.</summary>
+        [Fact]
+        public void Forwarding_TheLastGroupsUploadFails_TheDoneOnesAreStillCompleted()
+        {
+            var forwarding = new UC_FileSendForwarding();
+            Func<string, IMPP.Client.Core.FileTransferEngine.FileTransferArgs> upload = name => new IMPP.Client.Core.FileTransferEngine.FileTransferArgs
+            {
+                FileSendGroupArgs = new RosterContactsGroupArgs { RosterContactsArgsList = new List<RosterContactsArgs> { Contact(name, FileSendState.NotStarted) } }
+            };
+            var done = upload("bob");
+            var failed = upload("carol");
+            typeof(UC_FileSendForwarding).GetField("_groupList", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(forwarding, new List<RosterContactsGroupArgs> { done.FileSendGroupArgs, failed.FileSendGroupArgs });
+            List<IMPP.Client.Core.FileTransferEngine.FileTransferArgs> completed = null;
+            Exception error = null;
+            forwarding.FileSendCompleted += list => completed = list;
+            forwarding.FileRelayUploadError += ex => error = ex;
+
+            // the two uploads' outcomes, in this order, as OffLineFileSendForwarding reports them
+            typeof(UC_FileSendForwarding).GetMethod("_offLineFileSendForwarding_FileRelayUploadCompleted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(forwarding, new object[] { done });
+            typeof(UC_FileSendForwarding).GetMethod("_offLineFileSendForwarding_FileRelayUploadError", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(forwarding, new object[] { new WebException("refused"), failed });
+
+            Assert.Same(done, Assert.Single(completed));
+            Assert.Null(error);
+            Assert.Equal(FileSendState.Failed, failed.FileSendGroupArgs.RosterContactsArgsList[0].SendState);
+        }
+
         /// <summary>A file offered directly by "alice" to this client's own listener: the receiver once the offer has arrived.</summary>
         private static TcpReceiverInfo Offer(string path, out TcpSenderInfo sender)
         {
