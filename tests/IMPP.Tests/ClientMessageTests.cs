@@ -485,6 +485,38 @@ namespace IMPP.Tests
             }
         }
 
+        /// <summary>A picture sent to burn whose upload fails (no file server where the client looks): nothing is sent, so
+        /// the window keeps no record of it and tells the user.</summary>
+        [Fact]
+        public void ReadAndBurn_PictureWhoseUploadFails_IsNotKeptAndTheUserIsTold()
+        {
+            IMPPManager alice = _server.LoginClient("pc");
+            IMPPDAL dal = NewStore();
+            string dir = Path.Combine(Path.GetTempPath(), "ClientMessage", Guid.NewGuid().ToString("N")) + "/";
+            IMPP.Helper.Config.ConfigPath.User.Init(dir);
+            string picture = dir + "red.png";
+            using (var bitmap = new System.Drawing.Bitmap(4, 4)) bitmap.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
+            ServerInfo servers = ClientConfig.ServerInfo;
+            ClientConfig.ServerInfo = new ServerInfo { HTTPFileServer = new Server { IP = "127.0.0.1", Port = "1" }, MessageServer = new Server { Domain = "im.local" } };
+            var window = new IMPP.Client.Business.MessageReadBurned.WindowFrom.FrmMessageReadBurned(alice.P2PChatManager.GetChat(alice.Connection, "bob@im.local", "", "chat"));
+            window.Show();
+            try
+            {
+                // the window's send-picture button, the picture chosen
+                window.GetType().GetMethod("ImageMessageSend", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { picture });
+                Control notice = window.Controls.Find("OfflineAlertPnl", true).Single();
+                Pump(() => notice.Visible, () => "notice");
+                Assert.Empty(dal.GetPersonReadBurnList("bob@im.local"));
+            }
+            finally
+            {
+                // not closed: closing a burn window brings back the normal chat window, which this test has no main window for
+                window.Dispose();
+                ClientConfig.ServerInfo = servers;
+                alice.Connection.Close();
+            }
+        }
+
         /// <summary>A read-and-burn text with an image's opening tag and no closing one, as a user may type it, is drawn as
         /// its characters (MessageBurnedChatRecord, which UC_MessageReadBurned parses its body with).</summary>
         [Fact]

@@ -1308,8 +1308,9 @@ namespace IMPP.Client.Business.MessageReadBurned.WindowFrom
 
 
         /// <summary>
-        /// Only a successful upload sends the message. A failed upload is dropped without notice,
-        /// though the picture is already shown locally.
+        /// Only a successful upload sends the message. A failed upload sends nothing: as for a
+        /// voice message whose upload failed, the picture stays shown but is not kept, and the
+        /// notice strip tells the user.
         /// </summary>
         private void UploadImageCallBack(MessageInfo info, bool success, AutoResetEvent resetEvent)
         {
@@ -1320,6 +1321,19 @@ namespace IMPP.Client.Business.MessageReadBurned.WindowFrom
             }
             else
             {
+                // On the UI thread, so after ImageMessageSend has stored the record taken back here.
+                if (this.IsDisposed == false)
+                {
+                    this.Invoke((Action)(() =>
+                    {
+                        IMPPDAL.Instance.DelMsgReadBurn(info.MessageEntity.id);
+                        appendMessage("图片上传失败，消息未发送。");
+                    }));
+                }
+                else
+                {
+                    IMPPDAL.Instance.DelMsgReadBurn(info.MessageEntity.id);
+                }
                 return;
             }
         }
