@@ -11,6 +11,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Web;
 using System.Windows.Forms;
+using com.vision.smack.muc;
 using IMPP.Client;
 using IMPP.Client.Business.CustomEffigy;
 using IMPP.Client.Business.WeatherManage;
@@ -225,6 +226,79 @@ namespace IMPP.Tests
                 UtilsHttp.Post("http://127.0.0.1:" + port + "/", new Dictionary<string, string> { { "text", "a&b=c d 中文" }, { "n", "1" } }).Close();
                 Assert.True(serve.Wait(10000));
                 Assert.Equal(("a&b=c d 中文", "1"), (form["text"], form["n"]));
+            }
+        }
+
+        /// <summary>A work group's head-image window whose upload completes while the group-info service refuses the ticket,
+        /// past the retries: the re-login message opens on the window's UI thread, not on the upload worker.</summary>
+        [Fact]
+        public void AGroupHeadImageUpload_WithTheTicketRefused_TellsSoOnTheUIThread()
+        {
+            IMPPManager client = _server.LoginClient("a9t");
+            ServerInfo servers = IMPP.Client.Config.ServerInfo;
+            IMPP.Client.Config.ServerInfo = new ServerInfo
+            {
+                HTTPFileServer = new Server { IP = "127.0.0.1", Port = _server.Server.HttpPort.ToString() },
+                MessageServer = new Server { Domain = "im.local" }
+            };
+            PropertyInfo faces = typeof(ConfigPath).GetProperty("CustomFacePath");
+            string facesBefore = ConfigPath.CustomFacePath;
+            string dir = Path.Combine(Path.GetTempPath(), "ClientConfig", Guid.NewGuid().ToString("N")) + "\\";
+            Directory.CreateDirectory(dir);
+            faces.SetValue(null, dir);
+            // the group-info service answers with the CAS server's ticket fault, and the retries are used up
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var refusing = new System.Net.HttpListener();
+            refusing.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            refusing.Start();
+            refusing.BeginGetContext(r =>
+            {
+                var ctx = refusing.EndGetContext(r);
+                byte[] fault = System.Text.Encoding.UTF8.GetBytes("<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><soap:Fault><faultcode>soap:Server</faultcode><faultstring>票据验证失败</faultstring></soap:Fault></soap:Body></soap:Envelope>");
+                ctx.Response.StatusCode = 500;
+                ctx.Response.ContentType = "text/xml; charset=utf-8";
+                ctx.Response.OutputStream.Write(fault, 0, fault.Length);
+                ctx.Response.Close();
+            }, null);
+            ServiceManager.MUCWService = new IMUCWService { Url = "http://127.0.0.1:" + port + "/ElveRexServerP2/service/IMUCWService" };
+            int stCount = IMPP.Common.Soap.Tickets.StCount;
+            IMPP.Common.Soap.Tickets.StCount = ServiceTicket.CASRequestCount();
+            var room = new ChatRoom(client.Connection, "reserved" + Guid.NewGuid().ToString("N") + "@conference.im.local", "Team", ChatRoom.CHATROOM_RESERVED) { Extend = new ChatRoomExtendInfo(100) };
+            var form = new FrmCustomEffigy(room, null, true);
+            bool? onUIThread = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "信息提示" && f.Visible);
+                if (box == null) return;
+                timer.Stop();
+                onUIThread = !box.InvokeRequired;
+                box.BeginInvoke(new Action(box.Close));
+            };
+            try
+            {
+                timer.Start();
+                form.Show();
+                var preview = (PictureBox)typeof(FrmCustomEffigy).GetField("skinPBHeadImg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                ClientMessageTests.Pump(() => preview.Image != null);
+                typeof(FrmCustomEffigy).GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                ClientMessageTests.Pump(() => form.IsDisposed);
+                Assert.True(onUIThread);
+            }
+            finally
+            {
+                timer.Dispose();
+                form.Dispose();
+                refusing.Close();
+                ServiceManager.MUCWService = null;
+                IMPP.Common.Soap.Tickets.StCount = stCount;
+                IMPP.Client.Config.ServerInfo = servers;
+                faces.SetValue(null, facesBefore);
+                Directory.Delete(dir, true);
+                client.Connection.Close();
             }
         }
     }

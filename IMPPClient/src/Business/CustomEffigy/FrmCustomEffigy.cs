@@ -372,14 +372,14 @@ namespace IMPP.Client.Business.CustomEffigy
                         IMPP.Common.Soap.GetTicket.GetSt(IMPP.Common.Soap.Tickets.TokenUrl);
                         if (IMPP.Common.Soap.Tickets.StCount > ServiceTicket.CASRequestCount())
                         {
-                            MessageBoxEx.Show("请求认证失败，请重新登录或联系管理员！", "信息提示");
+                            this.Invoke(new Action(() => MessageBoxEx.Show("请求认证失败，请重新登录或联系管理员！", "信息提示")));
                         }
                     }
                     catch
                     {
                         if (IMPP.Common.Soap.Tickets.StCount > ServiceTicket.CASRequestCount())
                         {
-                            MessageBoxEx.Show("请求认证失败，请重新登录或联系管理员！", "信息提示");
+                            this.Invoke(new Action(() => MessageBoxEx.Show("请求认证失败，请重新登录或联系管理员！", "信息提示")));
                         }
                     }
                 }
