@@ -229,6 +229,18 @@ namespace IMPP.Tests
             }
         }
 
+        /// <summary>The user's head-image window, opened and closed: it stops listening for head-image changes, so a later
+        /// change reaches no closed window.</summary>
+        [Fact]
+        public void AClosedHeadImageWindow_NoLongerHearsOfHeadImageChanges()
+        {
+            var form = new FrmCustomEffigy(new UserInfo { Id = "a9l", Jid = "a9l@im.local", Name = "A" }, null);
+            form.Show();
+            form.Close();
+            var listeners = (Delegate)typeof(CustomEffigyManager).GetField("CustomEffigyPublicChanged", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Assert.DoesNotContain(form, (listeners == null ? new Delegate[0] : listeners.GetInvocationList()).Select(d => d.Target));
+        }
+
         /// <summary>A work group's head-image window whose upload completes while the group-info service refuses the ticket,
         /// past the retries: the re-login message opens on the window's UI thread, not on the upload worker.</summary>
         [Fact]

@@ -214,6 +214,7 @@ namespace IMPP.Client.Business.CustomEffigy
         private void FrmCustomEffigy_FormClosing(object sender, FormClosingEventArgs e)
         {
             ucDefaultHeadImg1.Dispose();
+            CustomEffigyManager.CustomEffigyPublicChanged -= CustomEffigy_CustomEffigyChanged;
             if (_frmLinkmainInfo != null)
             {
                 _frmLinkmainInfo.customEffigy = null;
