@@ -522,5 +522,52 @@ namespace IMPP.Tests
                 client.Connection.Close();
             }
         }
+
+        /// <summary>Runs the action with a watch for a message box of the caption: once one is open, its texts are read and it
+        /// is closed. Returns the texts; fails when no box opens.</summary>
+        private static string BoxShownBy(string caption, Action action)
+        {
+            string shown = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == caption && f.Visible);
+                if (box == null) return;
+                timer.Stop();
+                shown = string.Join("|", box.Controls.Cast<Control>().Select(c => c.Text));
+                box.Close();
+            };
+            try
+            {
+                timer.Start();
+                action();
+                ClientMessageTests.Pump(() => shown != null, () => "no box " + caption);
+                return shown;
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
+
+        [Fact]
+        public void CreatingAWorkGroup_WhenTheConnectionIsGone_TellsTheUserItFailed()
+        {
+            IMPPManager client = _server.LoginClient("a4n");
+            var form = new FrmCreateReservedRoom(true);
+            try
+            {
+                form.Show();
+                ((Control)typeof(FrmCreateReservedRoom).GetField("txtRoomName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Text = "Offline";
+                // the network is lost before 创建 is pressed: the creation worker's first send throws
+                client.Connection.Close();
+                string shown = BoxShownBy("提示", () => typeof(FrmCreateReservedRoom).GetMethod("btnSave_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty }));
+                Assert.Contains("创建工作组失败", shown);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
     }
 }

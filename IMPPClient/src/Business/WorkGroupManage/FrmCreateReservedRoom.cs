@@ -416,7 +416,13 @@ namespace IMPP.Client.Business.WorkGroupManage
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Runs on every completion, including a failed creation, so Save becomes usable again.
+            // A worker that threw is reported to the user as a room that was not made.
             btnSave.Enabled = true;
+            if (e.Error != null)
+            {
+                MessageBoxEx.Show("创建工作组失败，请检查网络连接是否正常！", "提示",
+                                  MessageBoxButtons.OK);
+            }
         }
 
 
