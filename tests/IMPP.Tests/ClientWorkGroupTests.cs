@@ -569,5 +569,30 @@ namespace IMPP.Tests
                 form.Dispose();
             }
         }
+
+        [Fact]
+        public void RenamingAWorkGroup_ToASensitiveWord_IsRefused_AndTheNameStays()
+        {
+            IMPPManager client = _server.LoginClient("a4r");
+            List<string> keywords = KeywordsManager.Keywords;
+            KeywordsManager.Keywords = new List<string> { "badword" };
+            ChatRoom room = client.MucManager.createReservedChatRoom(_group + "/alice@im.local/a4r", "Team", "", 10000, true, false);
+            var form = new FrmCreateReservedRoom(false);
+            try
+            {
+                typeof(FrmCreateReservedRoom).GetField("_chatRoom", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, room);
+                form.Show();
+                ((Control)typeof(FrmCreateReservedRoom).GetField("txtRoomName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Text = "badword team";
+                string shown = BoxShownBy("信息提示", () => typeof(FrmCreateReservedRoom).GetMethod("btnSave_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty }));
+                Assert.Contains("工作组名称中包含敏感词：badword！", shown);
+                Assert.Equal("Team", room.Name);
+            }
+            finally
+            {
+                KeywordsManager.Keywords = keywords;
+                form.Dispose();
+                client.Connection.Close();
+            }
+        }
     }
 }

@@ -274,6 +274,24 @@ namespace IMPP.Client.Business.WorkGroupManage
                         txtRoomDesc.Focus();
                         return;
                     }
+                    // The new name and description pass the same sensitive-word check as at creation.
+                    char splitChar = '，';
+                    var sensitivewords = KeywordsManager.CheckContent(_roomName).Trim().TrimEnd(splitChar);
+                    if (sensitivewords.Length > 0)
+                    {
+                        MessageBoxEx.Show("工作组名称中包含敏感词：" + sensitivewords + "！", "信息提示",
+                                          MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        txtRoomName.Focus();
+                        return;
+                    }
+                    sensitivewords = KeywordsManager.CheckContent(_roomDesc).Trim().TrimEnd(splitChar);
+                    if (sensitivewords.Length > 0)
+                    {
+                        MessageBoxEx.Show("工作组描述中包含敏感词：" + sensitivewords + "！", "信息提示",
+                                          MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        txtRoomDesc.Focus();
+                        return;
+                    }
                     //重命名群主服务只有群主才能设置
                     List<String> ownerList = new List<String>();
 
